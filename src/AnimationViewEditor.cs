@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class AnimationViewEditor : MonoBehaviour {
+
+	public AnimationViewEditor()
+	{
+	}
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CombatSkillInfo : MonoBehaviour
+{
+	public UISprite icon;
+
+	public UILabel label;
+
+	public UISprite background;
+
+	public float stopTime = 1f;
+
+	private float showTime;
+
+	private const float deltaTime = 0.4f;
+
+	private void Awake()
+	{
+		this.showTime = Time.time;
+	}
+
+	/// <summary>
+	/// Shows a skill-name banner in one of three slots; effects with no rows, or whose name ends in
+	/// "效果" or "触发", show nothing.
+	/// </summary>
+	public static void Play(int effectID, int actorType)
+	{
+		IRow[] effectInfo = EffectM.GetEffectInfo(effectID);
+		if (effectInfo == null || effectInfo.Length == 0)
+		{
+			return;
+		}
+		IRow row = effectInfo[0];
+		string text = row.Query<string>("skill_name");
+		if (text.EndsWith("效果") || text.EndsWith("触发"))
+		{
+			return;
+		}
+		// Counts banners per slot created within the last 0.1 s, so only banners from the same
+		// moment influence slot choice and delay.
+		int currAmount = CombatSkillInfo.GetCurrAmount(GameObject.Find("新界面/技能名字/anchor/1"));
+		int currAmount2 = CombatSkillInfo.GetCurrAmount(GameObject.Find("新界面/技能名字/anchor/2"));
+		int currAmount3 = CombatSkillInfo.GetCurrAmount(GameObject.Find("新界面/技能名字/anchor/3"));
+		float delay = 0f;
+		GameObject gameObject;
+		// With no recent banners, the first slot without children is used, falling back to slot 3
+		// even if it is occupied.
+		if (currAmount == 0 && currAmount2 == 0 && currAmount3 == 0)
+		{
+			gameObject = GameObject.Find("新界面/技能名字/anchor/1");
+			if (gameObject.transform.childCount > 0)
+			{
+				gameObject = GameObject.Find("新界面/技能名字/anchor/2");
+				if (gameObject.transform.childCount > 0)
+				{
+					gameObject = GameObject.Find("新界面/技能名字/anchor/3");
+				}
+			}
+		}
+		else if (currAmount > currAmount2 && currAmount3 >= currAmount2)
+		{
+			gameObject = GameObject.Find("新界面/技能名字/anchor/2");
+			// Each recent banner adds 0.4 s of delay; e.g. counts 2, 1, 1 give 0.4 * 4 = 1.6 s
+			// before this one appears.
+			delay = 0.4f * (float)(currAmount + currAmount2 + currAmount3);
+		}
+		else if (currAmount2 >= currAmount3 && currAmount > currAmount3)
+		{
+			gameObject = GameObject.Find("新界面/技能名字/anchor/3");
+			delay = 0.4f * (float)(currAmount + currAmount2 + currAmount3);
+		}
+		else
+		{
+			gameObject = GameObject.Find("新界面/技能名字/anchor/1");
+			delay = 0.4f * (float)(currAmount + currAmount2 + currAmount3);
+		}
+		// name_delay is in milliseconds; 300 adds 0.3 s.
+		delay += (float)row.Query<int>("name_delay") / 1000f;
+		ResourceCtr.DownLoad("prefabs/combat/ui/combat_skillInfo", delegate(UnityEngine.Object prefab)
+		{
+			// The slot may have been destroyed while the prefab was loading.
+			if (gameObject == null)
+			{
+				return;
+			}
+			GameObject gameObject2 = GameObjectLoader.InstantiateLayer(prefab as GameObject, gameObject.transform);
+			CombatSkillInfo component = gameObject2.GetComponent<CombatSkillInfo>();
+			component.Redraw(text, actorType, delay);
+			// Style precedence: lineage ("xuetong" non-zero) wins over a non-empty "miracle",
+			// which wins over the normal style.
+			if (row.Query<int>("xuetong") != 0)
+			{
+				component.icon.spriteName = "lineage";
+				component.icon.MakePixelPerfect();
+				component.background.spriteName = "skill_lineage";
+			}
+			else if (row.Query<string>("miracle").Length > 0)
+			{
+				component.icon.spriteName = "deity";
+				component.icon.MakePixelPerfect();
+				component.background.spriteName = "skill_miracle";
+			}
+			else
+			{
+				component.icon.spriteName = "color";
+				component.icon.MakePixelPerfect();
+				component.background.spriteName = "skill_normal";
+			}
+		});
+	}
+
+	private void Redraw(string skillName, int actorType, float delay)
+	{
+		Coroutine.DispatchService(this._CrossFade(skillName, actorType, delay), base.gameObject, null, string.Empty);
+	}
+
+	private IEnumerator _CrossFade(string skillName, int actorType, float delay)
+	{
+		// Parked far off screen so nothing is visible during the delay, before the fade and move
+		// start.
+		base.transform.localPosition = new Vector3(0f, -1E+07f, 0f);
+		if (delay > 0f)
+		{
+			yield return new WaitForMSeconds(delay * 1000f);
+		}
+		this.label.text = skillName;
+		base.GetComponent<NGUI_Fade>().Play();
+		base.GetComponentInChildren<NGUI_Fade>().Play();
+		MoveLine move = null;
+		foreach (MoveLine line in base.GetComponents<MoveLine>())
+		{
+			if (line.flag == "in")
+			{
+				move = line;
+				break;
+			}
+		}
+		move.Play();
+		while (!move.isEnd)
+		{
+			yield return null;
+		}
+		yield return new WaitForMSeconds(this.stopTime * 1000f);
+		foreach (MoveLine line in base.GetComponents<MoveLine>())
+		{
+			if (line.flag == "out")
+			{
+				move = line;
+				break;
+			}
+		}
+		move.Play();
+		while (!move.isEnd)
+		{
+			yield return null;
+		}
+		UnityEngine.Object.Destroy(base.gameObject);
+		yield break;
+	}
+
+	/// <summary>
+	/// Every child of the slot must carry a CombatSkillInfo, or the component lookup returns null.
+	/// </summary>
+	private static int GetCurrAmount(GameObject parent)
+	{
+		int num = 0;
+		foreach (Transform transform in parent.transform)
+		{
+			CombatSkillInfo component = transform.GetComponent<CombatSkillInfo>();
+			if (Time.time - component.showTime < 0.1f)
+			{
+				num++;
+			}
+		}
+		return num;
+	}
+}

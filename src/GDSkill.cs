@@ -1,0 +1,10 @@
+using UnityEngine;
+using Logic;
+
+
+/// <summary>
+/// Empty component with no members.
+/// </summary>
+public class GDSkill : MonoBehaviour
+{
+}

@@ -1,0 +1,139 @@
+using UnityEngine;
+using Logic;
+using System.Collections.Generic;
+
+/// <summary>
+/// Dims by existing. Adding the component greys the object and destroying it restores the object.
+/// Original colours are kept per texture, sprite and material.
+/// </summary>
+public class InstanceGrayCtr : MonoBehaviour
+{
+    Dictionary<Material, Color> colors = new Dictionary<Material, Color>();
+    Dictionary<UITexture, Color> colors2 = new Dictionary<UITexture, Color>();
+    Dictionary<UISprite, Color> colors3 = new Dictionary<UISprite, Color>();
+
+	// Use this for initialization
+	void Start()
+    {
+        Scheduler.Call(new Scheduler.SafeCallFunc(()=>{
+            foreach (UITexture obj in U3DUtil.GetComponentsInChildren<UITexture>(gameObject))
+            {
+                // Multiply-shader widgets and colours that are already dark are left alone.
+                // Everything else becomes 0.5 grey with its alpha kept.
+                if (obj == null || obj.shader.name == "WelleVel/Multiply (Double)" || obj.shader.name == "WelleVel/Multiply")
+                {
+                    continue;
+                }
+                if (obj.color.r <= 0.5f && obj.color.g <= 0.5f && obj.color.b < 0.5f)
+                {
+                    continue;
+                }
+
+                colors2[obj] = obj.color;
+                obj.color = new Color(0.5f, 0.5f, 0.5f, obj.color.a);
+            }
+            foreach (UISprite obj in U3DUtil.GetComponentsInChildren<UISprite>(gameObject))
+            {
+                if (obj == null)
+                {
+                    continue;
+                }
+                if (obj.spriteName == null || obj.material.shader.name == "WelleVel/Multiply (Double)" || obj.material.shader.name == "WelleVel/Multiply")
+                {
+                    continue;
+                }
+                if (obj.color.r <= 0.5f && obj.color.g <= 0.5f && obj.color.b <= 0.5f)
+                {
+                    continue;
+                }
+
+                colors3[obj] = obj.color;
+                obj.color = new Color(0.5f, 0.5f, 0.5f, obj.color.a);
+            }
+	        foreach (Renderer r in U3DUtil.GetComponentsInChildren<Renderer>(gameObject))
+	        {
+	            if (r == null)
+	            {
+	                continue;
+	            }
+	            // Renderer.materials returns per-renderer copies, so the tint does not change the
+	            // shared material asset.
+	            foreach (Material material in r.materials)
+	            {
+	                if (material.HasProperty("_Color"))
+	                {
+	                    if (material.color.r < 0.5f && material.color.g <= 0.5f && material.color.b <= 0.5f)
+	                    {
+	                        continue;
+	                    }
+	                    colors[material] = material.color;
+	                    //材质叠加mesh乘法，实现mesh改色,效率降低少
+                        material.color = new Color(0.5f, 0.5f, 0.5f, material.color.a);
+	                }
+	            }
+	        }
+        }
+        ));
+	}
+
+    void OnDestroy()
+    {
+        // Only the saved rgb is restored; the current alpha is kept. Entries whose object is
+        // already destroyed are skipped.
+        Scheduler.Call(new Scheduler.SafeCallFunc(() =>
+        {
+            foreach (UITexture key in colors2.Keys)
+            {
+                if (key == null)
+                {
+                    continue;
+                }
+
+                key.color = new Color(colors2[key].r, colors2[key].g, colors2[key].b, key.color.a);
+            }
+
+            foreach (UISprite key in colors3.Keys)
+            {
+                if (key == null)
+                {
+                    continue;
+                }
+
+                key.color = new Color(colors3[key].r, colors3[key].g, colors3[key].b, key.color.a);
+            }
+
+            foreach (Material key in colors.Keys)
+            {
+                if (key == null)
+                {
+                    continue;
+                }
+
+                key.color = new Color(colors[key].r, colors[key].g, colors[key].b, key.color.a);
+            }
+        }
+        ));
+    }
+
+
+    public static void StartGray(GameObject ob)
+    {
+        // Adding is idempotent. StopGray uses Destroy, so the restore in OnDestroy happens at the
+        // end of that frame.
+        if (ob.GetComponent<InstanceGrayCtr>() != null)
+        {
+            return;
+        }
+        ob.AddComponent<InstanceGrayCtr>();
+    }
+
+
+    public static void StopGray(GameObject ob)
+    {
+        if (ob.GetComponent<InstanceGrayCtr>() == null)
+        {
+            return;
+        }
+        Destroy(ob.GetComponent<InstanceGrayCtr>());
+    }
+}

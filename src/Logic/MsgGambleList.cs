@@ -1,0 +1,42 @@
+namespace Logic
+{
+    using Logic.LPC;
+    using UnityEngine;
+
+    public class MsgGambleList : MsgHandler
+    {
+        public string GetName()
+        {
+            return "msg_gamble_list";
+        }
+
+        public void Go(LPCValue para)
+        {
+            InstanceM.SetGambleList(para);
+            // While reporting, only the data is kept and no screen is opened or touched.
+            if (InstanceM.isOnReporting)
+            {
+                return;
+            }
+            GameObject obj2 = GameObject.Find("InstanceRaffle");
+            if (obj2 == null)
+            {
+                FullScreenUICtr.Open("prefabs/instance/InstanceRaffle", delegate (GameObject prefab) {
+                    GameObject gameObject = FullScreenHardPoint.instance.gameObject;
+                    GameObjectLoader.Instantiate(prefab, gameObject.gameObject.transform).name = "InstanceRaffle";
+                });
+            }
+            else
+            {
+                // An existing screen is taken out of its waiting state and its looped list rebuilt
+                // from the stored data.
+                obj2.GetComponentInChildren<InstanceRaffleUI>().SetWaiting(false);
+                obj2.GetComponentInChildren<LoopCirle>().ResetGambleList();
+                if (InstanceRaffleUI.instance.IsWaitUpdata)
+                {
+                    InstanceRaffleUI.instance.UpdataShow();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Logic
+{
+    using App;
+    using Logic.LPC;
+
+    public class MsgObjectDeleted : MsgHandler
+    {
+        public string GetName()
+        {
+            return "msg_object_deleted";
+        }
+
+        public void Go(LPCValue para)
+        {
+            LPCMapping mapping = para.AsMapping;
+            Property baseO = Rid.FindObjectByRid(mapping["rid"].AsString);
+            if (baseO != null)
+            {
+                // Each listed field name is removed from the object's dbase. Unknown rids are
+                // ignored.
+                foreach (LPCValue field in mapping["fields"].AsArray.Values)
+                {
+                    baseO.dbase.Delete(field.AsString);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Logic
+{
+    using App;
+    using Logic.LPC;
+
+    public class MsgObjectUpdated : MsgHandler
+    {
+        public string GetName()
+        {
+            return "msg_object_updated";
+        }
+
+        public void Go(LPCValue para)
+        {
+            LPCMapping mapping = para.AsMapping;
+            Property target = Rid.FindObjectByRid(mapping["rid"].AsString);
+            if (target != null)
+            {
+                LPCMapping sour = mapping["dbase"].AsMapping;
+                // pos is stripped before merging, so position is never taken from this message.
+                sour.Remove("pos");
+                target.dbase.Aborb(sour);
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace Logic
+{
+    using App;
+    using Logic.LPC;
+
+    public class MsgRefreshAffect : MsgHandler
+    {
+        public string GetName()
+        {
+            return "msg_refresh_affect";
+        }
+
+        /// <summary>
+        /// The affect refresh is accepted and ignored.
+        /// </summary>
+        public void Go(LPCValue para)
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Logic
+{
+    using App;
+    using Logic.LPC;
+
+    public class MsgTop : MsgHandler
+    {
+        public string GetName()
+        {
+            return "MSG_TOP";
+        }
+
+        public void Go(LPCValue para)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NativeDialogModes {
+	/// <summary>
+	/// WEBVIEW_DIALOG_MODE is 0 and so is the default mode.
+	/// </summary>
+	public enum eModes {
+		WEBVIEW_DIALOG_MODE,
+		FAST_APP_SWITCH_SHARE_DIALOG
+	};
+}

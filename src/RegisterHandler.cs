@@ -1,0 +1,11 @@
+using UnityEngine;
+using Logic;
+using Logic.Operation;
+
+public class RegisterHandler : MonoBehaviour 
+{
+	private void OnClick()
+	{
+		App.log.Trace("RegisterHandler.cs", "注册功能待实现");
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the scene as a name string, not a scene handle.
+/// </summary>
+public delegate void SceneHook(string scene);

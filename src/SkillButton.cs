@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class SkillButton : MonoBehaviour {
+	public static int skillID;
+	
+	void OnEnable()
+	{
+		Scheduler.Call(delegate {
+			// Greys the button when the fighter now awaiting input has no active skills.
+			if (!HasSkills()){
+				GrayCtr.StartGray(gameObject);
+			}
+			else{
+				GrayCtr.StopGray(gameObject);
+			}
+		});
+	}
+	
+	void OnClick()
+	{
+		if (!HasSkills())
+			return;
+		FighterController fc = FighterController.FindController(Logic.ME.user);
+		if (fc!=null)
+			fc.Cast();
+	}
+	
+	bool HasSkills()
+	{
+		// No fighter awaiting input counts as no skills.
+		if (Logic.CombatM.GetInputFor()==null)
+			return false;
+		var list = Logic.SkillM.GetActivateSkills(Logic.CombatM.GetInputFor());
+		return list.Count>0;
+	}
+}
