@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
-using GameFramework.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Arena screen controller. Awake sets the static singleton that the tab panels use to reach

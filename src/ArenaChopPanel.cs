@@ -3,8 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
-using GameFramework;
+using static Logic.Operation;
 using System;
 
 /// <summary>

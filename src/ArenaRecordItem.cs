@@ -1,9 +1,8 @@
 using System;
 using UnityEngine;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 using Logic.LPC;
-using Utils;
 
 /// <summary>
 /// Shows one arena fight record as a single label line and offers a revenge button only for records

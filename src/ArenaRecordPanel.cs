@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GamePlayer;
 using Logic;
 using Logic.LPC;
 

@@ -1,6 +1,5 @@
 using Logic;
 using UnityEngine;
-using Game.UI;
 
 /// <summary>
 /// Shows one named attribute of the selected character. Only one attribute or skill entry across

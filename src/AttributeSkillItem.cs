@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI;
 
 /// <summary>
 /// Skill entry in the attribute screen; it expects AttributeUI.singleton to exist when clicked.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 using System.Linq;
 
 using UnityEngine;

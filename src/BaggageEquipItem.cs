@@ -1,4 +1,4 @@
-using Logic.Operation;
+using static Logic.Operation;
 using Logic;
 using Logic.LPC;
 using UnityEngine;

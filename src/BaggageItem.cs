@@ -1,7 +1,6 @@
 using System;
 using Logic;
-using Logic.Formula;
-using Logic.Operation;
+using static Logic.Operation;
 using UnityEngine;
 using System.Collections.Generic;
 //背包的格子

@@ -2,12 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Engine.Utility;
-using Engine;
-using Engine.Unity;
 using Logic;
-using Logic.Operation;
-using Logic.Formula;
+using static Logic.Operation;
 
 
 /// <summary>

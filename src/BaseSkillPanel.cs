@@ -1,6 +1,6 @@
 using UnityEngine;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 using System.Collections.Generic;
 using System.Linq;
 using Logic.LPC;

@@ -1,8 +1,7 @@
 using UnityEngine;
 using Logic.LPC;
 using Logic;
-using Logic.Operation;
-using Logic.Event;
+using static Logic.Operation;
 
 public class BindingPhone : ActivityPanel
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Logic;
-using GCGame;
-using GCGame.Table;
 
 public class EquipEnchantUI : MonoBehaviour
 {

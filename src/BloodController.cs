@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Logic;
-using Root;
 
 /// <summary>
 /// Pooled floating number for one HP, MP or TP change; instances come from BloodPool and return to

@@ -1,5 +1,5 @@
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 public class BonusReceiver {
 	public bool isOk = false;

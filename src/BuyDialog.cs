@@ -1,10 +1,7 @@
 using UnityEngine;
 using Logic.LPC;
-using Logic.L;
 using System;
 using System.Security.Cryptography;
-using Logic.Web;
-using Logic.Sup;
 
 /// <summary>
 /// Bundle purchase dialog: one icon per reward, a quantity stepper from 1 to 99, and a price line

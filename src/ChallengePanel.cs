@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GamePlayer;
 using Logic;
 using Logic.LPC;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// One challenge stage: MAX_PLAYER_NUM targets plus a reward chest for beating all of them.

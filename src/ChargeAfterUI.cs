@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Logic.LPC;
 using System.Collections.Generic;
-using Logic.L;
-using Account;
-using Logic.Web;
 
 /// <summary>
 /// Notice shown after a top-up, comparing gems, VIP score and VIP level before and after, then

@@ -1,9 +1,6 @@
 using UnityEngine;
 using Logic.LPC;
 using System.Collections.Generic;
-using Logic.L;
-using Account;
-using Logic.Web;
 
 /// <summary>
 /// Notice shown before a top-up, listing activity rewards from the "CALC_ACTIVITY_REWARD" formula

@@ -4,9 +4,8 @@ using System.Text;
 using UnityEngine;
 
 using Logic;
-using Logic.GameCore;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// 聊天UI模型

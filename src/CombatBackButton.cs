@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic;
-using Root;
 
 public class CombatBackButton : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Root;
 
 public class CombatBackgroundHideCtr : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ModelInfo;
 
 public class CombatLoader : MonoBehaviour {
 	

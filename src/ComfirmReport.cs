@@ -1,8 +1,4 @@
-using USpeedUI;
 using UnityEngine;
-using USpeedUI.UWindow;
-using UnityEngine.UI;
-using U3D_Render.Common;
 
 public class ComfirmReport : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Config;
 
 public class CrossWarTeam : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 using Logic.LPC;
 using System;
 

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using Engine;
-using Engine.Unity;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 /**
 * 装备卸下菜单

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic;
-using KeyWordDefine;
 
 /// <summary>
 /// One row of the refine screen for a single level, with its cost and button.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using Logic.ST;
 
 //击飞效果
 public class FlyAwayCtr : MonoBehaviour {

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Logic;
 using UnityEngine;
-using Logic.TimeEvent;
 using System;
 using Logic.LPC;
-using UnityMVCFrameWork;
 
 public class GodKingdomSetSkill : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Qarth;
 
 public class InstanceBg : MonoBehaviour {
     Camera mapCamera;

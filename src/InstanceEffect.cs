@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Qarth;
 using Logic;
 
 

@@ -1,4 +1,3 @@
-using ResourceLib;
 
 using UnityEngine;
 using Logic;

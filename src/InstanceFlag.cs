@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using ResourceLib;
 
 using UnityEngine;
 using Logic.LPC;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Logic;
-using ResourceLib;
 
 /// <summary>
 /// Holds no members; only its presence as a component counts.

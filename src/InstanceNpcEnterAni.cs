@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using ResourceLib;
 using UnityEngine;
 
 public class InstanceNpcEnterAni : MonoBehaviour

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using U3D;
 using UnityEngine;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 // <summary>
 // 副本界面

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Package;
 using UnityEngine;
 using Logic;
 using System.Linq;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Stage tile on the dungeon map. Init binds it to a round by index; setting Select to true builds

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
-using LevelInstance;
 
 public class InstanceRaffleSetting : MonoBehaviour
 {

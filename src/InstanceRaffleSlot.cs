@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
-using Common;
 using Logic.LPC;
 
 public class InstanceRaffleSlot : MonoBehaviour 

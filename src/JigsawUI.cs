@@ -3,7 +3,7 @@ using Logic;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Logic.Operation;
+using static Logic.Operation;
 using Logic.LPC;
 
 public class JigsawUI : MonoBehaviour

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Screen for one character's lineages: the left list, the star chart of the selected lineage, and

@@ -1,5 +1,5 @@
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 using UnityEngine;
 
 public class LoginEscCtr : MonoBehaviour

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Logic;
 using UnityEngine;
-using Download=Logic.Download;
 /**
 * @file 主菜单
 */

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Popup for the faith bonus of one deity rank; at most one is open under the main camera.

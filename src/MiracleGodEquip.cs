@@ -1,7 +1,7 @@
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Equipment slot on the deity screen. id is a slot id that maps through the current rank to the

@@ -5,8 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using WebSocketSharp;
-using SpriteExtend;
 
 /// <summary>
 /// Screen for browsing deity portraits page by page, deepening faith, equipping and upgrading

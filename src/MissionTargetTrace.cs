@@ -1,5 +1,5 @@
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Map screen buttons: return and settings slide between StartPos and their own targets.

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Shop screen with five tabs selected by shopType ("attrib", "Special", "back", "vipShop",

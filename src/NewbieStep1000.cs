@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Drives tutorial stage 1000: world map button, then the first dungeon, then its enter button.

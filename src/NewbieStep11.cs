@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// 强化引导 - 第1步 - 第1条

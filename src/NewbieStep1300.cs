@@ -1,5 +1,4 @@
 using UnityEngine;
-using Hxsg_Scheduler;
 using System.Collections;
 using System.Collections.Generic;
 /// <summary>

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Qarth;
 
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 
 public class NpcBtn : MonoBehaviour {

@@ -1,10 +1,9 @@
 using UnityEngine;
 
-using Qarth;
 
 using Logic.LPC;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 public class NpcGO : CharModel {
 	public static NpcGO Create(string rid, Transform parent, GameObject prefab, int classID, int modelID) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Qarth;
 
 public class NpcName : MonoBehaviour {
 	public UILabel nameLable;

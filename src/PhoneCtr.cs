@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using Logic;
-using Mono.Xml;
-using Mips;
 
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 using UnityEngine;
 
 public class PhoneRecommendServer : MonoBehaviour

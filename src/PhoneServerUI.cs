@@ -1,6 +1,6 @@
 using System;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 using UnityEngine;
 
 public class PhoneServerUI : MonoBehaviour

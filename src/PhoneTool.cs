@@ -3,9 +3,8 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Qarth;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Static helpers for model loading, device-capability checks, analytics events and Android push

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// One slot in the battle lineup. Receiving a drop moves or swaps pets through server commands.

@@ -1,9 +1,7 @@
 using System.Collections;
 using UnityEngine;
-using Engine;
 using Logic;
-using Logic.Operation;
-using Logic.Packet;
+using static Logic.Operation;
 
 public class Pool : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 public class PortraitShop : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Stranger panel: lists nearby players, or a single match when the player searches by name, and

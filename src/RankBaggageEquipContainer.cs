@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
-using RedBlackTree;
 using System;
 
 /// <summary>

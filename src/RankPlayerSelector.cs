@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Picker for team members laid out over two rows of icons; it reports a newly chosen rid through

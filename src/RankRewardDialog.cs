@@ -2,7 +2,6 @@ using UnityEngine;
 using Logic.LPC;
 using Logic;
 using System.Collections.Generic;
-using Utils;
 
 /// <summary>
 /// Paged chooser for ranking rewards; the picked item is sent with the package id on confirm.

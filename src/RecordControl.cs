@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Pending friend requests panel: lists FriendM.requestCache and accepts or rejects the selected

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic;
-using LPC;
 
 /// <summary>
 /// Hero variant of the recruit screen: shows the three soul balances and lets the player unlock,

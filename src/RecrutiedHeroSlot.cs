@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic;
-using LPC;
 
 /// <summary>
 /// Empty component whose name differs from the file name.

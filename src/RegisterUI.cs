@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using LitJson;
 using Logic;
-using Logic.Event;
 
 public class RegisterUI : MonoBehaviour
 {

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using G = GlobalVariables;
 using L = Language;
-using U = Utils;
 
 public partial class ScriptM
 {

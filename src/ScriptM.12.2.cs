@@ -1,6 +1,5 @@
 using System;
 using Logic.LPC;
-using Config;
 public partial class ScriptM
 {
 	/// <summary>

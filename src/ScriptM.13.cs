@@ -1,8 +1,5 @@
 using Logic;
 using Logic.LPC;
-using Module;
-using Model;
-using RAPIER;
 
 public class ScriptM {
     /// <summary>

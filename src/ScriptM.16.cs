@@ -6,7 +6,6 @@ using System;
 #if USE_BETADEV || USE_OFFICAL
 using com.facebook.csharpsdk;
 #else
-using Boomlagoon.JSON;
 #endif
 
 public class ScriptM

@@ -1,5 +1,4 @@
 using Logic.LPC;
-using Config;
 public partial class ScriptM
 {
 	/// <summary>

@@ -1,11 +1,6 @@
 using Logic;
-using GameResource;
 using Logic.LPC;
 using Logic.Skill;
-using Logic.Gamble;
-using Logic.BattleV1;
-using Logic.GuildSkill;
-using ProtoBuf;
 using UnityEngine;
 
 public partial class ScriptM : Script

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using Config;
 using Logic;
 using Logic.LPC;
-using LibNet;
 
 public partial class ScriptM
 {	

@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Util;
-using Jalnofen;
-using Jalnofen.Sanguo;
 using Logic;
 using Logic.LPC;
-using TcpClientImplementation;
-using LexicalAnalysis;
-using Logic.Protocol;
 
 public partial class ScriptM
 {

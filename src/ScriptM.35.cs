@@ -2,7 +2,6 @@ using System;				// System namespace
 using System.Diagnostics;	// Debugging routines
 using System.IO;
 using Logic;
-using Logic.NPCSKILL;
 using Logic.LPC;
 
 public partial class ScriptM

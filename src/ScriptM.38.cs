@@ -1,9 +1,7 @@
 using UnityEngine;
 
 using Logic.LPC;
-using GameWorld.SystemSkill;
 using Logic;
-using GameWorld.ScreenPanel;
 
 public partial class ScriptM
 {

@@ -3,16 +3,9 @@ using Logic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Logic.Item;
-using Logic.Data;
 using System.Web;
 using System.IO;
 using System.Security.Cryptography;
-using Logic.Item.Merchandise;
-using Logic.Utils;
-using Logic.Disk;
-using Logic.LPC.Lib;
-using Logic.iPad;
-using Logic.Tlv;
 
 public partial class ScriptM
 {

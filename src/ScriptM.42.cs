@@ -1,11 +1,7 @@
 using System;
 using System.IO;
-using XX;
-using XX.T3Tx;
 using Logic;
 using Logic.LPC;
-using MyUI;
-using Logic.Expression;
 
 public partial class ScriptM
 {

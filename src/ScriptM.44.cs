@@ -2,8 +2,6 @@ using UnityEngine;
 using Ionic.Zlib;
 using Ionic.Zip;
 using System.Security.Cryptography;
-using MessageIds;
-using DiChargeConnectors;
 
 public partial class ScriptM{
 	/// <summary>

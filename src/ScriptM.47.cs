@@ -4,13 +4,8 @@ using System;
 
 using Logic;
 using Logic.LPC;
-using Extraction;
-using Engine;
-using Engine.Connection;
-using Engine.Application;
 using Drawing;
 
-using DebugTool = Logic.DebugTool;
 using Math = System.Math;
 
 public  partial class ScriptM

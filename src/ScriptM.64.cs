@@ -3,8 +3,6 @@ using Logic;
 using Logic.LPC;
 using Logic.Item;
 using Skill;
-using ActorAction;
-using EnemyInfo;
 
 public partial class ScriptM
 {

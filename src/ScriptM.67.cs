@@ -4,11 +4,7 @@ using System.Reflection.Emit;
 using System.Xml.Serialization;
 using UnityEngine;
 using Logic;
-using Logic.STONE;
 using Logic.LPC;
-using Logic.IO;
-using renlarel.backend;
-using renlarel.backend.Events;
 
 public partial class ScriptM
 {

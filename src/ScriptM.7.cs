@@ -3,10 +3,7 @@ using System.IO;
 using System.Linq;
 
 using Logic;
-using Logic.RandFunc;
 using Logic.LPC;
-using Logic.SkillEffect;
-using GameUtility;
 
 public partial class ScriptM
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Logic.LPC;
-using Instruction;
 using UnityEngine;
 
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Logic.DBase;
 using System.IO;
 using Logic.Skill;
 using Logic.LPC;
-using Logic.Quest;
 
 /// <summary>
 /// 辅助脚本

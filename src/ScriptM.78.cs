@@ -1,5 +1,4 @@
 using Logic.LPC;
-using Logic.Wrap;
 using System.Collections.Generic;
 
 public partial class ScriptM {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using System.IO;
-using LibMFGame;
 using System.IO.Compression;
 
 using Logic;

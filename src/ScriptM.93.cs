@@ -1,5 +1,4 @@
 using System.IO;
-using Util;
 using Script;
 
 using Logic;

@@ -1,6 +1,5 @@
 using Logic;
 using Logic.LPC;
-using Logic.Resource;
 using System.Collections.Generic;
 
 public partial class ScriptM

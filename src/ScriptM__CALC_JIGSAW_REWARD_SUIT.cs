@@ -1,5 +1,3 @@
-using WeldaNix;
-using ClientServerCommon;
 
 public partial class ScriptM
 {

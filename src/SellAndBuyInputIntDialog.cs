@@ -6,7 +6,6 @@ using Logic.LPC;
 
 using Logic;
 
-using Logic.Web;
 
 
 

@@ -1,8 +1,7 @@
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
-using Logic.Message;
+using static Logic.Operation;
 
 /// <summary>
 /// 快捷键总控制  处理快捷键设置

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 // 打开技能之书
 public class SkillBookLottery : MonoBehaviour

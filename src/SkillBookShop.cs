@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Logic;
-using DorlaLio.Util;
-using TcpClientImplementation;
 
 public class SkillBookExpand : MonoBehaviour {
     public static SkillBookExpand singleton;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Logic;
-using Logic.Operation;
-using Utils;
+using static Logic.Operation;
 using System.Collections.Generic;
 
 public class SkillPanelController : MonoBehaviour

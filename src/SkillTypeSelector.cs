@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic;
-using Utils;
 using System.Collections.Generic;
 
 public class SkillTypeSelector : MonoBehaviour

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Row of icons for the player's active statuses, rebuilt in full on each status update for

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
+using static Logic.Operation;
 using System.Collections.Generic;
 using System;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 using Logic.LPC;
-using GameCmd;
-using Proto3;
 
 /// <summary>
 /// Participant card for the tournament screen; SetData(null) resets it to an empty slot and

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Logic.Operation;
+using static Logic.Operation;
 using Logic.LPC;
 using Logic;
 

@@ -3,8 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using Logic.Operation;
-using GameCmd;
+using static Logic.Operation;
 
 /// <summary>
 /// Creates and removes character models under this transform, and loads the local player's model

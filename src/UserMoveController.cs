@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Test;
-using GameCmd;
-using Proto3;
 using Logic.LPC;
 using Logic;
-using Logic.Operation;
+using static Logic.Operation;
 
 /// <summary>
 /// Turns clicks into paths and reports the tiles walked to the server in batches.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using Logic;
-using LPC;
-using EffectExtensions;
-using DG.Tweening;
 
 public class UserName : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using GameCmd;
 
 /// <summary>
 /// A gift slot; at most one item is selected across all slots, tracked in the static selectItem.

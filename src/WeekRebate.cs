@@ -2,7 +2,6 @@ using UnityEngine;
 using Logic;
 using Logic.LPC;
 using System;
-using NewResourceSolution;
 
 /// <summary>
 /// Panel paying weekly rebates on spending; the countdown runs to the next weekly reset.

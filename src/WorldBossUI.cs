@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 using UnityEngine;
-using AdaptiveUI;
 
 /// <summary>
 /// Full-screen world boss view with two states: the boss panel (STATE_WORLDBOSS) and the rank panel

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 using UnityEngine;
-using AdaptiveUI;
 
 /// <summary>
 /// Tournament window with tab menus and matching panels. menus[i] pairs with panels[i]. singleton

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 using UnityEngine;
-using AdaptiveUI;
 
 /// <summary>
 /// Knockout bracket view: 8 team slots per page and 7 result lines. Lines 0 to 3 pair adjacent

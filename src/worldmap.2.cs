@@ -3,15 +3,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
-using Logic.Operation;
-using Logic.ART;
-using Logic.UI;
+using static Logic.Operation;
 using Skill;
-using Animate;
-using Network;
-using Group;
-using DI;
-using cn.sharesdk.unity3d;
 
 /// <summary>
 /// 精英关卡Item

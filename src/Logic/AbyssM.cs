@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LPC2;
 using Logic.LPC;
-using CommonData;
 
 namespace Logic
 {

@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using System.Collections.Generic;
-using ZhElementEnum;
 using Logic;
 using Logic.LPC;
 

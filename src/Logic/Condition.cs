@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Common.LPC;
 using Logic.LPC;
-using LogProtocol;
 
 namespace Logic
 {

@@ -1,8 +1,5 @@
 using System;
-using Common;
-using Message;
 using Logic.LPC;
-using LogProtocol;
 
 namespace Logic
 {

@@ -1,5 +1,5 @@
 using Logic.LPC;
-using Operation;
+using static Logic.Operation;
 
 namespace Logic
 {

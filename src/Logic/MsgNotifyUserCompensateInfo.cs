@@ -1,4 +1,3 @@
-using App;
 using Meldevio;
 using Logic.LPC;
 

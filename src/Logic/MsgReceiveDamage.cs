@@ -1,6 +1,5 @@
 namespace Logic
 {
-    using App;
     using Logic.LPC;
 
     public class MsgReceiveDamage : MsgHandler

@@ -1,6 +1,5 @@
 namespace Logic
 {
-    using App;
     using Meldevio;
     using Logic.LPC;
 

@@ -1,5 +1,4 @@
 using Meldevio;
-using App;
 using Logic.LPC;
 
 namespace Logic

@@ -1,5 +1,4 @@
 using System;
-using App;
 using Logic.LPC;
 using System.Collections;
 

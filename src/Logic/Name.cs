@@ -1,4 +1,3 @@
-using Common.LPC;
 using Logic.LPC;
 
 namespace Logic

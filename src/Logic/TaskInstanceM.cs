@@ -1,6 +1,5 @@
 #region Using
 using System.Collections.Generic;
-using App;
 using UnityEngine;
 
 using Logic;

@@ -1,6 +1,6 @@
 #region Using
 using System.IO;
-using App;
+using static App;
 
 using Logic;
 using Logic.LPC;

@@ -1,8 +1,6 @@
 #region Using
 using System.Collections.Generic;
 using UnityEngine;
-using App;
-using Renvoro;
 
 using Logic;
 using Logic.LPC;

@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using App;
-using Renvoro;
 
 using Logic;
 using Logic.LPC;

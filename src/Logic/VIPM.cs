@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 using UnityEngine;
-using Renvoro;
 using System.Linq;
 
 namespace Logic

@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
-using App;
+using static App;
 using UnityEngine;
 #endregion
 

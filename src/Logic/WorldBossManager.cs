@@ -1,7 +1,6 @@
 using System;
 using Logic;
 using Logic.LPC;
-using Renvoro;
 
 namespace Logic
 {
