@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Logic;
 using Logic.LPC;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using LitJson;
 /// <summary>
 /// Parameterless factory; callers get an IJsonWrapper without choosing its concrete type.
 /// </summary>

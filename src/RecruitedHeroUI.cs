@@ -1,5 +1,7 @@
 using UnityEngine;
 using Logic;
+using Logic.LPC;
+using static Logic.Operation;
 
 /// <summary>
 /// Hero variant of the recruit screen: shows the three soul balances and lets the player unlock,

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Logic;
+using Logic.LPC;
 using static Logic.Operation;
 using System.Collections.Generic;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using LitJson;
 
 public class VellaNo : MonoBehaviour
 {

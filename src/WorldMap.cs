@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Paged world map. Subclasses fill in the lifecycle and open and close hooks. Awake, Start and
