@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// 深渊大冒险关卡列表Item

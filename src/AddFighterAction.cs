@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// Brings one or more fighters onto the field in a single step. New adds the first fighter and

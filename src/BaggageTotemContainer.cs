@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// Panel for the totem of each equipment slot. pos and _selected track the slot currently picked.

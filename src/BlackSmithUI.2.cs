@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 
 public class EquipEnchantUI : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;

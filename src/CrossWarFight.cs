@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Logic;
+using LPC = Logic.LPC;
 using System.Collections.Generic;
 
 /// <summary>

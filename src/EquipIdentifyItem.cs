@@ -1,5 +1,6 @@
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// One row of the identify screen: shows a bonus property slot, its cost in money or gems, and

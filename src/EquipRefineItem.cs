@@ -1,5 +1,6 @@
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// One row of the refine screen for a single level, with its cost and button.

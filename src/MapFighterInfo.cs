@@ -1,5 +1,6 @@
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 using System.Collections.Generic;
 
 /// <summary>

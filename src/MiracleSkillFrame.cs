@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Logic;
+using LPC = Logic.LPC;
 
 public class MiracleSkillFrame : MonoBehaviour
 {

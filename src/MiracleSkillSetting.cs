@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Logic;
+using LPC = Logic.LPC;
 
 public class MiracleSkillSetting : MonoBehaviour
 {

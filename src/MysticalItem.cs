@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// One shop slot that renders a goods entry and runs its purchase flow, switching on

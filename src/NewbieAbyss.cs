@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 
 
 public class NewbieAbyss : MonoBehaviour

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// One of the two sacrifice slots on the screen. The GameObject name decides its role: "Fighter" is

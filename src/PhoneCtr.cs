@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using Logic;
+using LPC = Logic.LPC;
 
 
 /// <summary>

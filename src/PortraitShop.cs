@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 using static Logic.Operation;
 
 public class PortraitShop : MonoBehaviour

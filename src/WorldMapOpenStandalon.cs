@@ -1,5 +1,6 @@
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// Entry object: in its Awake it decides what to open first from pending player state. Each branch

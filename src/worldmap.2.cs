@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 using static Logic.Operation;
 using Skill;
 
