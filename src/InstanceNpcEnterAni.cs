@@ -35,7 +35,7 @@ public class InstanceNpcEnterAni : MonoBehaviour
 		}
 		
 		CharModel m = GetComponent<CharModel>();
-		Logic.LPC.IRow modelInfo = ModelM.GetModelInfo(m.modelID);
+		IRow modelInfo = ModelM.GetModelInfo(m.modelID);
 		if (modelInfo == null)
 			yield break;
 		

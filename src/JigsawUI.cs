@@ -82,27 +82,27 @@ public class JigsawUI : MonoBehaviour
                 // leave it to the screen they open.
                 if (DemonCity.instance != null)
                 {
-                    UnityEngine.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(gameObject);
                 }
                 else if (IsGangMedal)
                 {
                     HumanInvade.OpenGroupPanel();
-                    UnityEngine.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(gameObject);
                 }
                 else if(IsTournament)
                 {
                     Tournament.OpenTournament();
-                    UnityEngine.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(gameObject);
                 }
                 else if(IsCrossWar)
                 {
                     CrossWarRules.OpenPlanesWarRules();
-                    UnityEngine.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(gameObject);
                 }
                 else if (IsWorldCup)
                 {
                     WorldCupUI.Show();
-                    UnityEngine.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(gameObject);
                 }
                 else if (IsNational)
                 {
