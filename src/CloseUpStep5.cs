@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
+using Char = Logic.Char;
 
 /// <summary>
 /// Fifth step: moves the close-up camera from its start point onto the target, or onto the target

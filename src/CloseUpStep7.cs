@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
+using Char = Logic.Char;
 
 /// <summary>
 /// Seventh step: moves the camera from the target framing back to the stored centre and original

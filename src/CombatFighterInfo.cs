@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Logic;
+using Char = Logic.Char;
 using Logic.LPC;
 
 public class CombatFighterInfo : MonoBehaviour

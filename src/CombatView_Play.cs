@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Logic;
+using Char = Logic.Char;
 using Logic.LPC;
 
 /// <summary>

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Logic.LPC;
 using Logic;
+using Char = Logic.Char;
 /// <summary>
 /// Seq的构建类
 /// </summary>
