@@ -125,7 +125,7 @@ public class HideDownload : MonoBehaviour
             }
             if (!string.IsNullOrEmpty(path))
             {
-                ResourceCtr.DownLoad(path, null, null, ResourceCtr.PRIORITY.LOW);
+                ResourceCtr.DownLoad(path, (ResourceCtr.DownLoadHook)null, null, ResourceCtr.PRIORITY.LOW);
                 count++;
             }
             curr++;
@@ -155,7 +155,7 @@ public class HideDownload : MonoBehaviour
             }
             if (!string.IsNullOrEmpty(path))
             {
-                ResourceCtr.DownLoad(path, null, null, ResourceCtr.PRIORITY.LOW);
+                ResourceCtr.DownLoad(path, (ResourceCtr.DownLoadHook)null, null, ResourceCtr.PRIORITY.LOW);
             }
             curr++;
             yield return new WaitForMSeconds(50);
@@ -183,7 +183,7 @@ public class HideDownload : MonoBehaviour
             }
             if (!string.IsNullOrEmpty(path))
             {
-                ResourceCtr.DownLoad(path, null, null, ResourceCtr.PRIORITY.LOW);
+                ResourceCtr.DownLoad(path, (ResourceCtr.DownLoadHook)null, null, ResourceCtr.PRIORITY.LOW);
             }
             curr++;
             yield return new WaitForMSeconds(50);

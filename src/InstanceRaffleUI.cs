@@ -519,7 +519,6 @@ public class InstanceRaffleUI : MonoBehaviour
 			}
 			return ;
 		}
-		int cost;
 		
 		gambleCost = InstanceM.GetGambleCost();
 			
@@ -530,6 +529,7 @@ public class InstanceRaffleUI : MonoBehaviour
 			
 		if(costInfo != null && costInfo.IsArray && hasSelected < costInfo.AsArray.Count){
 			raffle.gameObject.SetActive(true);		
+			int cost;
 			if(hasSelected == 0) {
 				// The widgets are null-checked here because SetCost can run while the screen is
 				// being torn down.
