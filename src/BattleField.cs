@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
-using Logic.Skill;
 using UnityEngine;
 
 public class BattleField

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Map;
 using Logic;
 
 public class GodKingdomItem : MonoBehaviour

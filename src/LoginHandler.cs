@@ -1,7 +1,7 @@
 using UnityEngine;
 using Logic;
 using static Logic.Operation;
-using Logic.Communicate;
+using static Logic.Communicate;
 using System;
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Logic;
 using LPC = Logic.LPC;
 using static Logic.Operation;
-using Skill;
 
 /// <summary>
 /// 精英关卡Item
