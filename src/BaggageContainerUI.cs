@@ -93,7 +93,7 @@ public class BaggageContainerUI : MonoBehaviour {
                         //升级:  消耗进阶数、副族宠物、钻石等
                         int lineage_point = 0;
                         int gem = 0;
-                        PropertyDescM.GetBookEquipUpgradeCost(book_level, out lineage_point, out gem);
+                        PropertyDescM.GetBookEquipUpgradeCost(book_level, ref lineage_point, ref gem);
                         BaggageUI.instance.info.AddButton(BaggageUI.instance.btBookup0, (index) => BtnBookUp0Click(null));
                         n++;
                         BaggageUI.instance.info.SetButtonCost(n, lineage_point, BaggageUI.instance.iconLineage);
@@ -107,7 +107,7 @@ public class BaggageContainerUI : MonoBehaviour {
                         int gem = 0;
                         BaggageUI.instance.info.AddButton(BaggageUI.instance.btBookdown, (index) => BtnBookDownClick(null));
                         n++;
-                        PropertyDescM.GetBookEquipDownCost(book_level, out gem);
+                        PropertyDescM.GetBookEquipDownCost(book_level, ref gem);
                         BaggageUI.instance.info.SetButtonCost(n, gem, BaggageUI.instance.iconGem);
                     }
                     BaggageUI.instance.ShowGem();
@@ -164,7 +164,7 @@ public class BaggageContainerUI : MonoBehaviour {
                     if (book_level < max_lvl) {
                         int lineage_point = 0;
                         int gem = 0;
-                        PropertyDescM.GetDevilEquipUpgradeCost(book_level, out lineage_point, out gem);
+                        PropertyDescM.GetDevilEquipUpgradeCost(book_level, ref lineage_point, ref gem);
                         BaggageUI.instance.info.AddButton(BaggageUI.instance.btUpgrade, (index) => BtnDevilEquipUp(null));
                         n++;
                     }
@@ -1327,7 +1327,7 @@ public class BaggageContainerUI : MonoBehaviour {
             if (curLevel > 1) {
                 string msg = string.Empty;
                 int cost = 0;
-                PropertyDescM.GetBookEquipDownCost(curLevel, out cost);
+                PropertyDescM.GetBookEquipDownCost(curLevel, ref cost);
                 int curGem = ME.user.QueryGem();
                 if (curGem < cost) {
                     //钻石不足返回

@@ -57,12 +57,12 @@ public class GroupUI : MonoBehaviour
             GameObjectLoader.InstantiateLayer(prefab, transform.FindChild("Panel"));
             // Trigger keys start with this object's instance ID so that each instance registers
             // separately and OnDestroy removes only its own triggers.
-            ME.user.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString() + "gang_relations", new string[] { "gang_relations" }, new Task(delegate(object para, params object[] list) {
+            ME.user.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString() + "gang_relations", new string[] { "gang_relations" }, new Task(delegate(object para, object[] list) {
                 InitMenu();
                 ShowGroupInfo();
             }));
 
-            ME.user.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString() + "my_group_info", new string[] { "my_group_info" }, new Task(delegate(object para, params object[] list) {
+            ME.user.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString() + "my_group_info", new string[] { "my_group_info" }, new Task(delegate(object para, object[] list) {
                 UpdateGroupInfo();
             }));
             MsgM.RegisterDoneHook("msg_notify_group_request", gameObject.GetInstanceID().ToString(), delegate(string cmd, LPCValue para) {

@@ -76,7 +76,7 @@ public class NewbieStep1000 : MonoBehaviour {
             yield return null;
         }
 
-        NewbieArrow.SetNewArrow(go, new Vector3(45, -30, -10));
+        NewbieArrow.SetNewArrow(go, new Vector3(45, -30, -10), false);
 
         // Presets the map page to index 1 before the map opens, so the first dungeon entry is on
         // screen when the name lookup below runs.

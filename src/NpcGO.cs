@@ -6,7 +6,7 @@ using Logic;
 using static Logic.Operation;
 
 public class NpcGO : CharModel {
-	public static NpcGO Create(string rid, Transform parent, GameObject prefab, int classID, int modelID) {
+	public static NpcGO Create(string rid, Transform parent, GameObject prefab, int classID = -1, int modelID = -1) {
 		Property property = Rid.FindObjectByRid(rid);
 		GameObject ob = CreateModel(property, prefab, parent, classID, ref modelID);
         if(ob == null) {

@@ -146,7 +146,7 @@ public class PlayerSelectorIcon : MonoBehaviour
                     {
                         icon.mainTexture = texture as Texture;
                     }
-                }, justLocal: true
+                }
             );
             dragItem.canDrag = true;
         }
@@ -204,7 +204,7 @@ public class PlayerSelectorIcon : MonoBehaviour
                               {
                                   icon.mainTexture = texture as Texture;
                               }
-                          }, justLocal: true
+                          }
                       );
             dragItem.canDrag = true;
         }
