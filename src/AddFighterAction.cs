@@ -185,7 +185,7 @@ public class AddFighterAction : IAction
                         CombatStatusM.DieAni(fighter, null);
                     }
                     else
-                        CombatStatusM.IdleAni(fighter, null);
+                        CombatStatusM.IdleAni(fighter, null, 0);
 
                     CombatStatusM.Refresh(fighter);
 

@@ -6,7 +6,7 @@ public class CommonTitle : MonoBehaviour {
   public UILabel title;
   public UILabel clue;
 
-  public void SetTitle( Texture icon, string title, string clue )
+  public void SetTitle( Texture icon, string title, string clue = "" )
   {
     ChangeIcon( icon );
     ChangeTitle( title );

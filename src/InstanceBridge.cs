@@ -46,7 +46,7 @@ public class InstanceBridge : MonoBehaviour
                 {
                     Vector3 v = UICamera.lastHit.point;
                     v.z = 0f;
-                    InstanceUserMoveController.MoveTo(fromRno, v);
+                    InstanceUserMoveController.MoveTo(fromRno, v, false);
                 };
             }
     

@@ -53,7 +53,7 @@ public class InstanceFollowCtr : MonoBehaviour
     /// </summary>
     public void InitPos()
     {
-        Vector3 vec = CharModel.CalcInstancePosition();
+        Vector3 vec = CharModel.CalcInstancePosition(null);
         transform.position = new Vector3(vec.x, vec.y, 0);
 
         foreach (Camera camera in cameras)

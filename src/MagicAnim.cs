@@ -139,7 +139,7 @@ public class MagicAnim : MonoBehaviour
         // Reward shown in the dialog: 30 bound gems.
         reward.AsMapping.Add("amount", LPCValueFactory.Create(30));
         MenuFactory.ShowBoolDialog(L.Share_1, "", string.Format(L.Share_2, instanceName), "", L.Share_3, L.Share_4, reward, false,
-                                 (d) => Share(instanceName, d), null);
+                                 (d) => Share(instanceName, d), null, null);
     }
 
     //自动弹出的分享

@@ -81,7 +81,7 @@ public class SceneM : MonoBehaviour
     /// Without `force`, a request during a load is refused. With `force`, a sync request is still
     /// refused, while an async one is queued. Returns true when queued or started.
     /// </summary>
-    public bool Load (string sceneName, bool sync, ILoading loading, bool force) {
+    public bool Load (string sceneName, bool sync, ILoading loading = null, bool force = false) {
 		PhoneTool.OnScene (sceneName);
         if (!force && bLoading) {
             App.log.Trace ("SceneM.cs", "当前正在载入场景中，无法重复加载。");

@@ -103,7 +103,7 @@ public class WorldMapControl : MonoBehaviour
     /// With stopSound the player leaves the map screen through the server or the city; without it
     /// the object is only deactivated and keeps its state.
     /// </summary>
-    public static void Hide(bool stopSound)
+    public static void Hide(bool stopSound = false)
     {
         if (stopSound)
         {
