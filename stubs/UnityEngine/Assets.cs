@@ -364,49 +364,91 @@ namespace UnityEngine
 	{
 	}
 
-	// Asset bundles hold built art, which the stand-in does not have: a bundle file opens empty.
+	// An asset bundle file holds its main asset: a prefab in the JSON form that Resources reads, an
+	// image (Texture2D), or else text (TextAsset).
 	public sealed class AssetBundle : Object
 	{
-		public Object mainAsset { get { return null; } }
+		Object main;
+
+		public Object mainAsset
+		{
+			get { return main; }
+		}
+
+		internal static AssetBundle FromBytes(byte[] data, string name)
+		{
+			AssetBundle b = new AssetBundle();
+			b.name = name;
+			int i = 0;
+			if (data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF)
+				i = 3;
+			while (i < data.Length && (data[i] == ' ' || data[i] == '\t' || data[i] == '\r' || data[i] == '\n'))
+				i++;
+			int w, h;
+			if (i < data.Length && data[i] == '{')
+			{
+				b.main = Resources.BuildPrefab(Encoding.UTF8.GetString(data, i, data.Length - i), name, name + ".assetbundle", null);
+			}
+			else if (Texture2D.ImageSize(data, out w, out h))
+			{
+				Texture2D t = new Texture2D(w, h);
+				t.name = name;
+				b.main = t;
+			}
+			else
+			{
+				TextAsset t = new TextAsset();
+				t.data = data;
+				t.name = name;
+				b.main = t;
+			}
+			return b;
+		}
 
 		public static AssetBundle CreateFromFile(string path)
 		{
 			if (!File.Exists(path))
 				return null;
-			AssetBundle b = new AssetBundle();
-			b.name = Path.GetFileNameWithoutExtension(path);
-			return b;
+			return FromBytes(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path));
 		}
 
 		public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
 		{
-			return binary == null ? null : new AssetBundle();
+			return binary == null ? null : FromBytes(binary, "");
 		}
 
 		public Object Load(string name)
 		{
-			return null;
+			return Load(name, typeof(Object));
 		}
 
 		public Object Load(string name, Type type)
 		{
-			return null;
+			if (destroyed || main is null || (main.name != name && this.name != name))
+				return null;
+			if (type.IsInstanceOfType(main))
+				return main;
+			GameObject go = main as GameObject;
+			return go is object && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : null;
 		}
 
 		public AssetBundleRequest LoadAsync(string name, Type type)
 		{
 			AssetBundleRequest r = new AssetBundleRequest();
+			r.asset = Load(name, type);
 			r.done = true;
 			return r;
 		}
 
 		public bool Contains(string name)
 		{
-			return false;
+			return main is object && (main.name == name || this.name == name);
 		}
 
 		public void Unload(bool unloadAllLoadedObjects)
 		{
+			if (unloadAllLoadedObjects && main is object)
+				main.destroyed = true;
 			destroyed = true;
 		}
 	}

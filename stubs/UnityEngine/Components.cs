@@ -51,7 +51,7 @@ namespace UnityEngine
 
 		public static Camera[] allCameras
 		{
-			get { return Object.FindObjectsOfType<Camera>(); }
+			get { return Array.FindAll(Object.FindObjectsOfType<Camera>(), c => c.enabled); }
 		}
 
 		public Rect pixelRect

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Debug, writing to the console.
+// Stand-in for the Unity engine: Debug, writing to the console's error stream (standard output
+// stays for the start program's answers).
 using System;
 
 namespace UnityEngine
@@ -29,10 +30,7 @@ namespace UnityEngine
 			string text = message == null ? "Null" : message.ToString();
 			lock (gate)
 			{
-				if (type == LogType.Log)
-					Console.Out.WriteLine(text);
-				else
-					Console.Error.WriteLine(type + ": " + text);
+				Console.Error.WriteLine(type == LogType.Log ? text : type + ": " + text);
 			}
 			Action<LogType, string> h = Logged;
 			if (h != null)

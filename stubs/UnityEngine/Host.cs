@@ -19,7 +19,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<string> sceneOrder = new List<string>();
 		static readonly List<PendingLoad> pendingLoads = new List<PendingLoad>();
-		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool inFrame;
 		static string resourcesPath;
 
@@ -432,7 +432,7 @@ namespace UnityEngine
 
 		static MethodInfo FindMethod(Type type, string name, int args)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + args;
+			var key = (type, name, args);
 			MethodInfo mi;
 			if (methodCache.TryGetValue(key, out mi))
 				return mi;

@@ -137,7 +137,7 @@ namespace UnityEngine
 			return (T)FindObjectOfType(typeof(T));
 		}
 
-		// Active, loaded objects of the type: GameObjects and their components.
+		// Loaded objects of the type on active GameObjects (the GameObjects and their components).
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
@@ -149,12 +149,8 @@ namespace UnityEngine
 					found.Add(go);
 				foreach (Component c in go.components)
 				{
-					if (!type.IsInstanceOfType(c))
-						continue;
-					Behaviour b = c as Behaviour;
-					if (b is object && !b.enabled)
-						continue;
-					found.Add(c);
+					if (type.IsInstanceOfType(c) && !c.destroyed)
+						found.Add(c);
 				}
 			}
 			return found.ToArray();

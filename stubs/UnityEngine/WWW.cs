@@ -265,10 +265,17 @@ namespace UnityEngine
 			tex.LoadImage(bytes);
 		}
 
-		// Asset bundles hold built art that the stand-in does not have.
+		AssetBundle bundle;
+
+		// The bundle the download holds (one per WWW, as in the engine).
 		public AssetBundle assetBundle
 		{
-			get { return isDone && error == null ? new AssetBundle { name = Path.GetFileNameWithoutExtension(url) } : null; }
+			get
+			{
+				if (bundle is null && isDone && error == null)
+					bundle = AssetBundle.FromBytes(bytes, Path.GetFileNameWithoutExtension(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).LocalPath : url));
+				return bundle;
+			}
 		}
 
 		public void Dispose()
