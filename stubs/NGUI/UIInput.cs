@@ -49,23 +49,20 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
-	void Awake() { Init(); }
-
+	/// <summary>Finds the label on first use and keeps its text and colour as the defaults.</summary>
 	void Init()
 	{
 		if (mInitialized) return;
-		mInitialized = true;
 		if (label == null) label = GetComponentInChildren<UILabel>();
-		if (label != null)
-		{
-			mDefaultText = label.text;
-			mDefaultColor = label.color;
-		}
+		if (label == null) return;
+		mInitialized = true;
+		mDefaultText = label.text;
+		mDefaultColor = label.color;
 	}
 
 	void UpdateLabel()
 	{
-		if (label == null) return;
+		if (!mInitialized) return;
 		bool sel = selected;
 		label.text = (mText.Length == 0 && !sel) ? mDefaultText : mText;
 		label.color = sel ? activeColor : mDefaultColor;
