@@ -4,6 +4,11 @@ using Xunit;
 /// <summary>The NGUI stand-in as the project's screens use it: clicks, drags and typing through UICamera, grids.</summary>
 public class NguiTests
 {
+	public NguiTests()
+	{
+		Host.Reset();
+	}
+
 	[Fact]
 	public void ClickThroughUICameraReachesTheButtonAndItsListener()
 	{
