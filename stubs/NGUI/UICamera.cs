@@ -60,7 +60,7 @@ public class UICamera : MonoBehaviour
 	void OnDisable() { mList.Remove(this); }
 
 	/// <summary>Sends a message to the object if it is active in the scene.</summary>
-	public static void Notify(GameObject go, string funcName, object obj)
+	static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go != null && go.activeInHierarchy)
 		{
