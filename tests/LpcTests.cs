@@ -1,0 +1,51 @@
+using System.Linq;
+using Logic.LPC;
+using Xunit;
+
+// The LPC text form: the wire and the config cells are read back with LPCRestoreString.
+public class LpcTests
+{
+	[Fact]
+	public void SavedValueReadsBackEqual()
+	{
+		LPCValue inner = LPCValueFactory.CreateArray();
+		inner.AsArray.Add(LPCValueFactory.Create(-7));
+		inner.AsArray.Add(LPCValueFactory.Create(1.5f));
+		inner.AsArray.Add(LPCValueFactory.Create("say \"hi\" C:\\dir\\"));
+		LPCValue m = LPCValueFactory.CreateMapping();
+		m.AsMapping.Add(1, LPCValueFactory.Create("int key"));
+		m.AsMapping.Add("1", LPCValueFactory.Create("string key"));
+		m.AsMapping.Add("list", inner);
+		m.AsMapping.Add("empty", LPCValueFactory.CreateMapping());
+		m.AsMapping.Add("none", new LPCValue());
+
+		string text = LPCSaveString.SaveToString(m);
+		LPCValue back = LPCRestoreString.RestoreFromString(text);
+
+		Assert.True(back.Equals(m), text);
+		// int and string keys stay apart, in the order they were added
+		Assert.Equal("int key", back.AsMapping[1].AsString);
+		Assert.Equal("string key", back.AsMapping["1"].AsString);
+		Assert.Equal(new object[] { 1, "1", "list", "empty", "none" }, back.AsMapping.Keys.ToArray());
+		Assert.Equal("say \"hi\" C:\\dir\\", back.AsMapping["list"].AsArray[2].AsString);
+		Assert.Null(back.AsMapping["missing"]);
+	}
+
+	[Fact]
+	public void ReadsLiteralsOfCodeAndConfigCells()
+	{
+		// src/ScriptM.33.cs builds "({({7,6})})"; config cells are written by hand, with blanks
+		// and without the last comma.
+		LPCValue v = LPCRestoreString.RestoreFromString("({({7,6})})");
+		Assert.Equal(6, v.AsArray[0].AsArray[1].AsInt);
+		LPCValue cell = LPCRestoreString.RestoreFromString(" ([ \"money\" : 100, 3:({ \"a\" }) ]) ");
+		Assert.Equal(100, cell.AsMapping["money"].AsInt);
+		Assert.True(cell.AsMapping[3].AsArray[0].Equals("a"));
+		Assert.Equal(1e-05f, LPCRestoreString.RestoreFromString("1E-05").AsFloat);
+		Assert.Equal(new byte[] { 0xAB, 0xFF }, LPCRestoreString.RestoreFromString(":ABFF:").AsBuffer);
+		// text that is no value, or not all of one, gives null (SQLite.Convert leaves it out)
+		Assert.Null(LPCRestoreString.RestoreFromString(""));
+		Assert.Null(LPCRestoreString.RestoreFromString("({1,2"));
+		Assert.Null(LPCRestoreString.RestoreFromString("12abc"));
+	}
+}
