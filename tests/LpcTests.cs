@@ -1,4 +1,5 @@
 using System.Linq;
+using Logic;
 using Logic.LPC;
 using Xunit;
 
@@ -47,5 +48,34 @@ public class LpcTests
 		Assert.Null(LPCRestoreString.RestoreFromString(""));
 		Assert.Null(LPCRestoreString.RestoreFromString("({1,2"));
 		Assert.Null(LPCRestoreString.RestoreFromString("12abc"));
+	}
+
+	[Fact]
+	public void AbsorbedUpdateFiresTriggerFieldOnce()
+	{
+		// A server update merged into a dbase (MsgObjectUpdated) calls the Task of each trigger
+		// that watches one of its fields, once, with the changed watched fields.
+		Dbase db = new Dbase(LPCRestoreString.RestoreFromString("([\"gem\":5,\"bag\":([1:([\"amount\":2])])])").AsMapping);
+		int fired = 0;
+		object[] fields = null;
+		db.RegisterTriggerField("ui", new string[] { "gem", "level" }, new Task((para, list) => { fired++; fields = list; }));
+		db.Aborb(LPCRestoreString.RestoreFromString("([\"gem\":7,\"level\":3,\"name\":\"x\"])").AsMapping);
+		Assert.Equal(1, fired);
+		Assert.Equal(new object[] { "gem", "level" }, fields);
+		Assert.Equal(7, db.Query<int>("gem"));
+		db.Set("name", "y");
+		Assert.Equal(1, fired);
+		db.RemoveTriggerField("ui");
+		db.Set("gem", 8);
+		Assert.Equal(1, fired);
+
+		// paths reach int keys by their digits; a missing field gives the default
+		Assert.Equal(2, db.Query<int>("bag/1/amount"));
+		db.Set("bag/1/amount", 4);
+		Assert.Equal(4, db.QueryEntireDbase()["bag"].AsMapping[1].AsMapping["amount"].AsInt);
+		Assert.Equal(string.Empty, db.Query<string>("owner"));
+		Assert.Equal(8001, db.Query("aaa_port", 8001));
+		db.Delete("bag/1");
+		Assert.Null(db.Query("bag/1/amount"));
 	}
 }
