@@ -125,6 +125,9 @@ namespace Logic
 
         public void LoadProperty(Property ob, string pos)
         {
+            // An object moved in from another container leaves that one first.
+            if (ob.move.father != null && ob.move.father != owner)
+                ob.move.father.UnloadProperty(ob);
             string old = PosOf(ob);
             if (old != null)
                 carry.Remove(old);
@@ -169,15 +172,14 @@ namespace Logic
             carry.Remove(fromPos);
             carry.Remove(toPos);
             if (from != null)
-            {
                 carry[toPos] = from;
-                from.move.SetPos(toPos);
-            }
             if (to != null)
-            {
                 carry[fromPos] = to;
+            // The positions are written once both objects lie in their new places.
+            if (from != null)
+                from.move.SetPos(toPos);
+            if (to != null)
                 to.move.SetPos(fromPos);
-            }
             Changed(fromPos, toPos);
         }
 
