@@ -78,4 +78,28 @@ public class LpcTests
 		db.Delete("bag/1");
 		Assert.Null(db.Query("bag/1/amount"));
 	}
+
+#if PROPERTY_BUILT
+	// Held back until Property's neighbours build (PropertyM needs the config tables, Move needs
+	// AroundM, Skill needs ScriptM): define PROPERTY_BUILT, or drop this #if, once they do.
+	[Fact]
+	public void ServerUpdateOfAPropertyFiresTriggerAndShowsInQueryAttrib()
+	{
+		LPCMapping info = LPCRestoreString.RestoreFromString("([\"type\":4,\"name\":\"wolf\",\"str\":10,\"domain_address\":\"p1@u1.u\"])").AsMapping;
+		Property pet = PropertyM.CreateProperty("p1", info);
+		Assert.Same(pet, Rid.FindObjectByRid("p1"));
+		Assert.Same(pet, DomainAddress.FindObjectByDomainAddress("p1@u1.u"));
+		int fired = 0;
+		pet.dbase.RegisterTriggerField("ui", new string[] { "str" }, new Task((para, list) => fired++));
+
+		new MsgObjectUpdated().Go(LPCRestoreString.RestoreFromString("([\"rid\":\"p1\",\"dbase\":([\"str\":12,\"pos\":\"2-0-1\"])])"));
+
+		Assert.Equal(1, fired);
+		Assert.Null(pet.Query("pos"));
+		pet.SetTemp("improvement/str", LPCValueFactory.Create(5));
+		Assert.Equal(17, pet.QueryAttrib("str"));
+		pet.Destroy();
+		Assert.Null(Rid.FindObjectByRid("p1"));
+	}
+#endif
 }
