@@ -345,7 +345,7 @@ public partial class GemShopItem: MonoBehaviour
 
     void SetPrice(int money)
     {
-        price.text = String.Format("{0}{1}{2}", L.GemShopItem_1, money, L.GemShopItem_3);
+        price.text = String.Format("{0}{1}{2}", L_qq.GemShopItem_1, money, L_qq.GemShopItem_3);
 
         // The strike-through label is sized from the price text: 8 characters gives ceil(100) + 13
         // = 113 wide, on one line.
@@ -358,7 +358,7 @@ public partial class GemShopItem: MonoBehaviour
             priceMask.text += "——";
         }
         // The member price is 80% of the base, truncated: 99 becomes 79.
-        vipPrice.text = String.Format("{0}{1}{2}", L.GemShopItem_2, (int)(money * 0.8), L.GemShopItem_3);
+        vipPrice.text = String.Format("{0}{1}{2}", L_qq.GemShopItem_2, (int)(money * 0.8), L_qq.GemShopItem_3);
     }
 
     public void SetEmpty(bool empty)

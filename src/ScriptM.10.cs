@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using L = Language;
 
 public partial class ScriptM
 {
