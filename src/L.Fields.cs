@@ -4058,7 +4058,8 @@ public static partial class L {
 	public static string GroupActivityPanel_4 = "GroupActivityPanel_4 {0} {1} {2}";
 	public static string GroupActivityPanel_5 = "GroupActivityPanel_5";
 	public static string GroupActivityPanel_6 = "GroupActivityPanel_6 {0} {1} {2}";
-	public static string GroupActivityPanel_7 = "GroupActivityPanel_7";
+	// One text per tip label of GroupActivityPanel (Tips[i].text = L.GroupActivityPanel_7[i]).
+	public static string[] GroupActivityPanel_7 = { "GroupActivityPanel_7[0]", "GroupActivityPanel_7[1]", "GroupActivityPanel_7[2]", "GroupActivityPanel_7[3]", "GroupActivityPanel_7[4]" };
 	public static string GroupInfo_1 = "GroupInfo_1 {0}";
 	public static string GroupInfo_2 = "GroupInfo_2 {0}";
 	public static string GroupM_1 = "GroupM_1";
