@@ -2,6 +2,13 @@ using UnityEngine;
 
 public class ActivityMenuHint : MonoBehaviour
 {
+    // Numbers for ShowHint: 0 hides the badge.
+    public static class HintType
+    {
+        public const int NONE = 0;
+        public const int ADVANCE_CONDITON = 1;
+    }
+
     public GameObject hint;
     public UILabel hintNum;
 

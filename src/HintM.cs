@@ -14,6 +14,23 @@ public class HintM
         public const int CombatHint = 1;
         public const int None = 0;
     }
+
+    // The hint kinds of HintType as the hint buttons name them.
+    public enum HintList
+    {
+        None = HintType.None,
+        Combat = HintType.CombatHint,
+        Event = HintType.EventHint,
+        Bonus = HintType.BonusHint,
+    }
+
+    public enum LEVEL
+    {
+        NOTIFY = HintType.None,
+        FIGHT = HintType.CombatHint,
+        LOG = HintType.EventHint,
+        BONUS = HintType.BonusHint,
+    }
     #endregion
     
     private static Dictionary<int, int> hintLevel = new Dictionary<int, int>();

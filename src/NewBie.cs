@@ -8,6 +8,10 @@ using Logic.LPC;
 /// ME.user "style" values 1 to 5, so add a new style to every switch or it gets an empty line.
 /// </summary>
 public static class NewBie {
+    // The last tutorial state: the one the login hook below moves a player to.
+    public static class STEP {
+        public const int END = 2000;
+    }
     static ME.LoginOKHook arg;
     public static void Init() {
         // This adds a new handler on each Init call, so calling Init twice sends the state change

@@ -16,6 +16,20 @@ namespace Logic
         public static int festivalActivityEndTime;
         public static int jigsawRemainTime = 60 * 60 * 24 * 3;
 
+        public static class ActivitySceneType
+        {
+            public const int Arena = 1;
+        }
+
+        // Rebate kinds of a gem investment: element 2 of an investment holds the one fetched, 3
+        // for both (IsGetInvestRebate).
+        public static class RebateType
+        {
+            public const int investFinalRebate = 0;
+            public const int luckyRebate = 1;
+            public const int investProportionRebate = 2;
+        }
+
         public enum FestivalType
         {
             None = -1,

@@ -5,6 +5,12 @@ namespace Logic
 {
     public class ChatRoomM
     {
+        // Message types as ChatUIM.ConvertMessage shows them; 6 is the system line.
+        public enum MESSAGE_TYPE
+        {
+            SYS = 6,
+        }
+
         /// <summary>
         /// Clears the history each time the game starts. Each call to Init adds another handler.
         /// </summary>

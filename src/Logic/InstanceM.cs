@@ -48,6 +48,11 @@ namespace Logic {
 		public const int CP_STATUS_FORBID = 2;
 		public const int CP_STATUS_FINISH = 1;
 		public const int CP_STATUS_START = 0;
+
+		public enum CheckPointStatus {
+			UnFinish = CP_STATUS_START,
+			UnOpen = CP_STATUS_FORBID,
+		}
 		#endregion
 
 		#region 副本刷新类型

@@ -12,6 +12,10 @@ namespace Logic
     /// </summary>
     public class ItemM
     {
+        public enum ClassId
+        {
+            MasterBook = 0,
+        }
 
         /// <summary>
         /// 获取物件的种类描述

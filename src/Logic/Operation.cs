@@ -1763,6 +1763,13 @@ namespace Logic
 
 		public class CmdFetchMidautumnBonus
 		{
+			// The step sent: 0 buys, 1 fetches the reward, as CmdFetchValentineBonus is used.
+			public enum Type
+			{
+				Buy = 0,
+				Reward = 1,
+			}
+
 			public static bool Go(int step)
 			{
 				Communicate.Send2GS("CMD_FETCH_MIDAUTUMN_BONUS", Operation.PackArgs("step", step));
