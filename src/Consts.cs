@@ -8,8 +8,8 @@ using System;
 /// </summary>
 public class PlayState
 {
-    public const int Playing = ActionState.PLAYING;
-    public const int End = ActionState.END;
+    public const int Playing = 1;
+    public const int End = 2;
 }
 
 /// <summary>
@@ -68,12 +68,12 @@ public static class POS
 /// </summary>
 public static class COLOR
 {
-    public const string WHITE = NGUIColor.WHITE;
-    public const string BLUE = NGUIColor.BLUE;
-    public const string GOLD = NGUIColor.YELLOW;
-    public const string BLUE_COLOR = NGUIColor.BLUE;
-    public const string GOLD_COLOR = NGUIColor.YELLOW;
-    public const string GREY_COLOR = NGUIColor.GRAY;
+    public const string WHITE = "[d9d9d9]";
+    public const string BLUE = "[46bfb8]";
+    public const string GOLD = "[ffc75a]";
+    public const string BLUE_COLOR = "[46bfb8]";
+    public const string GOLD_COLOR = "[ffc75a]";
+    public const string GREY_COLOR = "[8e8e8e]";
 }
 
 /// <summary>
@@ -81,9 +81,9 @@ public static class COLOR
 /// </summary>
 public static class PetType
 {
-    public const int HERO_IN_WHITE = ColorLPC.NC_WHITE;
-    public const int HERO_IN_BLUE = ColorLPC.NC_BLUE;
-    public const int HERO_IN_GOLD = ColorLPC.NC_GOLD;
+    public const int HERO_IN_WHITE = 193;
+    public const int HERO_IN_BLUE = 194;
+    public const int HERO_IN_GOLD = 195;
 }
 
 /// <summary>
@@ -91,10 +91,10 @@ public static class PetType
 /// </summary>
 public enum EQUIP_COLOR
 {
-    BLUE = ColorLPC.NC_BLUE,
-    GOLD = ColorLPC.NC_DARKGOLDENROD,
-    YELLOW = ColorLPC.NC_GOLD,
-    GREEN = ColorLPC.NC_GREEN,
+    BLUE = 194,
+    GOLD = 197,
+    YELLOW = 195,
+    GREEN = 196,
 }
 
 /// <summary>
@@ -139,13 +139,13 @@ public class BaggageType
 {
     public enum BAGGAGE_TYPE
     {
-        GUARD = Logic.ContainerConfig.POS_PET_GROUP,
+        GUARD = 2,
     }
 }
 
 public enum BaggageStype
 {
-    Formation = Logic.ContainerConfig.POS_PET_GROUP,
+    Formation = 2,
 }
 
 /// <summary>
@@ -155,10 +155,10 @@ public class ClassFormatType
 {
     public enum ClassType
     {
-        MUMMAY = Logic.PlayerStyle.mummy,
-        WITCH = Logic.PlayerStyle.witch,
-        CYCLOPS = Logic.PlayerStyle.cyclops,
-        SOULSAMURAI = Logic.PlayerStyle.soulsamurai,
+        MUMMAY = 2,
+        WITCH = 3,
+        CYCLOPS = 4,
+        SOULSAMURAI = 5,
     }
 }
 
@@ -167,11 +167,11 @@ public class ClassFormatType
 /// </summary>
 public enum UserStyle
 {
-    Power = Logic.PlayerStyle.vampire,
-    Fire = Logic.PlayerStyle.mummy,
-    Thunder = Logic.PlayerStyle.witch,
-    Ice = Logic.PlayerStyle.cyclops,
-    Cabala = Logic.PlayerStyle.soulsamurai,
+    Power = 1,
+    Fire = 2,
+    Thunder = 3,
+    Ice = 4,
+    Cabala = 5,
 }
 
 /// <summary>
