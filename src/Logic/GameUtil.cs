@@ -73,9 +73,10 @@ namespace Logic
                     i += 2;
                     continue;
                 }
-                // %[flags][width][.precision][length]conversion
+                // %[flags][width][.precision][length]conversion; a percent sign before a blank
+                // is text ("50% more"), so the blank flag of C is not read.
                 int j = i + 1;
-                while (j < format.Length && "-+ #0".IndexOf(format[j]) >= 0) j++;
+                while (j < format.Length && "-+#0".IndexOf(format[j]) >= 0) j++;
                 while (j < format.Length && char.IsDigit(format[j])) j++;
                 int precision = -1;
                 if (j < format.Length && format[j] == '.')
