@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Logic;
+using LPC = Logic.LPC;
 #endregion
 
 /// <summary>

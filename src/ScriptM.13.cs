@@ -1,7 +1,7 @@
 using Logic;
 using Logic.LPC;
 
-public class ScriptM {
+public partial class ScriptM {
     /// <summary>
     /// Builds one book's bonus table for a given book level. Each entry is a mapping with "level"
     /// (the threshold where the bonus opens) and "prop" (an array starting with the property id,

@@ -8,7 +8,7 @@ using com.facebook.csharpsdk;
 #else
 #endif
 
-public class ScriptM
+public partial class ScriptM
 {
 	private static System.Object CALC_BOOK_SLYRDZ_PROP(int ilevel)
 	{

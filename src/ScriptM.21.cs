@@ -5,7 +5,7 @@ using Logic.LPC;
 /// <summary>
 /// Each method returns a plain int, a cost object or an LPC value, all typed as System.Object.
 /// </summary>
-public class ScriptM
+public partial class ScriptM
 {
     //领悟秘径之赐预览
     static private System.Object CALC_CHAOS_NEPTUNE_PROP(int skill_level)

@@ -3,10 +3,8 @@ using UnityEngine;
 using Logic;
 using Logic.LPC;
 
-public class ScriptM
+public partial class ScriptM
 {
-    static string rank = null;
-    static string desc = null;
 
     /// <summary>
     /// Returns an array of reward mappings, each with "type", "icon" and "desc", in the fixed order

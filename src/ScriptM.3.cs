@@ -1,9 +1,9 @@
 using Logic;
 using Logic.LPC;
-using Logic.Skill;
+using static Logic.Skill;
 using UnityEngine;
 
-public partial class ScriptM : Script
+public partial class ScriptM
 {
     /// <summary>
     /// Builds the bonus list for this piece at the given level. Each entry is its own array whose

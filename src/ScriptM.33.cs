@@ -1,6 +1,7 @@
 using System;
 using Logic;
 using Logic.LPC;
+using LPC = Logic.LPC;
 
 public partial class ScriptM
 {

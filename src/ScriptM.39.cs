@@ -2,7 +2,7 @@ using Logic.LPC;
 using Logic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using Logic.Item;
+using static Logic.Item;
 using System.Web;
 using System.IO;
 using System.Security.Cryptography;

@@ -1,4 +1,4 @@
-public class ScriptM {
+public partial class ScriptM {
 	#region CALC_JIGSAW_REWARD_SUIT_5
 	/// <summary>
 	/// The owned count is ignored here, so the text is the same however many pieces are held. The

@@ -4,7 +4,7 @@ using System;
 
 using Logic;
 using Logic.LPC;
-using Drawing;
+using static Drawing;
 
 using Math = System.Math;
 

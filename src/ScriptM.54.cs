@@ -3,7 +3,7 @@ using Logic.LPC;
 /// <summary>
 /// Builds script-side data for the membership info panel as trees of LPC arrays and mappings.
 /// </summary>
-public class ScriptM
+public partial class ScriptM
 {
 
     /// <summary>

@@ -8,9 +8,8 @@ using Logic.LPC;
 /// Builds display data for skill bonus tables, seven-day task texts and daily reward lists, as LPC
 /// values and localized strings.
 /// </summary>
-public class ScriptM
+public partial class ScriptM
 {
-    private static string desc;
 
     /// <summary>
     /// Returns an array of {level, prop} mappings for the skill info screen. Bonus rows hold a code

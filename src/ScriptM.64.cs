@@ -1,8 +1,8 @@
 using UnityEngine;
 using Logic;
 using Logic.LPC;
-using Logic.Item;
-using Skill;
+using static Logic.Item;
+using static Logic.Skill;
 
 public partial class ScriptM
 {

@@ -2,7 +2,6 @@ using Logic;
 using Logic.LPC;
 
 public partial class ScriptM {
-    static string desc;
     /// <summary>
     /// This returns an array of six mappings with ids 1 to 6, in ascending id order. Each mapping
     /// has the keys id, type, icon and desc. Each hunt's text is chosen from three states: not

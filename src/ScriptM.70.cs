@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Logic.LPC;
-public class ScriptM
+public partial class ScriptM
 {
     #region 技能属性:异星异灵法则
     /// <summary>

@@ -9,7 +9,7 @@ using UnityEngine;
 /// three-element array whose middle element is the amount, and "level". Current bonuses come first,
 /// in block order rather than level order. Upcoming ones follow, sorted by level.
 /// </summary>
-public class ScriptM
+public partial class ScriptM
 {
     //<FUNCTION>
     static LPCValue EX_SKILLS_PROP_ARROW_SPECIALIZATION(int skill_level)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Logic.LPC;
 using Logic;
 
-public class ScriptM {
+public partial class ScriptM {
 	#region ex_skills_prop_scripts
 	/// <summary>
 	/// Builds the black-wings bonus list. It starts with the earned entries in fixed track order,

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 
-public class ScriptM
+public partial class ScriptM
 {
     /// <summary>
     /// Builds the bonus list for the given skill level. Bonuses already earned come first, in a

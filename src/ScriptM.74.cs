@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Logic.LPC;
 
-public class ScriptM {
+public partial class ScriptM {
     //混沌理论描述
     private static object EX_SKILLS_PROP_CHAOS_HEART(int skill_level) {
         // Holds the lowest upcoming level among the blocks before the last two; int.MaxValue means

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using Logic.LPC;
 
-public class ScriptM
+public partial class ScriptM
 {
     /// <summary>
     /// Builds the earned bonuses for the sacred death skill, plus a preview of what unlocks next.

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Logic.Skill;
+using static Logic.Skill;
 using Logic.LPC;
 
 /// <summary>
 /// 辅助脚本
 /// </summary>
-public class ScriptM
+public partial class ScriptM
 {
     #region 技能 prop 描述
 

@@ -4,7 +4,7 @@ using System;
 /// Holds two bonus builders. Each returns an LPC array of mappings with a "prop" pair [id, amount]
 /// and a "level" at which that row applies.
 /// </summary>
-public class ScriptM {
+public partial class ScriptM {
 	/// <summary>
 	/// Valid for skill_level 0 to 30. At 31 the first upcoming-step lookup reaches index 8 of an
 	/// 8-entry table and throws IndexOutOfRangeException. Output order: the earned bonuses in block

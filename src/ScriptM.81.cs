@@ -9,7 +9,7 @@ using UnityEngine;
 /// id, value], "level": n}. Current bonuses come first, in section order. The pending entries
 /// follow, sorted by level.
 /// </summary>
-public class ScriptM
+public partial class ScriptM
 {
     //[ static 神圣洞察 ]
     private static object EX_SKILLS_PROP_GOD_PURPOSE(int skill_level)

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Logic.LPC;
 
-public class ScriptM {
+public partial class ScriptM {
 
     /// <summary>
     /// Builds the bonus list for one skill level. Entries already earned come first, in the order

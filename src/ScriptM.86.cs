@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Logic.LPC;
-public class ScriptM
+public partial class ScriptM
 {
 	/// <summary>
 	/// Returns an array of {"prop", "level"} mappings. Bonuses already earned come first, in the

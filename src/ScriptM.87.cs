@@ -1,7 +1,7 @@
 using Logic.LPC;
 using System;
 using System.Collections.Generic;
-public class ScriptM {
+public partial class ScriptM {
 
     /// <summary>
     /// Returns an array of {"prop", "level"} mappings. The current bonuses come first, in block

@@ -2,8 +2,6 @@ using System;
 using Logic.LPC;
 using Logic;
 
-namespace Logic
-{
     public partial class ScriptM
     {
         private static Object CALC_COST_FOR_SKILL_RULE_UPGRADE(int level)
@@ -730,4 +728,3 @@ namespace Logic
             reward.AsArray.Add(dictReward);
         }
     }
-}
