@@ -1,0 +1,25 @@
+/// <summary>
+/// Config table blacksmith_identify (rows in etc/game/temp/blacksmith_identify, sorted by pos).
+/// </summary>
+public class GameConfig_blacksmith_identify : GameConfigBase
+{
+	public static GameConfig_blacksmith_identify instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public override string desc
+	{
+		get
+		{
+			return "string pos";
+		}
+	}
+
+	public override IRow NewRow()
+	{
+		return new IRow(columns, types);
+	}
+}

@@ -1,0 +1,30 @@
+/// <summary>
+/// Config table effect (rows in etc/game/temp/effect, sorted by id).
+/// </summary>
+public class GameConfig_effect : GameConfigBase
+{
+	public static GameConfig_effect instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public override string desc
+	{
+		get
+		{
+			return "int id, string die_name, string action, string attrib_detail, string shake, string specify_sequence, string default_sequence, int hung_style, string hung_point";
+		}
+	}
+
+	public override IRow NewRow()
+	{
+		return new IRow(columns, types);
+	}
+
+	public static IRow FindById(int id)
+	{
+		return instance.FindByKey("id", id);
+	}
+}

@@ -1,0 +1,25 @@
+/// <summary>
+/// Config table model (rows in etc/game/temp/model, sorted by model_id).
+/// </summary>
+public class GameConfig_model : GameConfigBase
+{
+	public static GameConfig_model instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public override string desc
+	{
+		get
+		{
+			return "int model_id, string body, string combat_icon";
+		}
+	}
+
+	public override IRow NewRow()
+	{
+		return new IRow(columns, types);
+	}
+}
