@@ -14,7 +14,7 @@ public class GameConfig_blacksmith_identify : GameConfigBase
 	{
 		get
 		{
-			return "string pos";
+			return "string pos, string prop0, string prop1, string prop2, string prop3, string prop4";
 		}
 	}
 

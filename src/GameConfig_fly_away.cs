@@ -14,7 +14,7 @@ public class GameConfig_fly_away : GameConfigBase
 	{
 		get
 		{
-			return "int id, int flyaway, int hp, int switch, string out_ani1, int out_len1, string out_ani2, int out_len2, string out_ani3, int out_len3";
+			return "int id, string stop1_ani, int stop1_len, string stop2_ani, int stop2_len, string back_ani, int back_len, int flyaway, int hp, int switch, string out_ani1, int out_len1, string out_ani2, int out_len2, string out_ani3, int out_len3";
 		}
 	}
 

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Text;
 using Logic.LPC;
+using UnityEngine;
 
 /// <summary>
 /// One row of a config table: a cell per column of the table's desc.
@@ -92,6 +93,19 @@ public class IRow
 	/// </summary>
 	public T Query<T>(string column)
 	{
+		return Query<T>(column, true);
+	}
+
+	/// <summary>
+	/// As Query&lt;T&gt;(column); a column the table lacks is logged as a warning unless warnMissing
+	/// is false.
+	/// </summary>
+	public T Query<T>(string column, bool warnMissing)
+	{
+		if (warnMissing && !Contains(column))
+		{
+			Debug.LogWarning("IRow: no column " + column);
+		}
 		if (typeof(T) == typeof(LPCValue))
 		{
 			int i = Array.IndexOf(columns, column);
