@@ -131,7 +131,7 @@ public class EngineTests : IDisposable
 	}
 
 	[Fact]
-	public async Task WwwReadsLoopbackAndFilesAndRefusesOtherHosts()
+	public async System.Threading.Tasks.Task WwwReadsLoopbackAndFilesAndRefusesOtherHosts()
 	{
 		HttpListener listener = null;
 		int port = 0;
@@ -151,7 +151,7 @@ public class EngineTests : IDisposable
 		}
 		using (listener)
 		{
-			Task serve = Task.Run(() =>
+			System.Threading.Tasks.Task serve = System.Threading.Tasks.Task.Run(() =>
 			{
 				HttpListenerContext c = listener.GetContext();
 				string body = new StreamReader(c.Request.InputStream).ReadToEnd();
