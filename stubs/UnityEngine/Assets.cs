@@ -310,6 +310,23 @@ namespace UnityEngine
 		{
 			return propertyName == "_MainTex" ? m_MainTexture : null;
 		}
+
+		public void SetTextureOffset(string propertyName, Vector2 offset)
+		{
+			if (propertyName == "_MainTex")
+				mainTextureOffset = offset;
+		}
+
+		public Vector2 GetTextureOffset(string propertyName)
+		{
+			return propertyName == "_MainTex" ? mainTextureOffset : Vector2.zero;
+		}
+
+		public void SetTextureScale(string propertyName, Vector2 scale)
+		{
+			if (propertyName == "_MainTex")
+				mainTextureScale = scale;
+		}
 	}
 
 	public sealed class AudioClip : Object
