@@ -131,7 +131,7 @@ public class EngineTests : IDisposable
 	}
 
 	[Fact]
-	public async Task WwwReadsLoopbackAndFilesAndRefusesOtherHosts()
+	public async Task WwwReadsLoopbackAndBundleFilesAndRefusesOtherHosts()
 	{
 		HttpListener listener = null;
 		int port = 0;
@@ -169,12 +169,16 @@ public class EngineTests : IDisposable
 			await serve;
 		}
 
-		string file = Path.Combine(dir, "list.txt");
-		File.WriteAllText(file, "servers");
-		WWW local = new WWW(new Uri(file).AbsoluteUri);
+		// ResourceCtr reads bundles by plain path under streamingAssetsPath; the stand-in's bundle
+		// file holds its main asset as prefab JSON.
+		string file = Path.Combine(dir, "ui_Shop.assetbundle");
+		File.WriteAllText(file, @"{ ""children"": [ { ""name"": ""Panel"" } ] }");
+		WWW local = new WWW(file);
 		for (int i = 0; i < 500 && !local.isDone; i++)
 			System.Threading.Thread.Sleep(10);
-		Assert.Equal("servers", local.text);
+		GameObject shop = local.assetBundle.LoadAsync("ui_Shop", typeof(UnityEngine.Object)).asset as GameObject;
+		Assert.NotNull(shop.transform.Find("Panel"));
+		Assert.Null(GameObject.Find("ui_Shop"));
 
 		WWW remote = new WWW("http://example.com/list");
 		Assert.True(remote.isDone);
