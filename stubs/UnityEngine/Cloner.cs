@@ -137,16 +137,21 @@ namespace UnityEngine
 			return t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
-		static void CopyFields(object from, object to, Dictionary<Object, Object> map)
+		// Serialization depth the engine stops at.
+		const int MaxDepth = 7;
+
+		static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth = 0)
 		{
 			foreach (FieldInfo f in SerializedFields(from.GetType()))
-				f.SetValue(to, CopyValue(f.GetValue(from), map));
+				f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map, depth));
 		}
 
-		static object CopyValue(object v, Dictionary<Object, Object> map)
+		// A copy goes through the engine's serialization, which leaves no serialized string, array,
+		// list or [Serializable] object null.
+		static object CopyValue(object v, Type type, Dictionary<Object, Object> map, int depth)
 		{
 			if (v == null)
-				return null;
+				return Empty(type, depth);
 			Object o = v as Object;
 			if (o is object)
 			{
@@ -159,23 +164,69 @@ namespace UnityEngine
 			if (t.IsArray)
 			{
 				Array a = (Array)v;
-				Array n = Array.CreateInstance(t.GetElementType(), a.Length);
+				Type et = t.GetElementType();
+				Array n = Array.CreateInstance(et, a.Length);
 				for (int i = 0; i < a.Length; i++)
-					n.SetValue(CopyValue(a.GetValue(i), map), i);
+					n.SetValue(CopyValue(a.GetValue(i), et, map, depth + 1), i);
 				return n;
 			}
 			if (v is IList && t.IsGenericType)
 			{
+				Type et = t.GetGenericArguments()[0];
 				IList l = (IList)Activator.CreateInstance(t);
 				foreach (object e in (IList)v)
-					l.Add(CopyValue(e, map));
+					l.Add(CopyValue(e, et, map, depth + 1));
 				return l;
 			}
 			if (t.IsValueType && t.Namespace == "UnityEngine")
 				return v;
+			if (depth >= MaxDepth)
+				return null;
 			object copy = t.IsValueType ? v : Activator.CreateInstance(t, true);
-			CopyFields(v, copy, map);
+			CopyFields(v, copy, map, depth + 1);
 			return copy;
+		}
+
+		static object Empty(Type type, int depth)
+		{
+			if (type == typeof(string))
+				return "";
+			if (type.IsArray)
+				return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+				return Activator.CreateInstance(type);
+			if (typeof(Object).IsAssignableFrom(type) || type.IsValueType || depth >= MaxDepth)
+				return null;
+			object o;
+			try
+			{
+				o = Activator.CreateInstance(type, true);
+			}
+			catch (MissingMethodException)
+			{
+				return null;
+			}
+			FillEmpty(o, depth + 1);
+			return o;
+		}
+
+		// What loading a prefab does to the serialized fields its file leaves unset.
+		internal static void FillEmpty(object target, int depth = 0)
+		{
+			foreach (FieldInfo f in SerializedFields(target.GetType()))
+			{
+				object v = f.GetValue(target);
+				if (v == null)
+				{
+					object e = Empty(f.FieldType, depth);
+					if (e != null)
+						f.SetValue(target, e);
+				}
+				else if (!(v is Object) && !(v is string) && !f.FieldType.IsValueType && !f.FieldType.IsArray && !(v is IList) && depth < MaxDepth)
+				{
+					FillEmpty(v, depth + 1);
+				}
+			}
 		}
 	}
 }
