@@ -56,7 +56,7 @@ namespace UnityEngine
 			get
 			{
 				if (streamingAssets == null)
-					streamingAssets = Host.FindFolder(Path.Combine("src", "StreamingAssets"), "StreamingAssets");
+					streamingAssets = Host.FindFolder(Path.Combine("src", "StreamingAssets"), "StreamingAssets", true);
 				return streamingAssets;
 			}
 			set { streamingAssets = value; }
@@ -121,6 +121,7 @@ namespace UnityEngine
 
 		internal static void ResetLevel()
 		{
+			streamingAssets = null;
 			loadedLevelName = "";
 			loadedLevel = -1;
 		}

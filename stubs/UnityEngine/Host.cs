@@ -36,7 +36,7 @@ namespace UnityEngine
 			get
 			{
 				if (resourcesPath == null)
-					resourcesPath = FindFolder(Path.Combine("src", "Resources"), "Resources");
+					resourcesPath = FindFolder(Path.Combine("src", "Resources"), "Resources", false);
 				return resourcesPath;
 			}
 			set
@@ -53,11 +53,12 @@ namespace UnityEngine
 			set { PlayerPrefs.SetPath(value); }
 		}
 
-		// A folder beside the program, else upward from the current directory.
-		internal static string FindFolder(string upwardRelative, string besideProgram)
+		// A folder found upward from the current directory, or beside the program; besideFirst
+		// tries the program's folder first.
+		internal static string FindFolder(string upwardRelative, string besideProgram, bool besideFirst)
 		{
 			string beside = Path.Combine(AppContext.BaseDirectory, besideProgram);
-			if (Directory.Exists(beside))
+			if (besideFirst && Directory.Exists(beside))
 				return beside;
 			for (string d = Directory.GetCurrentDirectory(); d != null; d = Path.GetDirectoryName(d))
 			{
@@ -138,7 +139,8 @@ namespace UnityEngine
 		}
 
 		// Forgets every object, scene, coroutine, Invoke, time and PlayerPrefs value held in memory
-		// (no OnDestroy calls): a fresh player for the next test.
+		// (no OnDestroy calls) and puts the paths back to their defaults: a fresh player for the
+		// next test.
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -160,6 +162,8 @@ namespace UnityEngine
 			inFrame = false;
 			Time.ResetClock();
 			PlayerPrefs.ClearMemory();
+			PlayerPrefs.path = PlayerPrefs.DefaultPath;
+			resourcesPath = null;
 			Resources.ClearCache();
 			Application.ResetLevel();
 		}

@@ -11,7 +11,8 @@ namespace UnityEngine
 	public sealed class PlayerPrefs
 	{
 		static readonly Dictionary<string, string> values = new Dictionary<string, string>();
-		internal static string path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
+		internal static readonly string DefaultPath = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
+		internal static string path = DefaultPath;
 		static bool loaded;
 
 		internal static void SetPath(string p)
