@@ -28,22 +28,9 @@ namespace UnityEngine
 			return default(ReturnType);
 		}
 
-		public FieldType Get<FieldType>(string fieldName)
-		{
-			return default(FieldType);
-		}
-
-		public void Set<FieldType>(string fieldName, FieldType val)
-		{
-		}
-
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			return default(FieldType);
-		}
-
-		public void SetStatic<FieldType>(string fieldName, FieldType val)
-		{
 		}
 
 		public void Dispose()

@@ -10,10 +10,7 @@ namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
-		ARGB4444 = 2,
 		RGB24 = 3,
-		RGBA32 = 4,
 		ARGB32 = 5
 	}
 
@@ -21,23 +18,9 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Once = 1,
-		Clamp = 1,
 		Loop = 2,
 		PingPong = 4,
 		ClampForever = 8
-	}
-
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1
 	}
 
 	public class Texture : Object
@@ -47,9 +30,6 @@ namespace UnityEngine
 
 		public virtual int width { get { return w; } set { w = value; } }
 		public virtual int height { get { return h; } set { h = value; } }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
-		public int anisoLevel { get; set; } = 1;
 	}
 
 	public sealed class Texture2D : Texture
@@ -80,41 +60,13 @@ namespace UnityEngine
 			pixels = new Color[w * h];
 		}
 
-		public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-		{
-			Resize(width, height);
-			this.format = format;
-			return true;
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x >= 0 && y >= 0 && x < w && y < h)
 				pixels[y * w + x] = color;
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			x = Mathf.Clamp(x, 0, w - 1);
-			y = Mathf.Clamp(y, 0, h - 1);
-			return w == 0 || h == 0 ? Color.clear : pixels[y * w + x];
-		}
-
-		public Color[] GetPixels()
-		{
-			return (Color[])pixels.Clone();
-		}
-
-		public void SetPixels(Color[] colors)
-		{
-			Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
-		}
-
 		public void Apply()
-		{
-		}
-
-		public void Apply(bool updateMipmaps)
 		{
 		}
 
@@ -124,11 +76,6 @@ namespace UnityEngine
 			for (int y = 0; y < (int)source.height; y++)
 				for (int x = 0; x < (int)source.width; x++)
 					SetPixel(destX + x, destY + y, Color.black);
-		}
-
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
-		{
-			ReadPixels(source, destX, destY);
 		}
 
 		// Reads the size of a PNG or JPEG image; its pixels stay blank.
@@ -281,7 +228,6 @@ namespace UnityEngine
 		public Texture mainTexture { get { return m_MainTexture; } set { m_MainTexture = value; } }
 		public Vector2 mainTextureOffset { get; set; }
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
-		public int renderQueue { get; set; } = 2000;
 
 		// The stand-in's shaders have the main colour and texture only.
 		public bool HasProperty(string propertyName)
@@ -315,17 +261,6 @@ namespace UnityEngine
 		{
 			if (propertyName == "_MainTex")
 				mainTextureOffset = offset;
-		}
-
-		public Vector2 GetTextureOffset(string propertyName)
-		{
-			return propertyName == "_MainTex" ? mainTextureOffset : Vector2.zero;
-		}
-
-		public void SetTextureScale(string propertyName, Vector2 scale)
-		{
-			if (propertyName == "_MainTex")
-				mainTextureScale = scale;
 		}
 	}
 
@@ -427,11 +362,6 @@ namespace UnityEngine
 			if (!File.Exists(path))
 				return null;
 			return FromBytes(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path));
-		}
-
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
-		{
-			return binary == null ? null : FromBytes(binary, "");
 		}
 
 		public Object Load(string name)

@@ -7,14 +7,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags
-	{
-		Skybox = 1,
-		Color = 2,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
-	}
 
 	public sealed class Camera : Behaviour
 	{
@@ -24,13 +16,9 @@ namespace UnityEngine
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
-		public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
 		public bool isOrthoGraphic { get { return m_Orthographic; } set { m_Orthographic = value; } }
 
 		public static Camera main
@@ -38,7 +26,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (Camera c in allCameras)
-					if (c.CompareTag("MainCamera"))
+					if (c.tag == "MainCamera")
 						return c;
 				return null;
 			}
@@ -118,10 +106,6 @@ namespace UnityEngine
 		{
 			return ViewportPointToRay(ScreenToViewportPoint(p));
 		}
-
-		public void Render()
-		{
-		}
 	}
 
 	public sealed class AnimationState : TrackedReference
@@ -133,7 +117,6 @@ namespace UnityEngine
 		public AnimationClip clip { get; internal set; }
 		public string name { get; set; }
 		public float speed { get; set; } = 1f;
-		public float weight { get; set; } = 1f;
 		public bool enabled { get { return playing; } set { playing = value; } }
 		public WrapMode wrapMode { get; set; }
 		public int layer { get; set; }
@@ -147,12 +130,6 @@ namespace UnityEngine
 		{
 			get { return playing ? (Time.time - startedAt) * speed : 0f; }
 			set { startedAt = Time.time - (speed != 0f ? value / speed : 0f); }
-		}
-
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 1f; }
-			set { time = value * length; }
 		}
 
 		// A clip plays for its length at its speed; a looping clip until stopped.
@@ -216,27 +193,6 @@ namespace UnityEngine
 			return s is null ? null : s.clip;
 		}
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			states.Remove(newName);
-			List<AnimationClip> l = new List<AnimationClip>(m_Animations ?? new AnimationClip[0]);
-			AnimationClip named = clip.name == newName ? clip : new AnimationClip { name = newName, length = clip.length, wrapMode = clip.wrapMode };
-			l.Add(named);
-			m_Animations = l.ToArray();
-		}
-
-		public void RemoveClip(string clipName)
-		{
-			states.Remove(clipName);
-			if (m_Animations != null)
-				m_Animations = Array.FindAll(m_Animations, a => a is null || a.name != clipName);
-		}
-
-		public int GetClipCount()
-		{
-			return m_Animations == null ? 0 : m_Animations.Length;
-		}
-
 		public bool isPlaying
 		{
 			get
@@ -293,16 +249,6 @@ namespace UnityEngine
 			return Start(name);
 		}
 
-		public bool Play(PlayMode mode)
-		{
-			return Play();
-		}
-
-		public bool Play(string name, PlayMode mode)
-		{
-			return Play(name);
-		}
-
 		public void CrossFade(string name)
 		{
 			Play(name);
@@ -313,17 +259,7 @@ namespace UnityEngine
 			Play(name);
 		}
 
-		public void CrossFade(string name, float fadeLength, PlayMode mode)
-		{
-			Play(name);
-		}
-
 		public AnimationState CrossFadeQueued(string name)
-		{
-			return PlayQueued(name);
-		}
-
-		public AnimationState CrossFadeQueued(string name, float fadeLength)
 		{
 			return PlayQueued(name);
 		}
@@ -352,16 +288,6 @@ namespace UnityEngine
 				s.playing = false;
 		}
 
-		public void Rewind()
-		{
-			foreach (AnimationState s in states.Values)
-				s.startedAt = Time.time;
-		}
-
-		public void Sample()
-		{
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			if (m_Animations != null)
@@ -371,17 +297,10 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PlayMode
-	{
-		StopSameLayer = 0,
-		StopAll = 4
-	}
-
 	public class Collider : Component
 	{
 		[SerializeField]
 		bool m_Enabled = true;
-		public bool isTrigger;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
@@ -427,9 +346,6 @@ namespace UnityEngine
 		bool instanced;
 
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
-		public bool castShadows { get; set; }
-		public bool receiveShadows { get; set; }
 
 		public Material sharedMaterial
 		{

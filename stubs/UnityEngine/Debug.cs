@@ -20,11 +20,6 @@ namespace UnityEngine
 		// Every message also goes here (the start program and tests may watch the log).
 		public static event Action<LogType, string> Logged;
 
-		public static bool isDebugBuild
-		{
-			get { return true; }
-		}
-
 		static void Write(LogType type, object message, Object context)
 		{
 			string text = message == null ? "Null" : message.ToString();
@@ -51,6 +46,5 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
 	}
 }

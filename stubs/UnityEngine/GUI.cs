@@ -18,21 +18,6 @@ namespace UnityEngine
 		LowerRight = 8
 	}
 
-	public class GUIContent
-	{
-		public string text;
-		public Texture image;
-
-		public GUIContent()
-		{
-		}
-
-		public GUIContent(string text)
-		{
-			this.text = text;
-		}
-	}
-
 	public sealed class GUIStyle
 	{
 		public GUIStyle()
@@ -42,27 +27,15 @@ namespace UnityEngine
 		public GUIStyle(GUIStyle other)
 		{
 			if (other != null)
-			{
 				alignment = other.alignment;
-				fontSize = other.fontSize;
-				wordWrap = other.wordWrap;
-			}
 		}
 
 		public TextAnchor alignment { get; set; }
-		public int fontSize { get; set; }
-		public bool wordWrap { get; set; }
-		public bool richText { get; set; }
 	}
 
 	public sealed class GUISkin : ScriptableObject
 	{
 		public GUIStyle textField { get; set; } = new GUIStyle();
-		public GUIStyle label { get; set; } = new GUIStyle();
-		public GUIStyle button { get; set; } = new GUIStyle();
-		public GUIStyle box { get; set; } = new GUIStyle();
-		public GUIStyle window { get; set; } = new GUIStyle();
-		public GUIStyle textArea { get; set; } = new GUIStyle();
 	}
 
 	public sealed class GUILayoutOption
@@ -88,16 +61,13 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Label(Rect position, Texture image) { }
-		public static void Label(Rect position, GUIContent content) { }
 		public static void Box(Rect position, string text) { }
 		public static void Box(Rect position, string text, GUIStyle style) { }
 		public static void Box(Rect position, Texture image) { }
 		public static bool Button(Rect position, string text) { return false; }
 		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
 		public static bool Button(Rect position, Texture image) { return false; }
-		public static bool Button(Rect position, GUIContent content) { return false; }
 		public static void DrawTexture(Rect position, Texture image) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
 		public static void DragWindow() { }
 		public static void DragWindow(Rect position) { }
 		public static string TextField(Rect position, string text) { return text; }
@@ -106,30 +76,13 @@ namespace UnityEngine
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return text; }
 		public static string TextArea(Rect position, string text) { return text; }
 		public static string TextArea(Rect position, string text, GUIStyle style) { return text; }
-		public static string PasswordField(Rect position, string password, char maskChar) { return password; }
 		public static bool Toggle(Rect position, bool value, string text) { return value; }
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return value; }
-		public static bool Toggle(Rect position, bool value, GUIContent content) { return value; }
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return selected; }
-		public static int Toolbar(Rect position, int selected, string[] texts) { return selected; }
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return value; }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return clientRect; }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return clientRect; }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 		public static void EndScrollView() { }
-		public static void BeginGroup(Rect position) { }
-		public static void EndGroup() { }
-		public static void FocusControl(string name) { }
-		public static void SetNextControlName(string name) { }
-		public static string GetNameOfFocusedControl() { return ""; }
-	}
-
-	public enum ScaleMode
-	{
-		StretchToFill = 0,
-		ScaleAndCrop = 1,
-		ScaleToFit = 2
 	}
 
 	public class GUILayout
@@ -138,11 +91,6 @@ namespace UnityEngine
 
 		public static GUILayoutOption Width(float width) { return Option(); }
 		public static GUILayoutOption Height(float height) { return Option(); }
-		public static GUILayoutOption MinWidth(float minWidth) { return Option(); }
-		public static GUILayoutOption MinHeight(float minHeight) { return Option(); }
-		public static GUILayoutOption MaxWidth(float maxWidth) { return Option(); }
-		public static GUILayoutOption MaxHeight(float maxHeight) { return Option(); }
-		public static GUILayoutOption ExpandWidth(bool expand) { return Option(); }
 		public static GUILayoutOption ExpandHeight(bool expand) { return Option(); }
 
 		public static void BeginArea(Rect screenRect) { }
@@ -150,8 +98,6 @@ namespace UnityEngine
 		public static void EndArea() { }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options) { return scrollPosition; }
 		public static void EndScrollView() { }
@@ -164,13 +110,10 @@ namespace UnityEngine
 		public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
 		public static void Space(float pixels) { }
-		public static void FlexibleSpace() { }
 	}
 
 	public class GUIUtility
 	{
-		public static int hotControl { get; set; }
-		public static int keyboardControl { get; set; }
 
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint)
 		{
@@ -183,8 +126,5 @@ namespace UnityEngine
 			Matrix4x4 m = Matrix4x4.TRS(pivotPoint, Quaternion.identity, new Vector3(scale.x, scale.y, 1f)) * Matrix4x4.TRS(-(Vector3)pivotPoint, Quaternion.identity, Vector3.one);
 			GUI.matrix = m * GUI.matrix;
 		}
-
-		public static Vector2 GUIToScreenPoint(Vector2 guiPoint) { return guiPoint; }
-		public static Vector2 ScreenToGUIPoint(Vector2 screenPoint) { return screenPoint; }
 	}
 }

@@ -64,11 +64,6 @@ namespace UnityEngine
 			set { objectTag = value ?? "Untagged"; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return objectTag == tag;
-		}
-
 		public bool activeSelf
 		{
 			get { return self; }
@@ -106,13 +101,6 @@ namespace UnityEngine
 				else
 					Host.DeactivateTree(this);
 			}
-		}
-
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform t in tr.children.ToArray())
-				t.go.SetActiveRecursively(state);
-			SetActive(state);
 		}
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -307,15 +295,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			for (Transform t = tr; t is object; t = t.parentTransform)
-				received |= t.go.Deliver(methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
 		public void BroadcastMessage(string methodName)
 		{
 			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
@@ -399,13 +378,10 @@ namespace UnityEngine
 
 		public static GameObject FindWithTag(string tag)
 		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
+			foreach (GameObject go in Host.SceneObjects())
+				if (go.activeInHierarchy && go.objectTag == tag)
+					return go;
+			return null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -416,23 +392,5 @@ namespace UnityEngine
 					r.Add(go);
 			return r.ToArray();
 		}
-
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshRenderer>();
-			go.AddComponent<BoxCollider>();
-			return go;
-		}
-	}
-
-	public enum PrimitiveType
-	{
-		Sphere,
-		Capsule,
-		Cylinder,
-		Cube,
-		Plane,
-		Quad
 	}
 }

@@ -368,18 +368,7 @@ namespace UnityEngine
 		sealed class PendingLoad
 		{
 			public string name;
-			public bool additive;
 			public AsyncOperation op;
-		}
-
-		internal static int SceneCount
-		{
-			get { return sceneOrder.Count; }
-		}
-
-		internal static int SceneIndex(string name)
-		{
-			return sceneOrder.IndexOf(name);
 		}
 
 		internal static string SceneName(int index)
@@ -388,7 +377,7 @@ namespace UnityEngine
 		}
 
 		// Inside a frame the load happens at the frame's end, as in the engine.
-		internal static AsyncOperation LoadScene(string name, bool additive)
+		internal static AsyncOperation LoadScene(string name)
 		{
 			AsyncOperation op = new AsyncOperation();
 			if (name == null || !scenes.ContainsKey(name))
@@ -397,7 +386,7 @@ namespace UnityEngine
 				op.done = true;
 				return op;
 			}
-			pendingLoads.Add(new PendingLoad { name = name, additive = additive, op = op });
+			pendingLoads.Add(new PendingLoad { name = name, op = op });
 			if (!inFrame)
 				RunPendingLoads();
 			return op;
@@ -409,26 +398,20 @@ namespace UnityEngine
 			{
 				PendingLoad p = pendingLoads[0];
 				pendingLoads.RemoveAt(0);
-				if (!p.additive)
-				{
-					foreach (GameObject go in objects.ToArray())
-						if (!go.destroyed && go.tr.parentTransform is null && !go.dontDestroyOnLoad)
-							DestroyNow(go);
-					Application.SetLoadedLevel(p.name, sceneOrder.IndexOf(p.name));
-				}
+				foreach (GameObject go in objects.ToArray())
+					if (!go.destroyed && go.tr.parentTransform is null && !go.dontDestroyOnLoad)
+						DestroyNow(go);
+				Application.SetLoadedLevel(p.name);
 				scenes[p.name]();
 				p.op.done = true;
-				if (!p.additive)
-				{
-					int index = sceneOrder.IndexOf(p.name);
-					foreach (MonoBehaviour m in behaviours.ToArray())
-						if (Live(m) && m.isActiveAndEnabled)
-						{
-							MethodInfo mi = FindMethod(m.GetType(), "OnLevelWasLoaded", 1);
-							if (mi != null)
-								Call(m, mi, new object[] { index });
-						}
-				}
+				int index = sceneOrder.IndexOf(p.name);
+				foreach (MonoBehaviour m in behaviours.ToArray())
+					if (Live(m) && m.isActiveAndEnabled)
+					{
+						MethodInfo mi = FindMethod(m.GetType(), "OnLevelWasLoaded", 1);
+						if (mi != null)
+							Call(m, mi, new object[] { index });
+					}
 			}
 		}
 

@@ -18,8 +18,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		public HideFlags hideFlags { get; set; }
-
 		public int GetInstanceID()
 		{
 			return instanceId;
@@ -126,17 +124,6 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original);
 		}
 
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
 		// Loaded objects of the type on active GameObjects (the GameObjects and their components).
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -164,16 +151,5 @@ namespace UnityEngine
 				r[i] = (T)all[i];
 			return r;
 		}
-	}
-
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSave = 4,
-		NotEditable = 8,
-		HideAndDontSave = 13
 	}
 }

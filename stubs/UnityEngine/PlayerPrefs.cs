@@ -69,11 +69,6 @@ namespace UnityEngine
 			Set(key, "i" + value.ToString(CultureInfo.InvariantCulture));
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture));
-		}
-
 		public static void SetString(string key, string value)
 		{
 			Set(key, "s" + (value ?? ""));
@@ -88,17 +83,6 @@ namespace UnityEngine
 		{
 			string v = Get(key, 'i');
 			return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v = Get(key, 'f');
-			return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
 		}
 
 		public static string GetString(string key)
@@ -122,13 +106,6 @@ namespace UnityEngine
 			Load();
 			if (values.Remove(key))
 				Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Load();
-			values.Clear();
-			Save();
 		}
 
 		public static void Save()

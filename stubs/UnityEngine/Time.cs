@@ -7,16 +7,8 @@ namespace UnityEngine
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 0.333f;
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedTime { get { return time; } }
-		internal static float levelLoadTime;
 
 		public static float timeScale
 		{
@@ -27,8 +19,7 @@ namespace UnityEngine
 		internal static void Advance(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
-			unscaledTime += dt;
+			realtimeSinceStartup += dt;
 			deltaTime = dt * scale;
 			time += deltaTime;
 		}
@@ -37,11 +28,9 @@ namespace UnityEngine
 		{
 			time = 0f;
 			deltaTime = 0f;
-			unscaledTime = 0f;
-			unscaledDeltaTime = 0f;
+			realtimeSinceStartup = 0f;
 			frameCount = 0;
 			scale = 1f;
-			levelLoadTime = 0f;
 		}
 	}
 }

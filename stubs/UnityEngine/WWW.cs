@@ -193,11 +193,6 @@ namespace UnityEngine
 			get { return isDone ? 1f : 0f; }
 		}
 
-		public float uploadProgress
-		{
-			get { return isDone ? 1f : 0f; }
-		}
-
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
 
 		public string error
@@ -238,15 +233,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Dictionary<string, string> responseHeaders
-		{
-			get
-			{
-				Result r = Done();
-				return r == null ? new Dictionary<string, string>() : r.headers;
-			}
-		}
-
 		// The image's size is read; its pixels stay blank (nothing is drawn).
 		public Texture2D texture
 		{
@@ -258,11 +244,6 @@ namespace UnityEngine
 					t = new Texture2D(8, 8);
 				return t;
 			}
-		}
-
-		public void LoadImageIntoTexture(Texture2D tex)
-		{
-			tex.LoadImage(bytes);
 		}
 
 		AssetBundle bundle;
