@@ -36,7 +36,7 @@ namespace UnityEngine
 			get
 			{
 				if (resourcesPath == null)
-					resourcesPath = FindFolder(Path.Combine("src", "Resources"), "Resources");
+					resourcesPath = FindFolder(Path.Combine("src", "Resources"), "Resources", false);
 				return resourcesPath;
 			}
 			set
@@ -53,11 +53,12 @@ namespace UnityEngine
 			set { PlayerPrefs.SetPath(value); }
 		}
 
-		// A folder beside the program, else upward from the current directory.
-		internal static string FindFolder(string upwardRelative, string besideProgram)
+		// A folder found upward from the current directory, or beside the program; besideFirst
+		// tries the program's folder first.
+		internal static string FindFolder(string upwardRelative, string besideProgram, bool besideFirst)
 		{
 			string beside = Path.Combine(AppContext.BaseDirectory, besideProgram);
-			if (Directory.Exists(beside))
+			if (besideFirst && Directory.Exists(beside))
 				return beside;
 			for (string d = Directory.GetCurrentDirectory(); d != null; d = Path.GetDirectoryName(d))
 			{
@@ -138,7 +139,8 @@ namespace UnityEngine
 		}
 
 		// Forgets every object, scene, coroutine, Invoke, time and PlayerPrefs value held in memory
-		// (no OnDestroy calls): a fresh player for the next test.
+		// (no OnDestroy calls) and puts the paths back to their defaults: a fresh player for the
+		// next test.
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -160,6 +162,8 @@ namespace UnityEngine
 			inFrame = false;
 			Time.ResetClock();
 			PlayerPrefs.ClearMemory();
+			PlayerPrefs.path = PlayerPrefs.DefaultPath;
+			resourcesPath = null;
 			Resources.ClearCache();
 			Application.ResetLevel();
 		}
@@ -364,18 +368,7 @@ namespace UnityEngine
 		sealed class PendingLoad
 		{
 			public string name;
-			public bool additive;
 			public AsyncOperation op;
-		}
-
-		internal static int SceneCount
-		{
-			get { return sceneOrder.Count; }
-		}
-
-		internal static int SceneIndex(string name)
-		{
-			return sceneOrder.IndexOf(name);
 		}
 
 		internal static string SceneName(int index)
@@ -384,7 +377,7 @@ namespace UnityEngine
 		}
 
 		// Inside a frame the load happens at the frame's end, as in the engine.
-		internal static AsyncOperation LoadScene(string name, bool additive)
+		internal static AsyncOperation LoadScene(string name)
 		{
 			AsyncOperation op = new AsyncOperation();
 			if (name == null || !scenes.ContainsKey(name))
@@ -393,7 +386,7 @@ namespace UnityEngine
 				op.done = true;
 				return op;
 			}
-			pendingLoads.Add(new PendingLoad { name = name, additive = additive, op = op });
+			pendingLoads.Add(new PendingLoad { name = name, op = op });
 			if (!inFrame)
 				RunPendingLoads();
 			return op;
@@ -405,26 +398,20 @@ namespace UnityEngine
 			{
 				PendingLoad p = pendingLoads[0];
 				pendingLoads.RemoveAt(0);
-				if (!p.additive)
-				{
-					foreach (GameObject go in objects.ToArray())
-						if (!go.destroyed && go.tr.parentTransform is null && !go.dontDestroyOnLoad)
-							DestroyNow(go);
-					Application.SetLoadedLevel(p.name, sceneOrder.IndexOf(p.name));
-				}
+				foreach (GameObject go in objects.ToArray())
+					if (!go.destroyed && go.tr.parentTransform is null && !go.dontDestroyOnLoad)
+						DestroyNow(go);
+				Application.SetLoadedLevel(p.name);
 				scenes[p.name]();
 				p.op.done = true;
-				if (!p.additive)
-				{
-					int index = sceneOrder.IndexOf(p.name);
-					foreach (MonoBehaviour m in behaviours.ToArray())
-						if (Live(m) && m.isActiveAndEnabled)
-						{
-							MethodInfo mi = FindMethod(m.GetType(), "OnLevelWasLoaded", 1);
-							if (mi != null)
-								Call(m, mi, new object[] { index });
-						}
-				}
+				int index = sceneOrder.IndexOf(p.name);
+				foreach (MonoBehaviour m in behaviours.ToArray())
+					if (Live(m) && m.isActiveAndEnabled)
+					{
+						MethodInfo mi = FindMethod(m.GetType(), "OnLevelWasLoaded", 1);
+						if (mi != null)
+							Call(m, mi, new object[] { index });
+					}
 			}
 		}
 

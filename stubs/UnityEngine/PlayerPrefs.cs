@@ -11,7 +11,8 @@ namespace UnityEngine
 	public sealed class PlayerPrefs
 	{
 		static readonly Dictionary<string, string> values = new Dictionary<string, string>();
-		internal static string path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
+		internal static readonly string DefaultPath = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
+		internal static string path = DefaultPath;
 		static bool loaded;
 
 		internal static void SetPath(string p)
@@ -68,11 +69,6 @@ namespace UnityEngine
 			Set(key, "i" + value.ToString(CultureInfo.InvariantCulture));
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture));
-		}
-
 		public static void SetString(string key, string value)
 		{
 			Set(key, "s" + (value ?? ""));
@@ -87,17 +83,6 @@ namespace UnityEngine
 		{
 			string v = Get(key, 'i');
 			return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v = Get(key, 'f');
-			return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
 		}
 
 		public static string GetString(string key)
@@ -121,13 +106,6 @@ namespace UnityEngine
 			Load();
 			if (values.Remove(key))
 				Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Load();
-			values.Clear();
-			Save();
 		}
 
 		public static void Save()
