@@ -161,6 +161,9 @@ namespace Logic
 
 		public bool IsConnected { get { return connected; } }
 
+		// The socket now in use; what was read from an earlier one is not handled.
+		internal int Generation { get { return generation; } }
+
 		/// <summary>
 		/// Waits for a message (or the connect pseudo-message) from this connection: onArrived
 		/// (may be null) runs when it has been handled, onTimeout when it has not come within
@@ -348,7 +351,7 @@ namespace Logic
 					LPCValue para;
 					if (PktAnalyser.Analyse(e.id, e.payload, out msg, out para))
 					{
-						MsgM.Enqueue(this, msg, para);
+						MsgM.Enqueue(this, generation, msg, para);
 					}
 					else
 					{
@@ -368,10 +371,7 @@ namespace Logic
 					continue;
 				}
 				waits.Remove(w.Key);
-				if (w.Value.onTimeout != null)
-				{
-					w.Value.onTimeout.Run(w.Key);
-				}
+				RunTask(w.Value.onTimeout, w.Key);
 			}
 		}
 
@@ -387,17 +387,17 @@ namespace Logic
 			{
 				connected = true;
 				stream = client.GetStream();
-				if (w != null && w.onArrived != null)
+				if (w != null)
 				{
-					w.onArrived.Run(connectMsg);
+					RunTask(w.onArrived, connectMsg);
 				}
 			}
 			else
 			{
 				CloseSocket();
-				if (w != null && w.onTimeout != null)
+				if (w != null)
 				{
-					w.onTimeout.Run(connectMsg);
+					RunTask(w.onTimeout, connectMsg);
 				}
 			}
 		}
@@ -411,9 +411,23 @@ namespace Logic
 				return;
 			}
 			waits.Remove(msg);
-			if (w.onArrived != null)
+			RunTask(w.onArrived, msg, para);
+		}
+
+		// Runs a wait's task (if any); an exception is logged so the rest of the frame's work goes on.
+		private static void RunTask(Task t, params object[] list)
+		{
+			if (t == null)
 			{
-				w.onArrived.Run(msg, para);
+				return;
+			}
+			try
+			{
+				t.Run(list);
+			}
+			catch (Exception ex)
+			{
+				UnityEngine.Debug.LogError(string.Format("Communicate: wait {0}: {1}", list[0], ex));
 			}
 		}
 	}

@@ -236,11 +236,11 @@ namespace Logic
 		}
 
 		// Called by the connectors (main thread) for each message they read.
-		internal static void Enqueue(Connector connector, string msg, LPCValue para)
+		internal static void Enqueue(Connector connector, int generation, string msg, LPCValue para)
 		{
 			lock (queue)
 			{
-				queue.Enqueue(new Arrival { connector = connector, msg = msg, para = para });
+				queue.Enqueue(new Arrival { connector = connector, msg = msg, para = para, generation = generation });
 			}
 		}
 
@@ -264,7 +264,7 @@ namespace Logic
 		/// <summary>
 		/// Handles on the main thread the messages that arrived before this call, in order: filter
 		/// hooks (the first that returns true takes the message), then Execute, then the wait of the
-		/// connector for that message. A closed connection raises eventDisconnect.
+		/// connector for that message. A connection lost by the peer raises eventDisconnect.
 		/// </summary>
 		public static void Update()
 		{
@@ -286,6 +286,11 @@ namespace Logic
 					{
 						RaiseDisconnect();
 					}
+					continue;
+				}
+				// Messages of a connection that was closed since are not handled.
+				if (a.generation != a.connector.Generation)
+				{
 					continue;
 				}
 				if (!Filter(a.msg, a.para))

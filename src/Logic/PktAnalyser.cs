@@ -37,7 +37,7 @@ namespace Logic
 		/// The upper-case name and the value of a packet; false when the id is not in the table or
 		/// the payload is no LPC value.
 		/// </summary>
-		public static bool Analyse(int id, byte[] payload, out string msg, out LPCValue para)
+		internal static bool Analyse(int id, byte[] payload, out string msg, out LPCValue para)
 		{
 			para = null;
 			msg = MsgM.MsgName(commKind, id);
