@@ -18,9 +18,7 @@ public class NetTests : IDisposable
 
 	public NetTests()
 	{
-		// as App.Init does
-		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/send"));
-		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/communicate"), PktAnalyser.EncapType.ET_MAPPING);
+		LoadShippedTables();
 		RegisterCmds.Init();
 		listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
@@ -29,6 +27,13 @@ public class NetTests : IDisposable
 		Communicate.Connect2GS("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
 		server = listener.AcceptTcpClient();
 		Pump(() => up);
+	}
+
+	// as App.Init does
+	private static void LoadShippedTables()
+	{
+		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/send"));
+		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/communicate"), PktAnalyser.EncapType.ET_MAPPING);
 	}
 
 	public void Dispose()
@@ -158,6 +163,28 @@ public class NetTests : IDisposable
 		finally
 		{
 			MsgM.RegisterFilterHook("NetTests", (cmd, para) => false);
+		}
+	}
+
+	[Fact]
+	public void TablesFromTheServerReplaceTheIdsAndKeepTheHandlers()
+	{
+		try
+		{
+			// what src/Logic/MsgCommunicateFile.cs loads
+			MsgM.LoadMessageFile("send", new[] { "9 CMD_LOGIN", "" });
+			PktAnalyser.LoadCommDescFile("communicate", "5 msg_disconnect\n", PktAnalyser.EncapType.ET_MAPPING);
+
+			Assert.True(Communicate.Send2GS("CMD_LOGIN", LPCValueFactory.CreateMapping()));
+			byte[] head = ReadFull(server.GetStream(), 8);
+			Assert.Equal(9, BigEndian(head, 4));
+
+			ServerSends("MSG_DISCONNECT", "");
+			Pump(() => !Communicate.IsConnectedGS());
+		}
+		finally
+		{
+			LoadShippedTables();
 		}
 	}
 
