@@ -10,6 +10,23 @@ using Xunit;
 // server-time rules of the daily and weekly resets, and the object-tree lookups.
 public class CoreTests
 {
+	// Puts the server clock at a local date and time, as msg_login sets it.
+	static void ServerClockAt(DateTime local)
+	{
+		Communicate.SetServerStartTime(new DateTimeOffset(local).ToUnixTimeSeconds().ToString(), 0);
+	}
+
+	static int At(DateTime local)
+	{
+		return (int)new DateTimeOffset(local).ToUnixTimeSeconds();
+	}
+
+	// A span read from the clock may be a second short if a second passed since it was set.
+	static void AssertSpan(TimeSpan expected, TimeSpan actual)
+	{
+		Assert.InRange(actual.TotalSeconds, expected.TotalSeconds - 2, expected.TotalSeconds);
+	}
+
 	[Fact]
 	public void AppStaticsAreReadyBeforeInit()
 	{
@@ -60,6 +77,47 @@ public class CoreTests
 		// A percent sign that starts no conversion stays text.
 		Assert.Equal("100% sure", GameUtil.ConvertToCSFormat("100% sure"));
 		Assert.Equal(string.Empty, GameUtil.ConvertToCSFormat(null));
+	}
+
+	[Fact]
+	public void DailyResetAtFiveAcrossTheDayBoundary()
+	{
+		// Monday 04:50: the game day still began yesterday at 05:00.
+		ServerClockAt(new DateTime(2026, 1, 12, 4, 50, 0));
+		int todayFive = At(new DateTime(2026, 1, 12, 5, 0, 0));
+		Assert.Equal(todayFive, GameUtil.GetTodayTime(5));
+		Assert.Equal(todayFive - 86400, GameUtil.GetYestodayTime(5));
+		AssertSpan(TimeSpan.FromMinutes(10), GameUtil.GetTimeSpan(GameUtil.GetTodayTime(5)));
+		Assert.True(GameUtil.IsGetReward(At(new DateTime(2026, 1, 11, 5, 10, 0)), 5));
+		Assert.False(GameUtil.IsGetReward(At(new DateTime(2026, 1, 11, 4, 59, 0)), 5));
+		// GetTodayTime(hour + 1) is asked for 24 at 23 o'clock (TalentFarm).
+		Assert.Equal(At(new DateTime(2026, 1, 13, 0, 0, 0)), GameUtil.GetTodayTime(24));
+
+		// Monday 05:10: yesterday's claim is from the last game day, so the reward is open again.
+		ServerClockAt(new DateTime(2026, 1, 12, 5, 10, 0));
+		Assert.False(GameUtil.IsGetReward(At(new DateTime(2026, 1, 11, 5, 10, 0)), 5));
+		Assert.True(GameUtil.IsGetReward(At(new DateTime(2026, 1, 12, 5, 1, 0)), 5));
+		// Calendar days for the once-a-day bonuses.
+		Assert.False(GameUtil.IsSameDay(Communicate.ServerTime, At(new DateTime(2026, 1, 11, 23, 59, 0))));
+		Assert.True(GameUtil.IsSameDay(Communicate.ServerTime, At(new DateTime(2026, 1, 12, 0, 1, 0))));
+		// The arena's next 20:00 is today's, and after 20:00 tomorrow's.
+		AssertSpan(new TimeSpan(14, 50, 0), GameUtil.GetTimeSpanToHour(20));
+		ServerClockAt(new DateTime(2026, 1, 12, 21, 0, 0));
+		AssertSpan(new TimeSpan(23, 0, 0), GameUtil.GetTimeSpanToHour(20));
+		// Server seconds and local time convert both ways.
+		DateTime local = new DateTime(2026, 1, 12, 5, 0, 0);
+		Assert.Equal(local, GameUtil.GetServerTime(GameUtil.GetSeconds(local)));
+	}
+
+	[Fact]
+	public void WeeklyResetIsTheNextMondayAtFive()
+	{
+		ServerClockAt(new DateTime(2026, 1, 11, 23, 0, 0)); // Sunday
+		AssertSpan(TimeSpan.FromHours(6), GameUtil.getNextMonday5TimeSpan());
+		ServerClockAt(new DateTime(2026, 1, 12, 4, 0, 0)); // Monday before the reset
+		AssertSpan(TimeSpan.FromHours(1), GameUtil.getNextMonday5TimeSpan());
+		ServerClockAt(new DateTime(2026, 1, 12, 6, 0, 0)); // Monday after the reset
+		AssertSpan(new TimeSpan(6, 23, 0, 0), GameUtil.getNextMonday5TimeSpan());
 	}
 
 	[Fact]
