@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public abstract class IAction
 {
+    protected const int STATE_PLAYING = 1;
+    protected const int STATE_END = 2;
     protected int state = 0;
 
     protected Logic.Char source = null;

@@ -39,7 +39,10 @@ namespace Logic
             ValentineDay,
             MidAutumnDay,
             Max,
-			Anniversary
+			Anniversary,
+            // The names the jigsaw and reward screens use for the national day (its chip image).
+            HappyNational = NationalDay,
+            Unknown = NationalDay,
         };
 
         public static FestivalType curFestivalType = FestivalType.None;

@@ -64,6 +64,9 @@ namespace Logic {
 			WILDERNESS = 4,
 			FestivalActivity = 5,
 			WEEKEND = 6,
+			// The names the instance panel uses for the normal chapters.
+			Normal = NORMAL,
+			DEMONNORMAL = NORMAL,
 		}
 		#endregion
 

@@ -9,6 +9,20 @@ namespace Logic
     /// </summary>
     public class Status
     {
+        // The status_oper of a combat status action: 1 adds the status, another value clears it
+        // (StatusAction, CombatStatusM).
+        public enum eOPER
+        {
+            REMOVE = 0,
+            ADD = 1,
+        }
+
+        // Dimension bits of the status table's "dimension" column.
+        public enum eDIMENSION
+        {
+            COMBAT = 4,
+        }
+
         Property owner;
 
         public Status(Property owner)
