@@ -182,6 +182,7 @@ public static class EnumPlayerStyle
     public const int STYLE_INVALID = 0;
 }
 
+// Monster quality colours; nothing calls GetMonsterQualityTexture, so the values are placeholders.
 public class GameQualityType
 {
     public enum Quality
@@ -215,7 +216,8 @@ public enum SKILL_LEVEL
 }
 
 /// <summary>
-/// Portrait id of a newbie dialog speaker (the third argument of NewbieStart_Menu.CreateMenu).
+/// Portrait id of a newbie dialog speaker (the third argument of NewbieStart_Menu.CreateMenu). The
+/// code names no id for it; this is the one NewbieStart's dialogs use most.
 /// </summary>
 public enum HALF_SCENE
 {
@@ -223,7 +225,8 @@ public enum HALF_SCENE
 }
 
 /// <summary>
-/// Prop ids (first entry of a "prop" array, the key of GameConfig_prop).
+/// Prop ids (first entry of a "prop" array, the key of GameConfig_prop). The code gives no value
+/// for these ids (the prop table is not in the repository): the numbers are placeholders.
 /// </summary>
 public enum ATTRIB
 {
@@ -231,6 +234,7 @@ public enum ATTRIB
     SPR = 26,
 }
 
+// Prop ids as ATTRIB: placeholders.
 public enum SkillPropertyApplyType
 {
     MAX_HP = 3,
@@ -241,7 +245,7 @@ public enum SkillPropertyApplyType
 }
 
 /// <summary>
-/// Third entry of a "prop" array.
+/// Third entry of a "prop" array: placeholders, the code gives no value.
 /// </summary>
 public enum SkillPropertyLogicType
 {
@@ -264,7 +268,8 @@ public class DamageValue
 }
 
 /// <summary>
-/// Maps WorldMapControl.FastEnter opens: 1 the main line, 2 the moor, any other the hell map.
+/// Maps WorldMapControl.FastEnter opens: 1 the main line, 2 the moor, any other the hell map. Which
+/// map each colony type is, the code does not say.
 /// </summary>
 public class ColonyM
 {
@@ -278,7 +283,8 @@ public class ColonyM
 namespace Logic
 {
     /// <summary>
-    /// Prop ids of the player's attributes (first entry of a "prop" array).
+    /// Prop ids of the player's attributes (first entry of a "prop" array). ADDITIONAL_HIT is 639,
+    /// the id the other skill books give with a skill (ScriptM.12); the other ids are placeholders.
     /// </summary>
     public enum PLAYER_ATTRIB
     {

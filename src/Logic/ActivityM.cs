@@ -16,6 +16,7 @@ namespace Logic
         public static int festivalActivityEndTime;
         public static int jigsawRemainTime = 60 * 60 * 24 * 3;
 
+        // Activity scene kinds (the value is a placeholder: the code gives none).
         public static class ActivitySceneType
         {
             public const int Arena = 1;

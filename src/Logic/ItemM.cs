@@ -12,6 +12,7 @@ namespace Logic
     /// </summary>
     public class ItemM
     {
+        // Class ids of items the screens test for; the code gives none (0 is no item).
         public enum ClassId
         {
             MasterBook = 0,

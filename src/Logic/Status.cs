@@ -17,7 +17,8 @@ namespace Logic
             ADD = 1,
         }
 
-        // Dimension bits of the status table's "dimension" column.
+        // Dimension bits of the status table's "dimension" column (the value is a placeholder:
+        // the table is not in the repository).
         public enum eDIMENSION
         {
             COMBAT = 4,
