@@ -32,6 +32,8 @@ public class NetTests : IDisposable
 	// as App.Init does
 	private static void LoadShippedTables()
 	{
+		// src/Resources again, wherever an earlier test pointed the engine stand-in
+		UnityEngine.Host.ResourcesPath = null;
 		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/send"));
 		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/communicate"), PktAnalyser.EncapType.ET_MAPPING);
 	}
