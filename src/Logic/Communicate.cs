@@ -205,8 +205,12 @@ namespace Logic
 				while (ReadFull(s, header))
 				{
 					int length = ReadInt(header, 0);
+					if (length < 4)
+					{
+						break;
+					}
 					byte[] body = new byte[length];
-					if (length < 4 || !ReadFull(s, body))
+					if (!ReadFull(s, body))
 					{
 						break;
 					}
