@@ -1,4 +1,5 @@
 using System.Linq;
+using Logic;
 using Logic.LPC;
 using Xunit;
 
@@ -48,4 +49,57 @@ public class LpcTests
 		Assert.Null(LPCRestoreString.RestoreFromString("({1,2"));
 		Assert.Null(LPCRestoreString.RestoreFromString("12abc"));
 	}
+
+	[Fact]
+	public void AbsorbedUpdateFiresTriggerFieldOnce()
+	{
+		// A server update merged into a dbase (MsgObjectUpdated) calls the Task of each trigger
+		// that watches one of its fields, once, with the changed watched fields.
+		Dbase db = new Dbase(LPCRestoreString.RestoreFromString("([\"gem\":5,\"bag\":([1:([\"amount\":2])])])").AsMapping);
+		int fired = 0;
+		object[] fields = null;
+		db.RegisterTriggerField("ui", new string[] { "gem", "level" }, new Task((para, list) => { fired++; fields = list; }));
+		db.Aborb(LPCRestoreString.RestoreFromString("([\"gem\":7,\"level\":3,\"name\":\"x\"])").AsMapping);
+		Assert.Equal(1, fired);
+		Assert.Equal(new object[] { "gem", "level" }, fields);
+		Assert.Equal(7, db.Query<int>("gem"));
+		db.Set("name", "y");
+		Assert.Equal(1, fired);
+		db.RemoveTriggerField("ui");
+		db.Set("gem", 8);
+		Assert.Equal(1, fired);
+
+		// paths reach int keys by their digits; a missing field gives the default
+		Assert.Equal(2, db.Query<int>("bag/1/amount"));
+		db.Set("bag/1/amount", 4);
+		Assert.Equal(4, db.QueryEntireDbase()["bag"].AsMapping[1].AsMapping["amount"].AsInt);
+		Assert.Equal(string.Empty, db.Query<string>("owner"));
+		Assert.Equal(8001, db.Query("aaa_port", 8001));
+		db.Delete("bag/1");
+		Assert.Null(db.Query("bag/1/amount"));
+	}
+
+#if PROPERTY_BUILT
+	// Held back until Property's neighbours build (PropertyM needs the config tables, Move needs
+	// AroundM, Skill needs ScriptM): define PROPERTY_BUILT, or drop this #if, once they do.
+	[Fact]
+	public void ServerUpdateOfAPropertyFiresTriggerAndShowsInQueryAttrib()
+	{
+		LPCMapping info = LPCRestoreString.RestoreFromString("([\"type\":4,\"name\":\"wolf\",\"str\":10,\"domain_address\":\"p1@u1.u\"])").AsMapping;
+		Property pet = PropertyM.CreateProperty("p1", info);
+		Assert.Same(pet, Rid.FindObjectByRid("p1"));
+		Assert.Same(pet, DomainAddress.FindObjectByDomainAddress("p1@u1.u"));
+		int fired = 0;
+		pet.dbase.RegisterTriggerField("ui", new string[] { "str" }, new Task((para, list) => fired++));
+
+		new MsgObjectUpdated().Go(LPCRestoreString.RestoreFromString("([\"rid\":\"p1\",\"dbase\":([\"str\":12,\"pos\":\"2-0-1\"])])"));
+
+		Assert.Equal(1, fired);
+		Assert.Null(pet.Query("pos"));
+		pet.SetTemp("improvement/str", LPCValueFactory.Create(5));
+		Assert.Equal(17, pet.QueryAttrib("str"));
+		pet.Destroy();
+		Assert.Null(Rid.FindObjectByRid("p1"));
+	}
+#endif
 }
