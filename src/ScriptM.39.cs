@@ -79,14 +79,14 @@ public partial class ScriptM
         {
             // The third style is treated as a rule id on the same 30-offset scale, so style3 = 34
             // reads law[4]. When the key is missing, or law is null or not a mapping, the rule
-            // value falls back to 0, so the resolve text is still produced.
+            // value falls back to 0, so the rule text for style3 is still produced.
             if (law != null && law.IsMapping && law.AsMapping.ContainsKey(style3 - 30))
             {
-                desc += GET_GOD_RESOLVE_DESC(style1, style2, style3, user_level, user_level, law.AsMapping[style3 - 30].AsInt, god_level);
+                desc += GET_GOD_RULE_DESC(style1, style2, style3, user_level, user_level, law.AsMapping[style3 - 30].AsInt, god_level);
             }
             else
             {
-                desc += GET_GOD_RESOLVE_DESC(style1, style2, style3, user_level, user_level, 0, god_level);
+                desc += GET_GOD_RULE_DESC(style1, style2, style3, user_level, user_level, 0, god_level);
             }
         }
 
