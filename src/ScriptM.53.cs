@@ -139,7 +139,7 @@ private static object CALC_PET_GROWTH_FIGHT_VALUE(Property pet)
         prop.Add(5);
         prop.Add(10);
         prop.Add(20);
-        Prop equipCarry = null;
+        Property equipCarry = null;
         // This cast assumes every pet passed in here is a Container. Any other Property makes
         // container null, and the baggage lookup below throws.
         Container container = pet as Container;
