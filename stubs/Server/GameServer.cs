@@ -1,0 +1,125 @@
+// Stand-in for the game's servers (account server, game server, server-list web host): the game
+// server's login. CMD_LOGIN takes the key the account server gave; the character list, creating a
+// character (names are unique) and loading one into the city (rno 980) follow. Characters are kept
+// in memory while the program runs.
+using System;
+using System.Collections.Generic;
+using Logic.LPC;
+
+namespace Server
+{
+	public partial class StandIn
+	{
+		private static readonly int startTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+		// Game server.
+		private void Game(Connection c, string cmd, LPCValue args)
+		{
+			switch (cmd)
+			{
+			case "CMD_INTERNAL_AUTH":
+				// The client waits for no answer to it.
+				break;
+			case "CMD_LOGIN":
+				{
+					string name = Text(args, "account");
+					int[] key;
+					bool ok = keys.TryGetValue(name, out key) && Int(args, "auth_key") == key[0] && Int(args, "seed") == key[1];
+					if (ok)
+					{
+						c.Account = name;
+					}
+					Send(c, "gs", "msg_login", Map("succ", ok ? 1 : 0, "msg", ok ? "" : "not signed in at the account server",
+						"server_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(), "start_time", startTime));
+				}
+				break;
+			case "CMD_SELECT_LOGIN_THREAD":
+			case "CMD_SHOW_CHAR_LIST":
+				if (c.Account != null)
+				{
+					Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
+				}
+				break;
+			case "CMD_CREATE_NEW_CHAR":
+				if (c.Account != null)
+				{
+					CreateChar(c, args);
+				}
+				break;
+			case "CMD_LOAD_EXISTED_CHAR":
+				if (c.Account != null)
+				{
+					LoadChar(c, Text(args, "char_rid"));
+				}
+				break;
+			default:
+				Other(c, "gs", cmd, args);
+				break;
+			}
+		}
+
+		private static int Int(LPCValue args, string key)
+		{
+			LPCValue v = args.IsMapping ? args.AsMapping[key] : null;
+			return v != null && v.IsInt ? v.AsInt : 0;
+		}
+
+		// ([ "char_list": ({ ([ "rid", "name", "style", "level" ]), ... }) ]), in the order made.
+		private LPCValue CharList(string account)
+		{
+			LPCValue list = LPCValueFactory.CreateArray();
+			foreach (Character ch in characters)
+			{
+				if (ch.account == account)
+				{
+					LPCMapping d = ch.dbase.AsMapping;
+					list.AsArray.Add(Map("rid", ch.rid, "name", ch.name, "style", d["style"], "level", d["level"]));
+				}
+			}
+			return Map("char_list", list);
+		}
+
+		private void CreateChar(Connection c, LPCValue args)
+		{
+			string name = Text(args, "char_name").Trim();
+			if (name.Length == 0 || characters.Exists(delegate(Character ch) { return ch.name == name; }))
+			{
+				Send(c, "gs", "msg_create_new_char_failure", Map("char_name", name, "msg", name.Length == 0 ? "a name is required" : "the name is taken"));
+				return;
+			}
+			LPCValue extra = args.AsMapping["extra_info"];
+			LPCValue values = Map("name", name, "gender", Int(args, "gender"),
+				"style", extra != null ? Int(extra, "style") : 0, "model", extra != null ? Int(extra, "model") : 0);
+			string rid = "u" + nextRid++;
+			values.AsMapping["rid"] = LPCValueFactory.Create(rid);
+			values.AsMapping["domain_address"] = LPCValueFactory.Create(rid + "@gs");
+			LPCValue dbase = LPCRestoreString.RestoreFromString(Rules.Substitute(newChar, values));
+			if (dbase == null || !dbase.IsMapping)
+			{
+				Log("gs: the new character file is no LPC mapping: {0}", settings.NewChar);
+				return;
+			}
+			characters.Add(new Character { account = c.Account, rid = rid, name = name, dbase = dbase });
+			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
+		}
+
+		// Puts the character into the city: start game, the user's dbase, the room, login done.
+		private void LoadChar(Connection c, string rid)
+		{
+			Character ch = characters.Find(delegate(Character one) { return one.rid == rid && one.account == c.Account; });
+			if (ch == null)
+			{
+				Log("gs: {0} has no character {1}", c.Account, rid);
+				return;
+			}
+			c.Player = ch;
+			LPCValue dbase = ch.dbase;
+			Send(c, "gs", "msg_start_game", Map());
+			Send(c, "gs", "msg_me_updated", Map("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
+			LPCValue room = Map("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
+				"objects", LPCValueFactory.CreateArray(), "description", "");
+			Send(c, "gs", "msg_enter_room", Map("pos", "30-27-0", "direction", 0, "room", room));
+			Send(c, "gs", "msg_login_notify_ok", Map());
+		}
+	}
+}
