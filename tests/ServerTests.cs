@@ -100,11 +100,15 @@ public class ServerTests : IDisposable
 	// From the server list to the game server with the key the account server handed over.
 	private void LoginToGame(string account)
 	{
+		// GameInitCtr.LoadServerList: the list at config.txt's serverlist URL (on the test's port)
+		UriBuilder url = new UriBuilder(GameSetting.ServerlistFilePath) { Port = server.HttpPort };
 		using (HttpClient http = new HttpClient())
 		{
-			string list = http.GetStringAsync("http://127.0.0.1:" + server.HttpPort + "/serverlist?ver=1.0.0.0").Result;
-			Assert.Contains("AAAPort=" + server.AccountPort + "\n", list);
+			ServerListM.Set(http.GetStringAsync(url.Uri + "?ver=1.0.0.0").Result);
 		}
+		// VellaNo.Login: where the chosen entry points
+		Assert.Equal("127.0.0.1", GameSetting.GetAAAIp());
+		Assert.Equal(server.AccountPort, GameSetting.GetAAAPort());
 		Assert.Equal(1, AuthAccount(account, "secret")["account_result"].AsInt);
 		Communicate.Send2AAA("CMD_L_GET_SERVER_LIST", Args("([])"));
 		Expect("msg_l_server_list");
