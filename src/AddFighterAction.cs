@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using Logic;
+using LPC = Logic.LPC;
 
 /// <summary>
 /// Brings one or more fighters onto the field in a single step. New adds the first fighter and
@@ -184,7 +185,7 @@ public class AddFighterAction : IAction
                         CombatStatusM.DieAni(fighter, null);
                     }
                     else
-                        CombatStatusM.IdleAni(fighter, null);
+                        CombatStatusM.IdleAni(fighter, null, 0);
 
                     CombatStatusM.Refresh(fighter);
 

@@ -3,8 +3,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Logic;
+using LPC = Logic.LPC;
 using static Logic.Operation;
-using Skill;
 
 /// <summary>
 /// 精英关卡Item
