@@ -67,7 +67,7 @@ public class EnchaseItem : MonoBehaviour
             ResourceCtr.PRIORITY.NORMAL,0);
 
             //---判断镶嵌位置
-            LPCValue ep = BlackSmithUI.singleton.GetEquipProp();
+            Property ep = BlackSmithUI.singleton.GetEquipProp();
             string part = EquipM.SelectEquipPos((int)ep.Query<int>("equip_type"), ME.user.GetRid());
             // Grays out gems that cannot go on the current equipment's part, using the same test
             // as DoEnchase.

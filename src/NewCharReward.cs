@@ -66,7 +66,7 @@ public class NewCharReward : ActivityPanel
 
     protected override Logic.LPC.LPCValue GetRewardData()
     {
-        return Logic.ScriptM.Formula<Logic.LPC.LPCValue>("CALC_NEW_CHAR_REWARD");
+        return ScriptM.Formula<Logic.LPC.LPCValue>("CALC_NEW_CHAR_REWARD");
     }
 
     void UpdateItems()

@@ -139,7 +139,7 @@ public class RankReward : ActivityPanel
 
     protected override Logic.LPC.LPCValue GetRewardData()
     {
-        return Logic.ScriptM.Formula<Logic.LPC.LPCValue>("CALC_RANK_REWARD");
+        return ScriptM.Formula<Logic.LPC.LPCValue>("CALC_RANK_REWARD");
     }
     protected override void InitReward()
     {
