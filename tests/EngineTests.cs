@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -131,7 +130,7 @@ public class EngineTests : IDisposable
 	}
 
 	[Fact]
-	public async Task WwwReadsLoopbackAndBundleFilesAndRefusesOtherHosts()
+	public async System.Threading.Tasks.Task WwwReadsLoopbackAndBundleFilesAndRefusesOtherHosts()
 	{
 		HttpListener listener = null;
 		int port = 0;
@@ -151,7 +150,7 @@ public class EngineTests : IDisposable
 		}
 		using (listener)
 		{
-			Task serve = Task.Run(() =>
+			System.Threading.Tasks.Task serve = System.Threading.Tasks.Task.Run(() =>
 			{
 				HttpListenerContext c = listener.GetContext();
 				string body = new StreamReader(c.Request.InputStream).ReadToEnd();
