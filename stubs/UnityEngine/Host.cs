@@ -98,6 +98,8 @@ namespace UnityEngine
 			try
 			{
 				Time.Advance(dt);
+				// What was asked between frames (by the start program or a test) is done first.
+				RunPendingDestroys();
 				RunPendingLoads();
 				MonoBehaviour[] snapshot = behaviours.ToArray();
 				foreach (MonoBehaviour m in snapshot)
