@@ -43,7 +43,7 @@ public class TournamentTop : MonoBehaviour
             // 这里 再弹出结束界面 需要重新判定一下
 			if (TournamentM.IsFinished())
             {
-                Logic.ResourceCtr.DownLoad(
+                ResourceCtr.DownLoad(
                     "prefabs/Tournament/TournamentUI",
                     delegate( UnityEngine.Object prefab )
                     {
@@ -54,7 +54,7 @@ public class TournamentTop : MonoBehaviour
 
                         GameObjectLoader.Instantiate( prefab as UnityEngine.GameObject, GameObject.Find("/新界面").transform );                
                     },
-                    Logic.ResourceCtr.PRIORITY.HIGHT
+                    ResourceCtr.PRIORITY.HIGHT
                 );
             }
         };
