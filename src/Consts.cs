@@ -280,15 +280,6 @@ public class ColonyM
     }
 }
 
-/// <summary>
-/// The game's id on the QQ platform, put into the QQ VIP payment page address. The code does not
-/// hold it: a placeholder, like the other platform keys of the code.
-/// </summary>
-public static class SDKQQ
-{
-    public const string APP_ID = "YOUR_QQ_APP_ID";
-}
-
 namespace Logic
 {
     /// <summary>
