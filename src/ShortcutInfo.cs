@@ -13,7 +13,7 @@ public class ShortcutInfo : MonoBehaviour
     public AutoIncreasable aiOb;
     public float infoTextOffset;
 
-    private TextScrollableContainer textContainer = null;
+    private ChatScrollableContainer textContainer = null;
 
     public static ShortcutInfo singeleton = null;
 
@@ -95,7 +95,7 @@ public class ShortcutInfo : MonoBehaviour
         if (textContainer != null)
             textContainer.Close();
 
-		textContainer = new TextScrollableContainer( infoTextPrefab, aiOb, 
+		textContainer = new ChatScrollableContainer( infoTextPrefab, aiOb, 
             infoTextOffset, initCount, aiOb.transform, lines.ToArray() );
 		textContainer.Open();
 		aiOb.resetScrollable();

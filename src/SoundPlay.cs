@@ -97,7 +97,7 @@ public static class SoundPlay
 		playing.Add(s);
 	}
 
-	public static bool IsPlaying(string file)
+	static bool IsPlaying(string file)
 	{
 		Forget();
 		return playing.Exists(p => p.clip.name == file);

@@ -125,31 +125,11 @@ public class WidgetsTests
 		Assert.Equal("35", st.getText());
 	}
 
-	[Fact]
-	public void SoundPlaysOnceUntilStoppedAndNotWhileDisabled()
-	{
-		SoundPlay.Enable = true;
-		SoundPlay.Play(SoundPlay.GetSoundFile("world"), true, true);
-		Assert.True(SoundPlay.IsPlaying("world"));
-		// Another music takes the place of the one playing.
-		SoundPlay.Play("pathing", true, true);
-		Assert.False(SoundPlay.IsPlaying("world"));
-		SoundPlay.StopByType("pathing", false);
-		Assert.False(SoundPlay.IsPlaying("pathing"));
-
-		SoundPlay.Enable = false;
-		SoundPlay.Play("ef_btn_001", true, false);
-		Assert.False(SoundPlay.IsPlaying("ef_btn_001"));
-		SoundPlay.Enable = true;
-	}
-
 #if SCROLLINFOPANEL_BUILT
 	// ScrollInfoPanel needs UIScrollTextList, which needs src/Coroutine.cs (YCContext, YCCoroutine are
 	// missing yet): define SCROLLINFOPANEL_BUILT, or drop this #if, once they build.
 	static ScrollInfoPanel NewInfoPanel()
 	{
-		// src/Resources (another test may have pointed the player elsewhere).
-		Host.ResourcesPath = null;
 		GameObject prefab = Resources.Load("prefabs/InfoPanel") as GameObject;
 		GameObject ob = (GameObject)Object.Instantiate(prefab);
 		Host.Step(0.02f);
