@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The character and monster models: layers of a model and its effects, and which of a model's
-/// body parts show.
+/// body parts show. ModelM.2.cs holds the lookups in the model tables.
 /// </summary>
-public static class ModelM
+public static partial class ModelM
 {
 	/// <summary>Puts the object and everything under it on the layer.</summary>
 	public static void SetGameObjectLayer(GameObject ob, int layer)
