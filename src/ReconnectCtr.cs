@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 using static Logic.Operation;
+using static Logic.Communicate;
 using UnityEngine;
 
 public class ReconnectCtr : MonoBehaviour

@@ -383,7 +383,7 @@ public class WorldMapHellItem : WorldMapItem
 		}
 		else if( index == -3 )
 		{
-			TaskInfo info = TaskM.GetTaskInfo(string.Format("{0}@{1}", "lineage_instance", ME.GetRid()));
+			Logic.LPC.LPCValue info = TaskM.GetTaskInfo(string.Format("{0}@{1}", "lineage_instance", ME.GetRid()));
 			
 			if( null == info )
 			{
@@ -411,7 +411,7 @@ public class WorldMapHellItem : WorldMapItem
 		}
 		else if( index == -4 )
 		{
-			TaskInfo info = TaskM.GetTaskInfo(string.Format("{0}@{1}", "miracle_instance", ME.GetRid()));
+			Logic.LPC.LPCValue info = TaskM.GetTaskInfo(string.Format("{0}@{1}", "miracle_instance", ME.GetRid()));
 			
 			if( null == info )
 			{

@@ -1,0 +1,39 @@
+using Logic;
+
+namespace Client
+{
+    /// <summary>
+    /// Takes the player from the data of the room that msg_enter_room stored (AroundM.dbase
+    /// "current_room", and the combat stage and statuses) to the scene that shows it.
+    /// </summary>
+    public class MsgCB
+    {
+        /// <summary>
+        /// Loads the scene of where the player is now: a running battlefield, an arena-like fight,
+        /// the newbie opening, a task instance, an instance, or else the city and world map.
+        /// </summary>
+        public static void DoEnterRoom()
+        {
+            if (ME.user == null || SceneM.Instance == null)
+                return;
+            SceneM.Instance.Load(GetRoomScene(), false, CommonLoading.New(), true);
+        }
+
+        public static string GetRoomScene()
+        {
+            if (CombatM.Stage == "battlefield" && ME.user.status.CheckStatus("COMBAT"))
+                return "Combat";
+            if (ME.user.status.CheckStatus("ARENA") || ME.user.status.CheckStatus("TOURNAMENT")
+                || ME.user.status.CheckStatus("CROSS") || ME.user.status.CheckStatus("DUEL"))
+                return "Arena";
+            if (NewBie.Step < 30)
+                return "Newbie";
+            int rno = AroundM.dbase.Query("current_room/rno", 0);
+            if (TaskInstanceM.IsTaskInstanceRoom(rno))
+                return "TaskInstance";
+            if (InstanceM.IsInstanceRoom(rno) && !RoomM.IsWorldMap(rno))
+                return "Instance";
+            return "Pathing";
+        }
+    }
+}
