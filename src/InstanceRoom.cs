@@ -24,7 +24,9 @@ public class InstanceRoom : MonoBehaviour
     {
         NEW_LAND,
         OPEN,
-        ARRIVE
+        ARRIVE,
+        CLOSE,
+        NULL
     }
 
     private float arriveTime = 0;

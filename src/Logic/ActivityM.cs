@@ -39,7 +39,9 @@ namespace Logic
             ValentineDay,
             MidAutumnDay,
             Max,
-			Anniversary
+			Anniversary,
+			HappyNational = NationalDay,
+			Unknown = NationalDay
         };
 
         public static FestivalType curFestivalType = FestivalType.None;

@@ -64,6 +64,8 @@ namespace Logic {
 			WILDERNESS = 4,
 			FestivalActivity = 5,
 			WEEKEND = 6,
+			Normal = NORMAL,
+			DEMONNORMAL = NORMAL,
 		}
 		#endregion
 
