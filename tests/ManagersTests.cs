@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Net;
 using Client;
+using Logic;
+using Logic.LPC;
 using UnityEngine;
 using Xunit;
 
@@ -70,4 +72,110 @@ public class ManagersTests : IDisposable
 		}
 		Assert.Contains(new TPoint(2, 2), path);
 	}
+
+	static LPCValue Map(params object[] kv)
+	{
+		LPCValue m = LPCValueFactory.CreateMapping();
+		for (int i = 0; i < kv.Length; i += 2)
+		{
+			object v = kv[i + 1];
+			m.AsMapping.Add((string)kv[i], v is LPCValue ? (LPCValue)v : v is int ? LPCValueFactory.Create((int)v) : LPCValueFactory.Create((string)v));
+		}
+		return m;
+	}
+
+	// msg_evocation_info keeps the summons of each kind made today, which decide whether the
+	// evocation button hints (EvocationBtnHint, mode 0).
+	[Fact]
+	public void EvocationInfoCountsTodaysSummonsOfEachKind()
+	{
+		EvocationM.iEvoNum_SP = 0;
+		EvocationM.iEvoNum_BSP = 0;
+		new MsgEvocationInfo().Go(Map("attrib", "bsp", "today_times", 2));
+		Assert.Equal(0, EvocationM.iEvoNum_SP);
+		Assert.Equal(2, EvocationM.iEvoNum_BSP);
+		new MsgEvocationInfo().Go(Map("attrib", "sp", "today_times", 1));
+		Assert.Equal(1, EvocationM.iEvoNum_SP);
+	}
+
+#if MANAGERS_BUILT
+	// Held back until ME, Operation and the user classes build (the managers below read ME.user).
+	static User NewUser(LPCValue dbase)
+	{
+		User u = new User(Map("rid", "u1", "dbase", dbase).AsMapping);
+		ME.user = u;
+		return u;
+	}
+
+	// The server menu of msg_menu_opened is what the dialogs read as CurrMenu; msg_menu_closed
+	// clears it and tells MenuFactory to hide the dialog.
+	[Fact]
+	public void MenuOpenedIsTheCurrentMenuUntilClosed()
+	{
+		new MsgMenuOpened().Go(Map("content", "hello", "name", "npc"));
+		Assert.Equal("hello", MenuM.CurrMenu.AsMapping["content"].AsString);
+		bool closed = false;
+		MenuM.MenuClosed h = delegate() { closed = true; };
+		MenuM.MenuClosedHandler += h;
+		new MsgMenuClosed().Go(Map());
+		MenuM.MenuClosedHandler -= h;
+		Assert.True(closed);
+		Assert.Null(MenuM.CurrMenu);
+	}
+
+	// msg_enter_room stores the room that every screen reads the room number from; msg_exit_list
+	// adds exits after the room's own.
+	[Fact]
+	public void EnteredRoomIsTheCurrentRoomWithItsExits()
+	{
+		NewUser(Map());
+		LPCValue exits = LPCValueFactory.CreateArray();
+		exits.AsArray.Add(LPCValueFactory.Create("a"));
+		ME.EnteredRoom("1,1", 2, Map("rno", 980, "room", "city@980#1", "exit_list", exits));
+		Assert.Equal(980, AroundM.dbase.Query("current_room/rno", 0));
+		LPCValue more = LPCValueFactory.CreateArray();
+		more.AsArray.Add(LPCValueFactory.Create("b"));
+		new MsgExitList().Go(Map("exit_list", more));
+		Assert.Equal(2, ExitM.GetRoomExits(AroundM.dbase.Query("current_room")).AsArray.Count);
+	}
+
+	// Arena challenges left and the beaten targets come from the user's arena data.
+	[Fact]
+	public void ArenaRemainTimesAndResultsFromTheUsersData()
+	{
+		NewUser(Map("arena", Map("remain_times", 3, "reset_times", 1, "results", Map("t1", 1))));
+		Assert.Equal(3, ArenaM.GetRemainTimes());
+		Assert.Equal(1, ArenaM.GetResetTimes());
+		Assert.Equal(1, ArenaM.CheckResult("t1"));
+		Assert.Equal(0, ArenaM.CheckResult("t2"));
+	}
+
+	// Equipping from the baggage: the hero's item goes to the position its type binds, a book to
+	// the book slot; types are known by their aliases too.
+	[Fact]
+	public void EquipPositionOfTheHerosItemByItsType()
+	{
+		NewUser(Map());
+		Assert.Equal("0-0-0", EquipM.SelectEquipPos(AliasM.GetInt("SWORD"), ME.GetRid()));
+		Assert.Equal("0-0-7", EquipM.SelectEquipPos(AliasM.GetInt("FINGER"), ME.GetRid()));
+		Assert.Equal("BOOK", EquipM.GetStringEquipTypeName(42));
+		Assert.Equal(EquipM.bookEquipPos, EquipM.GetBindInfo(42)[0]);
+	}
+
+	// A friend request is cached once per rid and marks a new record only the first time.
+	[Fact]
+	public void FriendRequestCachedOncePerRid()
+	{
+		NewUser(Map());
+		FriendM.Init();
+		LPCValue list = LPCValueFactory.CreateArray();
+		list.AsArray.Add(Map("rid", "f1", "name", "a"));
+		new MsgFriendRequest().Go(Map("request_list", list));
+		Assert.True(FriendM.HasNewRecord());
+		FriendM.hasNewRecord = false;
+		new MsgFriendRequest().Go(Map("request_list", list));
+		Assert.Single(FriendM.requestCache);
+		Assert.False(FriendM.HasNewRecord());
+	}
+#endif
 }
