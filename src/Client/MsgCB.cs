@@ -10,7 +10,7 @@ namespace Client
     {
         /// <summary>
         /// Loads the scene of where the player is now: a running battlefield, an arena-like fight,
-        /// the newbie opening, a task instance, an instance, or else the city and world map.
+        /// the newbie opening, a task instance, the world map, an instance, or else the city.
         /// </summary>
         public static void DoEnterRoom()
         {
@@ -19,7 +19,7 @@ namespace Client
             SceneM.Instance.Load(GetRoomScene(), false, CommonLoading.New(), true);
         }
 
-        public static string GetRoomScene()
+        private static string GetRoomScene()
         {
             if (CombatM.Stage == "battlefield" && ME.user.status.CheckStatus("COMBAT"))
                 return "Combat";
@@ -31,7 +31,9 @@ namespace Client
             int rno = AroundM.dbase.Query("current_room/rno", 0);
             if (TaskInstanceM.IsTaskInstanceRoom(rno))
                 return "TaskInstance";
-            if (InstanceM.IsInstanceRoom(rno) && !RoomM.IsWorldMap(rno))
+            if (RoomM.IsWorldMap(rno))
+                return "WorldMap";
+            if (InstanceM.IsInstanceRoom(rno))
                 return "Instance";
             return "Pathing";
         }
