@@ -26,23 +26,6 @@ namespace Logic
 
         Property owner;
 
-        /// <summary>
-        /// Dimension bits of a status (the "dimension" column of the status table).
-        /// </summary>
-        public enum eDIMENSION
-        {
-            COMBAT = 4,
-        }
-
-        /// <summary>
-        /// "status_oper" of a status change (StatusOper): 1 adds the status, 0 removes it.
-        /// </summary>
-        public enum eOPER
-        {
-            REMOVE = StatusOper.CLEAR,
-            ADD = StatusOper.APPLY,
-        }
-
         public Status(Property owner)
         {
             this.owner = owner;
