@@ -30,27 +30,27 @@ namespace Logic
 
         private static EquipType[] types = new EquipType[]
         {
-            new EquipType(1, "SPEAR", "枪", "0-0-0"),
-            new EquipType(2, "BLADE", "刀", "0-0-0"),
-            new EquipType(3, "SWORD", "剑", "0-0-0"),
-            new EquipType(4, "HAMMER", "锤", "0-0-0"),
-            new EquipType(5, "STICK", "杖", "0-0-0"),
-            new EquipType(11, "HELMET", "头盔", "0-0-1"),
-            new EquipType(12, "ARMOR", "铠甲", "0-0-2"),
-            new EquipType(13, "ROBE", "长袍", "0-0-2"),
-            new EquipType(14, "LEATHER", "皮甲", "0-0-2"),
-            new EquipType(15, "MANTLE", "披风", "0-0-2"),
-            new EquipType(16, "CLOTHES", "衣服", "0-0-2"),
-            new EquipType(21, "AMULET", "项链", "0-0-3"),
-            new EquipType(22, "BRACERS", "护腕", "0-0-4"),
-            new EquipType(23, "TREASURE", "宝物", "0-0-8"),
-            new EquipType(24, "BELT", "腰带", "0-0-5"),
-            new EquipType(25, "BOOTS", "靴子", "0-0-6"),
-            new EquipType(26, "FINGER", "戒指", "0-0-7"),
-            new EquipType(42, "BOOK", "技能书", "0-0-12"),
-            new EquipType(43, "DEVIL_ITEM", "魔王装备", "0-0-15"),
-            new EquipType(48, "FASHION", "时装"),
-            new EquipType(50, "GEM", "宝石", "0-0-13"),
+            new EquipType(1, "SPEAR", "SPEAR", "0-0-0"),
+            new EquipType(2, "BLADE", "BLADE", "0-0-0"),
+            new EquipType(3, "SWORD", "SWORD", "0-0-0"),
+            new EquipType(4, "HAMMER", "HAMMER", "0-0-0"),
+            new EquipType(5, "STICK", "STICK", "0-0-0"),
+            new EquipType(11, "HELMET", "HELMET", "0-0-1"),
+            new EquipType(12, "ARMOR", "ARMOR", "0-0-2"),
+            new EquipType(13, "ROBE", "ROBE", "0-0-2"),
+            new EquipType(14, "LEATHER", "LEATHER", "0-0-2"),
+            new EquipType(15, "MANTLE", "MANTLE", "0-0-2"),
+            new EquipType(16, "CLOTHES", "CLOTHES", "0-0-2"),
+            new EquipType(21, "AMULET", "AMULET", "0-0-3"),
+            new EquipType(22, "BRACERS", "BRACERS", "0-0-4"),
+            new EquipType(23, "TREASURE", "TREASURE", "0-0-8"),
+            new EquipType(24, "BELT", "BELT", "0-0-5"),
+            new EquipType(25, "BOOTS", "BOOTS", "0-0-6"),
+            new EquipType(26, "FINGER", "FINGER", "0-0-7"),
+            new EquipType(42, "BOOK", "BOOK", "0-0-12"),
+            new EquipType(43, "DEVIL_ITEM", "DEVIL_ITEM", "0-0-15"),
+            new EquipType(48, "FASHION", "FASHION"),
+            new EquipType(50, "GEM", "GEM", "0-0-13"),
         };
 
         /// <summary>
@@ -69,21 +69,21 @@ namespace Logic
         );
 
         /// <summary>
-        /// Carry positions to the names shown for them.
+        /// Carry positions to the names shown for them (placeholders: the text is not in the project).
         /// </summary>
         public static Dictionary<string, object> pos2type = GameUtil.NewMapping(
-            "0-0-0", "武器",
-            "0-0-1", "头部",
-            "0-0-2", "衣服",
-            "0-0-3", "项链",
-            "0-0-4", "护腕",
-            "0-0-5", "腰带",
-            "0-0-6", "鞋子",
-            "0-0-7", "戒指",
-            "0-0-8", "宝物",
-            "0-0-12", "技能书",
-            "0-0-13", "宝石",
-            "0-0-15", "魔王装备"
+            "0-0-0", "weapon",
+            "0-0-1", "head",
+            "0-0-2", "clothes",
+            "0-0-3", "amulet",
+            "0-0-4", "bracers",
+            "0-0-5", "belt",
+            "0-0-6", "shoes",
+            "0-0-7", "ring",
+            "0-0-8", "treasure",
+            "0-0-12", "book",
+            "0-0-13", "gem",
+            "0-0-15", "devil_item"
         );
 
         /// <summary>
