@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using OnePF;
 using UnityEngine;
 using Xunit;
@@ -100,6 +102,70 @@ public class ThirdPartyTests
 			OpenIABEventManager.purchaseSucceededEvent -= succeeded;
 			OpenIABEventManager.queryInventorySucceededEvent -= inventory;
 			OpenIABEventManager.billingSupportedEvent -= supported;
+		}
+	}
+
+	[Fact]
+	public void SevenFileReadsAnotherCodersLzmaFileAndRoundTripsItsOwn()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "tp_lzma_" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		try
+		{
+			// Made by another LZMA coder (size unknown in the header, so it ends with the end marker).
+			byte[] foreign = {
+				0x5d,0x00,0x00,0x80,0x00,0xff,0xff,0xff,0xff,0xff,0xff,0xff,0xff,0x00,0x3a,0x1a,0x08,0xce,0x76,0xc7,0xe5,0xe9,0xd6,0x07,
+				0x34,0xc3,0xd1,0x0e,0xbf,0xce,0x55,0xe1,0xaa,0xbd,0xe0,0xe4,0x8f,0x98,0x01,0xdd,0x8d,0xe5,0x07,0x54,0x9e,0x65,0x25,0x5f,
+				0x27,0x3a,0x6a,0x7e,0xb4,0xd3,0x49,0x05,0x51,0x22,0x95,0xbb,0x07,0xe3,0x4f,0x2b,0x24,0x73,0x6f,0xb5,0x99,0x66,0x58,0xe1,
+				0x77,0x3a,0xff,0xf8,0xaa,0x14,0x00 };
+			File.WriteAllBytes(Path.Combine(dir, "foreign.lzma"), foreign);
+			Assert.True(SevenFile.Decompress(Path.Combine(dir, "foreign.lzma"), Path.Combine(dir, "foreign.txt")));
+			Assert.Equal("the quick brown fox jumps over the lazy dog; the quick brown fox jumps again and again and again",
+				File.ReadAllText(Path.Combine(dir, "foreign.txt")));
+
+			StringBuilder text = new StringBuilder();
+			for (int i = 0; i < 2000; i++)
+				text.Append("row ").Append(i % 37).Append(i % 3 == 0 ? " gold\n" : " silver\n");
+			byte[] plain = Encoding.UTF8.GetBytes(text.ToString());
+			File.WriteAllBytes(Path.Combine(dir, "plain.bin"), plain);
+			Assert.True(SevenFile.Compress(Path.Combine(dir, "plain.bin"), Path.Combine(dir, "packed.lzma")));
+			Assert.True(new FileInfo(Path.Combine(dir, "packed.lzma")).Length < plain.Length / 10);
+			Assert.True(SevenFile.Decompress(Path.Combine(dir, "packed.lzma"), Path.Combine(dir, "unpacked.bin")));
+			Assert.Equal(plain, File.ReadAllBytes(Path.Combine(dir, "unpacked.bin")));
+
+			// A cut header fails and is reported, not thrown.
+			File.WriteAllBytes(Path.Combine(dir, "cut.lzma"), new byte[] { 0x5d, 0x00, 0x00 });
+			Assert.False(SevenFile.Decompress(Path.Combine(dir, "cut.lzma"), Path.Combine(dir, "cut.bin")));
+		}
+		finally
+		{
+			Directory.Delete(dir, true);
+		}
+	}
+
+	[Fact]
+	public void ZipDirPacksFilesAndUnpacksThemOverOldOnes()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "tp_zip_" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(dir, "src"));
+		try
+		{
+			string file = Path.Combine(dir, "src", "名单.txt");
+			File.WriteAllText(file, "first");
+			string zip = Path.Combine(dir, "out.zip");
+			Assert.True(ZipDir.Compress(zip, null, new List<string> { file }));
+			File.WriteAllText(file, "changed");
+
+			Assert.True(ZipDir.Decompress(zip, Path.Combine(dir, "dst")));
+			Assert.True(ZipDir.Decompress(zip, Path.Combine(dir, "dst")));
+			string[] found = Directory.GetFiles(Path.Combine(dir, "dst"), "名单.txt", SearchOption.AllDirectories);
+			Assert.Single(found);
+			Assert.Equal("first", File.ReadAllText(found[0]));
+			Assert.False(ZipDir.Decompress(Path.Combine(dir, "missing.zip"), Path.Combine(dir, "dst")));
+		}
+		finally
+		{
+			Directory.Delete(dir, true);
 		}
 	}
 }
