@@ -3,8 +3,9 @@
 // "onstart", then over "time" seconds it moves, scales or reports a value with the given ease,
 // sending "onupdate" each frame (ValueTo passes the current value), and at the end sends
 // "oncomplete" with "oncompleteparams". Messages go to the "...target" object given, else to the
-// tweened object. Keys are read without regard to case. "looptype" "pingPong" runs back and forth
-// until Stop.
+// tweened object. Keys are read without regard to case. MoveTo goes to "position" or along "path"
+// (transforms, through their positions when the move starts); "looptype" "pingPong" runs back and
+// forth until Stop.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -90,7 +91,7 @@ public class iTween : MonoBehaviour
 	}
 
 	/// <summary>Draws the path as a gizmo in the editor; the stand-in has no editor view.</summary>
-	public static void DrawPath(Vector3[] path)
+	public static void DrawPath(Transform[] path)
 	{
 	}
 
@@ -166,9 +167,12 @@ public class iTween : MonoBehaviour
 		switch (kind)
 		{
 			case Kind.Move:
-				path = args["path"] as Vector3[];
-				if (path != null)
+				Transform[] nodes = args["path"] as Transform[];
+				if (nodes != null)
 				{
+					path = new Vector3[nodes.Length];
+					for (int i = 0; i < nodes.Length; i++)
+						path[i] = isLocal ? nodes[i].localPosition : nodes[i].position;
 					from = path[0];
 					to = path[path.Length - 1];
 				}
