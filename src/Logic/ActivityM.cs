@@ -16,6 +16,7 @@ namespace Logic
         public static int festivalActivityEndTime;
         public static int jigsawRemainTime = 60 * 60 * 24 * 3;
 
+        // Activity scene kinds (the value is a placeholder: the code gives none).
         public static class ActivitySceneType
         {
             public const int Arena = 1;
@@ -39,7 +40,10 @@ namespace Logic
             ValentineDay,
             MidAutumnDay,
             Max,
-			Anniversary
+			Anniversary,
+            // The names the jigsaw and reward screens use for the national day (its chip image).
+            HappyNational = NationalDay,
+            Unknown = NationalDay,
         };
 
         public static FestivalType curFestivalType = FestivalType.None;
