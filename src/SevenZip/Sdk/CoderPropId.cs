@@ -1,5 +1,5 @@
-// Stand-in for the part of the 7-Zip LZMA SDK that this folder lacks: the coder property ids that
-// SevenFile passes to the LZMA encoder.
+// Stand-in for the coder property ids of the 7-Zip LZMA SDK, which this folder lacks: the ids
+// SevenFile passes to the LZMA encoder (Compression/Lzma/Encoder.cs, which hands the work to SharpCompress).
 namespace SevenZip.Sdk
 {
     public enum CoderPropId
