@@ -1,0 +1,41 @@
+using UnityEngine;
+using Logic;
+
+/// <summary>
+/// Alchemy (enchant) button hint: lit while a free money or gem purchase of enchant material is
+/// available, that is while its free time has been reached (as EnchantMatUI counts it).
+/// </summary>
+public class EnchantBtnHint : MonoBehaviour
+{
+    public static bool isShow = false;
+
+    private GameObject hint;
+
+    void Awake()
+    {
+        Scheduler.Call
+        (
+            delegate()
+            {
+                hint = U3DUtil.FindChild(this.gameObject, "Hint");
+                CheckShow();
+                InvokeRepeating("CheckShow", 1f, 1f);
+            }
+        );
+    }
+
+    void CheckShow()
+    {
+        if (!ME.isInGame)
+        {
+            return;
+        }
+        int moneyFreeTime = ME.user.Query<int>("money_buy_enchant_free_time");
+        int gemFreeTime = ME.user.Query<int>("gem_buy_enchant_free_time");
+        isShow = moneyFreeTime <= Communicate.ServerTime || gemFreeTime <= Communicate.ServerTime;
+        if (hint != null)
+        {
+            hint.SetActive(isShow);
+        }
+    }
+}
