@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Lays its children out in cells of cellWidth x cellHigh; XMidAxis puts them in one row along X,
-/// centred on the grid's middle (the row is W wide). children lists them in order.
+/// centred on the grid's middle (the row is W wide). children lists the shown ones in order.
 /// </summary>
 public class Grid : MonoBehaviour
 {
@@ -29,7 +29,11 @@ public class Grid : MonoBehaviour
         children.Clear();
         for (int i = 0; i < transform.childCount; i++)
         {
-            children.Add(transform.GetChild(i));
+            // Hidden children keep no cell.
+            if (transform.GetChild(i).gameObject.activeSelf)
+            {
+                children.Add(transform.GetChild(i));
+            }
         }
         for (int i = 0; i < children.Count; i++)
         {
