@@ -1,0 +1,99 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The screens and panels of part screens: the social screen's paging, the instance panel's grid, the chat mark.</summary>
+public class ScreensTests
+{
+	public ScreensTests()
+	{
+		Host.Reset();
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	// The request panel (RecordControl) pages 9 requests 4 a page: 3 pages, the arrows follow the
+	// page, the last page holds 1, and a page past the end holds none (so a removal steps back).
+	[Fact]
+	public void FriendPanelPagesWithTheArrows()
+	{
+		GameObject root = new GameObject("recordPanel");
+		FriendBaseControl panel = root.AddComponent<FriendBaseControl>();
+		panel.prevArrow = Child(root, "prev");
+		panel.nextArrow = Child(root, "next");
+		panel.InitOnAwake();
+		panel.PageSize = 4;
+		panel.TotalNum = 9;
+		panel.curPage = 1;
+		panel.OpenPanel();
+
+		Assert.Equal(3, panel.TotalPage);
+		Assert.False(panel.prevArrow.activeSelf);
+		Assert.True(panel.nextArrow.activeSelf);
+
+		UICamera.Click(panel.nextArrow);
+		UICamera.Click(panel.nextArrow);
+		Assert.Equal(3, panel.CurPage);
+		Assert.True(panel.prevArrow.activeSelf);
+		Assert.False(panel.nextArrow.activeSelf);
+		Assert.Equal(4, panel.GetFriendNumOnPage(2));
+		Assert.Equal(1, panel.GetFriendNumOnPage(3));
+		Assert.Equal(0, panel.GetFriendNumOnPage(4));
+
+		UICamera.Click(panel.prevArrow);
+		Assert.Equal(2, panel.CurPage);
+	}
+
+	// InstancePanel2 lays its rounds out with Grid.XMidAxis and reads round i as children[i]: the
+	// shown rounds sit in one row centred on the grid, a hidden one takes no cell.
+	[Fact]
+	public void GridCentresTheShownChildrenInOneRow()
+	{
+		GameObject parent = new GameObject("itemParent");
+		GameObject a = Child(parent, "0");
+		GameObject hidden = Child(parent, "x");
+		hidden.SetActive(false);
+		GameObject b = Child(parent, "1");
+		GameObject c = Child(parent, "2");
+
+		Grid grid = Grid.Get(parent);
+		Assert.Same(grid, Grid.Get(parent));
+		grid.H = grid.cellHigh = 256;
+		grid.cellWidth = 104;
+		grid.W = grid.cellWidth * 3;
+		grid.appandDir = Grid.Dir.XMidAxis;
+		grid.Reposition();
+
+		Assert.Equal(new[] { a.transform, b.transform, c.transform }, grid.children.ToArray());
+		Assert.Equal(new Vector3(-104f, 0f, 0f), a.transform.localPosition);
+		Assert.Equal(Vector3.zero, b.transform.localPosition);
+		Assert.Equal(new Vector3(104f, 0f, 0f), c.transform.localPosition);
+	}
+
+	// FriendItem starts the mark on a new chat and stops it when read: it blinks while on, and
+	// StopHint hides it at full alpha.
+	[Fact]
+	public void FriendChatHintBlinksUntilStopped()
+	{
+		GameObject root = new GameObject("hint");
+		root.SetActive(false);
+		FriendChatHint hint = root.AddComponent<FriendChatHint>();
+		UISprite dot = Child(root, "dot").AddComponent<UISprite>();
+
+		hint.StartHint();
+		Assert.True(root.activeSelf);
+		Host.Step(0.6f);
+		Assert.Equal(0.3f, dot.alpha, 3);
+		Host.Step(0.5f);
+		Assert.Equal(1f, dot.alpha, 3);
+		Host.Step(0.5f);
+
+		hint.StopHint();
+		Assert.False(root.activeSelf);
+		Assert.Equal(1f, dot.alpha, 3);
+	}
+}
