@@ -32,7 +32,7 @@ public class ActivityUI : MonoBehaviour
         if (infoPanel == null)
         {
             GameObject infoPanelPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject infoPanelOb = GameObjectLoader.InstantiateLayer(infoPanelPrefab, transform);
+            GameObject infoPanelOb = GameObjectLoader.InstantiateLayer(infoPanelPrefab, transform.FindChild("Panel") != null ? transform.FindChild("Panel") : transform);
             infoPanel = infoPanelOb.GetComponent<ScrollInfoPanel>();
         }
         // Button 0 closes the screen, button 1 takes the shown panel's reward; button 2 is left to

@@ -22,7 +22,7 @@ public class RankAttributeUI : MonoBehaviour
         if (infoPanel == null)
         {
             GameObject infoPanelPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            infoPanel = GameObjectLoader.InstantiateLayer(infoPanelPrefab, transform).GetComponent<ScrollInfoPanel>();
+            infoPanel = GameObjectLoader.InstantiateLayer(infoPanelPrefab, transform.FindChild("Panel") != null ? transform.FindChild("Panel") : transform).GetComponent<ScrollInfoPanel>();
         }
         infoPanel.AddButton(returnTex, delegate(int index)
         {
