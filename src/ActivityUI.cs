@@ -102,6 +102,8 @@ public class ActivityUI : MonoBehaviour
             curPanel.Hide();
         }
         curPanel = panel;
+        // A panel that shows no countdown (InvestGem) must not keep the last panel's.
+        endTime = 0;
         panel.Show();
     }
 
