@@ -34,8 +34,8 @@ public class NetTests : IDisposable
 	{
 		// src/Resources again, wherever an earlier test pointed the engine stand-in
 		UnityEngine.Host.ResourcesPath = null;
-		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/send"));
-		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/communicate"), PktAnalyser.EncapType.ET_MAPPING);
+		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/game/send"));
+		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/game/communicate"), PktAnalyser.EncapType.ET_MAPPING);
 	}
 
 	public void Dispose()
@@ -102,7 +102,7 @@ public class NetTests : IDisposable
 		byte[] head = ReadFull(s, 8);
 		byte[] payload = ReadFull(s, BigEndian(head, 0) - 4);
 		// the id of the shipped send table, not one made up on the way
-		Assert.Contains(BigEndian(head, 4) + " CMD_LOGIN", FileUtil2.ReadResourceLines("etc/send"));
+		Assert.Contains(BigEndian(head, 4) + " CMD_LOGIN", FileUtil2.ReadResourceLines("etc/game/send"));
 		Assert.True(args.Equals(LPCRestoreString.RestoreFromString(Encoding.UTF8.GetString(payload))));
 		Assert.False(Communicate.Send2GS("CMD_NOT_IN_THE_TABLE", args));
 	}

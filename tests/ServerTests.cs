@@ -22,7 +22,7 @@ public class ServerTests : IDisposable
 	public ServerTests()
 	{
 		Settings s = Server.Program.Defaults();
-		// the client loads the same files (src/Resources/etc), as App.Init does
+		// the client loads the same files (src/Resources/etc/game), as App.Init does
 		MsgM.LoadMessageFile("send", File.ReadAllLines(Path.Combine(s.Messages, "send.txt")));
 		PktAnalyser.LoadCommDescFile("communicate", File.ReadAllText(Path.Combine(s.Messages, "communicate.txt")), PktAnalyser.EncapType.ET_MAPPING);
 		MsgM.RegisterFilterHook("ServerTests", (cmd, para) => { got.Add(new KeyValuePair<string, LPCValue>(cmd, para)); return false; });

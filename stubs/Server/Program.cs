@@ -64,7 +64,7 @@ namespace Server
 			Settings s = new Settings();
 			s.Rules = Path.Combine(AppContext.BaseDirectory, "rules.txt");
 			s.NewChar = Path.Combine(AppContext.BaseDirectory, "new_char.txt");
-			s.Messages = FindUp(Directory.GetCurrentDirectory(), "src/Resources/etc") ?? FindUp(AppContext.BaseDirectory, "src/Resources/etc") ?? "etc";
+			s.Messages = FindUp(Directory.GetCurrentDirectory(), "src/Resources/etc/game") ?? FindUp(AppContext.BaseDirectory, "src/Resources/etc/game") ?? "etc";
 			return s;
 		}
 
