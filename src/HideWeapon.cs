@@ -1,0 +1,44 @@
+public class HideWeapon : IAction
+{
+	public HideWeapon()
+	{
+	}
+	
+	public override string GetName()
+	{
+		return "hide_weapon";
+	}
+	
+	public static HideWeapon New()
+	{
+		HideWeapon act = new HideWeapon();
+		return act;
+	}
+	
+	/// <summary>
+	/// Does nothing if the target has no fighter object on the battlefield; ends immediately either
+	/// way.
+	/// </summary>
+	public override void Play()
+	{
+		UnityEngine.GameObject obj = BattleField.FindFighterGameObject (target.GetRid());
+		if (obj != null)
+		{
+			EquipModelM.HideWeapon(obj);
+		}
+	}
+	
+	public override void Abort()
+	{
+	}
+	
+	public override bool IsPlaying()
+	{
+		return false;
+	}
+	
+	public override bool IsEnd()
+	{
+		return true;
+	}
+}
