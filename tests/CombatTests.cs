@@ -1,0 +1,93 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The Coroutine service (src/Coroutine.cs with its YCContext) as the game drives it: Scheduler's
+// Update calls Coroutine.Update once per engine frame.
+public class CombatTests : IDisposable
+{
+	readonly List<string> log = new List<string>();
+
+	public CombatTests()
+	{
+		Host.Reset();
+		new GameObject("Scheduler").AddComponent<Scheduler>();
+	}
+
+	public void Dispose()
+	{
+		Host.Reset();
+	}
+
+	IEnumerator Job()
+	{
+		log.Add("start");
+		yield return new WaitForMSeconds(100);
+		log.Add("waited");
+		yield return Nested();
+		log.Add("end");
+	}
+
+	IEnumerator Nested()
+	{
+		yield return null;
+		log.Add("nested");
+	}
+
+	// The first step runs inside DispatchService; WaitForMSeconds holds the job for game time; a
+	// yielded routine runs to its end before the job goes on.
+	[Fact]
+	public void DispatchedJobRunsUnderTheFrameLoop()
+	{
+		YCCoroutine h = Coroutine.DispatchService(Job());
+		Assert.Equal(new[] { "start" }, log);
+		Assert.False(h.IsFinished());
+		Host.Step(0.05f);
+		Assert.Equal(new[] { "start" }, log);
+		Host.Run(0.3f, 0.05f);
+		Assert.Equal(new[] { "start", "waited", "nested", "end" }, log);
+		Assert.True(h.IsFinished());
+	}
+
+	IEnumerator Failing()
+	{
+		yield return null;
+		log.Add("before");
+		throw new InvalidOperationException("boom");
+	}
+
+	IEnumerator Forever(string tag)
+	{
+		while (true)
+		{
+			log.Add(tag);
+			yield return null;
+		}
+	}
+
+	// A job that throws is told to its dispatcher once and leaves the queue; one whose owner is
+	// destroyed, or that is stopped by name, is not stepped again.
+	[Fact]
+	public void FailedDestroyedAndStoppedJobsLeaveTheQueue()
+	{
+		int errors = 0;
+		YCCoroutine failing = Coroutine.DispatchService(Failing(), null, delegate { errors++; });
+		GameObject owner = new GameObject("owner");
+		YCCoroutine owned = Coroutine.DispatchService(Forever("owned"), owner);
+		Coroutine.DispatchService(Forever("named"), null, null, "named");
+		Host.Run(0.1f, 0.05f);
+		Assert.Equal(1, errors);
+		Assert.True(failing.IsFinished());
+
+		UnityEngine.Object.Destroy(owner);
+		Coroutine.Stop("named");
+		Host.Step(0.05f);
+		log.Clear();
+		Host.Run(0.1f, 0.05f);
+		Assert.True(owned.IsFinished());
+		Assert.Empty(log);
+		Assert.Equal(1, errors);
+	}
+}
