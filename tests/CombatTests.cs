@@ -90,4 +90,35 @@ public class CombatTests : IDisposable
 		Assert.Empty(log);
 		Assert.Equal(1, errors);
 	}
+
+	static GameObject Row(GameObject list, int index)
+	{
+		return list.transform.FindChild(index.ToString()).gameObject;
+	}
+
+	// The chat lines of ChatScrollableContainer become rows of the AutoIncreasable list, one a line;
+	// rows outside its view are hidden, and scrolling down brings the last one in.
+	[Fact]
+	public void ChatLinesScrollThroughTheView()
+	{
+		GameObject list = new GameObject("list");
+		AutoIncreasable ai = list.AddComponent<AutoIncreasable>();
+		ai.scrollableOb = list.AddComponent<ScrollableOb>();
+		ai.scrollableOb.viewLength = 1.5f;
+		GameObject line = new GameObject("line");
+		line.AddComponent<UILabel>();
+		line.AddComponent<BoxCollider>();
+		ChatScrollableContainer chat = new ChatScrollableContainer(line, ai, 1f, 2, list.transform, new[] { "a", "b", "c", "d" });
+		Assert.Equal(4, chat.Open());
+		ai.resetScrollable();
+		Host.Step(0.05f);
+		Assert.Equal("c", Row(list, 2).GetComponent<UILabel>().text);
+		Assert.True(Row(list, 1).activeSelf);
+		Assert.False(Row(list, 2).activeSelf);
+
+		ai.SetScrollDown();
+		Host.Step(0.05f);
+		Assert.False(Row(list, 0).activeSelf);
+		Assert.True(Row(list, 3).activeSelf);
+	}
 }
