@@ -471,7 +471,7 @@ public class RankBaggageEquipContainer : MonoBehaviour
             Logic.LPC.LPCValue allEquip = pet.Query("equips");
             if (allEquip != null && allEquip.IsMapping)
             {
-                foreach (var item in allEquip.AsMapping.Keys)
+                foreach (string item in allEquip.AsMapping.Keys)
                 {
                     if (item == pos)
                     {

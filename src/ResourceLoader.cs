@@ -81,3 +81,13 @@ public class GameObjectLoader : MonoBehaviour {
         return ret;
     }
 }
+
+/// <summary>
+/// ResourceLoader.RawObject(name) without type arguments: a GameObject at that Resources path.
+/// </summary>
+public static class ResourceLoader
+{
+    public static GameObject RawObject (string name) {
+        return ResourceLoader<GameObject, DefaultParser>.RawObject (name);
+    }
+}

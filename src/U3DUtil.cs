@@ -8,7 +8,7 @@ public static class U3DUtil
     /// <summary>
     /// The child at a name or "a/b" path below the object (Transform.Find), or null.
     /// </summary>
-    public static GameObject FindChild(GameObject parent, string name)
+    public static GameObject FindChild(this GameObject parent, string name)
     {
         if (parent == null)
             return null;
@@ -20,7 +20,7 @@ public static class U3DUtil
     /// Like FindChild, but searched at every depth: the first object, depth first, below which the
     /// name or path is found.
     /// </summary>
-    public static GameObject FindChildDeep(GameObject parent, string name)
+    public static GameObject FindChildDeep(this GameObject parent, string name)
     {
         GameObject found = FindChild(parent, name);
         if (found != null || parent == null)

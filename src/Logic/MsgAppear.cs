@@ -97,8 +97,8 @@ namespace Logic
 				if (property != null) {
 					property.dbase.Aborb(mapProperty);
 					if (improvement != null && improvement.IsMapping) {//装备洗炼属性
-						foreach (var key in improvement.AsMapping.Keys) 
-							property.dbase.Set("improvement/"+key.AsString, improvement.AsMapping[key.AsString]);
+						foreach (string key in improvement.AsMapping.Keys) 
+							property.dbase.Set("improvement/"+key, improvement.AsMapping[key]);
 					}
 				} else {
 					//创建对像装载至容器

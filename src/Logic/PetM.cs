@@ -194,7 +194,7 @@ namespace Logic
 
             // Key order of the skill dictionary is not fixed, so the returned list has no
             // particular order.
-            Dictionary<int, int> skillD = pet.skill.GetAllSkills();
+            LPCMapping skillD = pet.skill.GetAllSkills();
             foreach (int skillId in skillD.Keys)
             {
                 if (SkillM.IsActiveSkill(skillId))
@@ -212,7 +212,7 @@ namespace Logic
             if (pet == null)
                 return skillL;
 
-            Dictionary<int, int> skillD = pet.skill.GetAllSkills();
+            LPCMapping skillD = pet.skill.GetAllSkills();
             foreach (int skillId in skillD.Keys)
             {
                 if (!SkillM.IsActiveSkill(skillId))
@@ -232,7 +232,7 @@ namespace Logic
             List<int> skills = new List<int>();
             if (pet == null)
                 return skills;
-            Dictionary<int, int> mySkill = pet.skill.GetAllSkills();
+            LPCMapping mySkill = pet.skill.GetAllSkills();
             foreach (int skill in mySkill.Keys)
             {
                 skills.Add(skill);
@@ -297,7 +297,7 @@ namespace Logic
             Dictionary<string, bool> need_attrib = new Dictionary<string, bool>();
             // Collects the distinct "need_attrib" values among the receiving pet's skills; skills
             // without one add nothing.
-            Dictionary<int, int> skills1 = pet1.skill.GetAllSkills();
+            LPCMapping skills1 = pet1.skill.GetAllSkills();
             foreach (int skill_id in skills1.Keys)
             {
                 Dbase skill_info = SkillM.GetSkillInfo(skill_id);
@@ -310,7 +310,7 @@ namespace Logic
             }
 
             List<int> can_evolution_skills = new List<int>();
-            Dictionary<int, int> skills2 = pet2.skill.GetAllSkills();
+            LPCMapping skills2 = pet2.skill.GetAllSkills();
             foreach (int skill_id in skills2.Keys)
             {
                 Dbase skill_info = SkillM.GetSkillInfo(skill_id);

@@ -43,9 +43,13 @@ public class UISprite : UIWidget
 		get { return mAtlas != null ? mAtlas.spriteMaterial : null; }
 	}
 
+	Texture mTexture;
+
+	/// <summary>The texture drawn: one set directly, else the atlas material's.</summary>
 	public Texture mainTexture
 	{
-		get { Material m = material; return m != null ? m.mainTexture : null; }
+		get { Material m = material; return mTexture != null ? mTexture : m != null ? m.mainTexture : null; }
+		set { mTexture = value; }
 	}
 
 	protected override Vector3 PixelSize()
