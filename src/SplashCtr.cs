@@ -1,0 +1,32 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Sits in the Splash scene: registers with SceneM the scenes that the code loads, and loads the
+/// Login scene once GameInitCtr has finished start-up.
+/// </summary>
+public class SplashCtr : MonoBehaviour
+{
+	public static readonly string[] scenes =
+	{
+		"Splash", "Login", "CharCreate", "Pathing", "Instance", "TaskInstance", "Newbie",
+		"Combat", "WorldMap", "FullScreenUI", "Empty"
+	};
+
+	private void Awake()
+	{
+		foreach (string scene in scenes)
+		{
+			SceneM.RegisterScene(scene, new LevelScene(scene));
+		}
+	}
+
+	private IEnumerator Start()
+	{
+		while (!GameInitCtr.init)
+		{
+			yield return null;
+		}
+		SceneM.Instance.Load("Login", true);
+	}
+}

@@ -1,0 +1,156 @@
+// The start: the screen and the touch. Answers one line read on standard input:
+//   tree                 the active objects as an indented tree with their components, a label's
+//                        text, an input's value, a sprite's name and a checkbox's state
+//   click PATH           clicks the object at PATH through UICamera
+//   type PATH TEXT       types TEXT into the UIInput at PATH and submits it
+//   wait SECONDS         lets the frame loop run that long before the next line
+//   quit                 ends the program
+// PATH is a '/'-separated path from a root object (a part may end in #N: the N-th of that name),
+// or the name of one active object.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+namespace Start
+{
+	public class Commands
+	{
+		readonly TextWriter output;
+
+		public bool Quit { get; private set; }
+
+		public Commands(TextWriter output)
+		{
+			this.output = output;
+		}
+
+		// Runs one line; returns the seconds to wait before the next one.
+		public float Run(string line)
+		{
+			line = line.Trim();
+			if (line.Length == 0)
+				return 0f;
+			string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			try
+			{
+				switch (parts[0])
+				{
+				case "tree":
+					output.Write(Tree());
+					return 0f;
+				case "click":
+					if (parts.Length < 2)
+						break;
+					UICamera.Click(Find(line.Substring(5).Trim()));
+					output.WriteLine("clicked");
+					return 0f;
+				case "type":
+					if (parts.Length < 3)
+						break;
+					UICamera.Type(Find(parts[1]), parts[2]);
+					output.WriteLine("typed");
+					return 0f;
+				case "wait":
+					float seconds;
+					if (parts.Length < 2 || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+						break;
+					return seconds;
+				case "quit":
+					Quit = true;
+					return 0f;
+				}
+				output.WriteLine("usage: tree | click PATH | type PATH TEXT | wait SECONDS | quit");
+			}
+			catch (ArgumentException e)
+			{
+				output.WriteLine("error: " + e.Message);
+			}
+			return 0f;
+		}
+
+		// The active object at a path from a root, else the one active object of that name. A part
+		// of the path may end in #N: the N-th active object of that name there (from 1).
+		public static GameObject Find(string path)
+		{
+			path = path.Trim('/');
+			string[] parts = path.Split('/');
+			GameObject found = Pick(Host.Roots, parts[0]);
+			for (int i = 1; i < parts.Length && found != null; i++)
+			{
+				List<GameObject> children = new List<GameObject>();
+				foreach (Transform c in found.transform)
+					children.Add(c.gameObject);
+				found = Pick(children, parts[i]);
+			}
+			if (found != null)
+				return found;
+			List<GameObject> named = new List<GameObject>();
+			foreach (GameObject root in Host.Roots)
+				Collect(root.transform, path, named);
+			if (named.Count == 1)
+				return named[0];
+			throw new ArgumentException(named.Count == 0 ? "no active object at " + path : named.Count + " active objects named " + path);
+		}
+
+		static GameObject Pick(IEnumerable<GameObject> objects, string part)
+		{
+			int n = 1;
+			int hash = part.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(part.Substring(hash + 1), out n))
+				part = part.Substring(0, hash);
+			foreach (GameObject go in objects)
+				if (go.activeInHierarchy && go.name == part && --n == 0)
+					return go;
+			return null;
+		}
+
+		static void Collect(Transform t, string name, List<GameObject> found)
+		{
+			if (!t.gameObject.activeInHierarchy)
+				return;
+			if (t.name == name)
+				found.Add(t.gameObject);
+			foreach (Transform c in t)
+				Collect(c, name, found);
+		}
+
+		public static string Tree()
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (GameObject root in Host.Roots)
+				Write(sb, root.transform, 0);
+			return sb.ToString();
+		}
+
+		static void Write(StringBuilder sb, Transform t, int depth)
+		{
+			if (!t.gameObject.activeInHierarchy)
+				return;
+			sb.Append(' ', depth * 2).Append(t.name);
+			List<string> comps = new List<string>();
+			foreach (Component c in t.GetComponents<Component>())
+			{
+				if (c is Transform)
+					continue;
+				string s = c.GetType().Name;
+				if (c is UIInput)
+					s += " value=\"" + ((UIInput)c).text + "\"";
+				else if (c is UILabel)
+					s += " text=\"" + ((UILabel)c).text + "\"";
+				else if (c is UISprite)
+					s += " sprite=" + ((UISprite)c).spriteName;
+				else if (c is UICheckbox)
+					s += " checked=" + ((UICheckbox)c).isChecked;
+				comps.Add(s);
+			}
+			if (comps.Count > 0)
+				sb.Append(" [").Append(string.Join(", ", comps)).Append(']');
+			sb.Append('\n');
+			foreach (Transform c in t)
+				Write(sb, c, depth + 1);
+		}
+	}
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Logic;
+using Logic.LPC;
+using UnityEngine;
+using Xunit;
+
+// The start: the scenes as the start program builds them, and the account server's answer to the
+// login arriving where CmdLoginAAA.OnAuthSucc reads it.
+public class StartTests : IDisposable
+{
+	public StartTests()
+	{
+		Host.Reset();
+	}
+
+	public void Dispose()
+	{
+		Host.Reset();
+	}
+
+	[Fact]
+	public void EveryLoadedSceneIsRegisteredAndLoginHoldsWhatLoginUIBinds()
+	{
+		Start.Scenes.Register();
+		Application.LoadLevel("Splash");
+		Assert.NotNull(GameObject.Find("/GameInitCtr"));
+		Assert.NotNull(GameObject.Find("/SceneM"));
+
+		foreach (string scene in Start.Scenes.Names)
+		{
+			Application.LoadLevel(scene);
+			Assert.Equal(scene, Application.loadedLevelName);
+		}
+		Application.LoadLevel("Login");
+		GameObject login = Start.Commands.Find("UI Root/LoginUI/login");
+		Assert.NotNull(login.transform.Find("account").GetComponent<UIInput>());
+		Assert.NotNull(login.transform.Find("password").GetComponent<UIInput>());
+		Assert.NotNull(GameObject.Find("Model"));
+	}
+
+	[Fact]
+	public void AuthResultIsInAccountInfoWhenTheLoginWaitFires()
+	{
+		Host.ResourcesPath = null;
+		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/send"));
+		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/communicate"), PktAnalyser.EncapType.ET_MAPPING);
+		RegisterCmds.Init();
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		try
+		{
+			bool up = false;
+			Communicate.AAAConnector.WaitMsgArrival("connect_to_aaa", 5f, new Task((p, l) => up = true), null);
+			Communicate.Connect2AAA("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+			using (TcpClient server = listener.AcceptTcpClient())
+			{
+				Pump(() => up);
+				Communicate.AccountInfo.Clear();
+				int seen = -1;
+				// as CmdLoginAAA.OnConnect waits, and OnAuthSucc reads
+				Communicate.AAAConnector.WaitMsgArrival("MSG_AUTH_ACCOUNT_RESULT", 5f,
+					new Task((p, l) => seen = Communicate.AccountInfo.Query<int>("account_result", 0)), null);
+
+				Send(server, "msg_auth_account_result", "([\"account_result\":1,\"auth_key\":42,])");
+				Pump(() => seen >= 0);
+
+				Assert.Equal(1, seen);
+				Assert.Equal(42, Communicate.AccountInfo.Query<int>("auth_key", 0));
+			}
+		}
+		finally
+		{
+			Communicate.AAAConnector.Close();
+			listener.Stop();
+		}
+	}
+
+	private static void Send(TcpClient server, string msg, string lpcText)
+	{
+		byte[] payload = Encoding.UTF8.GetBytes(lpcText);
+		byte[] packet = new byte[8 + payload.Length];
+		int length = 4 + payload.Length;
+		int id = MsgM.MsgID(msg.ToUpper());
+		for (int i = 0; i < 4; i++)
+		{
+			packet[i] = (byte)(length >> (24 - 8 * i));
+			packet[4 + i] = (byte)(id >> (24 - 8 * i));
+		}
+		Array.Copy(payload, 0, packet, 8, payload.Length);
+		server.GetStream().Write(packet, 0, packet.Length);
+	}
+
+	// The network work of Scheduler's frame until cond holds (at most 5 s).
+	private static void Pump(Func<bool> cond)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!cond() && sw.Elapsed.TotalSeconds < 5)
+		{
+			Communicate.AAAConnector.Update(0.01f);
+			MsgM.Update();
+			Thread.Sleep(5);
+		}
+		Assert.True(cond());
+	}
+}
