@@ -9,6 +9,21 @@ namespace Logic
     /// </summary>
     public class Status
     {
+        // The status_oper of a combat status action: 1 adds the status, another value clears it
+        // (StatusAction, CombatStatusM).
+        public enum eOPER
+        {
+            REMOVE = 0,
+            ADD = 1,
+        }
+
+        // Dimension bits of the status table's "dimension" column (the value is a placeholder:
+        // the table is not in the repository).
+        public enum eDIMENSION
+        {
+            COMBAT = 4,
+        }
+
         Property owner;
 
         public Status(Property owner)
