@@ -2,7 +2,6 @@ namespace Logic
 {
     using System.Collections.Generic;
     using Logic.LPC;
-    using UnityEngine;
 
     /// <summary>
     /// The game server's list of the account's characters ({ ([ "rid": ... ]) ... }, in the order
@@ -33,7 +32,7 @@ namespace Logic
                 SceneM.Instance.Load("CharCreate", true);
                 return;
             }
-            Operation.CmdLoadExistedChar.Go(rids[rids.Count - 1], Operation.PackArgs("client_os", SystemInfo.operatingSystem));
+            Operation.CmdLoadExistedChar.Go(rids[rids.Count - 1], Operation.PackArgs("client_os", UnityEngine.SystemInfo.operatingSystem));
         }
     }
 }
