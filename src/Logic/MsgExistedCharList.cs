@@ -32,7 +32,7 @@ namespace Logic
                 SceneM.Instance.Load("CharCreate", true);
                 return;
             }
-            Operation.CmdLoadExistedChar.Go(rids[rids.Count - 1], Operation.PackArgs("client_os", UnityEngine.SystemInfo.operatingSystem));
+            Operation.CmdLoadExistedChar.Go(rids[rids.Count - 1], Operation.PackArgs("client_os", System.Environment.OSVersion.VersionString));
         }
     }
 }
