@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -78,6 +79,46 @@ public class StartTests : IDisposable
 			listener.Stop();
 		}
 	}
+
+#if START_PATH_BUILT
+	// Held back (define START_PATH_BUILT) until GameInitCtr, SceneM, LoginUI and their neighbours
+	// build: the Splash scene as the start program builds it, against the server stand-in on free
+	// loopback ports, gets through start-up into the Login scene.
+	[Fact]
+	public void SplashReachesLoginAgainstTheServerStandIn()
+	{
+		Server.Settings settings = Server.Program.Defaults();
+		settings.HttpPort = 0;
+		settings.AccountPort = 0;
+		settings.GamePort = 0;
+		Server.StandIn server = new Server.StandIn(settings, TextWriter.Null);
+		server.Start();
+		string assets = Path.Combine(Path.GetTempPath(), "StartTests" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(assets);
+		try
+		{
+			File.WriteAllText(Path.Combine(assets, "config.txt"), "serverlist=http://127.0.0.1:" + server.HttpPort + "/serverlist\nrecommend_server=" + settings.Dist + "\n");
+			Application.streamingAssetsPath = assets;
+			Host.PlayerPrefsPath = null;
+			Start.Scenes.Register();
+			Application.LoadLevel("Splash");
+			Stopwatch sw = Stopwatch.StartNew();
+			while (Application.loadedLevelName != "Login" && sw.Elapsed.TotalSeconds < 20)
+			{
+				Host.Step(1f / 30);
+				Thread.Sleep(5);
+			}
+			Assert.True(GameInitCtr.init);
+			Assert.Equal("Login", Application.loadedLevelName);
+			Assert.NotNull(Start.Commands.Find("UIRoot/LoginUI/login/account").GetComponent<UIInput>());
+		}
+		finally
+		{
+			server.Stop();
+			Directory.Delete(assets, true);
+		}
+	}
+#endif
 
 	private static void Send(TcpClient server, string msg, string lpcText)
 	{
