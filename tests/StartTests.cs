@@ -47,8 +47,8 @@ public class StartTests : IDisposable
 	public void AuthResultIsInAccountInfoWhenTheLoginWaitFires()
 	{
 		Host.ResourcesPath = null;
-		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/send"));
-		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/communicate"), PktAnalyser.EncapType.ET_MAPPING);
+		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/game/send"));
+		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/game/communicate"), PktAnalyser.EncapType.ET_MAPPING);
 		RegisterCmds.Init();
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
