@@ -4,6 +4,8 @@ using Logic;
 using System.Collections.Generic;
 
 public partial class Scene : MonoBehaviour {
+	/// <summary>Id of the root sequence of a joint attack, which waits for the player's input.</summary>
+	public const int NEED_INPUT = 2;
 	public class SceneType{
 		public static int NORMAL = 0;
 		public static int ATTACK = 1;
