@@ -42,6 +42,17 @@ public class FighterController : MonoBehaviour {
         public const int SELECT_SKILL = 6;
     }
 
+    /// <summary>
+    /// The states CombateSkillUI names: the three selections a player can go back from, and the
+    /// wait for input that going back returns to (the code gives no other values).
+    /// </summary>
+    public class FighterState{
+        public const int prepared1 = STATE.SELECT_TARGET;
+        public const int preparedC2 = STATE.SELECT_SKILL;
+        public const int preparedE = STATE.SELECT_DRUG;
+        public const int free = STATE.WAIT_INPUT;
+    }
+
     //保存战场施放者中的角色
     static Dictionary<int, Dictionary<int, GameObject>> atFighters = new Dictionary<int, Dictionary<int, GameObject>>();
 

@@ -88,3 +88,30 @@ public static partial class ModelM
 		EquipModelM.EquipClothes(body, modelInfo.Query<string>("body_texture"), ob);
 	}
 }
+
+public static partial class ModelM
+{
+	/// <summary>
+	/// The animation row of a model for a sequence name. No table of the project holds model
+	/// animations, so there is none: callers take their own not-found branch.
+	/// </summary>
+	public static IRow GetModelAnimation(int modelID, string sequence)
+	{
+		return null;
+	}
+
+	/// <summary>The animation names of a class's model; empty, as no table holds them.</summary>
+	public static SQLiteRow GetModelAniInfoByClassID(int classID)
+	{
+		return new SQLiteRow();
+	}
+
+	/// <summary>
+	/// The effect a fighter's model plays for the server's effect id. No table of the project
+	/// holds models' own effects, so the server's id stands.
+	/// </summary>
+	public static int GetEffectID(Logic.Property fighter, int effectID)
+	{
+		return effectID;
+	}
+}
