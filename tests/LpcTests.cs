@@ -79,7 +79,6 @@ public class LpcTests
 		Assert.Null(db.Query("bag/1/amount"));
 	}
 
-#if PROPERTY_BUILT
 	// Held back until Property's neighbours build (PropertyM needs the config tables, Move needs
 	// AroundM, Skill needs ScriptM): define PROPERTY_BUILT, or drop this #if, once they do.
 	[Fact]
@@ -101,5 +100,4 @@ public class LpcTests
 		pet.Destroy();
 		Assert.Null(Rid.FindObjectByRid("p1"));
 	}
-#endif
 }

@@ -98,7 +98,6 @@ public class ManagersTests : IDisposable
 		Assert.Equal(1, EvocationM.iEvoNum_SP);
 	}
 
-#if MANAGERS_BUILT
 	// Held back until ME, Operation and the user classes build (the managers below read ME.user).
 	static User NewUser(LPCValue dbase)
 	{
@@ -177,5 +176,4 @@ public class ManagersTests : IDisposable
 		Assert.Single(FriendM.requestCache);
 		Assert.False(FriendM.HasNewRecord());
 	}
-#endif
 }

@@ -1,4 +1,3 @@
-#if SCRIPTM_BUILT
 // Held back until src/ScriptM.102.cs (Formula, Invoke, ContainsScript) builds: it needs AliasM,
 // SkillM (config tables) and Property with its neighbours. Define SCRIPTM_BUILT, or drop this
 // #if, once they do.
@@ -59,4 +58,3 @@ public class ScriptMTests
 		Assert.Equal(false, ScriptM.Invoke(99999));
 	}
 }
-#endif

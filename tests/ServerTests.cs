@@ -25,7 +25,8 @@ public class ServerTests : IDisposable
 		// the client loads the same files (src/Resources/etc/game), as App.Init does
 		MsgM.LoadMessageFile("send", File.ReadAllLines(Path.Combine(s.Messages, "send.txt")));
 		PktAnalyser.LoadCommDescFile("communicate", File.ReadAllText(Path.Combine(s.Messages, "communicate.txt")), PktAnalyser.EncapType.ET_MAPPING);
-		MsgM.RegisterFilterHook("ServerTests", (cmd, para) => { got.Add(new KeyValuePair<string, LPCValue>(cmd, para)); return false; });
+		// the messages are taken here: the client's own handlers (registered by other tests) do not run
+		MsgM.RegisterFilterHook("ServerTests", (cmd, para) => { got.Add(new KeyValuePair<string, LPCValue>(cmd, para)); return true; });
 		rulesFile = Path.GetTempFileName();
 		File.WriteAllText(rulesFile, "# test rules\nCMD_QUERY_CY_COIN msg_miracle_bless_bonus ([ \"asked\": $what, \"coin\": 3, ])\n");
 		s.HttpPort = 0;

@@ -80,7 +80,6 @@ public class StartTests : IDisposable
 		}
 	}
 
-#if START_PATH_BUILT
 	// Held back (define START_PATH_BUILT) until GameInitCtr, SceneM, LoginUI and their neighbours
 	// build: the Splash scene as the start program builds it, against the server stand-in on free
 	// loopback ports, gets through start-up into the Login scene.
@@ -118,7 +117,6 @@ public class StartTests : IDisposable
 			Directory.Delete(assets, true);
 		}
 	}
-#endif
 
 	private static void Send(TcpClient server, string msg, string lpcText)
 	{

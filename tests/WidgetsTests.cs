@@ -125,7 +125,6 @@ public class WidgetsTests
 		Assert.Equal("35", st.getText());
 	}
 
-#if SCROLLINFOPANEL_BUILT
 	// ScrollInfoPanel needs UIScrollTextList, which needs src/Coroutine.cs (YCContext, YCCoroutine are
 	// missing yet): define SCROLLINFOPANEL_BUILT, or drop this #if, once they build.
 	static ScrollInfoPanel NewInfoPanel()
@@ -173,5 +172,4 @@ public class WidgetsTests
 		UICamera.Click(second);
 		Assert.Equal(new List<int> { 11, 10 }, clicked);
 	}
-#endif
 }
