@@ -19,7 +19,7 @@ public class TablesTests
 		LoadConfig();
 		Assert.Equal("RoomM_1", GameConfig_room.instance.FindByKey("rno", 980).Query<string>("room_type"));
 		Assert.Null(GameConfig_room.instance.FindByKey("rno", 981));
-		Assert.Equal(5, GameConfig_instance.FindByName("迷雾沼泽").Query<int>("request_level"));
+		Assert.Equal(5, GameConfig_instance.FindByName("text_3").Query<int>("request_level"));
 		Assert.Null(GameConfig_instance.FindByName("无"));
 		Assert.Equal(5, GameConfig_new_char.instance.Values.Count());
 		Assert.Equal(new[] { "StormPlain" }, GameConfig_instance.instance.GetMainLineBelongs());
@@ -41,7 +41,7 @@ public class TablesTests
 		LoadConfig();
 		IRow row = GameConfig_item.FindByClassId(2003);
 		Assert.Equal(2003, row.Query<object>("class_id"));
-		Assert.Equal("强化石", row.Query<object>("name"));
+		Assert.Equal("text_24", row.Query<object>("name"));
 		Assert.Equal(99, row.Query<int>("max_amount"));
 		Assert.Equal(500, LPCRestoreString.RestoreFromString(row.Query<string>("buy_price")).AsMapping["money"].AsInt);
 		Assert.True(row.Contains("dbase"));
