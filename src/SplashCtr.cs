@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Sits in the Splash scene: registers with SceneM the scenes that the code loads, and loads the
+/// Sits in the Splash scene: registers with SceneM the scenes that the code loads, takes each room
+/// the player enters to its scene (FullLoadingUI, then Client.MsgCB.DoEnterRoom), and loads the
 /// Login scene once GameInitCtr has finished start-up.
 /// </summary>
 public class SplashCtr : MonoBehaviour
@@ -10,7 +11,7 @@ public class SplashCtr : MonoBehaviour
 	public static readonly string[] scenes =
 	{
 		"Splash", "Login", "CharCreate", "Pathing", "Instance", "TaskInstance", "Newbie",
-		"Combat", "WorldMap", "FullScreenUI", "Empty"
+		"Combat", "WorldMap", "FullScreenUI", "Empty", "Arena"
 	};
 
 	private void Awake()
@@ -19,6 +20,7 @@ public class SplashCtr : MonoBehaviour
 		{
 			SceneM.RegisterScene(scene, new LevelScene(scene));
 		}
+		Logic.ME.eventEnterRoom += delegate { FullLoadingUI.StartDownLoad(); };
 	}
 
 	private IEnumerator Start()
