@@ -1,66 +1,18 @@
 using Logic;
 
 /// <summary>
-/// One round of a wilderness (moor) chapter, named by its instance row. The chapter's progress is its
+/// One round of a wilderness (moor) chapter, named by its instance row: a stage like a weekend
+/// day's (InstanceWeekendDay), opened by the chapter's progress instead. The chapter's progress is its
 /// half-byte in moor_cp (InstanceM.GetMoorInstanceProgress, slot = the chapter's moor "order"):
 /// MOORLOCK keeps every round shut, MOORUNLOCK opens the first one, and a count of finished rounds
 /// opens those and the next.
 /// </summary>
-public class InstanceWilderRound : InstanceMapRound
+public class InstanceWilderRound : InstanceWeekendDay
 {
-	private string cnInstanceName;
-	public string ParentName;
-
 	public InstanceWilderRound() {}
 
-	public InstanceWilderRound(string cnInstanceName, int index, string parentName)
+	public InstanceWilderRound(string cnInstanceName, int index, string parentName) : base(cnInstanceName, index, parentName)
 	{
-		this.cnInstanceName = cnInstanceName;
-		this.index = index;
-		ParentName = parentName;
-
-		System.Collections.Generic.List<int> list = InstanceM.GetRoundBonusIDByName(Cn());
-		foreach (int i in list)
-		{
-			RoundBonusID.Add(i, 0);
-		}
-	}
-
-	public override string Cn()
-	{
-		return cnInstanceName;
-	}
-
-	public override int Level
-	{
-		get
-		{
-			return GameConfig_instance.FindByName(cnInstanceName).Query<int>("request_level");
-		}
-	}
-
-	public override int Vigor
-	{
-		get
-		{
-			return GameConfig_instance.FindByName(cnInstanceName).Query<int>("vigor");
-		}
-	}
-
-	public override int Icon
-	{
-		get
-		{
-			return GameConfig_rno2instance.instance.FindByKey("instance", cnInstanceName).Query<int>("icon");
-		}
-	}
-
-	public override string Title
-	{
-		get
-		{
-			return cnInstanceName;
-		}
 	}
 
 	public override bool EnterEnable
