@@ -80,11 +80,11 @@ public class StartTests : IDisposable
 		}
 	}
 
-	// Held back (define START_PATH_BUILT) until GameInitCtr, SceneM, LoginUI and their neighbours
-	// build: the Splash scene as the start program builds it, against the server stand-in on free
-	// loopback ports, gets through start-up into the Login scene.
+	// The Splash scene as the start program builds it, against the server stand-in on free
+	// loopback ports: start-up reaches the Login scene; an empty password is refused with the
+	// code's own message; a new account logs in, creates a character and lands in the city's HUD.
 	[Fact]
-	public void SplashReachesLoginAgainstTheServerStandIn()
+	public void SplashToLoginCharacterCreationAndTheCityAgainstTheServerStandIn()
 	{
 		Server.Settings settings = Server.Program.Defaults();
 		settings.HttpPort = 0;
@@ -97,25 +97,49 @@ public class StartTests : IDisposable
 		try
 		{
 			File.WriteAllText(Path.Combine(assets, "config.txt"), "serverlist=http://127.0.0.1:" + server.HttpPort + "/serverlist\nrecommend_server=" + settings.Dist + "\n");
+			foreach (string bundle in Directory.GetFiles(Path.Combine(Host.ResourcesPath, "..", "StreamingAssets"), "*.assetbundle"))
+				File.Copy(bundle, Path.Combine(assets, Path.GetFileName(bundle)));
 			Application.streamingAssetsPath = assets;
 			Host.PlayerPrefsPath = null;
 			Start.Scenes.Register();
 			Application.LoadLevel("Splash");
-			Stopwatch sw = Stopwatch.StartNew();
-			while (Application.loadedLevelName != "Login" && sw.Elapsed.TotalSeconds < 20)
-			{
-				Host.Step(1f / 30);
-				Thread.Sleep(5);
-			}
+			RunUntil(() => Application.loadedLevelName == "Login");
 			Assert.True(GameInitCtr.init);
-			Assert.Equal("Login", Application.loadedLevelName);
-			Assert.NotNull(Start.Commands.Find("UIRoot/LoginUI/login/account").GetComponent<UIInput>());
+
+			UICamera.Type(Start.Commands.Find("UIRoot/LoginUI/login/account"), "tester");
+			UICamera.Click(Start.Commands.Find("UIRoot/LoginUI/login/start/button"));
+			RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
+			Assert.Equal("LOGIN_INPUT_PASSWORD_ERR", Start.Commands.Find("UIRoot/Model/msgDialog(Clone)/content").GetComponent<UILabel>().text);
+
+			UICamera.Type(Start.Commands.Find("UIRoot/LoginUI/login/password"), "secret");
+			UICamera.Click(Start.Commands.Find("UIRoot/LoginUI/login/start/button"));
+			RunUntil(() => Application.loadedLevelName == "CharCreate");
+
+			UICamera.Type(Start.Commands.Find("UIRoot/CharCreate/name"), "Hero");
+			UICamera.Click(Start.Commands.Find("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1"));
+			RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null);
+			Assert.Equal("Hero", Logic.ME.user.GetName());
+			RunUntil(() => Start.Commands.Find("UIRoot/界面/Player/ani/level").GetComponent<UILabel>().text == "[e4751b]1[-]");
 		}
 		finally
 		{
+			Communicate.AAAConnector.Close();
+			Communicate.GSConnector.Close();
 			server.Stop();
 			Directory.Delete(assets, true);
 		}
+	}
+
+	// Frames of the start program's rate until cond holds (at most 20 s).
+	private static void RunUntil(Func<bool> cond)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!cond() && sw.Elapsed.TotalSeconds < 20)
+		{
+			Host.Step(1f / 30);
+			Thread.Sleep(5);
+		}
+		Assert.True(cond());
 	}
 
 	private static void Send(TcpClient server, string msg, string lpcText)
