@@ -72,36 +72,27 @@ public class ThirdPartyTests
 	}
 
 	[Fact]
-	public void APurchaseThroughTheStoreEndsUnpaid()
+	public void APurchaseFromTheTopUpScreenEndsUnpaid()
 	{
-		// The calls and subscriptions of IXRINIA_GOOGLEPLAY (Start, OnEnable, Charge).
-		List<string> failures = new List<string>();
-		List<Purchase> paid = new List<Purchase>();
-		List<Purchase> owned = new List<Purchase>();
-		System.Action<string> failed = e => failures.Add(e);
-		System.Action<Purchase> succeeded = p => paid.Add(p);
-		System.Action<Inventory> inventory = inv => owned.AddRange(inv.GetAllPurchases());
-		System.Action supported = () => { OpenIAB.queryInventory(); OpenIAB.restoreTransactions(); };
-		OpenIABEventManager.purchaseFailedEvent += failed;
-		OpenIABEventManager.purchaseSucceededEvent += succeeded;
-		OpenIABEventManager.queryInventorySucceededEvent += inventory;
-		OpenIABEventManager.billingSupportedEvent += supported;
+		// The store SDK as the Splash scene makes it (Sdk3rd adds IXRINIA_GOOGLEPLAY), then the
+		// charge that AppstoreUI.Buy starts for 150 gems.
+		Host.Reset();
+		List<string> log = new List<string>();
+		System.Action<LogType, string> logged = (t, m) => log.Add(m);
+		Debug.Logged += logged;
 		try
 		{
-			OpenIAB.mapSku("sku1", OpenIAB_Android.STORE_GOOGLE, "150");
-			OpenIAB.init(new Options { verifyMode = OptionsVerifyMode.VERIFY_SKIP, storeKeys = new Dictionary<string, string> { { OpenIAB_Android.STORE_GOOGLE, "key" } } });
-			OpenIAB.purchaseProduct("sku1", "1_7_abc");
-
-			Assert.Empty(owned);
-			Assert.Empty(paid);
-			Assert.Single(failures);
+			new GameObject("Sdk3rd").AddComponent<Sdk3rd>();
+			Host.Run(0.2f, 0.02f);
+			Assert.IsType<IXRINIA_GOOGLEPLAY>(Sdk3rd.instance);
+			Assert.True(Sdk3rd.instance.Charge(150));
+			Host.Run(0.2f, 0.02f);
+			Assert.Contains(log, m => m.StartsWith("purchaseFailedEvent: "));
+			Assert.DoesNotContain(log, m => m.StartsWith("付款成功") || m.StartsWith("继续完成交易"));
 		}
 		finally
 		{
-			OpenIABEventManager.purchaseFailedEvent -= failed;
-			OpenIABEventManager.purchaseSucceededEvent -= succeeded;
-			OpenIABEventManager.queryInventorySucceededEvent -= inventory;
-			OpenIABEventManager.billingSupportedEvent -= supported;
+			Debug.Logged -= logged;
 		}
 	}
 
