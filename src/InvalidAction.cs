@@ -1,11 +1,7 @@
-using UnityEngine;
-using Logic;
-using Logic.LPC;
-
 /// <summary>
-/// 无效：shows the invalid label over the source fighter, like AbortAction.
+/// 无效：shows the invalid label over the source fighter.
 /// </summary>
-public class InvalidAction : IAction
+public class InvalidAction : CombatWordAction
 {
     public override string GetName()
     {
@@ -14,36 +10,6 @@ public class InvalidAction : IAction
 
     public static InvalidAction New()
     {
-        InvalidAction act = new InvalidAction();
-        return act;
-    }
-
-    /// <summary>
-    /// Any exception is swallowed, so a missing fighter cannot break playback.
-    /// </summary>
-    public override void Play()
-    {
-        try
-        {
-            if (source != null)
-            {
-                CombatFontCtr.Show("invalid", source.GetRid());
-            }
-        }
-        catch { }
-    }
-
-    public override void Abort()
-    {
-    }
-
-    public override bool IsPlaying()
-    {
-        return false;
-    }
-
-    public override bool IsEnd()
-    {
-        return true;
+        return new InvalidAction();
     }
 }
