@@ -94,11 +94,15 @@ public class StartTests : IDisposable
 		server.Start();
 		string assets = Path.Combine(Path.GetTempPath(), "StartTests" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(assets);
+		var errors = new System.Collections.Generic.List<string>();
+		Action<LogType, string> logged = (type, text) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
 		try
 		{
 			File.WriteAllText(Path.Combine(assets, "config.txt"), "serverlist=http://127.0.0.1:" + server.HttpPort + "/serverlist\nrecommend_server=" + settings.Dist + "\n");
-			foreach (string bundle in Directory.GetFiles(Path.Combine(Host.ResourcesPath, "..", "StreamingAssets"), "*.assetbundle"))
-				File.Copy(bundle, Path.Combine(assets, Path.GetFileName(bundle)));
+			foreach (string file in Directory.GetFiles(Path.Combine(Host.ResourcesPath, "..", "StreamingAssets")))
+				if (Path.GetFileName(file) != "config.txt")
+					File.Copy(file, Path.Combine(assets, Path.GetFileName(file)));
+			UnityEngine.Debug.Logged += logged;
 			Application.streamingAssetsPath = assets;
 			Host.PlayerPrefsPath = null;
 			Start.Scenes.Register();
@@ -120,9 +124,15 @@ public class StartTests : IDisposable
 			RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null);
 			Assert.Equal("Hero", Logic.ME.user.GetName());
 			RunUntil(() => Start.Commands.Find("UIRoot/界面/Player/ani/level").GetComponent<UILabel>().text == "[e4751b]1[-]");
+			// the player's own name plate, on the model the city keeps hidden
+			Transform plate = null;
+			RunUntil(() => (plate = GameObject.Find("UserLoader").transform.Find("Hero/UserName(Clone)/label")) != null);
+			Assert.EndsWith("[91cd69]Hero[-]", plate.GetComponent<UILabel>().text);
+			Assert.Empty(errors);
 		}
 		finally
 		{
+			UnityEngine.Debug.Logged -= logged;
 			Communicate.AAAConnector.Close();
 			Communicate.GSConnector.Close();
 			server.Stop();
