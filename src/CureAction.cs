@@ -46,25 +46,7 @@ public class CureAction : IAction
 			{
 				LPCMapping m = para.AsMapping;
 				LPCMapping newValue = m.ContainsKey("new_value") && m["new_value"].IsMapping ? m["new_value"].AsMapping : null;
-				if (m.ContainsKey("points") && m["points"].IsMapping)
-				{
-					LPCMapping points = m["points"].AsMapping;
-					foreach (object key in points.Keys)
-					{
-						string name = key as string;
-						BloodController.BloodType type;
-						if (name == "hp") type = BloodController.BloodType.HP;
-						else if (name == "mp") type = BloodController.BloodType.MP;
-						else if (name == "tp") type = BloodController.BloodType.TP;
-						else continue;
-						int value = newValue != null && newValue.ContainsKey(name) ? newValue[name].AsInt : target.QueryAttrib(name);
-						BloodController blood = BloodController.New();
-						if (blood != null)
-						{
-							blood.Draw(target, points[name].AsInt, targetActorType, 0, value, BloodController.BloodState.CURE, type, 0f);
-						}
-					}
-				}
+				DamageAction.DrawPoints(target, targetActorType, m, newValue, 0, BloodController.BloodState.CURE);
 				if (newValue != null && newValue.ContainsKey("hp"))
 				{
 					MapBloodAni.PlayCure(target.GetRid(), newValue["hp"].AsInt);

@@ -68,6 +68,29 @@ public class DamageAction : IAction
 		}
 	}
 
+	/// <summary>
+	/// The numbers of one rc_receive_damage or rc_receive_cure: one for each hp, mp or tp entry of
+	/// its "points", drawn against that entry's new value (else the target's current one).
+	/// </summary>
+	internal static void DrawPoints(Logic.Char target, int actorType, LPCMapping m, LPCMapping newValue, int damageType, BloodController.BloodState state)
+	{
+		if (!m.ContainsKey("points") || !m["points"].IsMapping) return;
+		LPCMapping points = m["points"].AsMapping;
+		foreach (object key in points.Keys)
+		{
+			string name = key as string;
+			BloodController.BloodType type;
+			if (name == "hp") type = BloodController.BloodType.HP;
+			else if (name == "mp") type = BloodController.BloodType.MP;
+			else if (name == "tp") type = BloodController.BloodType.TP;
+			else continue;
+			BloodController blood = BloodController.New();
+			if (blood == null) continue;
+			int value = newValue != null && newValue.ContainsKey(name) ? newValue[name].AsInt : target.QueryAttrib(name);
+			blood.Draw(target, points[name].AsInt, actorType, damageType, value, state, type, 0f);
+		}
+	}
+
 	private IEnumerator _Play()
 	{
 		LPCMapping first = hits[0].AsMapping;
@@ -92,23 +115,7 @@ public class DamageAction : IAction
 			int newHp = newValue != null && newValue.ContainsKey("hp") ? newValue["hp"].AsInt : target.QueryAttrib("hp");
 
 			// 跳字
-			if (m.ContainsKey("points") && m["points"].IsMapping)
-			{
-				LPCMapping points = m["points"].AsMapping;
-				foreach (object key in points.Keys)
-				{
-					string name = key as string;
-					BloodController.BloodType type;
-					if (name == "hp") type = BloodController.BloodType.HP;
-					else if (name == "mp") type = BloodController.BloodType.MP;
-					else if (name == "tp") type = BloodController.BloodType.TP;
-					else continue;
-					BloodController blood = BloodController.New();
-					if (blood == null) continue;
-					int value = newValue != null && newValue.ContainsKey(name) ? newValue[name].AsInt : target.QueryAttrib(name);
-					blood.Draw(target, points[name].AsInt, targetActorType, damageType, value, BloodController.BloodState.DAMAGE, type, 0f);
-				}
-			}
+			DrawPoints(target, targetActorType, m, newValue, damageType, BloodController.BloodState.DAMAGE);
 
 			// 受击动作
 			if (target.Query<int>("action/die") == 1 || CombatStatusM.IsNoAnimation(target)) continue;
