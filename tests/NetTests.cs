@@ -30,7 +30,7 @@ public class NetTests : IDisposable
 	}
 
 	// as App.Init does
-	private static void LoadShippedTables()
+	internal static void LoadShippedTables()
 	{
 		// src/Resources again, wherever an earlier test pointed the engine stand-in
 		UnityEngine.Host.ResourcesPath = null;
@@ -45,13 +45,18 @@ public class NetTests : IDisposable
 		listener.Stop();
 	}
 
-	// Runs the frame work of Scheduler until cond holds (at most 5 s).
+	// Runs the network work of Scheduler's frame until cond holds (at most 5 s).
 	private static void Pump(Func<bool> cond)
+	{
+		Pump(Communicate.GSConnector, cond);
+	}
+
+	internal static void Pump(Connector connector, Func<bool> cond)
 	{
 		Stopwatch sw = Stopwatch.StartNew();
 		while (!cond() && sw.Elapsed.TotalSeconds < 5)
 		{
-			Communicate.GSConnector.Update(0.01f);
+			connector.Update(0.01f);
 			MsgM.Update();
 			Thread.Sleep(5);
 		}
@@ -74,6 +79,13 @@ public class NetTests : IDisposable
 	}
 
 	private void ServerSends(string msg, string lpcText)
+	{
+		ServerSends(server, msg, lpcText);
+	}
+
+	// One packet as the game's servers frame it: length and message id (big-endian), then the
+	// LPC text.
+	internal static void ServerSends(TcpClient server, string msg, string lpcText)
 	{
 		byte[] payload = Encoding.UTF8.GetBytes(lpcText);
 		byte[] packet = new byte[8 + payload.Length];

@@ -46,9 +46,7 @@ public class StartTests : IDisposable
 	[Fact]
 	public void AuthResultIsInAccountInfoWhenTheLoginWaitFires()
 	{
-		Host.ResourcesPath = null;
-		MsgM.LoadMessageFile("send", FileUtil2.ReadResourceLines("etc/game/send"));
-		PktAnalyser.LoadCommDescFile("communicate", FileUtil2.ReadResourceFile("etc/game/communicate"), PktAnalyser.EncapType.ET_MAPPING);
+		NetTests.LoadShippedTables();
 		RegisterCmds.Init();
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
@@ -59,15 +57,15 @@ public class StartTests : IDisposable
 			Communicate.Connect2AAA("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
 			using (TcpClient server = listener.AcceptTcpClient())
 			{
-				Pump(() => up);
+				NetTests.Pump(Communicate.AAAConnector, () => up);
 				Communicate.AccountInfo.Clear();
 				int seen = -1;
 				// as CmdLoginAAA.OnConnect waits, and OnAuthSucc reads
 				Communicate.AAAConnector.WaitMsgArrival("MSG_AUTH_ACCOUNT_RESULT", 5f,
 					new Task((p, l) => seen = Communicate.AccountInfo.Query<int>("account_result", 0)), null);
 
-				Send(server, "msg_auth_account_result", "([\"account_result\":1,\"auth_key\":42,])");
-				Pump(() => seen >= 0);
+				NetTests.ServerSends(server, "msg_auth_account_result", "([\"account_result\":1,\"auth_key\":42,])");
+				NetTests.Pump(Communicate.AAAConnector, () => seen >= 0);
 
 				Assert.Equal(1, seen);
 				Assert.Equal(42, Communicate.AccountInfo.Query<int>("auth_key", 0));
@@ -147,34 +145,6 @@ public class StartTests : IDisposable
 		while (!cond() && sw.Elapsed.TotalSeconds < 20)
 		{
 			Host.Step(1f / 30);
-			Thread.Sleep(5);
-		}
-		Assert.True(cond());
-	}
-
-	private static void Send(TcpClient server, string msg, string lpcText)
-	{
-		byte[] payload = Encoding.UTF8.GetBytes(lpcText);
-		byte[] packet = new byte[8 + payload.Length];
-		int length = 4 + payload.Length;
-		int id = MsgM.MsgID(msg.ToUpper());
-		for (int i = 0; i < 4; i++)
-		{
-			packet[i] = (byte)(length >> (24 - 8 * i));
-			packet[4 + i] = (byte)(id >> (24 - 8 * i));
-		}
-		Array.Copy(payload, 0, packet, 8, payload.Length);
-		server.GetStream().Write(packet, 0, packet.Length);
-	}
-
-	// The network work of Scheduler's frame until cond holds (at most 5 s).
-	private static void Pump(Func<bool> cond)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!cond() && sw.Elapsed.TotalSeconds < 5)
-		{
-			Communicate.AAAConnector.Update(0.01f);
-			MsgM.Update();
 			Thread.Sleep(5);
 		}
 		Assert.True(cond());
