@@ -2,7 +2,10 @@ using UnityEngine;
 using Logic;
 using Logic.LPC;
 
-public class AbortAction : IAction
+/// <summary>
+/// Shows the abort label over the source fighter and ends at once (CombatWordAction).
+/// </summary>
+public class AbortAction : CombatWordAction
 {
     public override string GetName()
     {
@@ -13,38 +16,5 @@ public class AbortAction : IAction
     {
         AbortAction act = new AbortAction();
         return act;
-    }
-
-    /// <summary>
-    /// Shows the abort label over the source fighter. Any exception is swallowed, so a missing
-    /// fighter cannot break playback.
-    /// </summary>
-    public override void Play()
-    {
-        try
-        {
-            if (source != null)
-            {
-                CombatFontCtr.Show("abort", source.GetRid());
-            }
-        }
-        catch { }
-    }
-
-    public override void Abort()
-    {
-    }
-
-    /// <summary>
-    /// Nothing is ever waited on: this action counts as finished as soon as Play returns.
-    /// </summary>
-    public override bool IsPlaying()
-    {
-        return false;
-    }
-
-    public override bool IsEnd()
-    {
-        return true;
     }
 }
