@@ -14,12 +14,7 @@ public class BtnEffectHint : MonoBehaviour
 
 	public static BtnEffectHint Get(GameObject ob)
 	{
-		BtnEffectHint hint = ob.GetComponent<BtnEffectHint>();
-		if (hint == null)
-		{
-			hint = ob.AddComponent<BtnEffectHint>();
-		}
-		return hint;
+		return U3DUtil.Get<BtnEffectHint>(ob);
 	}
 
 	public void Play()

@@ -40,8 +40,7 @@ public class DodgeAction : IAction
 			state = STATE_END;
 			yield break;
 		}
-		DodgeCtr dodge = fc.GetComponent<DodgeCtr>();
-		if (dodge == null) dodge = fc.gameObject.AddComponent<DodgeCtr>();
+		DodgeCtr dodge = U3DUtil.Get<DodgeCtr>(fc.gameObject);
 		dodge.StartPlay();
 		while (dodge != null && !dodge.IsEnd)
 		{

@@ -16,12 +16,7 @@ public class EffectHintTool : MonoBehaviour
 
 	public static EffectHintTool Get(GameObject ob)
 	{
-		EffectHintTool tool = ob.GetComponent<EffectHintTool>();
-		if (tool == null)
-		{
-			tool = ob.AddComponent<EffectHintTool>();
-		}
-		return tool;
+		return U3DUtil.Get<EffectHintTool>(ob);
 	}
 
 	public void AttachEffect(string path, Transform parent)
@@ -116,19 +111,10 @@ public class EffectHintTool : MonoBehaviour
 		ob.transform.localPosition = pos;
 		ob.transform.localRotation = Quaternion.identity;
 		ob.transform.localScale = scale;
-		SetLayer(ob.transform, parent.gameObject.layer);
+		ModelM.SetGameObjectLayer(ob, parent.gameObject.layer);
 		effects.Add(ob);
 		effectOb = ob;
 		effectPath = path;
-	}
-
-	static void SetLayer(Transform t, int layer)
-	{
-		t.gameObject.layer = layer;
-		foreach (Transform child in t)
-		{
-			SetLayer(child, layer);
-		}
 	}
 
 	void OnDestroy()

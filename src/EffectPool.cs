@@ -117,16 +117,7 @@ public static class EffectPool
 		ob.transform.localScale = scale;
 		if (parent != null)
 		{
-			SetLayer(ob.transform, parent.gameObject.layer);
-		}
-	}
-
-	static void SetLayer(Transform t, int layer)
-	{
-		t.gameObject.layer = layer;
-		foreach (Transform child in t)
-		{
-			SetLayer(child, layer);
+			ModelM.SetGameObjectLayer(ob, parent.gameObject.layer);
 		}
 	}
 }

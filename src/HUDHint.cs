@@ -18,12 +18,7 @@ public class HUDHint : MonoBehaviour
 
 	public static HUDHint Get(GameObject ob)
 	{
-		HUDHint hint = ob.GetComponent<HUDHint>();
-		if (hint == null)
-		{
-			hint = ob.AddComponent<HUDHint>();
-		}
-		return hint;
+		return U3DUtil.Get<HUDHint>(ob);
 	}
 
 	public void MoveUp()

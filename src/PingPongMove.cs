@@ -15,12 +15,7 @@ public class PingPongMove : MonoBehaviour
 
 	public static PingPongMove Get(GameObject ob)
 	{
-		PingPongMove move = ob.GetComponent<PingPongMove>();
-		if (move == null)
-		{
-			move = ob.AddComponent<PingPongMove>();
-		}
-		return move;
+		return U3DUtil.Get<PingPongMove>(ob);
 	}
 
 	public void Play()

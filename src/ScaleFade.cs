@@ -24,12 +24,7 @@ public class ScaleFade : MonoBehaviour
 
 	public static ScaleFade Get(GameObject ob)
 	{
-		ScaleFade fade = ob.GetComponent<ScaleFade>();
-		if (fade == null)
-		{
-			fade = ob.AddComponent<ScaleFade>();
-		}
-		return fade;
+		return U3DUtil.Get<ScaleFade>(ob);
 	}
 
 	public void StartFade()
