@@ -68,12 +68,12 @@ public static class POS
 /// </summary>
 public static class COLOR
 {
-    public const string WHITE = "[d9d9d9]";
-    public const string BLUE = "[46bfb8]";
-    public const string GOLD = "[ffc75a]";
-    public const string BLUE_COLOR = "[46bfb8]";
-    public const string GOLD_COLOR = "[ffc75a]";
-    public const string GREY_COLOR = "[8e8e8e]";
+    public const string WHITE = NGUIColor.WHITE;
+    public const string BLUE = NGUIColor.BLUE;
+    public const string GOLD = NGUIColor.YELLOW;
+    public const string BLUE_COLOR = NGUIColor.BLUE;
+    public const string GOLD_COLOR = NGUIColor.YELLOW;
+    public const string GREY_COLOR = NGUIColor.GRAY;
 }
 
 /// <summary>
@@ -81,9 +81,9 @@ public static class COLOR
 /// </summary>
 public static class PetType
 {
-    public const int HERO_IN_WHITE = 193;
-    public const int HERO_IN_BLUE = 194;
-    public const int HERO_IN_GOLD = 195;
+    public const int HERO_IN_WHITE = ColorLPC.NC_WHITE;
+    public const int HERO_IN_BLUE = ColorLPC.NC_BLUE;
+    public const int HERO_IN_GOLD = ColorLPC.NC_GOLD;
 }
 
 /// <summary>
@@ -91,10 +91,10 @@ public static class PetType
 /// </summary>
 public enum EQUIP_COLOR
 {
-    BLUE = 194,
-    GOLD = 197,
-    YELLOW = 195,
-    GREEN = 196,
+    BLUE = ColorLPC.NC_BLUE,
+    GOLD = ColorLPC.NC_DARKGOLDENROD,
+    YELLOW = ColorLPC.NC_GOLD,
+    GREEN = ColorLPC.NC_GREEN,
 }
 
 /// <summary>
@@ -103,10 +103,10 @@ public enum EQUIP_COLOR
 /// </summary>
 public enum ClientConsts
 {
-    TYPE_USER = 2,
-    TYPE_PET = 4,
-    TYPE_NPC = 8,
-    TYPE_ITEM = 16,
+    TYPE_USER = Logic.ObjectType.OBJECT_TYPE_USER,
+    TYPE_PET = Logic.ObjectType.OBJECT_TYPE_MONSTER,
+    TYPE_NPC = Logic.ObjectType.OBJECT_TYPE_NPC,
+    TYPE_ITEM = Logic.ObjectType.OBJECT_TYPE_ITEM,
 
     // The results BattleField plays as a win (28) and a loss (19) for the user, who attacks.
     COMBAT_OFFENSE_RESULT_WIN = 28,

@@ -43,7 +43,7 @@ public class DailyTaskBtnHint : MonoBehaviour
         foreach (IRow row in DailyTaskM.GetAllDailyTask())
         {
             int id = row.Query<int>("id");
-            if (DailyTaskM.IsTaskActive(id) && DailyTaskM.IsTaskCompleted(id) && !DailyTaskM.IsTaskBonusFetched(id))
+            if (DailyTaskM.IsTaskCompleted(id) && !DailyTaskM.IsTaskBonusFetched(id))
             {
                 return true;
             }

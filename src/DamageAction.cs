@@ -96,6 +96,12 @@ public class DamageAction : IAction
 		LPCMapping first = hits[0].AsMapping;
 		LPCValue comboDelay = first.ContainsKey("combo_delay") ? first["combo_delay"] : null;
 		int effectID = first.ContainsKey("effectID") ? first["effectID"].AsInt : 0;
+		string effectAni = string.Empty;
+		if (effectID > 0)
+		{
+			IRow[] infos = EffectM.GetEffectInfo(effectID);
+			if (infos != null && infos.Length > 0) effectAni = infos[0].Query<string>("damage_ani");
+		}
 		int model = CombatUtil.GetFighterModel(target);
 		GameObject ob = null;
 		string lastAni = null;
@@ -119,12 +125,7 @@ public class DamageAction : IAction
 
 			// 受击动作
 			if (target.Query<int>("action/die") == 1 || CombatStatusM.IsNoAnimation(target)) continue;
-			string ani = string.Empty;
-			if (effectID > 0)
-			{
-				IRow[] infos = EffectM.GetEffectInfo(effectID);
-				if (infos != null && infos.Length > 0) ani = infos[0].Query<string>("damage_ani");
-			}
+			string ani = effectAni;
 			IRow damageRow = DamageAniM.GetAniByHp(DamageAniM.GetAniId(model, ani), newHp, target.QueryAttrib("max_hp"));
 			if (damageRow != null) ani = damageRow.Query<string>("damage");
 

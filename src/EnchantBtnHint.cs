@@ -30,9 +30,7 @@ public class EnchantBtnHint : MonoBehaviour
         {
             return;
         }
-        int moneyFreeTime = ME.user.Query<int>("money_buy_enchant_free_time");
-        int gemFreeTime = ME.user.Query<int>("gem_buy_enchant_free_time");
-        isShow = moneyFreeTime <= Communicate.ServerTime || gemFreeTime <= Communicate.ServerTime;
+        isShow = BlackSmithUIM.GetMoneyFreeGamble() || BlackSmithUIM.GetGemFreeGamble();
         if (hint != null)
         {
             hint.SetActive(isShow);

@@ -70,7 +70,11 @@ public class IRow
 	/// </summary>
 	public object Query(string column)
 	{
-		int i = Array.IndexOf(columns, column);
+		return Cell(Array.IndexOf(columns, column));
+	}
+
+	private object Cell(int i)
+	{
 		if (i < 0 || cells[i] == null)
 		{
 			return null;
@@ -102,16 +106,16 @@ public class IRow
 	/// </summary>
 	public T Query<T>(string column, bool warnMissing)
 	{
-		if (warnMissing && !Contains(column))
+		int i = Array.IndexOf(columns, column);
+		if (warnMissing && i < 0)
 		{
 			Debug.LogWarning("IRow: no column " + column);
 		}
 		if (typeof(T) == typeof(LPCValue))
 		{
-			int i = Array.IndexOf(columns, column);
 			return i < 0 ? default(T) : (T)(object)cells[i];
 		}
-		object v = Query(column);
+		object v = Cell(i);
 		return v == null ? default(T) : (T)v;
 	}
 
