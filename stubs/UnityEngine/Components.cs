@@ -198,11 +198,16 @@ namespace UnityEngine
 			get
 			{
 				UpdateQueue();
-				foreach (AnimationState s in states.Values)
-					if (s.IsPlayingNow)
-						return true;
-				return false;
+				return AnyPlaying();
 			}
+		}
+
+		bool AnyPlaying()
+		{
+			foreach (AnimationState s in states.Values)
+				if (s.IsPlayingNow)
+					return true;
+			return false;
 		}
 
 		public bool IsPlaying(string name)
@@ -214,16 +219,8 @@ namespace UnityEngine
 
 		void UpdateQueue()
 		{
-			while (queued.Count > 0)
-			{
-				bool busy = false;
-				foreach (AnimationState s in states.Values)
-					if (s.IsPlayingNow)
-						busy = true;
-				if (busy)
-					return;
+			while (queued.Count > 0 && !AnyPlaying())
 				Start(queued.Dequeue());
-			}
 		}
 
 		bool Start(string name)

@@ -93,14 +93,7 @@ namespace UnityEngine
 				return;
 			bool was = activeInHierarchy;
 			self = value;
-			bool now = activeInHierarchy;
-			if (inScene && was != now)
-			{
-				if (now)
-					Host.ActivateTree(this);
-				else
-					Host.DeactivateTree(this);
-			}
+			Host.ActiveChanged(this, was);
 		}
 
 		public Animation animation { get { return GetComponent<Animation>(); } }

@@ -110,17 +110,11 @@ namespace UnityEngine
 						CallLifecycle(m, "Start", true);
 					}
 				}
-				foreach (MonoBehaviour m in snapshot)
-					if (m.started && Live(m) && m.isActiveAndEnabled)
-						CallLifecycle(m, "FixedUpdate", false);
-				foreach (MonoBehaviour m in snapshot)
-					if (m.started && Live(m) && m.isActiveAndEnabled)
-						CallLifecycle(m, "Update", false);
+				CallEach(snapshot, "FixedUpdate");
+				CallEach(snapshot, "Update");
 				RunInvokes();
 				RunCoroutines();
-				foreach (MonoBehaviour m in snapshot)
-					if (m.started && Live(m) && m.isActiveAndEnabled)
-						CallLifecycle(m, "LateUpdate", false);
+				CallEach(snapshot, "LateUpdate");
 				RunPendingDestroys();
 				RunPendingLoads();
 			}
@@ -189,6 +183,14 @@ namespace UnityEngine
 			return !o.destroyed;
 		}
 
+		// A frame message to each started, live and active behaviour of the frame's snapshot.
+		static void CallEach(MonoBehaviour[] snapshot, string name)
+		{
+			foreach (MonoBehaviour m in snapshot)
+				if (m.started && Live(m) && m.isActiveAndEnabled)
+					CallLifecycle(m, name, false);
+		}
+
 		internal static Component CreateComponent(Type type)
 		{
 			if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
@@ -243,6 +245,19 @@ namespace UnityEngine
 					ActivateTree(t.go);
 		}
 
+		// After a change that may activate or deactivate go in the hierarchy (it was active: was).
+		internal static void ActiveChanged(GameObject go, bool was)
+		{
+			bool now = go.activeInHierarchy;
+			if (go.inScene && was != now)
+			{
+				if (now)
+					ActivateTree(go);
+				else
+					DeactivateTree(go);
+			}
+		}
+
 		internal static void DeactivateTree(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
@@ -251,11 +266,7 @@ namespace UnityEngine
 				if (m is null || m.destroyed)
 					continue;
 				StopCoroutines(m, x => true);
-				if (m.onEnabled)
-				{
-					m.onEnabled = false;
-					CallLifecycle(m, "OnDisable", false);
-				}
+				Disable(m);
 			}
 			foreach (Transform t in go.tr.children.ToArray())
 				if (t.go.activeSelf)
@@ -269,7 +280,14 @@ namespace UnityEngine
 				if (m.go.activeInHierarchy)
 					Wake(m);
 			}
-			else if (m.onEnabled)
+			else
+				Disable(m);
+		}
+
+		// OnDisable, once, for a behaviour that had OnEnable.
+		static void Disable(MonoBehaviour m)
+		{
+			if (m.onEnabled)
 			{
 				m.onEnabled = false;
 				CallLifecycle(m, "OnDisable", false);
@@ -327,11 +345,7 @@ namespace UnityEngine
 				{
 					StopCoroutines(m, x => true);
 					CancelInvoke(m, null);
-					if (m.onEnabled)
-					{
-						m.onEnabled = false;
-						CallLifecycle(m, "OnDisable", false);
-					}
+					Disable(m);
 					if (m.awoken)
 						CallLifecycle(m, "OnDestroy", false);
 					behaviours.Remove(m);

@@ -59,14 +59,7 @@ namespace UnityEngine
 				Vector3 ps = p is null ? Vector3.one : p.lossyScale;
 				m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 			}
-			bool now = go.activeInHierarchy;
-			if (go.inScene && was != now)
-			{
-				if (now)
-					Host.ActivateTree(go);
-				else
-					Host.DeactivateTree(go);
-			}
+			Host.ActiveChanged(go, was);
 		}
 
 		static float Div(float a, float b)
@@ -264,16 +257,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 axis, float angle)
 		{
-			Rotate(axis, angle, Space.Self);
-		}
-
-		void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self)
-				m_LocalRotation = m_LocalRotation * q;
-			else
-				rotation = q * rotation;
+			m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
 		}
 
 		public void LookAt(Transform target)

@@ -222,14 +222,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				Result r = Done();
-				if (r == null)
-				{
-					Debug.LogError("WWWCached data can only be accessed once the download has finished");
-					return "";
-				}
-				string s = Encoding.UTF8.GetString(r.bytes);
-				return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
+				return TextAsset.Decode(bytes);
 			}
 		}
 
