@@ -142,7 +142,7 @@ public class CoreTests
 		Assert.Null(U3DUtil.FindChildDeep(root, "RewardIcon1"));
 	}
 
-	static GameObject Child(GameObject parent, string name)
+	internal static GameObject Child(GameObject parent, string name)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;

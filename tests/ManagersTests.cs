@@ -73,17 +73,6 @@ public class ManagersTests : IDisposable
 		Assert.Contains(new TPoint(2, 2), path);
 	}
 
-	static LPCValue Map(params object[] kv)
-	{
-		LPCValue m = LPCValueFactory.CreateMapping();
-		for (int i = 0; i < kv.Length; i += 2)
-		{
-			object v = kv[i + 1];
-			m.AsMapping.Add((string)kv[i], v is LPCValue ? (LPCValue)v : v is int ? LPCValueFactory.Create((int)v) : LPCValueFactory.Create((string)v));
-		}
-		return m;
-	}
-
 	// msg_evocation_info keeps the summons of each kind made today, which decide whether the
 	// evocation button hints (EvocationBtnHint, mode 0).
 	[Fact]
@@ -91,17 +80,17 @@ public class ManagersTests : IDisposable
 	{
 		EvocationM.iEvoNum_SP = 0;
 		EvocationM.iEvoNum_BSP = 0;
-		new MsgEvocationInfo().Go(Map("attrib", "bsp", "today_times", 2));
+		new MsgEvocationInfo().Go(Operation.PackArgs("attrib", "bsp", "today_times", 2));
 		Assert.Equal(0, EvocationM.iEvoNum_SP);
 		Assert.Equal(2, EvocationM.iEvoNum_BSP);
-		new MsgEvocationInfo().Go(Map("attrib", "sp", "today_times", 1));
+		new MsgEvocationInfo().Go(Operation.PackArgs("attrib", "sp", "today_times", 1));
 		Assert.Equal(1, EvocationM.iEvoNum_SP);
 	}
 
 	// Held back until ME, Operation and the user classes build (the managers below read ME.user).
 	static User NewUser(LPCValue dbase)
 	{
-		User u = new User(Map("rid", "u1", "dbase", dbase).AsMapping);
+		User u = new User(Operation.PackArgs("rid", "u1", "dbase", dbase).AsMapping);
 		ME.user = u;
 		return u;
 	}
@@ -111,12 +100,12 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void MenuOpenedIsTheCurrentMenuUntilClosed()
 	{
-		new MsgMenuOpened().Go(Map("content", "hello", "name", "npc"));
+		new MsgMenuOpened().Go(Operation.PackArgs("content", "hello", "name", "npc"));
 		Assert.Equal("hello", MenuM.CurrMenu.AsMapping["content"].AsString);
 		bool closed = false;
 		MenuM.MenuClosed h = delegate() { closed = true; };
 		MenuM.MenuClosedHandler += h;
-		new MsgMenuClosed().Go(Map());
+		new MsgMenuClosed().Go(Operation.PackArgs());
 		MenuM.MenuClosedHandler -= h;
 		Assert.True(closed);
 		Assert.Null(MenuM.CurrMenu);
@@ -127,14 +116,14 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void EnteredRoomIsTheCurrentRoomWithItsExits()
 	{
-		NewUser(Map());
+		NewUser(Operation.PackArgs());
 		LPCValue exits = LPCValueFactory.CreateArray();
 		exits.AsArray.Add(LPCValueFactory.Create("a"));
-		ME.EnteredRoom("1,1", 2, Map("rno", 980, "room", "city@980#1", "exit_list", exits));
+		ME.EnteredRoom("1,1", 2, Operation.PackArgs("rno", 980, "room", "city@980#1", "exit_list", exits));
 		Assert.Equal(980, AroundM.dbase.Query("current_room/rno", 0));
 		LPCValue more = LPCValueFactory.CreateArray();
 		more.AsArray.Add(LPCValueFactory.Create("b"));
-		new MsgExitList().Go(Map("exit_list", more));
+		new MsgExitList().Go(Operation.PackArgs("exit_list", more));
 		Assert.Equal(2, ExitM.GetRoomExits(AroundM.dbase.Query("current_room")).AsArray.Count);
 	}
 
@@ -142,7 +131,7 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void ArenaRemainTimesAndResultsFromTheUsersData()
 	{
-		NewUser(Map("arena", Map("remain_times", 3, "reset_times", 1, "results", Map("t1", 1))));
+		NewUser(Operation.PackArgs("arena", Operation.PackArgs("remain_times", 3, "reset_times", 1, "results", Operation.PackArgs("t1", 1))));
 		Assert.Equal(3, ArenaM.GetRemainTimes());
 		Assert.Equal(1, ArenaM.GetResetTimes());
 		Assert.Equal(1, ArenaM.CheckResult("t1"));
@@ -154,7 +143,7 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void EquipPositionOfTheHerosItemByItsType()
 	{
-		NewUser(Map());
+		NewUser(Operation.PackArgs());
 		Assert.Equal("0-0-0", EquipM.SelectEquipPos(AliasM.GetInt("SWORD"), ME.GetRid()));
 		Assert.Equal("0-0-7", EquipM.SelectEquipPos(AliasM.GetInt("FINGER"), ME.GetRid()));
 		Assert.Equal("BOOK", EquipM.GetStringEquipTypeName(42));
@@ -165,14 +154,14 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void FriendRequestCachedOncePerRid()
 	{
-		NewUser(Map());
+		NewUser(Operation.PackArgs());
 		FriendM.Init();
 		LPCValue list = LPCValueFactory.CreateArray();
-		list.AsArray.Add(Map("rid", "f1", "name", "a"));
-		new MsgFriendRequest().Go(Map("request_list", list));
+		list.AsArray.Add(Operation.PackArgs("rid", "f1", "name", "a"));
+		new MsgFriendRequest().Go(Operation.PackArgs("request_list", list));
 		Assert.True(FriendM.HasNewRecord());
 		FriendM.hasNewRecord = false;
-		new MsgFriendRequest().Go(Map("request_list", list));
+		new MsgFriendRequest().Go(Operation.PackArgs("request_list", list));
 		Assert.Single(FriendM.requestCache);
 		Assert.False(FriendM.HasNewRecord());
 	}

@@ -9,13 +9,6 @@ public class ScreensTests
 		Host.Reset();
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	// The request panel (RecordControl) pages 9 requests 4 a page: 3 pages, the arrows follow the
 	// page, the last page holds 1, and a page past the end holds none (so a removal steps back).
 	[Fact]
@@ -23,8 +16,8 @@ public class ScreensTests
 	{
 		GameObject root = new GameObject("recordPanel");
 		FriendBaseControl panel = root.AddComponent<FriendBaseControl>();
-		panel.prevArrow = Child(root, "prev");
-		panel.nextArrow = Child(root, "next");
+		panel.prevArrow = CoreTests.Child(root, "prev");
+		panel.nextArrow = CoreTests.Child(root, "next");
 		panel.InitOnAwake();
 		panel.PageSize = 4;
 		panel.TotalNum = 9;
@@ -54,11 +47,11 @@ public class ScreensTests
 	public void GridCentresTheShownChildrenInOneRow()
 	{
 		GameObject parent = new GameObject("itemParent");
-		GameObject a = Child(parent, "0");
-		GameObject hidden = Child(parent, "x");
+		GameObject a = CoreTests.Child(parent, "0");
+		GameObject hidden = CoreTests.Child(parent, "x");
 		hidden.SetActive(false);
-		GameObject b = Child(parent, "1");
-		GameObject c = Child(parent, "2");
+		GameObject b = CoreTests.Child(parent, "1");
+		GameObject c = CoreTests.Child(parent, "2");
 
 		Grid grid = Grid.Get(parent);
 		Assert.Same(grid, Grid.Get(parent));
@@ -82,7 +75,7 @@ public class ScreensTests
 		GameObject root = new GameObject("hint");
 		root.SetActive(false);
 		FriendChatHint hint = root.AddComponent<FriendChatHint>();
-		UISprite dot = Child(root, "dot").AddComponent<UISprite>();
+		UISprite dot = CoreTests.Child(root, "dot").AddComponent<UISprite>();
 
 		hint.StartHint();
 		Assert.True(root.activeSelf);

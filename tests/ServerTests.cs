@@ -23,8 +23,7 @@ public class ServerTests : IDisposable
 	{
 		Settings s = Server.Program.Defaults();
 		// the client loads the same files (src/Resources/etc/game), as App.Init does
-		MsgM.LoadMessageFile("send", File.ReadAllLines(Path.Combine(s.Messages, "send.txt")));
-		PktAnalyser.LoadCommDescFile("communicate", File.ReadAllText(Path.Combine(s.Messages, "communicate.txt")), PktAnalyser.EncapType.ET_MAPPING);
+		NetTests.LoadShippedTables();
 		// the messages are taken here: the client's own handlers (registered by other tests) do not run
 		MsgM.RegisterFilterHook("ServerTests", (cmd, para) => { got.Add(new KeyValuePair<string, LPCValue>(cmd, para)); return true; });
 		rulesFile = Path.GetTempFileName();
@@ -79,13 +78,7 @@ public class ServerTests : IDisposable
 			Communicate.Connect2AAA("127.0.0.1", port);
 		else
 			Communicate.Connect2GS("127.0.0.1", port);
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!up && sw.Elapsed.TotalSeconds < 5)
-		{
-			c.Update(0.01f);
-			Thread.Sleep(5);
-		}
-		Assert.True(up);
+		NetTests.Pump(c, () => up);
 	}
 
 	// CmdLoginAAA.OnConnect: internal auth, then the account; the result decides.

@@ -10,13 +10,6 @@ public class WidgetsTests
 		Host.Reset();
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	// CheckBox (src) toggles through its CButton; a grey button takes no click and gets its colour back.
 	[Fact]
 	public void CButtonClickRunsTheHandlerExceptWhileGrey()
@@ -24,12 +17,12 @@ public class WidgetsTests
 		GameObject root = new GameObject("CheckBox");
 		root.SetActive(false);
 		CheckBox check = root.AddComponent<CheckBox>();
-		GameObject box = Child(root, "box");
+		GameObject box = CoreTests.Child(root, "box");
 		box.AddComponent<BoxCollider>();
 		check.box = box.AddComponent<CButton>();
 		UISprite icon = box.AddComponent<UISprite>();
 		icon.color = new Color(1f, 0.8f, 0.6f, 0.9f);
-		check.go = Child(root, "go").AddComponent<UISprite>();
+		check.go = CoreTests.Child(root, "go").AddComponent<UISprite>();
 		root.SetActive(true);
 		Host.Step(0.02f);
 

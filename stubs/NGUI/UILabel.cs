@@ -12,7 +12,7 @@ public class UILabel : UIWidget
 	public UIFont font
 	{
 		get { return mFont; }
-		set { if (mFont != value) { mFont = value; MarkAsChanged(); } }
+		set { mFont = value; }
 	}
 
 	public string text
@@ -21,7 +21,7 @@ public class UILabel : UIWidget
 		set
 		{
 			if (value == null) value = "";
-			if (mText != value) { mText = value; MarkAsChanged(); }
+			mText = value;
 		}
 	}
 
@@ -29,14 +29,14 @@ public class UILabel : UIWidget
 	public int lineWidth
 	{
 		get { return mMaxLineWidth; }
-		set { if (mMaxLineWidth != value) { mMaxLineWidth = value; MarkAsChanged(); } }
+		set { mMaxLineWidth = value; }
 	}
 
 	/// <summary>Most lines shown; 0 means no limit.</summary>
 	public int maxLineCount
 	{
 		get { return mMaxLineCount; }
-		set { if (mMaxLineCount != value) { mMaxLineCount = value; MarkAsChanged(); } }
+		set { mMaxLineCount = value; }
 	}
 
 	protected override Vector3 PixelSize()

@@ -9,13 +9,13 @@ public class UITexture : UIWidget
 	public Texture mainTexture
 	{
 		get { return mTexture; }
-		set { if (mTexture != value) { mTexture = value; MarkAsChanged(); } }
+		set { mTexture = value; }
 	}
 
 	public Shader shader
 	{
 		get { return mShader; }
-		set { if (mShader != value) { mShader = value; MarkAsChanged(); } }
+		set { mShader = value; }
 	}
 
 	protected override Vector3 PixelSize()

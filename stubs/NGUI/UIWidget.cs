@@ -19,13 +19,10 @@ public class UIWidget : MonoBehaviour
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected Pivot mPivot = Pivot.TopLeft;
 
-	/// <summary>Set when the widget's look changed and was not drawn since (the stand-in draws nothing).</summary>
-	protected bool mChanged = true;
-
 	public Color color
 	{
 		get { return mColor; }
-		set { if (mColor != value) { mColor = value; mChanged = true; } }
+		set { mColor = value; }
 	}
 
 	public float alpha
@@ -37,10 +34,11 @@ public class UIWidget : MonoBehaviour
 	public Pivot pivot
 	{
 		get { return mPivot; }
-		set { if (mPivot != value) { mPivot = value; mChanged = true; } }
+		set { mPivot = value; }
 	}
 
-	public virtual void MarkAsChanged() { mChanged = true; }
+	// Nothing is drawn, so there is nothing to redraw.
+	public virtual void MarkAsChanged() { }
 
 	/// <summary>Scales the widget to the pixel size of what it shows (see the subclasses).</summary>
 	public virtual void MakePixelPerfect()
@@ -50,7 +48,6 @@ public class UIWidget : MonoBehaviour
 		t.localPosition = new Vector3(Mathf.Round(pos.x), Mathf.Round(pos.y), pos.z);
 		Vector3 size = PixelSize();
 		if (size.x > 0f && size.y > 0f) t.localScale = new Vector3(size.x, size.y, 1f);
-		MarkAsChanged();
 	}
 
 	/// <summary>The natural size in pixels of the content, zero when unknown.</summary>

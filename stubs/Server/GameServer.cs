@@ -4,6 +4,7 @@
 // in memory while the program runs.
 using System;
 using System.Collections.Generic;
+using Logic;
 using Logic.LPC;
 
 namespace Server
@@ -29,7 +30,7 @@ namespace Server
 					{
 						c.Account = name;
 					}
-					Send(c, "gs", "msg_login", Map("succ", ok ? 1 : 0, "msg", ok ? "" : "not signed in at the account server",
+					Send(c, "gs", "msg_login", Operation.PackArgs("succ", ok ? 1 : 0, "msg", ok ? "" : "not signed in at the account server",
 						"server_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(), "start_time", startTime));
 				}
 				break;
@@ -73,10 +74,10 @@ namespace Server
 				if (ch.account == account)
 				{
 					LPCMapping d = ch.dbase.AsMapping;
-					list.AsArray.Add(Map("rid", ch.rid, "name", ch.name, "style", d["style"], "level", d["level"]));
+					list.AsArray.Add(Operation.PackArgs("rid", ch.rid, "name", ch.name, "style", d["style"], "level", d["level"]));
 				}
 			}
-			return Map("char_list", list);
+			return Operation.PackArgs("char_list", list);
 		}
 
 		private void CreateChar(Connection c, LPCValue args)
@@ -84,11 +85,11 @@ namespace Server
 			string name = Text(args, "char_name").Trim();
 			if (name.Length == 0 || characters.Exists(delegate(Character ch) { return ch.name == name; }))
 			{
-				Send(c, "gs", "msg_create_new_char_failure", Map("char_name", name, "msg", name.Length == 0 ? "a name is required" : "the name is taken"));
+				Send(c, "gs", "msg_create_new_char_failure", Operation.PackArgs("char_name", name, "msg", name.Length == 0 ? "a name is required" : "the name is taken"));
 				return;
 			}
 			LPCValue extra = args.AsMapping["extra_info"];
-			LPCValue values = Map("name", name, "gender", Int(args, "gender"),
+			LPCValue values = Operation.PackArgs("name", name, "gender", Int(args, "gender"),
 				"style", extra != null ? Int(extra, "style") : 0, "model", extra != null ? Int(extra, "model") : 0);
 			string rid = "u" + nextRid++;
 			values.AsMapping["rid"] = LPCValueFactory.Create(rid);
@@ -112,14 +113,13 @@ namespace Server
 				Log("gs: {0} has no character {1}", c.Account, rid);
 				return;
 			}
-			c.Player = ch;
 			LPCValue dbase = ch.dbase;
-			Send(c, "gs", "msg_start_game", Map());
-			Send(c, "gs", "msg_me_updated", Map("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
-			LPCValue room = Map("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
+			Send(c, "gs", "msg_start_game", Operation.PackArgs());
+			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
+			LPCValue room = Operation.PackArgs("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
 				"objects", LPCValueFactory.CreateArray(), "description", "");
-			Send(c, "gs", "msg_enter_room", Map("pos", "30-27-0", "direction", 0, "room", room));
-			Send(c, "gs", "msg_login_notify_ok", Map());
+			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", room));
+			Send(c, "gs", "msg_login_notify_ok", Operation.PackArgs());
 		}
 	}
 }

@@ -10,6 +10,12 @@ namespace Server
 {
 	public static class Program
 	{
+		static int Usage()
+		{
+			Console.Error.WriteLine("usage: Server [--http PORT] [--account PORT] [--game PORT] [--rules FILE] [--messages DIR] [--new-char FILE]");
+			return 2;
+		}
+
 		public static int Main(string[] args)
 		{
 			Settings s = Defaults();
@@ -25,15 +31,11 @@ namespace Server
 				case "--messages": s.Messages = v; break;
 				case "--new-char": s.NewChar = v; break;
 				default:
-					Console.Error.WriteLine("usage: Server [--http PORT] [--account PORT] [--game PORT] [--rules FILE] [--messages DIR] [--new-char FILE]");
-					return 2;
+					return Usage();
 				}
 			}
 			if (args.Length % 2 != 0)
-			{
-				Console.Error.WriteLine("usage: Server [--http PORT] [--account PORT] [--game PORT] [--rules FILE] [--messages DIR] [--new-char FILE]");
-				return 2;
-			}
+				return Usage();
 			StandIn server = new StandIn(s, Console.Out);
 			server.Start();
 			string line;

@@ -11,6 +11,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Logic;
 using Logic.LPC;
 
 namespace Server
@@ -272,17 +273,6 @@ namespace Server
 			return v != null && v.IsString ? v.AsString : "";
 		}
 
-		private static LPCValue Map(params object[] pairs)
-		{
-			LPCValue m = LPCValueFactory.CreateMapping();
-			for (int i = 0; i + 1 < pairs.Length; i += 2)
-			{
-				object v = pairs[i + 1];
-				m.AsMapping[(string)pairs[i]] = v is LPCValue ? (LPCValue)v : v is int ? LPCValueFactory.Create((int)v) : LPCValueFactory.Create(v.ToString());
-			}
-			return m;
-		}
-
 		// Commands without code here: the rules file, else only the log line.
 		private void Other(Connection c, string side, string cmd, LPCValue args)
 		{
@@ -311,14 +301,14 @@ namespace Server
 					string password = Text(args, "password");
 					if (name.Length == 0 || password.Length == 0)
 					{
-						Send(c, "aaa", "msg_auth_account_result", Map("account_result", 0, "msg", "account and password are required"));
+						Send(c, "aaa", "msg_auth_account_result", Operation.PackArgs("account_result", 0, "msg", "account and password are required"));
 						break;
 					}
 					int[] key = new int[] { random.Next(1, int.MaxValue), random.Next(1, int.MaxValue) };
 					keys[name] = key;
 					c.Account = name;
-					Send(c, "aaa", "msg_vellano_account_info", Map("uid", name));
-					Send(c, "aaa", "msg_auth_account_result", Map("account_result", 1, "auth_key", key[0], "seed", key[1],
+					Send(c, "aaa", "msg_vellano_account_info", Operation.PackArgs("uid", name));
+					Send(c, "aaa", "msg_auth_account_result", Operation.PackArgs("account_result", 1, "auth_key", key[0], "seed", key[1],
 						"gs_ip", settings.Host, "gs_port", GamePort, "dist", settings.Dist, "server", settings.Dist));
 				}
 				break;
@@ -332,9 +322,9 @@ namespace Server
 						break;
 					}
 					LPCValue list = LPCValueFactory.CreateArray();
-					list.AsArray.Add(Map("dist", settings.Dist, "server", settings.Dist, "ip", settings.Host, "port", GamePort));
-					Send(c, "aaa", "msg_l_server_list", Map("server_list", list));
-					Send(c, "aaa", "msg_switch_server", Map("gs_ip", settings.Host, "gs_port", GamePort, "auth_key", keys[name][0],
+					list.AsArray.Add(Operation.PackArgs("dist", settings.Dist, "server", settings.Dist, "ip", settings.Host, "port", GamePort));
+					Send(c, "aaa", "msg_l_server_list", Operation.PackArgs("server_list", list));
+					Send(c, "aaa", "msg_switch_server", Operation.PackArgs("gs_ip", settings.Host, "gs_port", GamePort, "auth_key", keys[name][0],
 						"seed", keys[name][1], "dist", settings.Dist, "server", settings.Dist));
 				}
 				break;

@@ -82,9 +82,8 @@ namespace Server
 			stream = client.GetStream();
 		}
 
-		// The account logged in on this connection (null before), and its character in the game.
+		// The account logged in on this connection (null before).
 		public string Account;
-		public object Player;
 
 		public string Peer { get { return client.Client.RemoteEndPoint.ToString(); } }
 
