@@ -13,10 +13,7 @@ public class RandomEffectCtr : MonoBehaviour
 
 	public static void StartRandomShow(GameObject ob)
 	{
-		if (ob.GetComponent<RandomEffectCtr>() == null)
-		{
-			ob.AddComponent<RandomEffectCtr>();
-		}
+		U3DUtil.Get<RandomEffectCtr>(ob);
 	}
 
 	void Update()

@@ -211,8 +211,7 @@ public class RecruitedPet
 
 	public int GetThePetStyle()
 	{
-		IRow monster = GameConfig_monster.FindByClassId(PetClassID);
-		return monster == null ? 0 : monster.Query<int>("style");
+		return petAttrib;
 	}
 
 	public string GetPetRecruitDes()

@@ -30,9 +30,10 @@ public class Scene_ModelFadein : MonoBehaviour
 
 	/// <summary>
 	/// Puts every material with a _Color, in ob and its children, on the transparent effect shader,
-	/// so alpha below the cut-out of the model shaders still shows.
+	/// so alpha below the cut-out of the model shaders still shows; keep, when given, gets each
+	/// material's shader before the change.
 	/// </summary>
-	public static void ChangShader(GameObject ob)
+	public static void ChangShader(GameObject ob, Dictionary<Material, Shader> keep = null)
 	{
 		if (ob.renderer != null && ob.renderer.material != null)
 		{
@@ -40,31 +41,17 @@ public class Scene_ModelFadein : MonoBehaviour
 			{
 				if (mat.HasProperty("_Color"))
 				{
+					if (keep != null)
+					{
+						keep[mat] = mat.shader;
+					}
 					mat.shader = Shader.Find("Effect/Unlit/Transparent");
 				}
 			}
 		}
 		foreach (Transform child in ob.transform)
 		{
-			ChangShader(child.gameObject);
-		}
-	}
-
-	static void KeepShaders(GameObject ob, Dictionary<Material, Shader> shaders)
-	{
-		if (ob.renderer != null && ob.renderer.material != null)
-		{
-			foreach (Material mat in ob.renderer.materials)
-			{
-				if (mat.HasProperty("_Color"))
-				{
-					shaders[mat] = mat.shader;
-				}
-			}
-		}
-		foreach (Transform child in ob.transform)
-		{
-			KeepShaders(child.gameObject, shaders);
+			ChangShader(child.gameObject, keep);
 		}
 	}
 
@@ -74,8 +61,7 @@ public class Scene_ModelFadein : MonoBehaviour
 		try
 		{
 			Dictionary<Material, Shader> shaders = new Dictionary<Material, Shader>();
-			KeepShaders(ob, shaders);
-			ChangShader(ob);
+			ChangShader(ob, shaders);
 			float a = 0f;
 			CombatUtil.SetFighterAlpha(ob, a);
 			while (a < 0.52f)

@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// A scrolled list of entries kept in order (the list form of ChatScrollableContainer): subclasses
 /// fill scrollableItems in Open and make the entry type in CreateScrollableItem. When the
-/// AutoIncreasable asks (InitScroll), a row of item_prefab is built under parent for each entry,
-/// at least init_count of them, each z_offset further along z than the one before; rows scrolled out
+/// AutoIncreasable asks (InitScroll), a row of item_prefab is built under parent for each entry
+/// (init_count is not read), each z_offset further along z than the one before; rows scrolled out
 /// of view are hidden and shown again through the entries.
 /// </summary>
 public class ScrollableUI
@@ -16,7 +16,6 @@ public class ScrollableUI
 	private GameObject itemPrefab;
 	private AutoIncreasable aiOb;
 	private float zOffset;
-	private int initCount;
 	private Transform parent;
 
 	public ScrollableUI(GameObject item_prefab, AutoIncreasable ai_ob, float z_offset, int init_count, Transform parent)
@@ -24,7 +23,6 @@ public class ScrollableUI
 		itemPrefab = item_prefab;
 		aiOb = ai_ob;
 		zOffset = z_offset;
-		initCount = init_count;
 		this.parent = parent;
 
 		aiOb.InitScrollHandler += new AutoIncreasable.InitScroll(InitScroll);
@@ -77,7 +75,7 @@ public class ScrollableUI
 		{
 			return;
 		}
-		int count = Mathf.Min(Mathf.Max(initCount, scrollableItems.Count), scrollableItems.Count);
+		int count = scrollableItems.Count;
 		Vector3 pos = Vector3.zero;
 		for (int i = 0; i < count; ++i)
 		{

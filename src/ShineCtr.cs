@@ -8,10 +8,7 @@ public static class ShineCtr
 {
 	public static void StartShine(GameObject ob)
 	{
-		if (ob.GetComponent<SpriteScaleFade>() == null)
-		{
-			ob.AddComponent<SpriteScaleFade>();
-		}
+		U3DUtil.Get<SpriteScaleFade>(ob);
 	}
 
 	public static void StopShine(GameObject ob)

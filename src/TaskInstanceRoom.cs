@@ -70,15 +70,13 @@ public class TaskInstanceRoom : MonoBehaviour
 
     public void Show()
     {
-        UpdateMonster();
-        if (gameObject.activeInHierarchy)
+        if (!gameObject.activeInHierarchy)
         {
-            return;
-        }
-        gameObject.SetActive(true);
-        if (mask != null)
-        {
-            mask.SetActive(true);
+            gameObject.SetActive(true);
+            if (mask != null)
+            {
+                mask.SetActive(true);
+            }
         }
         UpdateMonster();
     }
