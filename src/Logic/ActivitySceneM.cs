@@ -103,10 +103,10 @@ namespace Logic
 
         public static bool HasGetWeekendBonus(int boxId)
         {
-            LPCValue taken = ME.user.Query("weekend_bonus");
-            if (taken == null || !taken.IsArray)
+            LPCArray taken = ME.user.Query<LPCArray>("weekend_bonus");
+            if (taken == null)
                 return false;
-            foreach (LPCValue v in taken.AsArray.Values)
+            foreach (LPCValue v in taken.Values)
             {
                 if (v.IsInt && v.AsInt == boxId)
                     return true;

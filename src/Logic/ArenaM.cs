@@ -81,10 +81,10 @@ namespace Logic
         /// </summary>
         public static int CheckResult(string rid)
         {
-            LPCValue results = ME.user.Query("arena/results");
-            if (rid == null || results == null || !results.IsMapping || !results.AsMapping.ContainsKey(rid))
+            LPCMapping results = ME.user.Query<LPCMapping>("arena/results");
+            if (rid == null || results == null || !results.ContainsKey(rid))
                 return 0;
-            return results.AsMapping[rid].AsInt;
+            return results[rid].AsInt;
         }
 
         /// <summary>

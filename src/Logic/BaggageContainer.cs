@@ -29,10 +29,7 @@ namespace Logic
         {
             get
             {
-                LPCValue size = owner.dbase.Query("container_size");
-                if (size == null || !size.IsMapping)
-                    return null;
-                return size.AsMapping;
+                return owner.dbase.Query<LPCMapping>("container_size");
             }
         }
 

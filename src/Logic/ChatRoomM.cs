@@ -8,7 +8,7 @@ namespace Logic
         // Message types as ChatUIM.ConvertMessage shows them; 6 is the system line.
         public enum MESSAGE_TYPE
         {
-            SYS = 6,
+            SYS = ChatRoomConfig.CHATROOM_TYPE_SYSTEM,
         }
 
         /// <summary>

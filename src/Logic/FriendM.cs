@@ -93,22 +93,12 @@ namespace Logic
 
         private static LPCArray GiftGiven()
         {
-            LPCValue given = ME.user.Query("gift_info/given");
-            if (given == null || !given.IsArray)
-                return null;
-            return given.AsArray;
+            return ME.user.Query<LPCArray>("gift_info/given");
         }
 
         private static bool Holds(LPCArray list, string rid)
         {
-            if (list == null)
-                return false;
-            foreach (LPCValue v in list.Values)
-            {
-                if (v.IsString && v.AsString == rid)
-                    return true;
-            }
-            return false;
+            return list != null && list.IndexOf(LPCValueFactory.Create(rid)) >= 0;
         }
 
         /// <summary>
@@ -143,10 +133,7 @@ namespace Logic
 
         private static LPCArray GiftList()
         {
-            LPCValue list = ME.user.Query(Const.GIFT_LIST);
-            if (list == null || !list.IsArray)
-                return null;
-            return list.AsArray;
+            return ME.user.Query<LPCArray>(Const.GIFT_LIST);
         }
 
         public static bool GetHasInGiftList(string rid)

@@ -52,7 +52,7 @@ namespace Logic
 
         public static int GetYestodayTime(int hour)
         {
-            return GetSeconds(GetServerTime(Communicate.ServerTime).Date.AddDays(-1).AddHours(hour));
+            return GetTodayTime(hour - 24);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace Logic
         {
             int next = GetTodayTime(hour);
             if (next <= Communicate.ServerTime)
-                next = GetSeconds(GetServerTime(Communicate.ServerTime).Date.AddDays(1).AddHours(hour));
+                next = GetTodayTime(hour + 24);
             return GetTimeSpan(next);
         }
 
