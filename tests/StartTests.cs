@@ -84,69 +84,30 @@ public class StartTests : IDisposable
 	[Fact]
 	public void SplashToLoginCharacterCreationAndTheCityAgainstTheServerStandIn()
 	{
-		Server.Settings settings = Server.Program.Defaults();
-		settings.HttpPort = 0;
-		settings.AccountPort = 0;
-		settings.GamePort = 0;
-		Server.StandIn server = new Server.StandIn(settings, TextWriter.Null);
-		server.Start();
-		string assets = Path.Combine(Path.GetTempPath(), "StartTests" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(assets);
-		var errors = new System.Collections.Generic.List<string>();
-		Action<LogType, string> logged = (type, text) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
-		try
+		using (City city = new City())
 		{
-			File.WriteAllText(Path.Combine(assets, "config.txt"), "serverlist=http://127.0.0.1:" + server.HttpPort + "/serverlist\nrecommend_server=" + settings.Dist + "\n");
-			foreach (string file in Directory.GetFiles(Path.Combine(Host.ResourcesPath, "..", "StreamingAssets")))
-				if (Path.GetFileName(file) != "config.txt")
-					File.Copy(file, Path.Combine(assets, Path.GetFileName(file)));
-			UnityEngine.Debug.Logged += logged;
-			Application.streamingAssetsPath = assets;
-			Host.PlayerPrefsPath = null;
-			Start.Scenes.Register();
-			Application.LoadLevel("Splash");
-			RunUntil(() => Application.loadedLevelName == "Login");
+			city.ToLogin();
 			Assert.True(GameInitCtr.init);
 
-			UICamera.Type(Start.Commands.Find("UIRoot/LoginUI/login/account"), "tester");
-			UICamera.Click(Start.Commands.Find("UIRoot/LoginUI/login/start/button"));
-			RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
-			Assert.Equal("LOGIN_INPUT_PASSWORD_ERR", Start.Commands.Find("UIRoot/Model/msgDialog(Clone)/content").GetComponent<UILabel>().text);
+			UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), "tester");
+			City.Click("UIRoot/LoginUI/login/start/button");
+			City.RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
+			Assert.Equal("LOGIN_INPUT_PASSWORD_ERR", City.Text("UIRoot/Model/msgDialog(Clone)/content"));
 
-			UICamera.Type(Start.Commands.Find("UIRoot/LoginUI/login/password"), "secret");
-			UICamera.Click(Start.Commands.Find("UIRoot/LoginUI/login/start/button"));
-			RunUntil(() => Application.loadedLevelName == "CharCreate");
+			UICamera.Type(City.Find("UIRoot/LoginUI/login/password"), "secret");
+			City.Click("UIRoot/LoginUI/login/start/button");
+			City.RunUntil(() => Application.loadedLevelName == "CharCreate");
 
-			UICamera.Type(Start.Commands.Find("UIRoot/CharCreate/name"), "Hero");
-			UICamera.Click(Start.Commands.Find("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1"));
-			RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null);
+			UICamera.Type(City.Find("UIRoot/CharCreate/name"), "Hero");
+			City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
+			City.RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null);
 			Assert.Equal("Hero", Logic.ME.user.GetName());
-			RunUntil(() => Start.Commands.Find("UIRoot/界面/Player/ani/level").GetComponent<UILabel>().text == "[e4751b]1[-]");
+			City.RunUntil(() => City.Text("UIRoot/界面/Player/ani/level") == "[e4751b]1[-]");
 			// the player's own name plate, on the model the city keeps hidden
 			Transform plate = null;
-			RunUntil(() => (plate = GameObject.Find("UserLoader").transform.Find("Hero/UserName(Clone)/label")) != null);
+			City.RunUntil(() => (plate = GameObject.Find("UserLoader").transform.Find("Hero/UserName(Clone)/label")) != null);
 			Assert.EndsWith("[91cd69]Hero[-]", plate.GetComponent<UILabel>().text);
-			Assert.Empty(errors);
+			Assert.Empty(city.Errors);
 		}
-		finally
-		{
-			UnityEngine.Debug.Logged -= logged;
-			Communicate.AAAConnector.Close();
-			Communicate.GSConnector.Close();
-			server.Stop();
-			Directory.Delete(assets, true);
-		}
-	}
-
-	// Frames of the start program's rate until cond holds (at most 20 s).
-	private static void RunUntil(Func<bool> cond)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!cond() && sw.Elapsed.TotalSeconds < 20)
-		{
-			Host.Step(1f / 30);
-			Thread.Sleep(5);
-		}
-		Assert.True(cond());
 	}
 }
