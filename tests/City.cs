@@ -24,6 +24,7 @@ internal sealed class City : IDisposable
 	public City(string newChar = null)
 	{
 		Host.Reset();
+		ResetStatics();
 		Settings = global::Server.Program.Defaults();
 		Settings.HttpPort = 0;
 		Settings.AccountPort = 0;
@@ -120,6 +121,15 @@ internal sealed class City : IDisposable
 		}
 	}
 
+	// The program's statics that outlive Host.Reset: GameInitCtr.init (a later run would log in
+	// with the earlier server list) and SceneM's loading flag (left set by a run that ended
+	// mid-load, it refuses every load).
+	static void ResetStatics()
+	{
+		GameInitCtr.init = false;
+		typeof(SceneM).GetField("bLoading", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+	}
+
 	public void Dispose()
 	{
 		UnityEngine.Debug.Logged -= logged;
@@ -128,5 +138,6 @@ internal sealed class City : IDisposable
 		Server.Stop();
 		Directory.Delete(assets, true);
 		Host.Reset();
+		ResetStatics();
 	}
 }
