@@ -8,6 +8,12 @@ public class NpcLoader:MonoBehaviour {
     bool bInit = false;
     static ResourceCtr.DownLoadHook loadHook;
     void Awake() {
+        Scheduler.Call(delegate() {
+            AroundM.eventAppear += OnAppear;
+            AroundM.eventDisappear += OnDisappear;
+            Coroutine.DispatchService(_LoadNpc(), gameObject);
+            Coroutine.DispatchService(_Loop(), gameObject);
+        });
     }
 
     void Start() {

@@ -261,14 +261,21 @@ public class UserLoader : MonoBehaviour
 
     void OnAppear(Property property)
     {
-        if (bInit)
+        if (bInit && property is User)
         {
-            bInit = true;
+            string rid = property.GetRid();
+            disappearQ.Remove(rid);
+            if (!appearQ.Contains(rid))
+                appearQ.Add(rid);
         }
     }
 
     void OnDisappear(Property property)
     {
+        string rid = property.GetRid();
+        appearQ.Remove(rid);
+        if (property is User && !disappearQ.Contains(rid))
+            disappearQ.Add(rid);
     }
 
     GameObject ShowModel( GameObject prefab, string rid, int classID )
