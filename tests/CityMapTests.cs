@@ -1,0 +1,48 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// A5, the city map: other characters and the room's NPCs that the server sends appear in the city
+// (UserLoader, NpcLoader), and a character goes when the server says so.
+public class CityMapTests : IDisposable
+{
+	// City does not put back the program's statics: GameInitCtr.init (a later run would log in with
+	// the earlier server list) and SceneM's loading flag (left set by a run that ended mid-load, it
+	// refuses every load). This test starts and ends with both clear.
+	public CityMapTests()
+	{
+		Dispose();
+	}
+
+	public void Dispose()
+	{
+		GameInitCtr.init = false;
+		typeof(SceneM).GetField("bLoading", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+	}
+
+	static string Appear(int type, string rid, string name, string extra)
+	{
+		return "([\"type\":" + type + ",\"rid\":\"" + rid + "\",\"room\":\"city/980\",\"pos\":\"20-20-0\",\"direction\":2,\"appearance\":([\"domain_address\":\"" + rid + "@gs\",\"name\":\"" + name + "\",\"type\":" + type + ",\"class_id\":104," + extra + "]),])";
+	}
+
+	[Fact]
+	public void CharactersAndNpcsAppearAndCharactersGo()
+	{
+		using (City city = City.Enter("Amy"))
+		{
+			city.Send("msg_appear", Appear(2, "u200001", "Bob", ""));
+			city.Send("msg_appear", Appear(2, "u200002", "Cid", ""));
+			city.Send("msg_appear", Appear(8, "n300001", "text_3", "\"rno\":90001,"));
+			City.RunUntil(() => GameObject.Find("/UserLoader/Cid/UserName(Clone)") != null && GameObject.Find("/模型/NPC按钮/NpcBtn_5") != null);
+			Assert.Equal("[91cd69]Bob[-]", City.Text("UserLoader/Bob/UserName(Clone)/label"));
+			Assert.NotNull(City.Find("NpcLoader/text_3/text_3(n300001)").GetComponent<NpcGO>());
+			Assert.Equal("竞技场", City.Find("模型/NPC按钮/NpcBtn_5/icon").GetComponent<UISprite>().spriteName);
+
+			city.Send("msg_disappear", "([\"rno\":980,\"rid\":\"u200001\",])");
+			City.RunUntil(() => GameObject.Find("/UserLoader/Bob") == null);
+			Assert.NotNull(GameObject.Find("/UserLoader/Cid"));
+			Assert.Empty(city.Errors);
+		}
+	}
+}
