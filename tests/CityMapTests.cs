@@ -1,26 +1,10 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // A5, the city map: other characters and the room's NPCs that the server sends appear in the city
 // (UserLoader, NpcLoader), and a character goes when the server says so.
-public class CityMapTests : IDisposable
+public class CityMapTests
 {
-	// City does not put back the program's statics: GameInitCtr.init (a later run would log in with
-	// the earlier server list) and SceneM's loading flag (left set by a run that ended mid-load, it
-	// refuses every load). This test starts and ends with both clear.
-	public CityMapTests()
-	{
-		Dispose();
-	}
-
-	public void Dispose()
-	{
-		GameInitCtr.init = false;
-		typeof(SceneM).GetField("bLoading", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-	}
-
 	static string Appear(int type, string rid, string name, string extra)
 	{
 		return "([\"type\":" + type + ",\"rid\":\"" + rid + "\",\"room\":\"city/980\",\"pos\":\"20-20-0\",\"direction\":2,\"appearance\":([\"domain_address\":\"" + rid + "@gs\",\"name\":\"" + name + "\",\"type\":" + type + ",\"class_id\":104," + extra + "]),])";
