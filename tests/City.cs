@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Logic;
 using UnityEngine;
@@ -10,8 +11,64 @@ using Xunit;
 // Test helper: the program as the start program runs it, against the server stand-in on free
 // loopback ports. Enter() goes from the Splash scene through the login and character creation into
 // the city, where each job's test starts; the server's log and the client's errors are kept.
+// A test that runs the program does so inside Isolated(), in a process of its own, as the program
+// runs once a process: the game's statics (managers, events, tables) begin afresh each time.
 internal sealed class City : IDisposable
 {
+	static bool child;
+
+	// Runs body in a new process of this test assembly (its Main below calls the same test method
+	// there, where body runs); fails with the child's output when the body fails there.
+	public static void Isolated(Action body, [CallerMemberName] string test = null)
+	{
+		if (child)
+		{
+			body();
+			return;
+		}
+		Type cls = body.Method.DeclaringType;
+		while (cls.DeclaringType != null && cls.Name.StartsWith("<"))
+			cls = cls.DeclaringType;
+		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+		foreach (string arg in new[] { typeof(City).Assembly.Location, "--isolated", cls.FullName, test })
+			start.ArgumentList.Add(arg);
+		using (Process p = Process.Start(start))
+		{
+			System.Threading.Tasks.Task<string> err = p.StandardError.ReadToEndAsync();
+			string output = p.StandardOutput.ReadToEnd();
+			Assert.True(p.WaitForExit(120000), test + ": no end in 120 s");
+			if (p.ExitCode != 0)
+			{
+				string log = err.Result;
+				throw new Xunit.Sdk.XunitException(test + " failed in its process:\n" + output + "\n" + log.Substring(Math.Max(0, log.Length - 8000)));
+			}
+		}
+	}
+
+	// The entry of the test assembly's own process (Isolated): runs one test method.
+	public static int Main(string[] args)
+	{
+		if (args.Length != 3 || args[0] != "--isolated")
+			return 2;
+		child = true;
+		Type cls = typeof(City).Assembly.GetType(args[1]);
+		object tests = Activator.CreateInstance(cls);
+		try
+		{
+			cls.GetMethod(args[2]).Invoke(tests, null);
+			return 0;
+		}
+		catch (System.Reflection.TargetInvocationException e)
+		{
+			Console.WriteLine(e.InnerException);
+			return 1;
+		}
+		finally
+		{
+			(tests as IDisposable)?.Dispose();
+		}
+	}
+
 	public readonly Server.StandIn Server;
 	public readonly Server.Settings Settings;
 	// Error and exception lines the client logged.
@@ -24,7 +81,6 @@ internal sealed class City : IDisposable
 	public City(string newChar = null)
 	{
 		Host.Reset();
-		ResetStatics();
 		Settings = global::Server.Program.Defaults();
 		Settings.HttpPort = 0;
 		Settings.AccountPort = 0;
@@ -121,15 +177,6 @@ internal sealed class City : IDisposable
 		}
 	}
 
-	// The program's statics that outlive Host.Reset: GameInitCtr.init (a later run would log in
-	// with the earlier server list) and SceneM's loading flag (left set by a run that ended
-	// mid-load, it refuses every load).
-	static void ResetStatics()
-	{
-		GameInitCtr.init = false;
-		typeof(SceneM).GetField("bLoading", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-	}
-
 	public void Dispose()
 	{
 		UnityEngine.Debug.Logged -= logged;
@@ -138,6 +185,5 @@ internal sealed class City : IDisposable
 		Server.Stop();
 		Directory.Delete(assets, true);
 		Host.Reset();
-		ResetStatics();
 	}
 }

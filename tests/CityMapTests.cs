@@ -13,20 +13,23 @@ public class CityMapTests
 	[Fact]
 	public void CharactersAndNpcsAppearAndCharactersGo()
 	{
-		using (City city = City.Enter("Amy"))
+		City.Isolated(() =>
 		{
-			city.Send("msg_appear", Appear(2, "u200001", "Bob", ""));
-			city.Send("msg_appear", Appear(2, "u200002", "Cid", ""));
-			city.Send("msg_appear", Appear(8, "n300001", "text_3", "\"rno\":90001,"));
-			City.RunUntil(() => GameObject.Find("/UserLoader/Cid/UserName(Clone)") != null && GameObject.Find("/模型/NPC按钮/NpcBtn_5") != null);
-			Assert.Equal("[91cd69]Bob[-]", City.Text("UserLoader/Bob/UserName(Clone)/label"));
-			Assert.NotNull(City.Find("NpcLoader/text_3/text_3(n300001)").GetComponent<NpcGO>());
-			Assert.Equal("竞技场", City.Find("模型/NPC按钮/NpcBtn_5/icon").GetComponent<UISprite>().spriteName);
+			using (City city = City.Enter("Amy"))
+			{
+				city.Send("msg_appear", Appear(2, "u200001", "Bob", ""));
+				city.Send("msg_appear", Appear(2, "u200002", "Cid", ""));
+				city.Send("msg_appear", Appear(8, "n300001", "text_3", "\"rno\":90001,"));
+				City.RunUntil(() => GameObject.Find("/UserLoader/Cid/UserName(Clone)") != null && GameObject.Find("/模型/NPC按钮/NpcBtn_5") != null);
+				Assert.Equal("[91cd69]Bob[-]", City.Text("UserLoader/Bob/UserName(Clone)/label"));
+				Assert.NotNull(City.Find("NpcLoader/text_3/text_3(n300001)").GetComponent<NpcGO>());
+				Assert.Equal("竞技场", City.Find("模型/NPC按钮/NpcBtn_5/icon").GetComponent<UISprite>().spriteName);
 
-			city.Send("msg_disappear", "([\"rno\":980,\"rid\":\"u200001\",])");
-			City.RunUntil(() => GameObject.Find("/UserLoader/Bob") == null);
-			Assert.NotNull(GameObject.Find("/UserLoader/Cid"));
-			Assert.Empty(city.Errors);
-		}
+				city.Send("msg_disappear", "([\"rno\":980,\"rid\":\"u200001\",])");
+				City.RunUntil(() => GameObject.Find("/UserLoader/Bob") == null);
+				Assert.NotNull(GameObject.Find("/UserLoader/Cid"));
+				Assert.Empty(city.Errors);
+			}
+		});
 	}
 }

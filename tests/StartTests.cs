@@ -84,30 +84,33 @@ public class StartTests : IDisposable
 	[Fact]
 	public void SplashToLoginCharacterCreationAndTheCityAgainstTheServerStandIn()
 	{
-		using (City city = new City())
+		City.Isolated(() =>
 		{
-			city.ToLogin();
-			Assert.True(GameInitCtr.init);
+			using (City city = new City())
+			{
+				city.ToLogin();
+				Assert.True(GameInitCtr.init);
 
-			UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), "tester");
-			City.Click("UIRoot/LoginUI/login/start/button");
-			City.RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
-			Assert.Equal("LOGIN_INPUT_PASSWORD_ERR", City.Text("UIRoot/Model/msgDialog(Clone)/content"));
+				UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), "tester");
+				City.Click("UIRoot/LoginUI/login/start/button");
+				City.RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
+				Assert.Equal("LOGIN_INPUT_PASSWORD_ERR", City.Text("UIRoot/Model/msgDialog(Clone)/content"));
 
-			UICamera.Type(City.Find("UIRoot/LoginUI/login/password"), "secret");
-			City.Click("UIRoot/LoginUI/login/start/button");
-			City.RunUntil(() => Application.loadedLevelName == "CharCreate");
+				UICamera.Type(City.Find("UIRoot/LoginUI/login/password"), "secret");
+				City.Click("UIRoot/LoginUI/login/start/button");
+				City.RunUntil(() => Application.loadedLevelName == "CharCreate");
 
-			UICamera.Type(City.Find("UIRoot/CharCreate/name"), "Hero");
-			City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
-			City.RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null);
-			Assert.Equal("Hero", Logic.ME.user.GetName());
-			City.RunUntil(() => City.Text("UIRoot/界面/Player/ani/level") == "[e4751b]1[-]");
-			// the player's own name plate, on the model the city keeps hidden
-			Transform plate = null;
-			City.RunUntil(() => (plate = GameObject.Find("UserLoader").transform.Find("Hero/UserName(Clone)/label")) != null);
-			Assert.EndsWith("[91cd69]Hero[-]", plate.GetComponent<UILabel>().text);
-			Assert.Empty(city.Errors);
-		}
+				UICamera.Type(City.Find("UIRoot/CharCreate/name"), "Hero");
+				City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null);
+				Assert.Equal("Hero", Logic.ME.user.GetName());
+				City.RunUntil(() => City.Text("UIRoot/界面/Player/ani/level") == "[e4751b]1[-]");
+				// the player's own name plate, on the model the city keeps hidden
+				Transform plate = null;
+				City.RunUntil(() => (plate = GameObject.Find("UserLoader").transform.Find("Hero/UserName(Clone)/label")) != null);
+				Assert.EndsWith("[91cd69]Hero[-]", plate.GetComponent<UILabel>().text);
+				Assert.Empty(city.Errors);
+			}
+		});
 	}
 }
