@@ -250,6 +250,12 @@ public class PhoneNpcButton : MonoBehaviour
         NewBie.RecordNewbieOp("NpcFunction", type.ToString());
 	}
 	
+	// NGUI sends the tap to the button itself.
+	void OnClick()
+	{
+		DoClick();
+	}
+
 	private static FullScreenUICtr.OpenFunc drf;
 	
 	/// <summary>
@@ -270,5 +276,6 @@ public class PhoneNpcButton : MonoBehaviour
         炼金坊
     }
 
+    [SerializeField]
     private NpcButtonType _type;
 }
