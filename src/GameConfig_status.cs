@@ -14,7 +14,7 @@ public class GameConfig_status : GameConfigBase
 	{
 		get
 		{
-			return "string alias, int status, int dimension";
+			return "string alias, int status, int dimension, int can_publish, int icon";
 		}
 	}
 
