@@ -22,7 +22,7 @@ public class TablesTests
 		Assert.Equal(5, GameConfig_instance.FindByName("text_3").Query<int>("request_level"));
 		Assert.Null(GameConfig_instance.FindByName("无"));
 		Assert.Equal(5, GameConfig_new_char.instance.Values.Count());
-		Assert.Equal(new[] { "StormPlain" }, GameConfig_instance.instance.GetMainLineBelongs());
+		Assert.Equal(new[] { "StormPlain", "AmazonCanyon" }, GameConfig_instance.instance.GetMainLineBelongs());
 	}
 
 	[Fact]

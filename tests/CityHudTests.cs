@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// Job A6, the city's main HUD: the MainMenu, the NPC buttons and RightMenu open their screens in the
+// layer the code reads; the MainMenu's gates and the Player bar follow the user.
+public class CityHudTests : IDisposable
+{
+	const string Menu = "新界面/主界面/Panel/";
+
+	// A city leaves start-up done (with its own server's list), SceneM in its last scene, maybe in a
+	// load cut off half-way, and MessageM's unshown lines: put back as at launch, for this city and
+	// the next one.
+	public CityHudTests()
+	{
+		Dispose();
+	}
+
+	public void Dispose()
+	{
+		GameInitCtr.init = false;
+		SceneM.currScene = "Splash";
+		typeof(SceneM).GetField("bLoading", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		MessageM.Clear();
+	}
+
+	[Fact]
+	public void EachKindOfButtonOpensItsScreen()
+	{
+		using (City city = City.Enter("Veteran", "new_char_veteran.txt"))
+		{
+			// the veteran's level and chapter meet the gates of daily and friend
+			Assert.NotNull(GameObject.Find("/" + Menu + "UpButtons/日常"));
+			Assert.NotNull(GameObject.Find("/" + Menu + "UpButtons/好友"));
+
+			string[] screens = { "ui_Vip", "ui_BankUI", "ui_Attribute" };
+			foreach (string s in screens)
+				File.WriteAllText(Path.Combine(Application.streamingAssetsPath, s + ".assetbundle"), "{ \"name\": \"" + s + "\", \"layer\": \"newUI\" }");
+			try
+			{
+				City.Click(Menu + "UpButtons/VIP");
+				City.RunUntil(() => GameObject.Find("/新界面/全屏界面挂载点/ui_Vip(Clone)") != null);
+				City.Click("新界面/ui_PhoneNpcButton(Clone)/银行");
+				City.RunUntil(() => GameObject.Find("/新界面/全屏界面挂载点/ui_BankUI(Clone)") != null);
+				City.Click("UIRoot/界面/RightMenu/attrib");
+				City.RunUntil(() => GameObject.Find("/新界面/全屏界面挂载点/ui_Attribute(Clone)") != null);
+				Assert.NotNull(GameObject.Find("界面（上层）/Anchor/Panel/ui_RightMenu(Clone)"));
+				Assert.NotNull(GameObject.Find("界面（上层）/Anchor/Panel/PlayerSelector"));
+			}
+			finally
+			{
+				// other tests load these paths afresh
+				foreach (string s in screens)
+					ResourceM.Remove(s);
+			}
+			Assert.Empty(city.Errors);
+		}
+	}
+
+	[Fact]
+	public void GatesAndPlayerBarFollowTheUser()
+	{
+		using (City city = City.Enter("Rookie"))
+		{
+			string rid = "\"" + ME.GetRid() + "\"";
+			city.Send("msg_task_log_update", "([\"task_full_name\":\"newbie\",\"owner\":" + rid + ",\"data\":([\"rid\":" + rid + ",\"state\":1400,]),])");
+			City.RunUntil(() => NewBie.Step == 1400);
+			City.Click("UIRoot/界面/Player/ani/right/narrow");
+			City.Click("UIRoot/界面/Player/ani/expand");
+			City.RunUntil(() => GameObject.Find("/" + Menu + "DownButtons/神迹") != null);
+			Assert.Null(GameObject.Find("/" + Menu + "DownButtons/声望"));
+			Assert.Null(GameObject.Find("/" + Menu + "DownButtons/天赋"));
+			Assert.Null(GameObject.Find("/" + Menu + "UpButtons/日常"));
+			Assert.Null(GameObject.Find("/" + Menu + "UpButtons/好友"));
+
+			city.Send("msg_object_updated", "([\"rid\":" + rid + ",\"dbase\":([\"level\":20,\"money\":555,]),])");
+			City.RunUntil(() => GameObject.Find("/" + Menu + "UpButtons/日常") != null);
+			Assert.Equal("[e4751b]20[-]", City.Text("UIRoot/界面/Player/ani/level"));
+			Assert.Equal("[b6ff83]555[-]", City.Text("UIRoot/界面/Player/ani/money"));
+
+			Assert.Empty(city.Errors);
+		}
+	}
+}
