@@ -106,6 +106,7 @@ public class UICamera : MonoBehaviour
 
 	static void Press(GameObject go)
 	{
+		Host.Press();
 		Touch(go);
 		currentTouch.pressed = go;
 		Notify(go, "OnPress", true);

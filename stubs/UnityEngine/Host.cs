@@ -21,6 +21,8 @@ namespace UnityEngine
 		static readonly List<PendingLoad> pendingLoads = new List<PendingLoad>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool inFrame;
+		static MonoBehaviour running;
+		static int pressFrame, pressedAfter;
 		static string resourcesPath;
 
 		// Layer names given out by LayerMask.NameToLayer.
@@ -80,6 +82,20 @@ namespace UnityEngine
 						r.Add(go);
 				return r.ToArray();
 			}
+		}
+
+		// A press of the left button (UICamera's click, drag or typing): Input.GetMouseButtonDown(0)
+		// holds in the next frame for the behaviours made before it (in the engine the press comes
+		// frames before the click, which may make new ones).
+		public static void Press()
+		{
+			pressFrame = Time.frameCount + 1;
+			pressedAfter = Object.nextId;
+		}
+
+		internal static bool SeesPress()
+		{
+			return Time.frameCount == pressFrame && running != null && running.GetInstanceID() <= pressedAfter;
 		}
 
 		public static void RegisterScene(string name, Action build)
@@ -475,7 +491,10 @@ namespace UnityEngine
 			MethodInfo mi = FindMethod(m.GetType(), name, 0);
 			if (mi == null)
 				return;
+			MonoBehaviour outer = running;
+			running = m;
 			object r = Call(m, mi, null);
+			running = outer;
 			if (mayBeCoroutine && r is IEnumerator && !m.destroyed)
 				StartCoroutine(m, (IEnumerator)r, null);
 		}

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Input of a desktop with no keys or buttons held and no touches
-// (the start program clicks through the NGUI stand-in's UICamera instead).
+// (the start program clicks through the NGUI stand-in's UICamera instead); a click is a press of
+// the left button (Host.Press).
 namespace UnityEngine
 {
 	public enum KeyCode
@@ -38,7 +39,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Host.SeesPress(); }
 		public static float GetAxis(string axisName) { return 0f; }
 	}
 }

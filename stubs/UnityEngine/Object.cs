@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
+		internal static int nextId;
 		readonly int instanceId = ++nextId;
 		internal bool destroyed;
 		string objectName = "";
