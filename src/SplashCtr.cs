@@ -20,7 +20,14 @@ public class SplashCtr : MonoBehaviour
 		{
 			SceneM.RegisterScene(scene, new LevelScene(scene));
 		}
-		Logic.ME.eventEnterRoom += delegate { FullLoadingUI.StartDownLoad(); };
+		// Once, however often Splash loads (a test's program starts again in the same process).
+		Logic.ME.eventEnterRoom -= OnEnterRoom;
+		Logic.ME.eventEnterRoom += OnEnterRoom;
+	}
+
+	private static void OnEnterRoom(Logic.LPC.LPCValue roomInfo, string pos, int direction)
+	{
+		FullLoadingUI.StartDownLoad();
 	}
 
 	private IEnumerator Start()

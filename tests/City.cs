@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Logic;
 using UnityEngine;
@@ -24,6 +25,13 @@ internal sealed class City : IDisposable
 	public City(string newChar = null)
 	{
 		Host.Reset();
+		// The program starts again in this process: start-up not done, no scene load under way or
+		// queued (Host.Reset dropped the one of the last test).
+		GameInitCtr.init = false;
+		BindingFlags statics = BindingFlags.NonPublic | BindingFlags.Static;
+		typeof(SceneM).GetField("bLoading", statics).SetValue(null, false);
+		object waitQ = typeof(SceneM).GetField("waitQ", statics).GetValue(null);
+		waitQ.GetType().GetMethod("Clear").Invoke(waitQ, null);
 		Settings = global::Server.Program.Defaults();
 		Settings.HttpPort = 0;
 		Settings.AccountPort = 0;
