@@ -19,8 +19,9 @@ namespace Logic
             menuStack.AsArray.Add(para);
             ME.dbase.Set("current_menu_list", menuStack);
 
-            // Parse runs last because it reads the two entries just set.
+            // Parse runs after them because it reads the two entries just set; ShowMenu shows what it parsed.
             MenuM.Parse();
+            MenuFactory.ShowMenu();
         }
     }
 }
