@@ -1,0 +1,88 @@
+using UnityEngine;
+using Xunit;
+
+// The city's server-driven dialogs (A7), message boxes and reward pop-ups (X3) and the notice
+// banner (G2), each opened by a line the server sends, as in the city of the start program.
+public class CityDialogsTests
+{
+	const string Dialog = "UIRoot/Model/dialog(Clone)";
+	const string BoolDialog = "UIRoot/Model/boolDialog(Clone)";
+
+	// A7: a menu opens the talk dialog with its items and a click sends the item; a confirm menu
+	// opens the yes/no dialog, whose cancel sends the second item; a sure_flag menu is answered yes
+	// at once; msg_menu_closed closes the dialog.
+	[Fact]
+	public void ServerMenusOpenTheirDialogsAndSendTheChoice()
+	{
+		using (City city = City.Enter("Dora"))
+		{
+			city.Send("msg_menu_opened", "([ \"content\": \"text_1\", \"items\": ({ ([ \"name\": \"text_2\", \"id\": 1, ]), ([ \"name\": \"text_3\", \"id\": 2, ]) }), ])");
+			City.RunUntil(() => GameObject.Find("dialog(Clone)/content/grid/item(Clone)") != null);
+			Assert.Equal("text_1", City.Text(Dialog + "/content/label"));
+			Assert.Equal("text_3", City.Text(Dialog + "/content/grid/item(Clone)#2"));
+			City.Click(Dialog + "/content/grid/item(Clone)#2");
+			city.Received("CMD_SELECT_MENU_ITEM ([\"para\":([\"name\":\"text_3\",\"id\":2,]),])");
+			Assert.Null(GameObject.Find("dialog(Clone)"));
+
+			city.Send("msg_request_sure_menu_opened", "([ \"content\": \"text_4\", \"tip\": \"\", \"extend\": \"confirm_and_cancel\", \"items\": ({ ([ \"id\": 3, ]), ([ \"id\": 4, ]) }), ])");
+			City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null && City.Text(BoolDialog + "/content") == "text_4");
+			City.Click(BoolDialog + "/cancelButton");
+			city.Received("CMD_SELECT_MENU_ITEM ([\"para\":([\"id\":4,]),])");
+
+			city.Send("msg_request_sure_menu_opened", "([ \"content\": \"text_5\", \"sure_flag\": 7, ])");
+			city.Received("CMD_USER_SURE_RESULT ([\"result\":1,\"event_id\":7,])");
+			city.Send("msg_menu_opened", "([ \"content\": \"text_6\", \"items\": ({ ([ \"id\": 5, ]), ([ \"id\": 6, ]) }), ])");
+			City.RunUntil(() => GameObject.Find("dialog(Clone)") != null);
+			city.Send("msg_menu_closed", "([ ])");
+			City.RunUntil(() => GameObject.Find("dialog(Clone)") == null);
+			Assert.Empty(city.Errors);
+		}
+	}
+
+	// X3: the server's message boxes show their text and a click closes the box; a reward result
+	// shows an item a reward with the rewards' names, and OK closes it.
+	[Fact]
+	public void ServerMessagesShowTheMessageBoxAndTheRewardPopUp()
+	{
+		using (City city = City.Enter("Dora"))
+		{
+			city.Send("msg_dialog_ok", "([ \"msg\": \"text_1\", ])");
+			City.RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
+			Assert.Equal("text_1", City.Text("UIRoot/Model/msgDialog(Clone)/content"));
+			city.Send("msg_dialog_ok_ex", "([ \"msg\": \"text_2\", ])");
+			City.RunUntil(() => City.Text("UIRoot/Model/msgDialog(Clone)/content") == "text_2");
+			City.Click("UIRoot/Model/msgDialog(Clone)/bg");
+			City.RunUntil(() => GameObject.Find("msgDialog(Clone)") == null);
+
+			city.Send("msg_normal_bonus_result", "([ \"result\": ({ ([ \"bonus_type\": \"money\", \"amount\": 100, ]), ([ \"bonus_type\": \"gem\", \"amount\": 5, ]) }), ])");
+			City.RunUntil(() => GameObject.Find("rewardDialog(Clone)/rewardDialogPanel") != null);
+			string panel = "UIRoot/Model/rewardDialog(Clone)/rewardDialogPanel";
+			Assert.Equal("[ffc75a]text_32 +100\n[ffc75a]text_33 +5\n", City.Text(panel + "/detail"));
+			City.Find(panel + "/item(Clone)#2");
+			City.Click(panel + "/confirm");
+			City.RunUntil(() => GameObject.Find("rewardDialog(Clone)") == null);
+			Assert.Empty(city.Errors);
+		}
+	}
+
+	// G2: a system notice of priority 1 scrolls across the banner under /新界面, which goes once
+	// the notice has passed; another priority does not open it.
+	[Fact]
+	public void PriorityOneNoticeScrollsTheBanner()
+	{
+		using (City city = City.Enter("Dora"))
+		{
+			city.Send("msg_admin_sys_affiche", "([ \"msg\": \"text_1\", \"priority\": 2, ])");
+			City.Wait(1);
+			Assert.Null(GameObject.Find("NoticeMsgUI(Clone)"));
+			city.Send("msg_admin_sys_affiche", "([ \"msg\": \"text_2\", \"priority\": 1, ])");
+			City.RunUntil(() => GameObject.Find("/新界面/NoticeMsgUI(Clone)") != null && City.Text("新界面/NoticeMsgUI(Clone)/cnt") == "text_2");
+			Transform cnt = GameObject.Find("/新界面/NoticeMsgUI(Clone)/cnt").transform;
+			float x = cnt.localPosition.x;
+			City.Wait(1);
+			Assert.True(cnt.localPosition.x < x);
+			City.RunUntil(() => GameObject.Find("NoticeMsgUI(Clone)") == null);
+			Assert.Empty(city.Errors);
+		}
+	}
+}
