@@ -14,7 +14,7 @@ public class GameConfig_ios_pet : GameConfigBase
 	{
 		get
 		{
-			return "int id, int class_id, string name, int color, string lineage, string init_skills, int str, int int, int dex, int vit, string short_desc, string special_desc, string moor_activate_cost, string cond_desc, string appear_action, int recommend";
+			return "int id, int class_id, string name, int color, string lineage, string init_skills, int str, int int, int dex, int vit, string short_desc, string special_desc, string moor_activate_cost, string cond_desc, string appear_action, int recommend, int list_id, int is_upgrade_pet";
 		}
 	}
 

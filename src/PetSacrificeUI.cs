@@ -190,7 +190,8 @@ public class PetSacrificeUI : PetStore
             ME.user.dbase.RemoveTriggerField(this.gameObject.GetInstanceID() + "daily_upgrade_pet");
 
             base.ClearOnDestroy();
-            singleton = null;
+            if (singleton == this)
+                singleton = null;
         }
         DataClear();
     }

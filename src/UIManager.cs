@@ -10,7 +10,7 @@ public class UIManager
     /// </summary>
     public static void InitPetStore()
     {
-        FullScreenUICtr.Open("prefabs/petStore/petStore", (prefab) =>
+        FullScreenUICtr.Open("prefabs/PetStore/PetStore", (prefab) =>
         {
             GameObjectLoader.Instantiate(prefab, Camera.main.transform);
         });

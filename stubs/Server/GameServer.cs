@@ -53,6 +53,15 @@ namespace Server
 					LoadChar(c, Text(args, "char_rid"));
 				}
 				break;
+			case "CMD_EMBATTLE":
+			case "CMD_FORMATION_EXCHANGE":
+				Formation(c, cmd, args);
+				break;
+			case "CMD_FETCH_PET_DATA":
+			case "CMD_ACTIVATE_MOOR_PET":
+			case "CMD_RECRUIT_PET":
+				Recruit(c, cmd, args);
+				break;
 			default:
 				Other(c, "gs", cmd, args);
 				break;
@@ -100,7 +109,9 @@ namespace Server
 				Log("gs: the new character file is no LPC mapping: {0}", settings.NewChar);
 				return;
 			}
-			characters.Add(new Character { account = c.Account, rid = rid, name = name, dbase = dbase });
+			Character made = new Character { account = c.Account, rid = rid, name = name, dbase = dbase };
+			TakeProperties(made);
+			characters.Add(made);
 			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
 		}
 
@@ -116,6 +127,7 @@ namespace Server
 			LPCValue dbase = ch.dbase;
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
+			SendProperties(c, ch);
 			LPCValue room = Operation.PackArgs("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
 				"objects", LPCValueFactory.CreateArray(), "description", "");
 			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", room));

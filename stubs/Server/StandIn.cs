@@ -39,6 +39,8 @@ namespace Server
 			public string rid;
 			public string name;
 			public LPCValue dbase;
+			public LPCValue properties;
+			public LPCValue recruits;
 		}
 
 		private Settings settings;
@@ -273,13 +275,19 @@ namespace Server
 			return v != null && v.IsString ? v.AsString : "";
 		}
 
-		// Commands without code here: the rules file, else only the log line.
+		// Commands without code here: the rules file, else only the log line. $me in a rule is the
+		// rid of the character the client entered with.
 		private void Other(Connection c, string side, string cmd, LPCValue args)
 		{
 			if (!rules.Has(cmd))
 			{
 				Log("{0}: no rule for {1}", side, cmd);
 				return;
+			}
+			Character ch;
+			if (playing.TryGetValue(c, out ch) && args.IsMapping)
+			{
+				args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
 			}
 			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
 			{

@@ -1,0 +1,35 @@
+//----------------------------------------------------------
+// Description: 物件载入
+// Property: 格式： {
+//						property_info: ({ 物件 }),  each with rid (or domain_address), type,
+//						                            class_id and its pos in the user's baggage
+//					}
+//-----------------------------------------------------------
+using Logic.LPC;
+
+namespace Logic
+{
+	// The properties loaded into the user's baggage (its items and pets): a known object takes the
+	// new data, a new one is made and loaded at its pos, as MsgAppear does for what a character
+	// carries.
+	public class MsgPropertyLoaded : MsgHandler
+	{
+		public string GetName() { return "msg_property_loaded"; }
+
+		public void Go(LPCValue para)
+		{
+			foreach (LPCValue item in para.AsMapping["property_info"].AsArray.Values)
+			{
+				LPCMapping info = item.AsMapping;
+				string rid = info.ContainsKey("rid") ? info["rid"].AsString : DomainAddress.GetRidByDomain(info["domain_address"].AsString);
+				Property ob = Rid.FindObjectByRid(rid);
+				if (ob != null)
+				{
+					ob.dbase.Aborb(info);
+					continue;
+				}
+				ME.user.LoadProperty(PropertyM.CreateProperty(rid, info), info["pos"].AsString);
+			}
+		}
+	}
+}

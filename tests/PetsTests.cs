@@ -1,0 +1,197 @@
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// The pets (Q1-Q4), run from the city with the character of stubs/Server/new_char_pets.txt: two
+// pets (pet1 in the formation), the tavern's pets 6101 and 6102, the locked hero 6103 and an extra
+// skill book.
+public class PetsTests
+{
+	const string Full = "新界面/全屏界面挂载点/";
+	const string Store = Full + "ui_PetStore(Clone)/";
+	const string Message = "UIRoot/Model/msgDialog(Clone)/content";
+	const string Confirm = "UIRoot/Model/boolDialog(Clone)/confirmButton";
+
+	static City Enter()
+	{
+		return City.Enter("Petra", "new_char_pets.txt");
+	}
+
+	// Yes to the yes/no dialog that a click opened, once it has started.
+	static void Yes()
+	{
+		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
+		City.Wait(0.2f);
+		City.Click(Confirm);
+		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") == null);
+	}
+
+	// Frames until the label at path (a start-program path) is there and shows text.
+	static void Shows(string path, string text)
+	{
+		City.RunUntil(() =>
+		{
+			try
+			{
+				return City.Text(path) == text;
+			}
+			catch (System.ArgumentException)
+			{
+				return false;
+			}
+		});
+	}
+
+	// Q1: RightMenu's formation button opens the pet store; a pet out of the full formation fights
+	// in place of pet1, and the fighter dragged onto an empty pet slot rests there (CmdEmbattle 0
+	// and CmdSwitchProperty); the fighting slots and the PlayerSelector follow the formation.
+	[Fact]
+	public void PetStoreChangesTheFormation()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				City.Click("UIRoot/界面/RightMenu/zhanZhen");
+				Shows(Store + "Grid/0(Clone)#1/name", "[46bfb8]text_2602");
+				Assert.Equal("[d9d9d9]text_2601", City.Text(Store + "Fighters/2/name"));
+				City.Click(Store + "Grid/0(Clone)#1");
+				City.Click(Store + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_FORMATION_EXCHANGE ([\"src_rid\":\"pet2\",\"dst_rid\":\"pet1\",])");
+				Shows(Store + "Fighters/2/name", "[46bfb8]text_2602");
+				Assert.Equal("pet2", PlayerSelector.singleton.playerIcons[1].rid);
+
+				UICamera.Drag(City.Find(Store + "Fighters/2"), new Vector2(50, 0), City.Find(Store + "Grid/0(Clone)#2"));
+				city.Received("CMD_EMBATTLE ([\"target_rid\":\"pet2\",\"pos\":0,])");
+				city.Received("CMD_SWITCH_PROPERTY ([\"property_address\":\"pet2@gs\",\"to_pos\":\"2-0-2\",])");
+				Shows(Store + "Fighters/2/name", "");
+				Shows(Store + "Grid/0(Clone)#2/name", "[46bfb8]text_2602");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// Q2: MainMenu's 招募 opens the tavern with its pets; recruiting one marks it and the pet joins
+	// the baggage. The wilderness hero (RecruitedHeroUI.Show, as its site's button calls it) is
+	// unlocked, and recruiting it without the soul points it costs gives the code's message.
+	[Fact]
+	public void TavernRecruitsAndTheHeroIsSubdued()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				string tavern = Full + "ui_PetRecruitUI(Clone)/";
+				City.Click("新界面/主界面/Panel/grid/招募");
+				Shows(tavern + "Slots/1/price", "[d9d9d9]40");
+				Assert.Equal("[d9d9d9]text_2601", City.Text(tavern + "Slots/0/name"));
+				City.Click(tavern + "Slots/1");
+				City.Click(tavern + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_RECRUIT_PET ([\"id\":6102,])");
+				City.RunUntil(() => ME.user.baggage.GetCarryByPos("2-0-2") != null && GameObject.Find("ui_PetRecruitUI(Clone)/Slots/1/recruited") != null);
+				City.Click(tavern + "InfoPanel(Clone)/Buttons/Button0");
+				City.RunUntil(() => GameObject.Find("ui_PetRecruitUI(Clone)") == null);
+
+				RecruitedHeroUI.Show(6103, true);
+				string hero = Full + "HeroRecruitUI/InfoPanel(Clone)/";
+				Shows(hero + "Text/Label", "text_2617");
+				City.Click(hero + "Buttons/Button1");
+				Yes();
+				city.Received("CMD_ACTIVATE_MOOR_PET ([\"pet_id\":6103,])");
+				Shows(hero + "Text/Label", "text_2615");
+				City.Click(hero + "Buttons/Button1");
+				Yes();
+				Shows(Message, "RecruitedHeroUI_16 RecruitedHeroUI_12");
+				Assert.DoesNotContain("CMD_RECRUIT_PET ([\"id\":6103", city.ServerLog);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// Q3: evocation's sacrifice button opens pet training; growth (loaded as the demon city's sublime
+	// loads it) sublimes a pet; evaluation (opened as the skill panel's pet icon opens it) raises a
+	// pet's rank and visits the oracle once a day; the extra skills (PetExSkillUI.Show, as the
+	// baggage calls it) put the book's skill in place of one of the pet's.
+	[Fact]
+	public void PetsAreTrainedEvaluatedGrownAndGivenSkills()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				City.Click("新界面/主界面/Panel/grid/聚魂");
+				City.RunUntil(() => GameObject.Find("ui_EvocationUI(Clone)/new/InfoPanel(Clone)") != null);
+				City.Click(Full + "ui_EvocationUI(Clone)/new/Grid/0");
+				City.Click(Full + "ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
+				Shows(Full + "ui_PetSacrificeUI(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
+
+				city.Send("msg_task_log_update", "([ \"task_full_name\": \"devil\", \"owner\": \"" + ME.GetRid() + "\", \"data\": ([ \"rid\": \"devil\", \"step\": 2, ]), ])");
+				ResourceCtr.DownLoad("prefabs/PetStore/PetGrowth", prefab => GameObjectLoader.InstantiateLayer(prefab as GameObject, GameObject.Find("新界面").transform));
+				Shows("新界面/ui_PetGrowth(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
+				City.Click("新界面/ui_PetGrowth(Clone)/Grid/0(Clone)#1");
+				City.Click("新界面/ui_PetGrowth(Clone)/growth");
+				city.Received("CMD_PET_SUBLIME ([\"pet_rid\":\"pet2\",])");
+				Shows("新界面/ui_PetGrowth(Clone)/label3", "[ffc75a]PetGrowth_6 8");
+				City.Click("新界面/ui_PetGrowth(Clone)/InfoPanel(Clone)/Buttons/Button0");
+				City.RunUntil(() => GameObject.Find("ui_PetGrowth(Clone)") == null);
+
+				string eval = Full + "ui_PetEvaluation(Clone)/";
+				PetSkillPanel.OpenPanel("prefabs/PetStore/PetEvaluation");
+				Shows(eval + "Grid/0/name", "[d9d9d9]text_2601");
+				City.Click(eval + "Grid/0");
+				City.Click(eval + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_PET_EVALUATE ([\"pet_rid\":\"pet1\",])");
+				Shows(eval + "name", "text_2601（★☆）");
+				City.Click(eval + "see/bg");
+				city.Received("CMD_VISIT_ORACLE");
+				City.RunUntil(() => ME.user.Query<int>("visit_time") == 1);
+				City.Click(eval + "see/bg");
+				Shows(Message, "PetEvaluation_4");
+
+				PetExSkillUI.Show(Rid.FindObjectByRid("pet2"), Rid.FindObjectByRid("book1"));
+				Shows("新界面/ui_PetExSkill(Clone)/2/Name", "[46bfb8]text_2619");
+				Assert.Equal("[ffc75a]text_2620", City.Text("新界面/ui_PetExSkill(Clone)/0/Name"));
+				City.Click("新界面/ui_PetExSkill(Clone)/replace2");
+				Yes();
+				city.Received("CMD_ADD_PET_EX_SKILL ([\"pet_rid\":\"pet2\",\"item_rid\":\"book1\",\"second_ex_skill_id\":3,])");
+				City.RunUntil(() => Rid.FindObjectByRid("book1") == null);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// Q4: MainMenu's 聚魂 asks for the evocation info and opens evocation; a summons of white souls
+	// shows the souls won, a batch of ten without the money gives the code's message, and the soul
+	// exchange sends its command.
+	[Fact]
+	public void EvocationSummonsAndExchangesSouls()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				string evo = Full + "ui_EvocationUI(Clone)/new/";
+				City.Click("新界面/主界面/Panel/grid/聚魂");
+				city.Received("CMD_REQUEST_EVOCATION_INFO");
+				Shows(evo + "gather/sp", "[d9d9d9]50");
+				City.Click(evo + "gather/white");
+				City.RunUntil(() => GameObject.Find("ui_OptionDialog(Clone)") != null);
+				City.Click("UIRoot/Model/ui_OptionDialog(Clone)/btn1");
+				city.Received("CMD_DO_EVOCATION_NEW ([\"attrib\":\"sp\",\"fast_mode\":0,])");
+				Shows("UIRoot/Model/AnimationRewardDialog(Clone)/grid/item(Clone)#2/Label", "AnimationRewardDialog_6 [46bfb8] text_2606 2");
+				Assert.Equal("AnimationRewardDialog_6 [d9d9d9] text_2605 10", City.Text("UIRoot/Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label"));
+				City.Click("UIRoot/Model/AnimationRewardDialog(Clone)/close");
+
+				City.Click(evo + "gather/white");
+				City.RunUntil(() => GameObject.Find("ui_OptionDialog(Clone)") != null);
+				City.Click("UIRoot/Model/ui_OptionDialog(Clone)/btn2");
+				Shows(Message, "Evocation_New_M");
+
+				City.Click(evo + "InfoPanel(Clone)/Buttons/Button1");
+				City.Click(evo + "convert/w2b1");
+				city.Received("CMD_SP_EXCHANGE ([\"attrib\":\"sp\",\"times\":1,])");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
