@@ -110,9 +110,12 @@ internal sealed class City : IDisposable
 	}
 
 	// From the start to the city's HUD with a new character (the program's own login and creation).
-	public static City Enter(string name = "Hero", string newChar = null)
+	// assets: writes files into the program's StreamingAssets folder (a copy) before the start.
+	public static City Enter(string name = "Hero", string newChar = null, Action<string> assets = null)
 	{
 		City city = new City(newChar);
+		if (assets != null)
+			assets(Application.streamingAssetsPath);
 		city.ToLogin();
 		UICamera.Type(Find("UIRoot/LoginUI/login/account"), name.ToLower());
 		UICamera.Type(Find("UIRoot/LoginUI/login/password"), "secret");

@@ -5,8 +5,8 @@ using Xunit;
 // banner (G2), each opened by a line the server sends, as in the city of the start program.
 public class CityDialogsTests
 {
-	const string Dialog = "UIRoot/Model/dialog(Clone)";
-	const string BoolDialog = "UIRoot/Model/boolDialog(Clone)";
+	const string Dialog = "Model/dialog(Clone)";
+	const string BoolDialog = "Model/boolDialog(Clone)";
 
 	// A7: a menu opens the talk dialog with its items and a click sends the item; a confirm menu
 	// opens the yes/no dialog, whose cancel sends the second item; a sure_flag menu is answered yes
@@ -53,15 +53,15 @@ public class CityDialogsTests
 			{
 				city.Send("msg_dialog_ok", "([ \"msg\": \"text_1\", ])");
 				City.RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
-				Assert.Equal("text_1", City.Text("UIRoot/Model/msgDialog(Clone)/content"));
+				Assert.Equal("text_1", City.Text("Model/msgDialog(Clone)/content"));
 				city.Send("msg_dialog_ok_ex", "([ \"msg\": \"text_2\", ])");
-				City.RunUntil(() => City.Text("UIRoot/Model/msgDialog(Clone)/content") == "text_2");
-				City.Click("UIRoot/Model/msgDialog(Clone)/bg");
+				City.RunUntil(() => City.Text("Model/msgDialog(Clone)/content") == "text_2");
+				City.Click("Model/msgDialog(Clone)/bg");
 				City.RunUntil(() => GameObject.Find("msgDialog(Clone)") == null);
 
 				city.Send("msg_normal_bonus_result", "([ \"result\": ({ ([ \"bonus_type\": \"money\", \"amount\": 100, ]), ([ \"bonus_type\": \"gem\", \"amount\": 5, ]) }), ])");
 				City.RunUntil(() => GameObject.Find("rewardDialog(Clone)/rewardDialogPanel") != null);
-				string panel = "UIRoot/Model/rewardDialog(Clone)/rewardDialogPanel";
+				string panel = "Model/rewardDialog(Clone)/rewardDialogPanel";
 				Assert.Equal("[ffc75a]text_32 +100\n[ffc75a]text_33 +5\n", City.Text(panel + "/detail"));
 				City.Find(panel + "/item(Clone)#2");
 				City.Click(panel + "/confirm");
@@ -90,6 +90,26 @@ public class CityDialogsTests
 				City.Wait(1);
 				Assert.True(cnt.localPosition.x < x);
 				City.RunUntil(() => GameObject.Find("NoticeMsgUI(Clone)") == null);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// G2: with a local announcement (StreamingAssets/Announcement.txt), the pop-up opens after the
+	// login under the root Model with an item an element, and its button closes it.
+	[Fact]
+	public void LocalAnnouncementShowsAfterLoginAndCloses()
+	{
+		City.Isolated(() =>
+		{
+			string xml = "<Announcement><Item Type=\"Title\" Height=\"0\"><Label>text_1</Label></Item><Item Type=\"Content\" Height=\"40\"><Label>text_2</Label></Item></Announcement>";
+			using (City city = City.Enter("Dora", null, dir => System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Announcement.txt"), xml)))
+			{
+				City.RunUntil(() => GameObject.Find("/Model/Announcement(Clone)/panel/labels/Content(Clone)") != null);
+				Assert.Equal("text_1", City.Text("Model/Announcement(Clone)/panel/labels/Title(Clone)"));
+				Assert.Equal("text_2", City.Text("Model/Announcement(Clone)/panel/labels/Content(Clone)"));
+				City.Click("Model/Announcement(Clone)/panel/button");
+				City.RunUntil(() => GameObject.Find("/Model/Announcement(Clone)") == null);
 				Assert.Empty(city.Errors);
 			}
 		});
