@@ -1,7 +1,8 @@
 // Stand-in for the game's servers (account server, game server, server-list web host): the game
 // server's login. CMD_LOGIN takes the key the account server gave; the character list, creating a
-// character (names are unique) and loading one into the city (rno 980) follow. Characters are kept
-// in memory while the program runs.
+// character (names are unique) and loading one into the city (rno 980) follow; CMD_RELOGIN gives the
+// character list again, CMD_LOGOUT ends the session (msg_quiting, then the connection closes).
+// Characters are kept in memory while the program runs.
 using System;
 using System.Collections.Generic;
 using Logic;
@@ -36,6 +37,7 @@ namespace Server
 				break;
 			case "CMD_SELECT_LOGIN_THREAD":
 			case "CMD_SHOW_CHAR_LIST":
+			case "CMD_RELOGIN":
 				if (c.Account != null)
 				{
 					Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
@@ -52,6 +54,10 @@ namespace Server
 				{
 					LoadChar(c, Text(args, "char_rid"));
 				}
+				break;
+			case "CMD_LOGOUT":
+				Send(c, "gs", "msg_quiting", Operation.PackArgs());
+				c.Close();
 				break;
 			default:
 				Other(c, "gs", cmd, args);

@@ -57,9 +57,9 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The default settings: ports 8003/8001/8002, the rules and new-character files beside the
-		/// program, the message-name files of src/Resources/etc found upward from the current
-		/// folder or the program's.
+		/// The default settings: ports 8003/8001/8002, the rules, new-character and packs files beside
+		/// the program, the message-name files of src/Resources/etc and the bundle files of
+		/// src/StreamingAssets found upward from the current folder or the program's.
 		/// </summary>
 		public static Settings Defaults()
 		{
@@ -67,6 +67,8 @@ namespace Server
 			s.Rules = Path.Combine(AppContext.BaseDirectory, "rules.txt");
 			s.NewChar = Path.Combine(AppContext.BaseDirectory, "new_char.txt");
 			s.Messages = FindUp(Directory.GetCurrentDirectory(), "src/Resources/etc/game") ?? FindUp(AppContext.BaseDirectory, "src/Resources/etc/game") ?? "etc";
+			s.Packs = Path.Combine(AppContext.BaseDirectory, "packs.txt");
+			s.Bundles = FindUp(Directory.GetCurrentDirectory(), "src/StreamingAssets") ?? FindUp(AppContext.BaseDirectory, "src/StreamingAssets") ?? "StreamingAssets";
 			return s;
 		}
 

@@ -1,7 +1,7 @@
 // Stand-in for the game's servers (account server, game server, server-list web host): one program
-// on 127.0.0.1. The web host serves the server list (the INI text ServerListM.Set reads) with one
-// entry pointing at the account server; the account server authenticates and hands the client over
-// to the game server; the game server logs it in, keeps its characters in memory and puts the
+// on 127.0.0.1. The web host serves the server list (the INI text ServerListM.Set reads) with two
+// entries, each pointing at an account server of its own; the account server authenticates and
+// hands the client over to the game server; the game server logs it in, keeps its characters in memory and puts the
 // chosen one into the city. Every command received is logged with its payload; commands without
 // code here are answered from the rules file. It computes no game rules.
 using System;
@@ -27,8 +27,13 @@ namespace Server
 		public string Rules;
 		// The LPC text of a new character's dbase ($name, $rid, $style, $gender, $model, $domain_address).
 		public string NewChar;
-		// The name of the one server-list entry (the client's "dist").
+		// The names of the two server-list entries (the client's "dist"); the second one's account
+		// server listens on a free port.
 		public string Dist = "Local 1";
+		public string Dist2 = "Local 2";
+		// The packs file (see Web.cs) and the folder of the bundle files the packs hold.
+		public string Packs;
+		public string Bundles;
 	}
 
 	public partial class StandIn
@@ -46,12 +51,14 @@ namespace Server
 		private MessageNames names;
 		private Rules rules;
 		private string newChar;
-		private TcpListener http, account, game;
+		private TcpListener http, account, account2, game;
 		private List<Connection> gameClients = new List<Connection>();
 		private List<Connection> accountClients = new List<Connection>();
 		private object state = new object();
 		// Account -> (auth_key, seed) given by the account server for the game server login.
 		private Dictionary<string, int[]> keys = new Dictionary<string, int[]>();
+		// Accounts registered at the web host: name -> md5 of the password.
+		private Dictionary<string, string> registered = new Dictionary<string, string>();
 		private List<Character> characters = new List<Character>();
 		private int nextRid = 100001;
 		private Random random = new Random();
@@ -79,20 +86,25 @@ namespace Server
 			IPAddress ip = IPAddress.Parse(settings.Host);
 			http = new TcpListener(ip, settings.HttpPort);
 			account = new TcpListener(ip, settings.AccountPort);
+			account2 = new TcpListener(ip, 0);
 			game = new TcpListener(ip, settings.GamePort);
 			http.Start();
 			account.Start();
+			account2.Start();
 			game.Start();
 			Accept(http, ServeHttp);
-			Accept(account, delegate(TcpClient c) { Serve(c, "aaa", accountClients, Account); });
+			Accept(account, delegate(TcpClient c) { Serve(c, "aaa", accountClients, delegate(Connection conn, string cmd, LPCValue args) { Account(conn, cmd, args, settings.Dist); }); });
+			Accept(account2, delegate(TcpClient c) { Serve(c, "aaa2", accountClients, delegate(Connection conn, string cmd, LPCValue args) { Account(conn, cmd, args, settings.Dist2); }); });
 			Accept(game, delegate(TcpClient c) { Serve(c, "gs", gameClients, Game); });
-			Log("server list http://{0}:{1}/serverlist, account server {0}:{2}, game server {0}:{3}", settings.Host, HttpPort, AccountPort, GamePort);
+			Log("server list http://{0}:{1}/serverlist, account servers {0}:{2} and {0}:{4}, game server {0}:{3}", settings.Host, HttpPort, AccountPort, GamePort,
+				((IPEndPoint)account2.LocalEndpoint).Port);
 		}
 
 		public void Stop()
 		{
 			http.Stop();
 			account.Stop();
+			account2.Stop();
 			game.Stop();
 			lock (state)
 			{
@@ -108,12 +120,13 @@ namespace Server
 		}
 
 		/// <summary>
-		/// The server list: one entry, the account server of this program.
+		/// The server list: two entries, each with an account server of this program.
 		/// </summary>
 		public string ServerList()
 		{
-			return string.Format("[{0}]\nGroupName=Local\nStatus=1\nOrder=1\nNewServer=1\nRecommended=1\nAAAIp={1}\nAAAPort={2}\n",
-				settings.Dist, settings.Host, AccountPort);
+			string entry = "[{0}]\nGroupName=Local\nStatus=1\nOrder={3}\nNewServer={4}\nRecommended={4}\nAAAIp={1}\nAAAPort={2}\n";
+			return string.Format(entry, settings.Dist, settings.Host, AccountPort, 1, 1)
+				+ string.Format(entry, settings.Dist2, settings.Host, ((IPEndPoint)account2.LocalEndpoint).Port, 2, 0);
 		}
 
 		/// <summary>
@@ -177,7 +190,7 @@ namespace Server
 			t.Start();
 		}
 
-		// Web host: answers every GET with the server list.
+		// Web host: the server list, the account registration and the bundle packs (Web.cs).
 		private void ServeHttp(TcpClient c)
 		{
 			using (c)
@@ -192,9 +205,14 @@ namespace Server
 					}
 					Log("http <- {0}", request);
 					string[] parts = request.Split(' ');
-					string path = parts.Length > 1 ? parts[1].Split('?')[0] : "";
-					bool found = path == "/serverlist";
-					byte[] body = Encoding.UTF8.GetBytes(found ? ServerList() : "not found\n");
+					string[] url = (parts.Length > 1 ? parts[1] : "").Split('?');
+					byte[] body;
+					lock (state)
+					{
+						body = Web(url[0], url.Length > 1 ? url[1] : "");
+					}
+					bool found = body != null;
+					body = body ?? Encoding.UTF8.GetBytes("not found\n");
 					string head = string.Format("HTTP/1.0 {0}\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n",
 						found ? "200 OK" : "404 Not Found", body.Length);
 					byte[] h = Encoding.ASCII.GetBytes(head);
@@ -287,8 +305,8 @@ namespace Server
 			}
 		}
 
-		// Account server.
-		private void Account(Connection c, string cmd, LPCValue args)
+		// Account server of the server-list entry dist.
+		private void Account(Connection c, string cmd, LPCValue args, string dist)
 		{
 			switch (cmd)
 			{
@@ -299,9 +317,9 @@ namespace Server
 				{
 					string name = Text(args, "account");
 					string password = Text(args, "password");
-					if (name.Length == 0 || password.Length == 0)
+					if (name.Length == 0 || password.Length == 0 || (registered.ContainsKey(name) && registered[name] != WebUrlM.md5(password)))
 					{
-						Send(c, "aaa", "msg_auth_account_result", Operation.PackArgs("account_result", 0, "msg", "account and password are required"));
+						Send(c, "aaa", "msg_auth_account_result", Operation.PackArgs("account_result", 0, "msg", name.Length == 0 || password.Length == 0 ? "account and password are required" : "wrong password"));
 						break;
 					}
 					int[] key = new int[] { random.Next(1, int.MaxValue), random.Next(1, int.MaxValue) };
@@ -309,7 +327,7 @@ namespace Server
 					c.Account = name;
 					Send(c, "aaa", "msg_vellano_account_info", Operation.PackArgs("uid", name));
 					Send(c, "aaa", "msg_auth_account_result", Operation.PackArgs("account_result", 1, "auth_key", key[0], "seed", key[1],
-						"gs_ip", settings.Host, "gs_port", GamePort, "dist", settings.Dist, "server", settings.Dist));
+						"gs_ip", settings.Host, "gs_port", GamePort, "dist", dist, "server", dist));
 				}
 				break;
 			case "CMD_L_GET_SERVER_LIST":
@@ -322,10 +340,10 @@ namespace Server
 						break;
 					}
 					LPCValue list = LPCValueFactory.CreateArray();
-					list.AsArray.Add(Operation.PackArgs("dist", settings.Dist, "server", settings.Dist, "ip", settings.Host, "port", GamePort));
+					list.AsArray.Add(Operation.PackArgs("dist", dist, "server", dist, "ip", settings.Host, "port", GamePort));
 					Send(c, "aaa", "msg_l_server_list", Operation.PackArgs("server_list", list));
 					Send(c, "aaa", "msg_switch_server", Operation.PackArgs("gs_ip", settings.Host, "gs_port", GamePort, "auth_key", keys[name][0],
-						"seed", keys[name][1], "dist", settings.Dist, "server", settings.Dist));
+						"seed", keys[name][1], "dist", dist, "server", dist));
 				}
 				break;
 			default:
