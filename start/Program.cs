@@ -1,5 +1,6 @@
 // The start: stands in for the Unity player. It points the engine stand-in at src/Resources and
-// src/StreamingAssets, registers a builder for each scene the code loads, loads Splash, runs the
+// src/StreamingAssets (and the web host the code names for registering at the server list's host),
+// registers a builder for each scene the code loads, loads Splash, runs the
 // frame loop at a steady rate and stands in for the screen and the touch: it answers the lines
 // tree, click PATH, type PATH TEXT, wait SECONDS and quit read on standard input (README, "Start").
 using System;
@@ -26,6 +27,8 @@ namespace Start
 			}
 			Host.ResourcesPath = Path.Combine(src, "Resources");
 			Application.streamingAssetsPath = Path.Combine(src, "StreamingAssets");
+			// The host RegisterUI registers at is the server stand-in's web host, that of the server list.
+			Host.WebHosts["accounts.example"] = new Uri(Logic.GameSetting.ServerlistFilePath).Authority;
 			Scenes.Register();
 			Application.LoadLevel("Splash");
 

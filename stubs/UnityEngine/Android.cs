@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: AndroidJavaObject and AndroidJavaClass. On a desktop player there
-// is no Java: calls do nothing and reads give the type's default.
+// is no Java: calls do nothing and reads give the type's default (an object read, a Java object of
+// the same kind).
 using System;
 
 namespace UnityEngine
@@ -30,6 +31,9 @@ namespace UnityEngine
 
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
+			// An object (UnityPlayer.currentActivity) is a Java object whose calls do nothing too.
+			if (typeof(FieldType) == typeof(AndroidJavaObject))
+				return (FieldType)(object)new AndroidJavaObject(fieldName);
 			return default(FieldType);
 		}
 

@@ -26,6 +26,10 @@ namespace UnityEngine
 		// Layer names given out by LayerMask.NameToLayer.
 		public static readonly Dictionary<int, string> LayerNames = new Dictionary<int, string>();
 
+		// Host names the code names in its web addresses (accounts.example) -> the address on this
+		// machine (127.0.0.1:8003) that WWW asks in their place; any other such host stays unreachable.
+		public static readonly Dictionary<string, string> WebHosts = new Dictionary<string, string>();
+
 		// Set by Application.Quit; the start program ends when it sees it.
 		public static bool QuitRequested { get; set; }
 
@@ -154,6 +158,7 @@ namespace UnityEngine
 			scenes.Clear();
 			sceneOrder.Clear();
 			LayerNames.Clear();
+			WebHosts.Clear();
 			QuitRequested = false;
 			inFrame = false;
 			Time.ResetClock();

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: WWW and WWWForm. http(s) URLs on this machine (127.0.0.1,
-// localhost) are fetched for real with HttpClient, file URLs are read from disk; any other host
-// fails at once with an error, as on a device without network: nothing leaves this machine.
+// localhost, or a host that Host.WebHosts points at this machine) are fetched for real with
+// HttpClient, file URLs are read from disk; any other host fails at once with an error, as on a
+// device without network: nothing leaves this machine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -111,6 +112,9 @@ namespace UnityEngine
 				return Task.Run(() => ReadFile(uri));
 			if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
 				return Task.FromResult(new Result { error = "Unsupported protocol: " + uri.Scheme });
+			string local;
+			if (Host.WebHosts.TryGetValue(uri.Host, out local))
+				uri = new Uri(uri.Scheme + "://" + local + uri.PathAndQuery);
 			if (!IsLocalHost(uri.Host))
 				return Task.FromResult(new Result { error = "Couldn't resolve host '" + uri.Host + "' (no network beyond this machine)" });
 			return Http(uri, postData, headers);
