@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Sits in the Splash scene: registers with SceneM the scenes that the code loads, takes each room
-/// the player enters to its scene (FullLoadingUI, then Client.MsgCB.DoEnterRoom), and loads the
-/// Login scene once GameInitCtr has finished start-up.
+/// the player enters to its scene (FullLoadingUI, then Client.MsgCB.DoEnterRoom) and the player
+/// whose connection drops back to the Login scene (where ReconnectCtr offers to log in again), and
+/// loads the Login scene once GameInitCtr has finished start-up.
 /// </summary>
 public class SplashCtr : MonoBehaviour
 {
@@ -20,7 +21,21 @@ public class SplashCtr : MonoBehaviour
 		{
 			SceneM.RegisterScene(scene, new LevelScene(scene));
 		}
-		Logic.ME.eventEnterRoom += delegate { FullLoadingUI.StartDownLoad(); };
+		// Once, however often Splash loads (a test's program starts again in the same process).
+		Logic.ME.eventEnterRoom -= OnEnterRoom;
+		Logic.ME.eventEnterRoom += OnEnterRoom;
+		Logic.MsgM.eventDisconnect -= OnDisconnect;
+		Logic.MsgM.eventDisconnect += OnDisconnect;
+	}
+
+	private static void OnEnterRoom(Logic.LPC.LPCValue roomInfo, string pos, int direction)
+	{
+		FullLoadingUI.StartDownLoad();
+	}
+
+	private static void OnDisconnect()
+	{
+		SceneM.Instance.Load("Login", false);
 	}
 
 	private IEnumerator Start()

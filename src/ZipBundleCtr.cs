@@ -1,10 +1,14 @@
+using System.Collections;
+using System.IO;
+using Logic;
 using UnityEngine;
 
 /// <summary>
 /// Zip packs of bundles fetched on the way into the main city or the trial tower (FullLoadingUI
-/// shows their progress). This client ships no packs for any step: its bundles come one by one
-/// through ResourceCtr, and those of the built-in lists (HideDownload) lie under root. So DownLoad
-/// has nothing to fetch, reports it by returning false, and leaves the status done without error.
+/// shows their progress): the pack named after the step, under the bundle address of config.txt,
+/// is downloaded once for each client version and unpacked into root, where ResourceCtr reads the
+/// bundles by bare file name. Without a bundle address there is nothing to fetch. A failed download
+/// leaves its message in error.
 /// </summary>
 public static class ZipBundleCtr
 {
@@ -29,7 +33,8 @@ public static class ZipBundleCtr
 	public static int unpackProgress = 0;
 
 	/// <summary>
-	/// Folder of the built-in bundles ResourceCtr reads by bare file name.
+	/// Folder of the bundles ResourceCtr reads by bare file name: the built-in ones and those the
+	/// packs bring.
 	/// </summary>
 	public static string root
 	{
@@ -37,8 +42,8 @@ public static class ZipBundleCtr
 	}
 
 	/// <summary>
-	/// True when a pack for step is being fetched (FullLoadingUI then waits for status 完成); false
-	/// when the step needs none, and the caller enters at once.
+	/// True when the pack for step is being fetched (FullLoadingUI then waits for status 完成); false
+	/// when this version has it already or there is no bundle address, and the caller enters at once.
 	/// </summary>
 	public static bool DownLoad(STEP step)
 	{
@@ -46,15 +51,55 @@ public static class ZipBundleCtr
 		downloadedBytes = 0;
 		unpackProgress = 0;
 		error = null;
+		string url = GameSetting.GetBundle();
+		if (string.IsNullOrEmpty(url) || PlayerPrefs.GetString("zip_" + step) == App.ver)
+		{
+			status = STATUS.完成;
+			return false;
+		}
+		status = STATUS.下载中;
+		Coroutine.DispatchService(_DownLoad(step, url + step + ".zip"));
+		return true;
+	}
+
+	static IEnumerator _DownLoad(STEP step, string url)
+	{
+		WWW www = new WWW(url);
+		yield return www;
+		if (string.IsNullOrEmpty(www.error))
+		{
+			totalBytes = downloadedBytes = www.bytes.Length;
+			status = STATUS.解压中;
+			string zip = Path.GetTempFileName();
+			File.WriteAllBytes(zip, www.bytes);
+			if (ZipDir.Decompress(zip, root))
+			{
+				PlayerPrefs.SetString("zip_" + step, App.ver);
+				unpackProgress = 100;
+			}
+			else
+			{
+				// ZipDir has logged why; the pack's address is what the player is shown.
+				error = url;
+			}
+			File.Delete(zip);
+		}
+		else
+		{
+			error = www.error;
+		}
 		status = STATUS.完成;
-		return false;
 	}
 
 	/// <summary>
-	/// No pack is kept on this client, so only the download state is reset.
+	/// Forgets the packs fetched, so each is fetched again on its next step.
 	/// </summary>
 	public static void ClearCache()
 	{
+		foreach (STEP step in System.Enum.GetValues(typeof(STEP)))
+		{
+			PlayerPrefs.DeleteKey("zip_" + step);
+		}
 		totalBytes = 0;
 		downloadedBytes = 0;
 		unpackProgress = 0;
