@@ -126,7 +126,7 @@ public class GameInitCtr : MonoBehaviour
 
 	private IEnumerator LoadSDK()
 	{
-		// is3rd always returns false, so this coroutine ends at once.
+		// An official build (is3rd off) loads no platform SDK, so this coroutine ends at once.
 		if (!SdkBase.is3rd)
 		{
 			yield break;

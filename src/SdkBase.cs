@@ -297,11 +297,15 @@ public abstract class SdkBase : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A channel build: is3rd=1 in the [common] section of config3rd.ini.
+	/// </summary>
 	public static bool is3rd
 	{
 		get
 		{
-			return false;
+			Dictionary<string, string> common = GetConfig("common");
+			return common != null && common.ContainsKey("is3rd") && common["is3rd"] == "1";
 		}
 	}
 
