@@ -9,8 +9,8 @@ public class PetsTests
 {
 	const string Full = "新界面/全屏界面挂载点/";
 	const string Store = Full + "ui_PetStore(Clone)/";
-	const string Message = "UIRoot/Model/msgDialog(Clone)/content";
-	const string Confirm = "UIRoot/Model/boolDialog(Clone)/confirmButton";
+	const string Message = "Model/msgDialog(Clone)/content";
+	const string Confirm = "Model/boolDialog(Clone)/confirmButton";
 
 	static City Enter()
 	{
@@ -176,15 +176,15 @@ public class PetsTests
 				Shows(evo + "gather/sp", "[d9d9d9]50");
 				City.Click(evo + "gather/white");
 				City.RunUntil(() => GameObject.Find("ui_OptionDialog(Clone)") != null);
-				City.Click("UIRoot/Model/ui_OptionDialog(Clone)/btn1");
+				City.Click("Model/ui_OptionDialog(Clone)/btn1");
 				city.Received("CMD_DO_EVOCATION_NEW ([\"attrib\":\"sp\",\"fast_mode\":0,])");
-				Shows("UIRoot/Model/AnimationRewardDialog(Clone)/grid/item(Clone)#2/Label", "AnimationRewardDialog_6 [46bfb8] text_2606 2");
-				Assert.Equal("AnimationRewardDialog_6 [d9d9d9] text_2605 10", City.Text("UIRoot/Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label"));
-				City.Click("UIRoot/Model/AnimationRewardDialog(Clone)/close");
+				Shows("Model/AnimationRewardDialog(Clone)/grid/item(Clone)#2/Label", "AnimationRewardDialog_6 [46bfb8] text_2606 2");
+				Assert.Equal("AnimationRewardDialog_6 [d9d9d9] text_2605 10", City.Text("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label"));
+				City.Click("Model/AnimationRewardDialog(Clone)/close");
 
 				City.Click(evo + "gather/white");
 				City.RunUntil(() => GameObject.Find("ui_OptionDialog(Clone)") != null);
-				City.Click("UIRoot/Model/ui_OptionDialog(Clone)/btn2");
+				City.Click("Model/ui_OptionDialog(Clone)/btn2");
 				Shows(Message, "Evocation_New_M");
 
 				City.Click(evo + "InfoPanel(Clone)/Buttons/Button1");
