@@ -54,7 +54,10 @@ namespace Server
 				}
 				break;
 			default:
-				Other(c, "gs", cmd, args);
+				if (!Economy(c, cmd, args))
+				{
+					Other(c, "gs", cmd, args);
+				}
 				break;
 			}
 		}
