@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// Jobs S1-S4, the economy: the shop's purchases and the bank's exchange change the money the server
+// answers, the VIP gift is claimed once, a top-up from its screen ends unpaid.
+public class EconomyTests
+{
+	const string Screens = "新界面/全屏界面挂载点/";
+	const string Shop = Screens + "ui_MysticalShop(Clone)/";
+	const string Money = "UIRoot/界面/Player/ani/money";
+	const string Dialog = "UIRoot/Model/boolDialog(Clone)/";
+
+	// Confirms the yes/no dialog once it shows (it binds its buttons on Start).
+	static void Confirm()
+	{
+		City.RunUntil(() => GameObject.Find("/" + Dialog + "confirmButton") != null);
+		City.Wait(0.1f);
+		City.Click(Dialog + "confirmButton");
+	}
+
+	[Fact]
+	public void ShopSellsForTheServersMoneyAndSendsTooLittleGemToTopUp()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", "new_char_veteran.txt"))
+			{
+				City.Click("新界面/主界面/Panel/grid/商城");
+				City.RunUntil(() => GameObject.Find("/" + Shop + "grid/item(Clone)/goods") != null);
+				Assert.Equal("[d9d9d9]5000", City.Text(Shop + "grid/item(Clone)#1/goods/price2/money"));
+				City.Click(Shop + "grid/item(Clone)#1/buy");
+				Confirm();
+				City.RunUntil(() => City.Text(Money) == "[b6ff83]7000[-]" && GameObject.Find("boolDialog(Clone)") == null);
+				Assert.Contains("CMD_BUY_ITEM ([\"cookie\":1,\"type\":\"attrib\",\"index\":0,])", city.ServerLog);
+
+				// 500 gems: the code's top-up prompt, whose confirm opens the top-up screen
+				City.Click(Shop + "grid/item(Clone)#2/buy");
+				Confirm();
+				City.RunUntil(() => GameObject.Find("/" + Dialog + "tip") != null && City.Text(Dialog + "tip") == "MenuFactory_1");
+				Confirm();
+				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_appstore(Clone)") != null);
+				Assert.Equal(1, city.ServerLog.Split("CMD_BUY_ITEM").Length - 1);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void BankExchangesGemsForMoneyOnceADayAtRankZero()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", "new_char_veteran.txt"))
+			{
+				City.Click("新界面/ui_PhoneNpcButton(Clone)/银行");
+				City.RunUntil(() => GameObject.Find("/" + Screens + "ui_BankUI(Clone)") != null);
+				Assert.Equal("42900", City.Text(Screens + "ui_BankUI(Clone)/get"));
+				Assert.Equal("1", City.Text(Screens + "ui_BankUI(Clone)/times"));
+				City.Click(Screens + "ui_BankUI(Clone)/exchange");
+				City.RunUntil(() => City.Text(Money) == "[b6ff83]54900[-]");
+				Assert.Equal("0", City.Text(Screens + "ui_BankUI(Clone)/times"));
+				City.Click(Screens + "ui_BankUI(Clone)/exchange");
+				City.Wait(1);
+				Assert.Equal(1, city.ServerLog.Split("gs <- CMD_BANK_EXCHANGE").Length - 1);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void VipShowsTheRanksAndClaimsTheGiftOfTheRankReached()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", "new_char_economy.txt"))
+			{
+				string vip = Screens + "ui_Vip(Clone)/";
+				City.Click("新界面/主界面/Panel/UpButtons/VIP");
+				City.RunUntil(() => GameObject.Find("/" + vip + "VipPanel/grid/item(Clone)") != null);
+				Assert.Equal("VIP.3", City.Text(vip + "VipPanel/grid/item(Clone)#1/level"));
+				Assert.Equal("VIP.4", City.Text(vip + "VipPanel/grid/item(Clone)#2/level"));
+				Assert.Equal("1000/5000", City.Text(vip + "VipPanel/title/exp"));
+				City.Click(vip + "InfoPanel(Clone)/Buttons/Button2");
+				city.Received("CMD_GET_VIP_BONUS");
+				City.RunUntil(() => VipM.GetUserGiftNum() == 1);
+				Assert.True(GrayCtr.IsGray(City.Find(vip + "InfoPanel(Clone)/Buttons/Button2")));
+				Assert.Equal("箱子按钮-开", City.Find(vip + "VipPanel/grid/item(Clone)#1/box").GetComponent<UISprite>().spriteName);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void TopUpFromThePlayerBarEndsUnpaidAndTheServersChargeShowsChargeAfter()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", "new_char_economy.txt"))
+			{
+				List<string> log = new List<string>();
+				Debug.Logged += (type, text) => log.Add(text);
+				City.Click("UIRoot/界面/Player/ani/right/charge");
+				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_appstore(Clone)") != null);
+				Assert.Equal("150", City.Text("UIRoot/Model/ui_appstore(Clone)/rmb6/amount2"));
+				City.Click("UIRoot/Model/ui_appstore(Clone)/rmb6");
+				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_appstore(Clone)") == null);
+				Assert.Contains("purchaseFailedEvent: no store on this device: sku1 is not paid", log);
+				Assert.Equal(300, ME.user.QueryGem());
+
+				city.Send("MSG_NOTIFY_CHARGE_VIP", "([\"gem\":100,\"vip_score\":100,])");
+				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_ChargeAfter(Clone)/vip") != null);
+				Assert.Equal("900", City.Text("UIRoot/Model/ui_ChargeAfter(Clone)/score/LabelFrom"));
+				Assert.Equal("VIP3", City.Text("UIRoot/Model/ui_ChargeAfter(Clone)/vip/LabelTo"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
