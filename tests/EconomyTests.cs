@@ -10,7 +10,7 @@ public class EconomyTests
 	const string Screens = "新界面/全屏界面挂载点/";
 	const string Shop = Screens + "ui_MysticalShop(Clone)/";
 	const string Money = "UIRoot/界面/Player/ani/money";
-	const string Dialog = "UIRoot/Model/boolDialog(Clone)/";
+	const string Dialog = "Model/boolDialog(Clone)/";
 
 	// Confirms the yes/no dialog once it shows (it binds its buttons on Start).
 	static void Confirm()
@@ -40,7 +40,7 @@ public class EconomyTests
 				Confirm();
 				City.RunUntil(() => GameObject.Find("/" + Dialog + "tip") != null && City.Text(Dialog + "tip") == "MenuFactory_1");
 				Confirm();
-				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_appstore(Clone)") != null);
+				City.RunUntil(() => GameObject.Find("/Model/ui_appstore(Clone)") != null);
 				Assert.Equal(1, city.ServerLog.Split("CMD_BUY_ITEM").Length - 1);
 				Assert.Empty(city.Errors);
 			}
@@ -102,17 +102,17 @@ public class EconomyTests
 				List<string> log = new List<string>();
 				Debug.Logged += (type, text) => log.Add(text);
 				City.Click("UIRoot/界面/Player/ani/right/charge");
-				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_appstore(Clone)") != null);
-				Assert.Equal("150", City.Text("UIRoot/Model/ui_appstore(Clone)/rmb6/amount2"));
-				City.Click("UIRoot/Model/ui_appstore(Clone)/rmb6");
-				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_appstore(Clone)") == null);
+				City.RunUntil(() => GameObject.Find("/Model/ui_appstore(Clone)") != null);
+				Assert.Equal("150", City.Text("Model/ui_appstore(Clone)/rmb6/amount2"));
+				City.Click("Model/ui_appstore(Clone)/rmb6");
+				City.RunUntil(() => GameObject.Find("/Model/ui_appstore(Clone)") == null);
 				Assert.Contains("purchaseFailedEvent: no store on this device: sku1 is not paid", log);
 				Assert.Equal(300, ME.user.QueryGem());
 
 				city.Send("MSG_NOTIFY_CHARGE_VIP", "([\"gem\":100,\"vip_score\":100,])");
-				City.RunUntil(() => GameObject.Find("/UIRoot/Model/ui_ChargeAfter(Clone)/vip") != null);
-				Assert.Equal("900", City.Text("UIRoot/Model/ui_ChargeAfter(Clone)/score/LabelFrom"));
-				Assert.Equal("VIP3", City.Text("UIRoot/Model/ui_ChargeAfter(Clone)/vip/LabelTo"));
+				City.RunUntil(() => GameObject.Find("/Model/ui_ChargeAfter(Clone)/vip") != null);
+				Assert.Equal("900", City.Text("Model/ui_ChargeAfter(Clone)/score/LabelFrom"));
+				Assert.Equal("VIP3", City.Text("Model/ui_ChargeAfter(Clone)/vip/LabelTo"));
 				Assert.Empty(city.Errors);
 			}
 		});
