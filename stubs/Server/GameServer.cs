@@ -69,7 +69,10 @@ namespace Server
 				Recruit(c, cmd, args);
 				break;
 			default:
-				Other(c, "gs", cmd, args);
+				if (!Economy(c, cmd, args))
+				{
+					Other(c, "gs", cmd, args);
+				}
 				break;
 			}
 		}
