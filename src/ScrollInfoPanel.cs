@@ -103,7 +103,7 @@ public class ScrollInfoPanel : MonoBehaviour
 	{
 		Transform root = buttonRoot != null ? buttonRoot : transform;
 		GameObject btn = NewChild(root, "Button", Vector3.zero);
-		UITexture image = NewChild(btn.transform, "Background", Vector3.zero).AddComponent<UITexture>();
+		UITexture image = NewChild(btn.transform, "icon", Vector3.zero).AddComponent<UITexture>();
 		image.mainTexture = tex;
 		BoxCollider box = btn.AddComponent<BoxCollider>();
 		if (tex != null)
@@ -209,7 +209,7 @@ public class ScrollInfoPanel : MonoBehaviour
 		{
 			return null;
 		}
-		Texture tex = Part<UITexture>(index, "Background").mainTexture;
+		Texture tex = Part<UITexture>(index, "icon").mainTexture;
 		return tex != null ? tex.name : null;
 	}
 
