@@ -1,9 +1,11 @@
 // Stand-in for the game's servers (account server, game server, server-list web host): the game
 // server's login. CMD_LOGIN takes the key the account server gave; the character list, creating a
 // character (names are unique) and loading one into the city (rno 980) follow. Characters are kept
-// in memory while the program runs.
+// in memory while the program runs. A walk on an instance map moves the player from room to room, the
+// exit menu's leave item out onto the world map.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Logic;
 using Logic.LPC;
 
@@ -53,10 +55,52 @@ namespace Server
 					LoadChar(c, Text(args, "char_rid"));
 				}
 				break;
+			case "CMD_ENTER_ROOM":
+				EnterRoom(c, cmd, args);
+				break;
+			case "CMD_SELECT_MENU_ITEM":
+				{
+					// The leave item of an instance's exit menu (rules.txt, CMD_GET_EXIT_MENU) takes the
+					// player out onto the world map (room 990); other items go to the rules.
+					LPCValue item = args.IsMapping ? args.AsMapping["para"] : null;
+					if (item != null && item.IsMapping && Text(item, "id") == "leave")
+					{
+						Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "0-0-0", "direction", 0, "room", Room("worldmap", 990)));
+					}
+					else
+					{
+						Other(c, "gs", cmd, args);
+					}
+				}
+				break;
 			default:
 				Other(c, "gs", cmd, args);
 				break;
 			}
+		}
+
+		// A walk on an instance map enters its rooms, "instance(<rno>)": the player is moved into the
+		// room and it opens. Other exits go to the rules.
+		private void EnterRoom(Connection c, string cmd, LPCValue args)
+		{
+			Match m = Regex.Match(Text(args, "exit_tag"), @"^instance\((\d+)\)$");
+			if (!m.Success)
+			{
+				Other(c, "gs", cmd, args);
+				return;
+			}
+			int rno = int.Parse(m.Groups[1].Value);
+			LPCValue opened = LPCValueFactory.CreateArray();
+			opened.AsArray.Add(LPCValueFactory.Create(rno));
+			Send(c, "gs", "msg_notify_room_opened", Operation.PackArgs("opened_rooms", opened));
+			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "0-0-0", "direction", 0, "room", Room("instance", rno)));
+		}
+
+		// The room mapping of msg_enter_room.
+		private static LPCValue Room(string name, int rno)
+		{
+			return Operation.PackArgs("name", name, "room_name", name, "rid", "room" + rno, "rno", rno, "room", name + "/" + rno,
+				"objects", LPCValueFactory.CreateArray(), "description", "");
 		}
 
 		private static int Int(LPCValue args, string key)
@@ -116,9 +160,7 @@ namespace Server
 			LPCValue dbase = ch.dbase;
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
-			LPCValue room = Operation.PackArgs("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
-				"objects", LPCValueFactory.CreateArray(), "description", "");
-			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", room));
+			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", Room("city", 980)));
 			Send(c, "gs", "msg_login_notify_ok", Operation.PackArgs());
 		}
 	}
