@@ -66,8 +66,9 @@ public class InstanceTempSlots : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Returns false when v is null or when no slot is Empty. In the second case it also shows an
-    /// alert. Only the first Empty slot in list order is filled.
+    /// Returns false when v is null or when no slot is open and empty (Normal; a filled one is Full,
+    /// a locked one Lock). In the second case it also shows an alert. Only the first such slot in
+    /// list order is filled.
     /// </summary>
     public bool PutItemInSlots(LPCValue v, string rid)
     {
@@ -79,7 +80,7 @@ public class InstanceTempSlots : UnityEngine.MonoBehaviour
         InstanceRaffleSlot instanceRaffleSlot = null;
         foreach (InstanceRaffleSlot instanceRaffleSlot2 in tempSlots)
         {
-            if (instanceRaffleSlot2.TheSlotStatus == InstanceRaffleSlot.SlotStatus.Empty)
+            if (instanceRaffleSlot2.TheSlotStatus == InstanceRaffleSlot.SlotStatus.Normal)
             {
                 instanceRaffleSlot = instanceRaffleSlot2;
                 break;

@@ -71,6 +71,8 @@ public class MagicAnim : MonoBehaviour
             perfectIcon.GetComponent<UISprite>().spriteName = "金";
         else if (new_value[L.InstanceReport_7].AsInt == 1)
             Coroutine.DispatchService(_go(perfectIcon), gameObject);
+
+        Coroutine.DispatchService(_share(instanceName), gameObject);
     }
 
 

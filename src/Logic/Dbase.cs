@@ -239,7 +239,8 @@ namespace Logic
         {
             if (path == null || m == null)
                 return null;
-            string[] segments = path.Split('/');
+            // A trailing '/' ("score_table/attrib_bonus/") names the same value.
+            string[] segments = path.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
             LPCValue v = null;
             for (int n = 0; n < segments.Length; n++)
             {
