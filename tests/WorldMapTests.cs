@@ -1,0 +1,136 @@
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// A8, I1, I2, I3: the world map from the city's door, a chapter's stages, the instance map and the
+// report with its raffle, with a character past the main line's first chapter (new_char_worldmap.txt).
+public class WorldMapTests
+{
+	const string Full = "新界面/全屏界面挂载点/";
+	const string Map = Full + "ui_WorldMapUI(Clone)/";
+	const string Panel = Full + "ui_InstancePanel2(Clone)/";
+	const string Raffle = Full + "InstanceRaffle/InstanceRaffleUI/";
+
+	static City Enter()
+	{
+		City city = City.Enter("Wanda", "new_char_worldmap.txt");
+		City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+		City.RunUntil(() => GameObject.Find("/" + Map + "Tabs/Main/Mask") != null);
+		return city;
+	}
+
+	static void OpenChapter()
+	{
+		City.Click(Map + "MainMap/StormPlain");
+		City.RunUntil(() => GameObject.Find("/" + Panel + "Items/6") != null);
+	}
+
+	[Fact]
+	public void TheDoorOpensTheWorldMapAndBackToTownLeavesIt()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				Assert.Equal("text_35", City.Text(Map + "MainMap/AmazonCanyon/name"));
+				Assert.NotNull(City.Find(Map + "Tabs/Moor"));
+				Assert.Null(GameObject.Find("/" + Map + "Tabs/Planes"));
+				City.Click(Map + "Tabs/Elite");
+				City.RunUntil(() => GameObject.Find("/" + Map + "EliteMap/StormPlainElite") != null);
+				Assert.Null(GameObject.Find("/" + Map + "EliteMap/AmazonCanyonElite"));
+
+				city.Send("msg_enter_room", "([\"pos\":\"0-0-0\",\"direction\":0,\"room\":([\"name\":\"worldmap\",\"rid\":\"room990\",\"rno\":990,\"objects\":({}),]),])");
+				City.RunUntil(() => Application.loadedLevelName == "WorldMap" && GameObject.Find("/" + Map + "Return") != null);
+				City.Click(Map + "Return");
+				city.Received("CMD_BACK_TOWN");
+				City.RunUntil(() => Application.loadedLevelName == "Pathing");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void AChapterShowsItsStagesAndSweepsOne()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				OpenChapter();
+				Assert.Equal("[ffc75a]WorldMapMoor_3", City.Text(Panel + "Items/6/name"));
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button2");
+				city.Received("CMD_INSTANCE_MOP_UP ([\"instance_name\":\"WorldMapMoor_3\",])");
+				City.RunUntil(() => GameObject.Find("/" + Raffle + "MopReward/item(Clone)") != null);
+				Assert.Equal("[ffc75a]300", City.Text(Raffle + "MopReward/item(Clone)/label"));
+
+				city.Send("msg_object_updated", "([\"rid\":\"" + ME.GetRid() + "\",\"dbase\":([\"vigor\":3,]),])");
+				City.RunUntil(() => ME.user.QueryAttrib("vigor") == 3);
+				City.Click(Raffle + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)") != null);
+				Assert.Equal("[d9d9d9]InstancePanel_Item_34[b6ff83]InstancePanel_Item_35", City.Text("Model/msgDialog(Clone)/content"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void AStageIsWalkedRoomByRoomToTheBossAndLeft()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				OpenChapter();
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => InstanceUserMoveController.CheckMove(false));
+				City.Click("Map/格子/格子元素/101002/ground");
+				city.Received("CMD_ENTER_ROOM ([\"exit_tag\":\"instance(101002)\",])");
+				City.RunUntil(() => GameObject.Find("/Map/格子/格子元素/101003") != null);
+				// the boss room asks for its fight once it is open (the second walk into it)
+				ModelMoveCtr walk = InstanceUserMoveController.instance.transform.parent.GetComponent<ModelMoveCtr>();
+				City.Click("Map/格子/格子元素/101003/ground");
+				City.RunUntil(() => InstanceM.IsOpen(101003) && !walk.isMoving);
+				City.Click("Map/格子/格子元素/101003/ground");
+				city.Received("CMD_PREPARE_FIGHT_BOSS");
+				City.RunUntil(() => !walk.isMoving);
+
+				City.Click("Map/格子/格子元素/101001/ground");
+				City.RunUntil(() => GameObject.Find("/Model/boolDialog(Clone)") != null && City.Text("Model/boolDialog(Clone)/tip") != "");
+				City.Click("Model/boolDialog(Clone)/confirmButton");
+				City.RunUntil(() => GameObject.Find("/Model/dialog(Clone)/content/grid/item(Clone)") != null);
+				City.Click("Model/dialog(Clone)/content/grid/item(Clone)#1");
+				City.RunUntil(() => Application.loadedLevelName == "WorldMap");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void TheReportLeadsToTheRaffleAndADrawWinsItsSlot()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Wanda", "new_char_worldmap.txt"))
+			{
+				city.Send("msg_instance_final_bonus_change", "([\"instance\":\"text_2\",\"old_value\":([\"InstanceReport_5\":0,\"InstanceReport_6\":0,\"InstanceReport_7\":0,]),\"new_value\":([\"InstanceReport_5\":1,\"InstanceReport_6\":0,\"InstanceReport_7\":0,]),])");
+				city.Send("msg_query_instance_score", "([\"score_table\":([\"attrib_bonus\":({([\"bonus_type\":\"money\",\"amount\":500,]),([\"bonus_type\":\"exp\",\"amount\":120,]),}),]),])");
+				City.RunUntil(() => GameObject.Find("/" + Full + "InstanceReport/stars/normal") != null && City.Find(Full + "InstanceReport/stars/normal").GetComponent<UISprite>().spriteName == "蓝");
+				Assert.Equal("[ffc75a]120", City.Text(Full + "InstanceReport/rewards/item(Clone)#2/label"));
+
+				City.Click(Full + "InstanceReport/confirm");
+				City.RunUntil(() => GameObject.Find("/" + Raffle + "Wheel/9") != null && City.Text(Raffle + "Wheel/9/count") == "450");
+				City.Click(Raffle + "raffleBtn");
+				city.Received("CMD_GAMBLE_CHOOSE");
+				City.RunUntil(() => City.Text(Raffle + "Temp/0/count") == "150");
+				Assert.Equal("150", City.Text(Raffle + "Wheel/won/count"));
+				City.Click(Raffle + "InfoPanel(Clone)/Buttons/Button0");
+				city.Received("CMD_GAMBLE_FINISH");
+
+				// a pending raffle (LOTTERY) opens again by itself
+				city.Send("msg_notify_status_updated", "([\"rid\":\"" + ME.GetRid() + "\",\"dimension\":1,\"new_status\":({2101,}),])");
+				City.RunUntil(() => GameObject.Find("/" + Raffle + "Wheel") != null);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
