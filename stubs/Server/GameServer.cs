@@ -1,8 +1,9 @@
 // Stand-in for the game's servers (account server, game server, server-list web host): the game
 // server's login. CMD_LOGIN takes the key the account server gave; the character list, creating a
-// character (names are unique) and loading one into the city (rno 980) follow. Characters are kept
-// in memory while the program runs. A walk on an instance map moves the player from room to room, the
-// exit menu's leave item out onto the world map.
+// character (names are unique) and loading one into the city (rno 980) follow; CMD_RELOGIN gives the
+// character list again, CMD_LOGOUT ends the session (msg_quiting, then the connection closes).
+// Characters are kept in memory while the program runs. A walk on an instance map moves the player
+// from room to room, the exit menu's leave item out onto the world map.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -38,6 +39,7 @@ namespace Server
 				break;
 			case "CMD_SELECT_LOGIN_THREAD":
 			case "CMD_SHOW_CHAR_LIST":
+			case "CMD_RELOGIN":
 				if (c.Account != null)
 				{
 					Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
@@ -72,6 +74,10 @@ namespace Server
 						Other(c, "gs", cmd, args);
 					}
 				}
+				break;
+			case "CMD_LOGOUT":
+				Send(c, "gs", "msg_quiting", Operation.PackArgs());
+				c.Close();
 				break;
 			default:
 				Other(c, "gs", cmd, args);
