@@ -14,7 +14,7 @@ public class GameConfig_talent : GameConfigBase
 	{
 		get
 		{
-			return "int id, int depend_id, int depend_level, string group, string desc_script, string name, int max_level";
+			return "int id, int depend_id, int depend_level, string group, string desc_script, string name, int max_level, int icon";
 		}
 	}
 

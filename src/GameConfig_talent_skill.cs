@@ -14,7 +14,7 @@ public class GameConfig_talent_skill : GameConfigBase
 	{
 		get
 		{
-			return "int id, string desc_script, string name, int max_level";
+			return "int id, string desc_script, string name, int max_level, int icon";
 		}
 	}
 
