@@ -413,7 +413,7 @@ public class FriendControl : FriendBaseControl
         if (page == 0)
             return;
         FriendItem item = null;
-        FriendItem[] items = grid.GetComponentsInChildren<FriendItem>();
+        FriendItem[] items = grid.GetComponentsInChildren<FriendItem>(true);
         List<LPCValue> values = FriendM.getSortedFriendContent();
         for (int i = 0; i < items.Length; i++)
         {
@@ -427,6 +427,7 @@ public class FriendControl : FriendBaseControl
             int index = i + ((page - 1) * PageSize);
             if (index < values.Count)
             {
+                item.gameObject.SetActive(true);
                 item.Init(values[index]);
             }
             else

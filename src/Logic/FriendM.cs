@@ -39,7 +39,7 @@ namespace Logic
         {
             if (FriendList == null || !FriendList.IsMapping)
                 return null;
-            LPCValue list = FriendList.AsMapping["friend_list"];
+            LPCValue list = FriendList.AsMapping["friend_detail"];
             if (list == null || !list.IsArray)
                 return null;
             return list.AsArray;

@@ -54,7 +54,10 @@ namespace Server
 				}
 				break;
 			default:
-				Other(c, "gs", cmd, args);
+				if (!Social(c, cmd, args))
+				{
+					Other(c, "gs", cmd, Own(c, args));
+				}
 				break;
 			}
 		}
@@ -113,6 +116,7 @@ namespace Server
 				Log("gs: {0} has no character {1}", c.Account, rid);
 				return;
 			}
+			playing[c] = ch;
 			LPCValue dbase = ch.dbase;
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));

@@ -1,0 +1,153 @@
+// Stand-in for the game's servers (account server, game server, server-list web host): the social
+// commands whose answers follow kept state. A chat line goes to every player with its speaker's
+// name; an account's friends and friend requests start as the rules' answer to CMD_FRIEND_GET_LIST
+// and follow agree, reject and remove; the guild a character creates is kept until it leaves or
+// disbands it. Rules lines get `$me`, the rid of the connection's character.
+using System.Collections.Generic;
+using Logic;
+using Logic.LPC;
+
+namespace Server
+{
+	public partial class StandIn
+	{
+		// The character each game connection plays.
+		private Dictionary<Connection, Character> playing = new Dictionary<Connection, Character>();
+		// Per account: friend_detail and request_list entries, the guild created (its info).
+		private Dictionary<string, LPCValue> friends = new Dictionary<string, LPCValue>();
+		private Dictionary<string, LPCValue> requests = new Dictionary<string, LPCValue>();
+		private Dictionary<string, LPCValue> guilds = new Dictionary<string, LPCValue>();
+
+		// The command's arguments and "me", the rid of the connection's character.
+		private LPCValue Own(Connection c, LPCValue args)
+		{
+			Character ch;
+			if (!args.IsMapping || !playing.TryGetValue(c, out ch))
+			{
+				return args;
+			}
+			LPCValue own = LPCValueFactory.CreateMapping();
+			foreach (object key in args.AsMapping.Keys)
+			{
+				own.AsMapping[(string)key] = args.AsMapping[(string)key];
+			}
+			own.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
+			return own;
+		}
+
+		// Answers a social command that follows kept state; false leaves it to the rules.
+		private bool Social(Connection c, string cmd, LPCValue args)
+		{
+			Character ch;
+			if (!playing.TryGetValue(c, out ch))
+			{
+				return false;
+			}
+			switch (cmd)
+			{
+			case "CMD_SAY":
+				foreach (Connection one in gameClients)
+				{
+					Send(one, "gs", "msg_channel", Operation.PackArgs("type", args.AsMapping["type"], "sender_name", ch.name, "message", args.AsMapping["message"]));
+				}
+				return true;
+			case "CMD_FRIEND_GET_LIST":
+				SendFriends(c, ch.account, true);
+				return true;
+			case "CMD_FRIEND_REQUEST_AGREE":
+			case "CMD_FRIEND_REJECT":
+			case "CMD_FRIEND_REMOVE":
+				{
+					SendFriends(c, ch.account, false);
+					string rid = Text(args, "rid");
+					LPCValue found = Take((cmd == "CMD_FRIEND_REMOVE" ? friends[ch.account] : requests[ch.account]).AsArray, rid);
+					if (found != null && cmd == "CMD_FRIEND_REQUEST_AGREE")
+					{
+						friends[ch.account].AsArray.Add(found);
+					}
+					string oper = cmd == "CMD_FRIEND_REQUEST_AGREE" ? "agree" : cmd == "CMD_FRIEND_REJECT" ? "reject" : "remove";
+					Send(c, "gs", "msg_friend_operate_done", Operation.PackArgs("oper", oper, "rid", rid, "result", found != null ? 1 : 0));
+					SendFriends(c, ch.account, true);
+				}
+				return true;
+			case "CMD_CREATE_GANG":
+				{
+					string name = Text(args, "name");
+					guilds[ch.account] = Operation.PackArgs("name", name, "level", 1, "exp", 0, "amount", 1, "max_count", 20, "affiche", "");
+					LPCValue relations = LPCValueFactory.CreateMapping();
+					relations.AsMapping[101] = LPCValueFactory.Create(name);
+					SendGuild(c, ch, relations, Operation.PackArgs("station", L.GroupM_5, "contribution", 0));
+				}
+				return true;
+			case "CMD_GET_GROUP_INFO":
+				if (!guilds.ContainsKey(ch.account))
+				{
+					return false;
+				}
+				Send(c, "gs", "msg_notify_group_info", Operation.PackArgs("value", guilds[ch.account]));
+				return true;
+			case "CMD_DISMISS_GANG":
+			case "CMD_LEFT_GROUP":
+				guilds.Remove(ch.account);
+				SendGuild(c, ch, LPCValueFactory.CreateMapping(), LPCValueFactory.CreateMapping());
+				return true;
+			}
+			return false;
+		}
+
+		// The account's friend state (the rules' lists at first); with send, the requests and the
+		// friend list as messages.
+		private void SendFriends(Connection c, string account, bool send)
+		{
+			if (!friends.ContainsKey(account))
+			{
+				friends[account] = LPCValueFactory.CreateArray();
+				requests[account] = LPCValueFactory.CreateArray();
+				foreach (KeyValuePair<string, string> m in rules.Answer("CMD_FRIEND_GET_LIST", LPCValueFactory.CreateMapping()))
+				{
+					LPCValue v = LPCRestoreString.RestoreFromString(m.Value);
+					if (m.Key == "msg_friend_notify_list")
+					{
+						friends[account] = v.AsMapping["friend_detail"];
+					}
+					else if (m.Key == "msg_friend_request")
+					{
+						requests[account] = v.AsMapping["request_list"];
+					}
+				}
+			}
+			if (send)
+			{
+				Send(c, "gs", "msg_friend_request", Operation.PackArgs("request_list", requests[account]));
+				Send(c, "gs", "msg_friend_notify_list", Operation.PackArgs("friend_detail", friends[account]));
+			}
+		}
+
+		// Removes the entry of rid from the list; the entry, or null.
+		private static LPCValue Take(LPCArray list, string rid)
+		{
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (list[i].AsMapping["rid"].AsString == rid)
+				{
+					LPCValue found = list[i];
+					list.RemoveAt(i);
+					return found;
+				}
+			}
+			return null;
+		}
+
+		// The character's guild fields changed (in the server's copy too), then its guild's info.
+		private void SendGuild(Connection c, Character ch, LPCValue relations, LPCValue info)
+		{
+			ch.dbase.AsMapping["gang_relations"] = relations;
+			ch.dbase.AsMapping["my_group_info"] = info;
+			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("gang_relations", relations, "my_group_info", info)));
+			if (guilds.ContainsKey(ch.account))
+			{
+				Send(c, "gs", "msg_notify_group_info", Operation.PackArgs("value", guilds[ch.account]));
+			}
+		}
+	}
+}

@@ -1,0 +1,207 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// The social jobs from the city (the character of stubs/Server/new_char_social.txt): chat (G1),
+// friends (G3), the guild (G4), its shop, donation wheel and training camp (G5), its invasion
+// event (G6).
+public class SocialTests
+{
+	const string Char = "new_char_social.txt";
+	const string Chat = "新界面/全屏界面挂载点/FullChatUI(Clone)";
+	const string Friends = "新界面/全屏界面挂载点/FriendsUI(Clone)";
+	const string Guild = "新界面/全屏界面挂载点/Group(Clone)/Panel";
+	const string Message = "Model/msgDialog(Clone)/content";
+
+	// The run's errors but those of the guild formulas the project does not give
+	// (GET_GANG_MAX_AMOUNT, GANG_LEVEL_UP_EXP, CAN_STUDY_CAMP_SKILL), which ScriptM.Formula logs.
+	static string[] Faults(City city)
+	{
+		return city.Errors.Where(e => !e.Contains("公式") && !e.Contains("ScriptM.Formula")).ToArray();
+	}
+
+	static bool Shown(string path)
+	{
+		return GameObject.Find(path) != null;
+	}
+
+	// Confirms the yes/no dialog once it is up (its buttons take clicks from its Start on).
+	static void Confirm()
+	{
+		City.RunUntil(() => Shown("Model/boolDialog(Clone)"));
+		City.Wait(0.2f);
+		City.Click("Model/boolDialog(Clone)/confirmButton");
+	}
+
+	// Opens the guild screen from its city button and creates the guild text_9.
+	static void CreateGuild(City city)
+	{
+		City.Click("新界面/ui_PhoneNpcButton(Clone)/联盟");
+		City.RunUntil(() => Shown(Guild + "/guilds/create"));
+		City.Click(Guild + "/guilds/create");
+		UICamera.Type(City.Find("Model/InputDialog(Clone)/input"), "text_9");
+		City.Click("Model/InputDialog(Clone)/confirm");
+		City.RunUntil(() => GroupM.IsInGroup() && GroupM.GetGroupLevel() == 1);
+	}
+
+	// G1: the chat bar opens the full chat with the server's lines; a typed line goes out and comes
+	// back with its speaker, a blank one is not sent, a second one within 10 s gets the code's
+	// notice; the speaker's name link asks for its tag and opens InfoDialog.
+	[Fact]
+	public void ChatSaysTypedLinesAndNameLinksOpenInfo()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", Char))
+			{
+				city.Send("msg_channel", "([ \"type\": 3, \"sender_name\": \"[url=Bob]Bob[/url]\", \"message\": \"text_1\", ])");
+				city.Send("msg_channel", "([ \"type\": 6, \"sender_name\": \"\", \"message\": \"text_2\", ])");
+				City.Click("UIRoot/界面/PhoneChatUI/聊天栏/big");
+				City.RunUntil(() => Shown(Chat) && City.Text(Chat + "/content/label").Contains("text_2"));
+				City.RunUntil(() => ChatUIM.canSay == null);
+				UICamera.Type(City.Find(Chat + "/input"), "  ");
+				UICamera.Type(City.Find(Chat + "/input"), "text_3");
+				City.RunUntil(() => City.Text(Chat + "/content/label").Contains("Amy" + L.ChatUIM_9 + "[d9d9d9]text_3"));
+				UICamera.Type(City.Find(Chat + "/input"), "text_4");
+				Assert.EndsWith(L.ChatUIM_1, City.Text(Chat + "/content/label"));
+				Assert.Single(Regex.Matches(city.ServerLog, "gs <- CMD_SAY"));
+				City.Click(Chat + "/content");
+				city.Received("CMD_GET_TAG_CONTENT ([\"tag\":\"Bob\",])");
+				City.RunUntil(() => Shown("新界面/InfoDialog(Clone)/info/label"));
+				Assert.Contains("Bob", City.Text("新界面/InfoDialog(Clone)/info/label"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// G3: 好友 opens the friends with the server's list; a private line left empty gets the code's
+	// message; a removed friend leaves the page, which shows the rest, and an agreed request joins it
+	// (friends on line first).
+	[Fact]
+	public void FriendListFollowsRemoveAndAgree()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", Char))
+			{
+				City.Click("新界面/主界面/Panel/UpButtons/好友");
+				City.RunUntil(() => Shown(Friends + "/Panel/friends/grid/1") && City.Text(Friends + "/Panel/friends/grid/1/name") == "Cid");
+				Assert.Equal("Bob", City.Text(Friends + "/Panel/friends/grid/0/name"));
+				City.Click(Friends + "/Panel/friends/grid/0");
+				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button2");
+				City.Click("Model/ChatDialog(Clone)/confirm");
+				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.FriendControl_5);
+				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button1");
+				Confirm();
+				city.Received("CMD_FRIEND_REMOVE ([\"rid\":\"u200001\",])");
+				City.RunUntil(() => Shown(Friends + "/Panel/friends/grid/0") && City.Text(Friends + "/Panel/friends/grid/0/name") == "Cid");
+				City.Click(Friends + "/Panel/record");
+				City.RunUntil(() => Shown(Friends + "/Panel/requests/grid/0"));
+				City.Click(Friends + "/Panel/requests/grid/0");
+				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button2");
+				city.Received("CMD_FRIEND_REQUEST_AGREE ([\"rid\":\"u200003\",])");
+				City.Click(Friends + "/Panel/friend");
+				City.RunUntil(() => Shown(Friends + "/Panel/friends/grid/1") && City.Text(Friends + "/Panel/friends/grid/0/name") == "Dan");
+				Assert.Equal("Cid", City.Text(Friends + "/Panel/friends/grid/1/name"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// G4: the guild button opens the guild list (the other tabs wait for a guild); an empty name
+	// gets the code's message; a created guild shows its level and members, and disbanding it
+	// returns to the list.
+	[Fact]
+	public void GuildIsCreatedShowsMembersAndIsDisbanded()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", Char))
+			{
+				City.Click("新界面/ui_PhoneNpcButton(Clone)/联盟");
+				City.RunUntil(() => Shown(Guild + "/guilds/items/0") && City.Text(Guild + "/guilds/items/0/Desc").Contains("text_11"));
+				Assert.True(GrayCtr.IsGray(City.Find(Guild + "/tabs/1")));
+				City.Click(Guild + "/guilds/create");
+				City.Click("Model/InputDialog(Clone)/confirm");
+				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.AllGroupPanel_12);
+				City.Click("Model/msgDialog(Clone)/bg");
+				CreateGuild(city);
+				City.RunUntil(() => Shown(Guild + "/info/level") && City.Text(Guild + "/info/level") == "1");
+				City.Click(Guild + "/tabs/1");
+				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc").Contains("Cid"));
+				City.Click(Guild + "/members/create");
+				Confirm();
+				city.Received("CMD_DISMISS_GANG");
+				City.RunUntil(() => Shown(Guild + "/guilds") && !GroupM.IsInGroup());
+				Assert.Empty(Faults(city));
+			}
+		});
+	}
+
+	// G5: from the guild's activities, the shop sells its goods (the count follows gang_stall), the
+	// wheel refuses a donation above the money, takes one and spins to the server's slot, and the
+	// training camp shows the guild skills with the learn cost.
+	[Fact]
+	public void GuildShopWheelAndCampShowTheirResults()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", Char))
+			{
+				CreateGuild(city);
+				City.Click(Guild + "/tabs/0");
+				City.Click(Guild + "/activities/Buttons/商店");
+				City.RunUntil(() => Shown("新界面/GroupShop(Clone)/grid/item(Clone)/goods/buy"));
+				City.Click("新界面/GroupShop(Clone)/grid/item(Clone)/goods/buy");
+				Confirm();
+				City.RunUntil(() => City.Text("新界面/GroupShop(Clone)/InfoPanel(Clone)/Text/Label").EndsWith(" 1 5"));
+				City.Click("新界面/GroupShop(Clone)/InfoPanel(Clone)/Buttons/Button0");
+				City.Click(Guild + "/activities/Buttons/教会捐赠");
+				City.RunUntil(() => Shown("新界面/AlliesGambleUI(Clone)/wheel/7"));
+				City.Click("新界面/AlliesGambleUI(Clone)/advance");
+				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.AlliesGambleUI_3);
+				City.Click("新界面/AlliesGambleUI(Clone)/normal");
+				City.RunUntil(() => ME.user.Query<int>("gang_gamble") == 1);
+				City.Click("新界面/AlliesGambleUI(Clone)/start");
+				City.RunUntil(() => Shown("Model/rewardDialog(Clone)/rewardDialogPanel"));
+				Assert.Equal("[ffc75a]text_32 +200000\n", City.Text("Model/rewardDialog(Clone)/rewardDialogPanel/detail"));
+				City.Click("新界面/AlliesGambleUI(Clone)/InfoPanel(Clone)/Buttons/Button0");
+				City.Click(Guild + "/activities/Buttons/训练营");
+				City.RunUntil(() => Shown("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost"));
+				Assert.Equal("1000", City.Text("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost/Num"));
+				Assert.Empty(Faults(city));
+			}
+		});
+	}
+
+	// G6: while the invasion runs, its entry opens HumanInvade with the guilds' ranking; a stage
+	// resisted today is refused with the code's message, another is resisted and the score follows.
+	[Fact]
+	public void InvasionStageIsResistedAndTheScoreFollows()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy", Char))
+			{
+				CreateGuild(city);
+				City.Click(Guild + "/tabs/0");
+				int now = Communicate.ServerTime;
+				city.Send("msg_notify_activity_time", string.Format("([ \"task_name\": \"human_invade\", \"start_time\": {0}, \"end_time\": {1}, \"extra_info\": ([ \"step\": 1, \"resist_record\": ({{ 1, }}), ]), ])", now - 10, now + 3650));
+				City.RunUntil(() => HumanInvade.isInTime);
+				City.Click(Guild + "/activities/Buttons/人族入侵");
+				City.RunUntil(() => Shown("新界面/HumanInvade(Clone)/items/0") && City.Text("新界面/HumanInvade(Clone)/score").EndsWith(" 120"));
+				string invade = "新界面/HumanInvade(Clone)";
+				City.Click(invade + "/items/0/bg");
+				City.Click(invade + "/InfoPanel(Clone)/Buttons/Button2");
+				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.HumanInvade_3);
+				City.Click(invade + "/items/1/bg");
+				City.Click(invade + "/InfoPanel(Clone)/Buttons/Button2");
+				city.Received("CMD_RESIST_HUMAN_INVADER ([\"step\":2,])");
+				City.RunUntil(() => City.Text(invade + "/score").EndsWith(" 160"));
+				Assert.Empty(Faults(city));
+			}
+		});
+	}
+}
