@@ -2,7 +2,7 @@
 // commands whose answers follow kept state. A chat line goes to every player with its speaker's
 // name; an account's friends and friend requests start as the rules' answer to CMD_FRIEND_GET_LIST
 // and follow agree, reject and remove; the guild a character creates is kept until it leaves or
-// disbands it. Rules lines get `$me`, the rid of the connection's character.
+// disbands it.
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
@@ -11,29 +11,10 @@ namespace Server
 {
 	public partial class StandIn
 	{
-		// The character each game connection plays.
-		private Dictionary<Connection, Character> playing = new Dictionary<Connection, Character>();
 		// Per account: friend_detail and request_list entries, the guild created (its info).
 		private Dictionary<string, LPCValue> friends = new Dictionary<string, LPCValue>();
 		private Dictionary<string, LPCValue> requests = new Dictionary<string, LPCValue>();
 		private Dictionary<string, LPCValue> guilds = new Dictionary<string, LPCValue>();
-
-		// The command's arguments and "me", the rid of the connection's character.
-		private LPCValue Own(Connection c, LPCValue args)
-		{
-			Character ch;
-			if (!args.IsMapping || !playing.TryGetValue(c, out ch))
-			{
-				return args;
-			}
-			LPCValue own = LPCValueFactory.CreateMapping();
-			foreach (object key in args.AsMapping.Keys)
-			{
-				own.AsMapping[(string)key] = args.AsMapping[(string)key];
-			}
-			own.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
-			return own;
-		}
 
 		// Answers a social command that follows kept state; false leaves it to the rules.
 		private bool Social(Connection c, string cmd, LPCValue args)
