@@ -21,6 +21,8 @@ public class ActivityUI : MonoBehaviour
     public UILabel timeLabel;
     public GameObject rewardBtnOb;
     public GetReward getReward;
+    // The template of an operator event's panel (its menuHint the tab's template).
+    public OpActivityPanel opActivityPanel;
 
     private List<ActivityPanel> panels = new List<ActivityPanel>();
     private ActivityPanel curPanel;
@@ -48,6 +50,23 @@ public class ActivityUI : MonoBehaviour
                 getReward();
             }
         });
+        // Each operator event that msg_op_activity_time gave gets a copy of the template's tab
+        // (its title on the tab's label) and panel; the templates go.
+        if (opActivityPanel != null)
+        {
+            GameObject tabTemplate = opActivityPanel.menuHint.gameObject;
+            foreach (int id in ActivityM.OpActivitysPanel.AsMapping.Keys)
+            {
+                GameObject tab = GameObjectLoader.InstantiateLayer(tabTemplate, tabTemplate.transform.parent);
+                tab.SetActive(true);
+                tab.GetComponent<ActivityMenuIcon>().nameLab.text = ActivityM.OpActivitysPanel.AsMapping[id].AsArray[1].AsString;
+                OpActivityPanel panel = GameObjectLoader.InstantiateLayer(opActivityPanel.gameObject, opActivityPanel.transform.parent).GetComponent<OpActivityPanel>();
+                panel.SetData(id);
+                panel.menuHint = tab.GetComponent<ActivityMenuHint>();
+            }
+            DestroyImmediate(tabTemplate);
+            DestroyImmediate(opActivityPanel.gameObject);
+        }
     }
 
     void Start()
@@ -57,6 +76,7 @@ public class ActivityUI : MonoBehaviour
         foreach (ActivityPanel panel in panels)
         {
             panel.Init();
+            panel.UpdateHint();
             panel.gameObject.SetActive(false);
             ActivityPanel target = panel;
             CButton menuBtn = panel.menuHint == null ? null : panel.menuHint.GetComponent<CButton>();
@@ -72,9 +92,10 @@ public class ActivityUI : MonoBehaviour
             }
         }
         quickSelectMenu = string.Empty;
-        if (first == null && panels.Count > 0)
+        if (first == null)
         {
-            first = panels[0];
+            // Else the first panel whose tab shows.
+            first = panels.Find(delegate(ActivityPanel panel) { return panel.menuHint.gameObject.activeSelf; });
         }
         if (first != null)
         {

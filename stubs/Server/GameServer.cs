@@ -114,6 +114,7 @@ namespace Server
 				return;
 			}
 			LPCValue dbase = ch.dbase;
+			c.Rid = ch.rid;
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
 			LPCValue room = Operation.PackArgs("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",

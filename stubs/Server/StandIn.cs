@@ -281,7 +281,14 @@ namespace Server
 				Log("{0}: no rule for {1}", side, cmd);
 				return;
 			}
-			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
+			// $me is the rid of the character on this connection and $now the server's time, unless the
+			// command has an argument of that name.
+			LPCValue values = Operation.PackArgs("me", c.Rid ?? "", "now", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			foreach (object key in args != null && args.IsMapping ? args.AsMapping.Keys : new List<object>())
+			{
+				values.AsMapping[(string)key] = args.AsMapping[(string)key];
+			}
+			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, values))
 			{
 				Send(c, side, m.Key, m.Value);
 			}

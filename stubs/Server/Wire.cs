@@ -85,6 +85,9 @@ namespace Server
 		// The account logged in on this connection (null before).
 		public string Account;
 
+		// The rid of the character loaded on this connection (null before).
+		public string Rid;
+
 		public string Peer { get { return client.Client.RemoteEndPoint.ToString(); } }
 
 		/// <summary>

@@ -1,0 +1,267 @@
+using System.IO;
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// Jobs E1-E7, the events: the activities screen and its tabs, sign-in and the online reward, the
+// top-up and spending tabs, operator events, phone binding and review, seven-day and daily tasks;
+// each from its MainMenu button, with the character of new_char_events.txt.
+public class EventsTests
+{
+	const string Menu = "新界面/主界面/Panel/";
+	const string Screens = "新界面/全屏界面挂载点/";
+	const string Hub = Screens + "ui_ActivityUI(Clone)/Panel/";
+	const string Far = "1900000000";
+
+	static City Enter()
+	{
+		return City.Enter("Eve", "new_char_events.txt");
+	}
+
+	static bool Shows(string path)
+	{
+		try
+		{
+			return City.Find(path) != null;
+		}
+		catch (System.ArgumentException)
+		{
+			return false;
+		}
+	}
+
+	// The text of the message MessageM shows (App.alart, MessageM.ShowMessage).
+	static string Message()
+	{
+		GameObject m = GameObject.Find("/UIRoot/Model/msgDialog(Clone)/content");
+		return m == null ? null : m.GetComponent<UILabel>().text;
+	}
+
+	static void Update(City city, string dbase)
+	{
+		city.Send("msg_object_updated", "([ \"rid\": \"" + ME.GetRid() + "\", \"dbase\": ([ " + dbase + " ]), ])");
+	}
+
+	static void OpenHub()
+	{
+		City.Click(Menu + "UpButtons/活动");
+		City.RunUntil(() => Shows(Hub + "Menu"));
+		City.Wait(1);
+	}
+
+	static void Claim(string screen)
+	{
+		City.Click(screen + "InfoPanel(Clone)/Buttons/Button1");
+	}
+
+	// A screen of another job, opened through the path the code names.
+	static void Stub(string bundle)
+	{
+		File.WriteAllText(Path.Combine(Application.streamingAssetsPath, bundle + ".assetbundle"), "{ \"name\": \"" + bundle + "\", \"layer\": \"newUI\" }");
+	}
+
+	[Fact]
+	public void E1_ActivityTabsFollowTheScheduleAndQuickItemsOpenTheirTab()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				city.Send("msg_notify_activity_time", "([ \"task_name\": \"crystal_gift\", \"start_time\": 1700000000, \"end_time\": " + Far + ", ])");
+				city.Send("msg_notify_activity_status", "([ \"task_name\": \"midautumn\", \"end_time\": " + Far + ", \"status\": ([ \"status\": 0, ]), ])");
+				City.Wait(0.5f);
+				OpenHub();
+				Assert.True(Shows(Hub + "Menu/CrystalGift") && Shows(Hub + "Menu/MidAutumnActivity"));
+				Assert.False(Shows(Hub + "Menu/WantedReward"));
+				City.Click(Hub + "Menu/MidAutumnActivity");
+				City.RunUntil(() => Shows(Hub + "MidAutumnActivity/Grid/Item(Clone)") && !Shows(Hub + "ChargeReward"));
+
+				// the first-charge gift taken: ChargeReward goes, InvestGem comes and opens on its tab
+				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
+				Update(city, "\"charge_vip\": ([ \"fc_bonus\": 1, ])");
+				City.RunUntil(() => Shows(Menu + "grid/InvestGem") && !Shows(Menu + "grid/ChargeReward"));
+				City.Click("UIRoot/界面/Player/ani/right/narrow");
+				City.Click("UIRoot/界面/Player/ani/expand");
+				City.Wait(1);
+				City.Click(Menu + "grid/InvestGem");
+				City.RunUntil(() => Shows(Hub + "InvestGem/L1"));
+				Assert.False(Shows(Hub + "Menu/ChargeReward"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void E2_SignInOnlineRewardAndOneKeyClaim()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				string register = Screens + "ui_Register(Clone)/Panel/";
+				City.Click(Menu + "grid/Register");
+				City.RunUntil(() => Shows(register + "Days/Day3/Check"));
+				Assert.False(Shows(register + "Days/Day4/Check"));
+				City.Click(register + "Days/Day4");
+				city.Received("CMD_DO_SIGN_IN_BONUS ([\"type\":\"newbie\",])");
+				City.RunUntil(() => ME.user.QueryAttrib("sign_in") == 4);
+				Assert.True(Shows(register + "Days/Day4/Check"));
+
+				// the first stage is due: claimed at once; the next one counts down on the menu item
+				City.Click(register + "Online");
+				city.Received("CMD_GET_ONLINE_BONUS");
+				City.RunUntil(() => City.Text(Menu + "grid/Register/Label").Contains("："));
+				City.Click(register + "Online");
+				City.RunUntil(() => Shows("UIRoot/Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
+				Assert.Equal("[ffc75a]text_1 +800", City.Text("UIRoot/Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
+
+				City.Wait(1);
+				City.Click(Menu + "grid/领奖");
+				city.Received("CMD_FETCH_DAILY_ONEKEY_BONUS");
+				City.Wait(1);
+				City.Click(Menu + "grid/领奖");
+				City.RunUntil(() => Message() == L.MainMenu_2);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void E3_CrystalGiftIsClaimedAndInvestingAsksForACharge()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				city.Send("msg_notify_activity_time", "([ \"task_name\": \"crystal_gift\", \"start_time\": 1700000000, \"end_time\": " + Far + ", ])");
+				City.Wait(0.5f);
+				OpenHub();
+				City.Click(Hub + "Menu/CrystalGift");
+				City.RunUntil(() => Shows(Hub + "CrystalGift/Grid/Item(Clone)"));
+				Assert.Equal("50", City.Text(Hub + "CrystalGift/Grid/Item(Clone)/Num"));
+				Claim(Hub);
+				city.Received("CMD_FETCH_CRYSTAL_GIFT ([\"id\":1,])");
+				City.RunUntil(() => Shows(Hub + "CrystalGift/Grid/Item(Clone)/Completed"));
+
+				City.Click(Hub + "Menu/InvestGem");
+				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button2");
+				City.RunUntil(() => Message() == L.InvestGem_16);
+				Assert.DoesNotContain("CMD_INVEST_GEM", city.ServerLog);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void E4_AnOperatorEventGetsItsTabAndItsRewardUntilItEnds()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": " + Far + ", \"event_info\": ([ \"title\": \"text_1\", \"detail\": ({ "
+					+ "([ \"desc\": \"text_3\", \"cond\": ({ ([ \"type\": \"level\", \"p1\": 20, ]), }), \"bonus\": ([ \"money\": 100, ]), ]), "
+					+ "([ \"desc\": \"text_4\", \"cond\": ({ ([ \"type\": \"level\", \"p1\": 50, ]), }), \"bonus\": ([ \"gem\": 10, ]), ]), }), ]), ])");
+				City.Wait(0.5f);
+				OpenHub();
+				Assert.Equal("text_1", City.Text(Hub + "Menu/OpActivity(Clone)/Label"));
+				City.Click(Hub + "Menu/OpActivity(Clone)");
+				City.RunUntil(() => Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)"));
+				Claim(Hub);
+				city.Received("CMD_OP_ACTIVITY_FETCH_BONUS ([\"event_id\":1,\"detail_id\":0,])");
+				City.RunUntil(() => Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
+
+				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": 1700000001, ])");
+				City.Wait(0.5f);
+				Claim(Hub);
+				City.RunUntil(() => Message() == L.OpActivityPanel_94);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void E5_PhoneBindingAndReviewRunToTheirCommands()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				OpenHub();
+				City.Click(Hub + "Menu/BindingPhone");
+				city.Received("CMD_CHECK_MOBILE_AUTH");
+				Update(city, "\"mobile_auth\": 1,");
+				City.RunUntil(() => Shows(Hub + "Menu/BindingPhone/Hint"));
+				Claim(Hub);
+				city.Received("CMD_DO_MOBILE_AUTH_BONUS");
+
+				City.Click(Hub + "Menu/IOSComment");
+				City.Click(Hub + "IOSComment/Comment");
+				city.Received("CMD_DO_COMMENT");
+				city.Send("msg_disable_comment", "([ ])");
+				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
+				City.Wait(1);
+				OpenHub();
+				Assert.False(Shows(Hub + "Menu/IOSComment") || Shows(Hub + "Menu/BindingPhone"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void E6_SevenDayTaskJumpsAndTheFinishedDayIsClaimed()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				string days = Screens + "ui_SevenDaysTask(Clone)/Panel/";
+				Stub("ui_Baggage");
+				City.Click(Menu + "grid/SevenDaysTask");
+				City.RunUntil(() => Shows(days + "Groups/Group(Clone)#2/Go"));
+				// the jump loads the baggage screen, which takes the seven-day screen's place
+				City.Click(days + "Groups/Group(Clone)#2/Go");
+				City.RunUntil(() => !Shows(Screens + "ui_SevenDaysTask(Clone)"));
+
+				Update(city, "\"seven_days_task_data\": 9,");
+				City.Wait(1);
+				City.Click(Menu + "grid/SevenDaysTask");
+				City.RunUntil(() => Shows(days + "Rewards/Item(Clone)"));
+				Assert.False(Shows(days + "Groups/Group(Clone)#2/Go"));
+				Claim(days);
+				city.Received("CMD_GET_SEVEN_DAYS_TASK_BONUS");
+				City.RunUntil(() => Shows(days + "Rewards/Item(Clone)/Completed"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void E7_DailyTaskAndPointsAreClaimedAndATaskGoesToItsScreen()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				string daily = Screens + "ui_DailyTask(Clone)/Panel/";
+				Stub("ui_EvocationUI");
+				City.RunUntil(() => Shows(Menu + "UpButtons/日常/Hint"));
+				City.Click(Menu + "UpButtons/日常");
+				City.RunUntil(() => Shows(daily + "Tasks/Task(Clone)/Completed"));
+				Assert.Equal("30", City.Text(daily + "Tier1/Points"));
+				Claim(daily);
+				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"task\",\"id\":1,])");
+				City.Click(daily + "Tier1");
+				Claim(daily);
+				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"activity\",\"id\":1,])");
+				City.RunUntil(() => !Shows(Menu + "UpButtons/日常/Hint") && Shows(daily + "Tier1/Completed"));
+
+				Assert.Equal("text_3", City.Text(daily + "Tasks/Task(Clone)/Desc"));
+				City.Click(daily + "Tasks/Task(Clone)");
+				City.Click(daily + "InfoPanel(Clone)/Buttons/Button2");
+				City.RunUntil(() => Shows(Screens + "ui_EvocationUI(Clone)"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
