@@ -113,7 +113,7 @@ public class EventsTests
 				City.RunUntil(() => City.Text(Menu + "grid/Register/Label").Contains("："));
 				City.Click(register + "Online");
 				City.RunUntil(() => Shows("UIRoot/Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
-				Assert.Equal("[ffc75a]text_1 +800", City.Text("UIRoot/Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
+				Assert.Equal("[ffc75a]text_32 +800", City.Text("UIRoot/Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
 
 				City.Wait(1);
 				City.Click(Menu + "grid/领奖");
