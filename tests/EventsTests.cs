@@ -33,7 +33,7 @@ public class EventsTests
 	// The text of the message MessageM shows (App.alart, MessageM.ShowMessage).
 	static string Message()
 	{
-		GameObject m = GameObject.Find("/UIRoot/Model/msgDialog(Clone)/content");
+		GameObject m = GameObject.Find("/Model/msgDialog(Clone)/content");
 		return m == null ? null : m.GetComponent<UILabel>().text;
 	}
 
@@ -112,8 +112,8 @@ public class EventsTests
 				city.Received("CMD_GET_ONLINE_BONUS");
 				City.RunUntil(() => City.Text(Menu + "grid/Register/Label").Contains("："));
 				City.Click(register + "Online");
-				City.RunUntil(() => Shows("UIRoot/Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
-				Assert.Equal("[ffc75a]text_32 +800", City.Text("UIRoot/Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
+				City.RunUntil(() => Shows("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
+				Assert.Equal("[ffc75a]text_32 +800", City.Text("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
 
 				City.Wait(1);
 				City.Click(Menu + "grid/领奖");
