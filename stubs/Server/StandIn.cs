@@ -44,6 +44,8 @@ namespace Server
 			public string rid;
 			public string name;
 			public LPCValue dbase;
+			public LPCValue properties;
+			public LPCValue recruits;
 		}
 
 		private Settings settings;
@@ -291,7 +293,8 @@ namespace Server
 			return v != null && v.IsString ? v.AsString : "";
 		}
 
-		// Commands without code here: the rules file, else only the log line.
+		// Commands without code here: the rules file, else only the log line. $me in a rule is the
+		// rid of the character the client entered with.
 		private void Other(Connection c, string side, string cmd, LPCValue args)
 		{
 			if (!rules.Has(cmd))
@@ -299,14 +302,17 @@ namespace Server
 				Log("{0}: no rule for {1}", side, cmd);
 				return;
 			}
-			// $me is the rid of the character on this connection and $now the server's time, unless the
-			// command has an argument of that name.
-			LPCValue values = Operation.PackArgs("me", c.Rid ?? "", "now", (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-			foreach (object key in args != null && args.IsMapping ? args.AsMapping.Keys : new List<object>())
+			Character ch;
+			if (playing.TryGetValue(c, out ch) && args.IsMapping)
 			{
-				values.AsMapping[(string)key] = args.AsMapping[(string)key];
+				args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
 			}
-			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, values))
+			if (args.IsMapping)
+			{
+				// $now, the server's time
+				args.AsMapping["now"] = LPCValueFactory.Create((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			}
+			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
 			{
 				Send(c, side, m.Key, m.Value);
 			}
