@@ -69,7 +69,7 @@ public class EventsTests
 			{
 				city.Send("msg_notify_activity_time", "([ \"task_name\": \"crystal_gift\", \"start_time\": 1700000000, \"end_time\": " + Far + ", ])");
 				city.Send("msg_notify_activity_status", "([ \"task_name\": \"midautumn\", \"end_time\": " + Far + ", \"status\": ([ \"status\": 0, ]), ])");
-				City.Wait(0.5f);
+				City.RunUntil(() => ActivityM.GetMidAutumnStatus() == 0 && ActivityM.CrystalGiftFinishTime > 0);
 				OpenHub();
 				Assert.True(Shows(Hub + "Menu/CrystalGift") && Shows(Hub + "Menu/MidAutumnActivity"));
 				Assert.False(Shows(Hub + "Menu/WantedReward"));
@@ -134,7 +134,7 @@ public class EventsTests
 			using (City city = Enter())
 			{
 				city.Send("msg_notify_activity_time", "([ \"task_name\": \"crystal_gift\", \"start_time\": 1700000000, \"end_time\": " + Far + ", ])");
-				City.Wait(0.5f);
+				City.RunUntil(() => ActivityM.CrystalGiftFinishTime > 0);
 				OpenHub();
 				City.Click(Hub + "Menu/CrystalGift");
 				City.RunUntil(() => Shows(Hub + "CrystalGift/Grid/Item(Clone)"));
@@ -162,7 +162,7 @@ public class EventsTests
 				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": " + Far + ", \"event_info\": ([ \"title\": \"text_1\", \"detail\": ({ "
 					+ "([ \"desc\": \"text_3\", \"cond\": ({ ([ \"type\": \"level\", \"p1\": 20, ]), }), \"bonus\": ([ \"money\": 100, ]), ]), "
 					+ "([ \"desc\": \"text_4\", \"cond\": ({ ([ \"type\": \"level\", \"p1\": 50, ]), }), \"bonus\": ([ \"gem\": 10, ]), ]), }), ]), ])");
-				City.Wait(0.5f);
+				City.RunUntil(() => ActivityM.OpActivitysPanel.AsMapping.Count == 1);
 				OpenHub();
 				Assert.Equal("text_1", City.Text(Hub + "Menu/OpActivity(Clone)/Label"));
 				City.Click(Hub + "Menu/OpActivity(Clone)");
@@ -172,7 +172,7 @@ public class EventsTests
 				City.RunUntil(() => Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
 
 				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": 1700000001, ])");
-				City.Wait(0.5f);
+				City.RunUntil(() => City.Text(Hub + "OpActivity(Clone)/L3") == L.OpActivityPanel_92);
 				Claim(Hub);
 				City.RunUntil(() => Message() == L.OpActivityPanel_94);
 				Assert.Empty(city.Errors);
@@ -189,7 +189,9 @@ public class EventsTests
 			{
 				OpenHub();
 				City.Click(Hub + "Menu/BindingPhone");
-				city.Received("CMD_CHECK_MOBILE_AUTH");
+				// both checks (on enable and on start) answered, the phone is bound
+				City.RunUntil(() => city.ServerLog.Split("\"mobile_auth\":0").Length == 3);
+				City.Wait(1);
 				Update(city, "\"mobile_auth\": 1,");
 				City.RunUntil(() => Shows(Hub + "Menu/BindingPhone/Hint"));
 				Claim(Hub);
@@ -199,6 +201,7 @@ public class EventsTests
 				City.Click(Hub + "IOSComment/Comment");
 				city.Received("CMD_DO_COMMENT");
 				city.Send("msg_disable_comment", "([ ])");
+				City.RunUntil(() => !ActivityM.commentEnable);
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
 				City.Wait(1);
 				OpenHub();
@@ -224,6 +227,7 @@ public class EventsTests
 				City.RunUntil(() => !Shows(Screens + "ui_SevenDaysTask(Clone)"));
 
 				Update(city, "\"seven_days_task_data\": 9,");
+				City.RunUntil(() => ActivityM.IsTheTaskFinish(4));
 				City.Wait(1);
 				City.Click(Menu + "grid/SevenDaysTask");
 				City.RunUntil(() => Shows(days + "Rewards/Item(Clone)"));
