@@ -14,7 +14,7 @@ public class GameConfig_miracle : GameConfigBase
 	{
 		get
 		{
-			return "int rank, string name, int active_request, int rarity, int icon, string type, string faith_request, string faith_prop, string immolate_prop, int skill_id, string skill_key, string half_icon, int sort";
+			return "int rank, string name, int active_request, int rarity, int icon, string type, string faith_request, string faith_prop, string immolate_prop, int skill_id, string skill_key, string half_icon, int sort, string active_rule, string active_desc";
 		}
 	}
 

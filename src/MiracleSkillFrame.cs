@@ -74,9 +74,9 @@ public class MiracleSkillFrame : MonoBehaviour
 
                 return 0;
             });
-            // Keeps only the first godTotal (18) skills after sorting. If the table yields fewer
-            // than 18 rows, the count is negative and RemoveRange throws.
-            skills.RemoveRange(godTotal, skills.Count - godTotal);
+            // Keeps only the first godTotal (18) skills after sorting.
+            if (skills.Count > godTotal)
+                skills.RemoveRange(godTotal, skills.Count - godTotal);
 
             for (int i = 0; i < skills.Count; ++i)
             {

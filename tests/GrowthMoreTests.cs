@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+// Jobs P7, P9, P10 (talent farm), P11, character growth, with the character of
+// stubs/Server/new_char_growth2.txt: each screen opens through the call of its button with the rows
+// and the character's data, and its action goes to the server, whose answer shows.
+public class GrowthMoreTests
+{
+	const string Screen = "新界面/全屏界面挂载点/";
+
+	[Fact]
+	public void MiracleDeepensFaithAndArrangesASkill()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Mira", "new_char_growth2.txt"))
+			{
+				string ui = Screen + "ui_Miracle2(Clone)/";
+				City.Click("新界面/主界面/Panel/DownButtons/神迹");
+				City.RunUntil(() => GameObject.Find("/" + ui + "内容/progress/label") != null && City.Text(ui + "内容/progress/label") == "30/60");
+				Assert.Equal("Lv.5", City.Text(ui + "内容/8个头像/1/level"));
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => City.Text(ui + "内容/8个头像/1/level") == "Lv.6");
+				City.Click(ui + "神器与设置/技能设置/button");
+				City.RunUntil(() => GameObject.Find("/" + ui + "内容/设置界面/frame/9101/icon") != null);
+				UICamera.Drag(City.Find(ui + "内容/设置界面/frame/9101/icon"), new Vector2(0, 100), City.Find(ui + "内容/设置界面/setting/1/frame"));
+				city.Received("CMD_ARRANGE_MIRACLE_SKILL");
+				Assert.Equal("右上角图标框", City.Find(ui + "内容/设置界面/setting/1/frame").GetComponent<UISprite>().spriteName);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
