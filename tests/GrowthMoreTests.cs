@@ -30,4 +30,31 @@ public class GrowthMoreTests
 			}
 		});
 	}
+
+	// The devil blood opens by itself on entering the city when the character has rob_lineage_show
+	// (WorldMapAutoOpen), here after a trip through the world map.
+	[Fact]
+	public void DevilBloodRobsATarget()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Dora", "new_char_growth2.txt"))
+			{
+				string ui = Screen + "ui_DevilBlood(Clone)/";
+				city.Send("msg_update_rob_lineage_targets", "([ \"rob_count\": 0, \"target_list\": ({ ({ \"u200001\", \"Bob\", \"88\", 4, 0, \"15000\", 0, 72, 0, }), ({ \"u200002\", \"Cid\", \"86\", 1, 0, \"14000\", 0, 73, 1, }), }), ])");
+				city.Send("msg_object_updated", "([ \"rid\": \"u100001\", \"dbase\": ([ \"rob_lineage_show\": 1, ]), ])");
+				city.Send("msg_enter_room", "([ \"pos\": \"0-0-0\", \"direction\": 0, \"room\": ([ \"name\": \"worldmap\", \"rid\": \"room990\", \"rno\": 990, \"objects\": ({ }), ]), ])");
+				City.RunUntil(() => Application.loadedLevelName == "WorldMap");
+				city.Send("msg_enter_room", "([ \"pos\": \"30-27-0\", \"direction\": 0, \"room\": ([ \"name\": \"city\", \"rid\": \"room980\", \"rno\": 980, \"objects\": ({ }), ]), ])");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Rob/2") != null);
+				Assert.Equal("Cid", City.Text(ui + "Rob/2/Name"));
+				City.Click(ui + "Rob/2");
+				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
+				city.Received("CMD_ROB_LINEAGE");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Rob/2/Killed") != null);
+				Assert.Equal("RobLineage_8 4", City.Text(ui + "Rob/times"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
 }
