@@ -46,9 +46,12 @@ public static class U3DUtil
         return component;
     }
 
+    /// <summary>
+    /// Inactive objects too: BlackSmithUI takes the buy button's CButton right after hiding it.
+    /// </summary>
     public static T GetComponentInChildren<T>(GameObject go) where T : Component
     {
-        return go.GetComponentInChildren<T>();
+        return go.GetComponentInChildren<T>(true);
     }
 
     public static T[] GetComponentsInChildren<T>(GameObject go) where T : Component

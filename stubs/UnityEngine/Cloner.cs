@@ -79,6 +79,14 @@ namespace UnityEngine
 				to.components.Add(nc);
 				map[c] = nc;
 			}
+			// A parent's behaviours are registered before its children's, so they start first, in the
+			// order they wake.
+			foreach (Component c in to.components)
+			{
+				MonoBehaviour m = c as MonoBehaviour;
+				if (m is object)
+					Host.ComponentCopied(m);
+			}
 			foreach (Transform t in from.tr.children)
 			{
 				if (t.go.destroyed)
@@ -86,12 +94,6 @@ namespace UnityEngine
 				GameObject child = CopyTree(t.go, map);
 				child.tr.parentTransform = to.tr;
 				to.tr.children.Add(child.tr);
-			}
-			foreach (Component c in to.components)
-			{
-				MonoBehaviour m = c as MonoBehaviour;
-				if (m is object)
-					Host.ComponentCopied(m);
 			}
 			return to;
 		}
