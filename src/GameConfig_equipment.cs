@@ -14,7 +14,7 @@ public class GameConfig_equipment : GameConfigBase
 	{
 		get
 		{
-			return "int class_id";
+			return "int class_id, string dbase, string name, int icon, string unit, int level_request, string sell_price, string buy_price, int rank, int apply_desc_script, int short_desc_script, string desc, int step, int equip_type, int base_type, string skills";
 		}
 	}
 

@@ -53,6 +53,30 @@ namespace Server
 					LoadChar(c, Text(args, "char_rid"));
 				}
 				break;
+			case "CMD_SELL_PROPERTY":
+				TakeProperty(c, Text(args, "rid"), Int(args, "amount"), true);
+				break;
+			case "CMD_APPLY":
+				TakeProperty(c, Text(args, "item_rid"), 1, false);
+				break;
+			case "CMD_UPGRADE_TOTEM":
+				Totem(c, "totem", Text(args, "pos"), 1);
+				break;
+			case "CMD_GET_TOTEM_BONUS":
+				Totem(c, "totem_bonus", Text(args, "pos"), 10);
+				break;
+			case "CMD_SKILL_LEARN":
+				Skill(c, Int(args, "skill_id"), Int(args, "upgrade_level"));
+				break;
+			case "CMD_SKILL_DEGRADE":
+				Skill(c, Int(args, "skill_id"), -Int(args, "degrade_level"));
+				break;
+			case "CMD_BUY_PORTRAIT":
+				Portrait(c, Int(args, "id"));
+				break;
+			case "CMD_BLACKSMITH_ACTION":
+				Blacksmith(c, Text(args, "cmd_name"), args.AsMapping["para"]);
+				break;
 			default:
 				Other(c, "gs", cmd, args);
 				break;
@@ -114,8 +138,15 @@ namespace Server
 				return;
 			}
 			LPCValue dbase = ch.dbase;
+			LPCArray props = Carried(c, ch);
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
+			if (props.Count > 0)
+			{
+				LPCValue info = LPCValueFactory.CreateArray();
+				info.AsArray.Append(props);
+				Send(c, "gs", "msg_property_loaded", Operation.PackArgs("property_info", info));
+			}
 			LPCValue room = Operation.PackArgs("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
 				"objects", LPCValueFactory.CreateArray(), "description", "");
 			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", room));

@@ -1,0 +1,172 @@
+// Stand-in for the game's servers (account server, game server, server-list web host): the objects
+// a character carries. A new-character file may list them under "properties" (each an object's
+// dbase: rid, domain_address, type, class_id, amount, pos, and for an item that sells its
+// sell_price); they are taken out of the dbase, kept with the character and sent as
+// msg_property_loaded after msg_me_updated. Selling (CMD_SELL_PROPERTY) adds the item's sell_price
+// money times the amount to the character's money, using (CMD_APPLY) takes one; what is left of
+// the item stays, an item with none left vanishes. Moves between positions are rules (rules.txt).
+// A totem goes a level up (CMD_UPGRADE_TOTEM) and its bonus a step of ten (CMD_GET_TOTEM_BONUS).
+// The blacksmith (CMD_BLACKSMITH_ACTION) changes the equipment it names: "identify" raises the
+// value of identified prop `times`, "refine" the refine_level by one, "enchant"/"enchase" add the
+// material ({ id, 1 }) to enchant_cost/enchase_cost and take one from the player's
+// blacksmith_enchant/blacksmith_enchase. A portrait bought (CMD_BUY_PORTRAIT) becomes the player's
+// user_portrait_info ({ id, the time it runs out }) for a week, the shortest time the shop sells.
+// A skill learnt (CMD_SKILL_LEARN) goes up the levels asked for a skill point each, one degraded
+// (CMD_SKILL_DEGRADE) down, the points coming back (msg_update_skill and the player's skill_point).
+using System;
+using System.Collections.Generic;
+using Logic;
+using Logic.LPC;
+
+namespace Server
+{
+	public partial class StandIn
+	{
+		private Dictionary<string, LPCArray> carried = new Dictionary<string, LPCArray>();
+		private Dictionary<Connection, Character> playing = new Dictionary<Connection, Character>();
+
+		// The character's objects, taken out of its dbase the first time it is loaded.
+		private LPCArray Carried(Connection c, Character ch)
+		{
+			playing[c] = ch;
+			LPCArray list;
+			if (!carried.TryGetValue(ch.rid, out list))
+			{
+				LPCValue props = ch.dbase.AsMapping["properties"];
+				list = props != null && props.IsArray ? props.AsArray : new LPCArray();
+				ch.dbase.AsMapping.Remove("properties");
+				carried[ch.rid] = list;
+			}
+			return list;
+		}
+
+		// The player's totem (field "totem") of the slot pos one level up, or its bonus (field
+		// "totem_bonus") taken to the next step of ten; the whole field goes to the client.
+		private void Totem(Connection c, string field, string pos, int step)
+		{
+			Character ch;
+			if (!playing.TryGetValue(c, out ch))
+				return;
+			LPCValue levels = ch.dbase.AsMapping[field];
+			if (levels == null || !levels.IsMapping)
+				ch.dbase.AsMapping[field] = levels = LPCValueFactory.CreateMapping();
+			levels.AsMapping[pos] = LPCValueFactory.Create(Int(levels, pos) + step);
+			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs(field, levels)));
+		}
+
+		private void Skill(Connection c, int id, int levels)
+		{
+			Character ch;
+			if (!playing.TryGetValue(c, out ch))
+				return;
+			LPCMapping d = ch.dbase.AsMapping;
+			if (d["skills"] == null || !d["skills"].IsMapping)
+				d["skills"] = LPCValueFactory.CreateMapping();
+			LPCMapping skills = d["skills"].AsMapping;
+			int level = Math.Max(0, (skills[id] != null && skills[id].IsInt ? skills[id].AsInt : 0) + levels);
+			skills[id] = LPCValueFactory.Create(level);
+			d["skill_point"] = LPCValueFactory.Create(Int(ch.dbase, "skill_point") - levels);
+			LPCValue info = LPCValueFactory.CreateArray();
+			info.AsArray.Add(Operation.PackArgs("skill_id", id, "level", level));
+			Send(c, "gs", "msg_update_skill", Operation.PackArgs("rid", ch.rid, "skills_info", info));
+			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("skill_point", d["skill_point"])));
+		}
+
+		private void Portrait(Connection c, int id)
+		{
+			Character ch;
+			if (!playing.TryGetValue(c, out ch))
+				return;
+			LPCValue info = LPCValueFactory.CreateArray();
+			info.AsArray.Add(LPCValueFactory.Create(id));
+			info.AsArray.Add(LPCValueFactory.Create((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 7 * 24 * 3600));
+			ch.dbase.AsMapping["user_portrait_info"] = info;
+			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("user_portrait_info", info)));
+		}
+
+		private void Blacksmith(Connection c, string action, LPCValue para)
+		{
+			Character ch;
+			if (!playing.TryGetValue(c, out ch) || !para.IsMapping)
+				return;
+			LPCValue item = null;
+			foreach (LPCValue one in carried[ch.rid].Values)
+			{
+				if (Text(one, "rid") == Text(para, "equipment_rid"))
+					item = one;
+			}
+			if (item == null)
+				return;
+			LPCMapping d = item.AsMapping;
+			string changed = action;
+			switch (action)
+			{
+			case "identify":
+				changed = "prop_ex";
+				LPCValue ids = d["prop_ex"] != null ? d["prop_ex"].AsMapping["identified"] : null;
+				int i = Int(para, "times") - 1;
+				if (ids == null || !ids.IsArray || i < 0 || i >= ids.AsArray.Count)
+					return;
+				ids.AsArray[i].AsArray.Set(1, LPCValueFactory.Create(ids.AsArray[i].AsArray[1].AsInt + 1));
+				break;
+			case "refine":
+				changed = "refine_level";
+				d[changed] = LPCValueFactory.Create(Int(item, changed) + 1);
+				break;
+			case "enchant":
+			case "enchase":
+				changed = action + "_cost";
+				int id = Int(para, action + "_id");
+				if (d[changed] == null || !d[changed].IsArray)
+					d[changed] = LPCValueFactory.CreateArray();
+				LPCValue entry = LPCValueFactory.CreateArray();
+				entry.AsArray.Add(LPCValueFactory.Create(id));
+				entry.AsArray.Add(LPCValueFactory.Create(1));
+				d[changed].AsArray.Add(entry);
+				LPCValue have = ch.dbase.AsMapping["blacksmith_" + action];
+				if (have != null && have.IsMapping && have.AsMapping[id] != null)
+					have.AsMapping[id] = LPCValueFactory.Create(have.AsMapping[id].AsInt - 1);
+				Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("blacksmith_" + action, have)));
+				break;
+			default:
+				return;
+			}
+			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", Text(item, "rid"), "dbase", Operation.PackArgs(changed, d[changed])));
+		}
+
+		// Takes amount of the item off the player on c; money: the sell price goes to the player.
+		private void TakeProperty(Connection c, string rid, int amount, bool money)
+		{
+			Character ch;
+			if (!playing.TryGetValue(c, out ch))
+				return;
+			LPCArray list = carried[ch.rid];
+			for (int i = 0; i < list.Count; i++)
+			{
+				LPCMapping item = list[i].AsMapping;
+				if (Text(list[i], "rid") != rid)
+					continue;
+				int have = Math.Max(1, Int(list[i], "amount"));
+				amount = Math.Min(Math.Max(1, amount), have);
+				if (money)
+				{
+					LPCValue price = item["sell_price"];
+					int sum = Int(ch.dbase, "money") + (price == null ? 0 : Int(price, "money")) * amount;
+					ch.dbase.AsMapping["money"] = LPCValueFactory.Create(sum);
+					Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("money", sum)));
+				}
+				if (have > amount)
+				{
+					item["amount"] = LPCValueFactory.Create(have - amount);
+					Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", rid, "dbase", Operation.PackArgs("amount", have - amount)));
+				}
+				else
+				{
+					list.RemoveAt(i);
+					Send(c, "gs", "msg_property_vanished", Operation.PackArgs("rid", rid));
+				}
+				return;
+			}
+		}
+	}
+}
