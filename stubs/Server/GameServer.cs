@@ -62,10 +62,13 @@ namespace Server
 				TakeProperty(c, Text(args, "item_rid"), 1, false);
 				break;
 			case "CMD_UPGRADE_TOTEM":
-				Totem(c, "totem", Text(args, "pos"), 1);
+				Raise(c, "totem", Text(args, "pos"), 1);
 				break;
 			case "CMD_GET_TOTEM_BONUS":
-				Totem(c, "totem_bonus", Text(args, "pos"), 10);
+				Raise(c, "totem_bonus", Text(args, "pos"), 10);
+				break;
+			case "CMD_ENCHANT_GAMBLE":
+				Raise(c, "enchant_gamble_time", Text(args, "type"), 1);
 				break;
 			case "CMD_SKILL_LEARN":
 				Skill(c, Int(args, "skill_id"), Int(args, "upgrade_level"));

@@ -5,7 +5,8 @@
 // msg_property_loaded after msg_me_updated. Selling (CMD_SELL_PROPERTY) adds the item's sell_price
 // money times the amount to the character's money, using (CMD_APPLY) takes one; what is left of
 // the item stays, an item with none left vanishes. Moves between positions are rules (rules.txt).
-// A totem goes a level up (CMD_UPGRADE_TOTEM) and its bonus a step of ten (CMD_GET_TOTEM_BONUS).
+// A totem goes a level up (CMD_UPGRADE_TOTEM), its bonus a step of ten (CMD_GET_TOTEM_BONUS), and a
+// gamble at the alchemy workshop (CMD_ENCHANT_GAMBLE) counts in enchant_gamble_time.
 // The blacksmith (CMD_BLACKSMITH_ACTION) changes the equipment it names: "identify" raises the
 // value of identified prop `times`, "refine" the refine_level by one, "enchant"/"enchase" add the
 // material ({ id, 1 }) to enchant_cost/enchase_cost and take one from the player's
@@ -40,9 +41,9 @@ namespace Server
 			return list;
 		}
 
-		// The player's totem (field "totem") of the slot pos one level up, or its bonus (field
-		// "totem_bonus") taken to the next step of ten; the whole field goes to the client.
-		private void Totem(Connection c, string field, string pos, int step)
+		// The player's mapping field (totem, totem_bonus, enchant_gamble_time) with key raised by
+		// step; the whole field goes to the client.
+		private void Raise(Connection c, string field, string pos, int step)
 		{
 			Character ch;
 			if (!playing.TryGetValue(c, out ch))

@@ -1,0 +1,177 @@
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// The character screens (P1-P6), each opened by its button from the city with the character of
+// stubs/Server/new_char_character.txt (items, totems, materials, skills).
+public class CharacterTests
+{
+	const string Bag = "新界面/全屏界面挂载点/ui_Baggage(Clone)";
+	const string Smith = "新界面/ui_BlackSmith(Clone)";
+	const string Message = "Model/msgDialog(Clone)/content";
+
+	static City Open(string button, string screen)
+	{
+		City city = City.Enter("Amy", "new_char_character.txt");
+		City.Click(button);
+		City.RunUntil(() => GameObject.Find("/" + screen) != null);
+		City.Wait(1);
+		return city;
+	}
+
+	// A click, and the frames of half a second in which the screen answers it.
+	static void Tap(string path)
+	{
+		City.Click(path);
+		City.Wait(0.5f);
+	}
+
+	static void Button(string screen, int index)
+	{
+		Tap(screen + "/InfoPanel(Clone)/Buttons/Button" + index);
+	}
+
+	// P1: the weapon goes to its slot, a sold item pays its price, the key can't be used on oneself.
+	[Fact]
+	public void BaggageEquipsSellsAndUses()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Open("UIRoot/界面/RightMenu/equip", Bag))
+			{
+				Tap(Bag + "/Bag/Grid/item");
+				Button(Bag, 2);
+				City.RunUntil(() => City.Find(Bag + "/Equip/Player/weapon").GetComponent<BaggageEquipItem>().rid == "i3001");
+				Tap(Bag + "/Bag/Grid/item(Clone)#1");
+				Button(Bag, 1);
+				City.RunUntil(() => ME.user.Query<int>("money") == 2000010);
+				Assert.Equal("*4", City.Text(Bag + "/Bag/Grid/item(Clone)#1/amount"));
+				Tap(Bag + "/Bag/Grid/item");
+				Button(Bag, 1);
+				Assert.Equal("BaggageContainerUI_20", City.Text(Message));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// P2: the weapon's totem goes up and its bonus is taken; the head's, at the player's level, can't.
+	[Fact]
+	public void TotemUpgradesAndGivesItsBonus()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Open("UIRoot/界面/RightMenu/equip", Bag))
+			{
+				Tap(Bag + "/Equip/switch");
+				Tap(Bag + "/Equip/Totem/weapon");
+				Button(Bag, 1);
+				City.RunUntil(() => City.Text(Bag + "/Equip/Totem/weapon/level") == "[ffc75a]+41");
+				Button(Bag, 2);
+				city.Received("CMD_GET_TOTEM_BONUS ([\"target_rid\":\"u100001\",\"pos\":\"0-0-0\",])");
+				Tap(Bag + "/Equip/Totem/head");
+				Button(Bag, 1);
+				Assert.Equal("BaggageTotemContainer_6 head", City.Text(Message));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// P3: the weapon's remould button opens the blacksmith; each tab's action changes the weapon,
+	// a second gem is refused.
+	[Fact]
+	public void BlacksmithIdentifiesEnchantsRefinesAndSockets()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Open("UIRoot/界面/RightMenu/equip", Bag))
+			{
+				Tap(Bag + "/Bag/Grid/item");
+				Button(Bag, 3);
+				City.RunUntil(() => GameObject.Find("/" + Smith + "/Panel/Identify/Grid/Row(Clone)") != null);
+				Tap(Smith + "/Panel/Identify/Grid/Row(Clone)/Button");
+				City.RunUntil(() => City.Text(Smith + "/Panel/Identify/Grid/Row(Clone)/Desc") == "[ffc75a]BlackSmith_16 text_2407 6");
+				Tap(Smith + "/CMenu/Tag2");
+				Tap(Smith + "/Panel/Enchant_ixrinia/Mats/Grid/0/Item0");
+				Button(Smith + "/Panel", 1);
+				City.RunUntil(() => ME.user.Query<int>("blacksmith_enchant/2") == 11);
+				Tap(Smith + "/CMenu/Tag3");
+				Tap(Smith + "/Panel/Refine/Grid/Row(Clone)/Button");
+				City.RunUntil(() => Rid.FindObjectByRid("i3001").Query<int>("refine_level") == 1);
+				Tap(Smith + "/CMenu/Tag4");
+				Tap(Smith + "/Panel/Enchase_ixrinia/Mats/Grid/Row(Clone)/Item0");
+				Button(Smith + "/Panel", 1);
+				City.RunUntil(() => GameObject.Find("/" + Smith + "/Panel/Enchase_ixrinia/Gem/Color") != null);
+				Tap(Smith + "/Panel/Enchase_ixrinia/Mats/Grid/Row(Clone)/Item0");
+				Button(Smith + "/Panel", 1);
+				Assert.Equal("BlackSmith_12", City.Text(Message));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// P4: the alchemy NPC button shows the materials; fewer than ten don't compose.
+	[Fact]
+	public void AlchemyWorkshopShowsTheMaterials()
+	{
+		City.Isolated(() =>
+		{
+			const string Mat = "新界面/全屏界面挂载点/ui_EnchantMat(Clone)/Panel";
+			using (City city = Open("新界面/ui_PhoneNpcButton(Clone)/炼金坊", Mat))
+			{
+				Assert.Equal("12", City.Text(Mat + "/Mats/Grid/Row(Clone)/Item0/Amount"));
+				Assert.Equal("3", City.Text(Mat + "/Mats/Grid/Row(Clone)/Item1/Amount"));
+				Tap(Mat + "/Mats/Grid/Row(Clone)/Item1");
+				Button(Mat, 1);
+				Assert.Equal("BlackSmith_9 10", City.Text(Message));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// P5: the attributes show the character's values; a portrait too dear asks for a top-up, one
+	// bought becomes the player's.
+	[Fact]
+	public void AttributesAndPortraitShop()
+	{
+		City.Isolated(() =>
+		{
+			const string Attr = "新界面/全屏界面挂载点/ui_Attribute(Clone)";
+			const string Shop = "新界面/全屏界面挂载点/ui_PortraitShop(Clone)";
+			using (City city = Open("UIRoot/界面/RightMenu/attrib", Attr))
+			{
+				City.RunUntil(() => City.Text(Attr + "/str/value") == "25");
+				Tap(Attr + "/Portrait/InitIcon");
+				City.RunUntil(() => GameObject.Find("/" + Shop + "/Grid/Item(Clone)") != null);
+				Tap(Shop + "/Grid/Item(Clone)#2/Ob/Buy");
+				Assert.Equal("MenuFactory_1", City.Text("Model/boolDialog(Clone)/tip"));
+				Tap(Shop + "/Grid/Item(Clone)/Ob/Buy");
+				Tap("Model/boolDialog(Clone)/confirmButton");
+				City.RunUntil(() => PortraitM.GetMyId() == 30001);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// P6: a skill point learns a level, a degrade gives it back, none left gives the message.
+	[Fact]
+	public void SkillsLearnAndDegrade()
+	{
+		City.Isolated(() =>
+		{
+			const string Skill = "新界面/全屏界面挂载点/ui_SkillPanel(Clone)";
+			using (City city = Open("UIRoot/界面/RightMenu/skill", Skill))
+			{
+				Button(Skill + "/Panel", 1);
+				City.RunUntil(() => ME.user.GetSkill(20101) == 2);
+				Tap(Skill + "/Phyical/S1");
+				Button(Skill + "/Panel", 2);
+				City.RunUntil(() => ME.user.GetSkill(20102) == 1 && ME.user.Query<int>("skill_point") == 1);
+				Button(Skill + "/Panel", 1);
+				City.RunUntil(() => ME.user.GetSkill(20102) == 2);
+				Button(Skill + "/Panel", 1);
+				Assert.Equal("SkillPanelController_1", City.Text(Message));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
