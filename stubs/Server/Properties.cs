@@ -26,6 +26,19 @@ namespace Server
 		private Dictionary<string, LPCArray> carried = new Dictionary<string, LPCArray>();
 		private Dictionary<Connection, Character> playing = new Dictionary<Connection, Character>();
 
+		private Character Playing(Connection c)
+		{
+			Character ch;
+			playing.TryGetValue(c, out ch);
+			return ch;
+		}
+
+		// msg_object_updated: the object's field has the value.
+		private void Updated(Connection c, string rid, string field, object value)
+		{
+			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", rid, "dbase", Operation.PackArgs(field, value)));
+		}
+
 		// The character's objects, taken out of its dbase the first time it is loaded.
 		private LPCArray Carried(Connection c, Character ch)
 		{
@@ -45,20 +58,20 @@ namespace Server
 		// step; the whole field goes to the client.
 		private void Raise(Connection c, string field, string pos, int step)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch))
+			Character ch = Playing(c);
+			if (ch == null)
 				return;
 			LPCValue levels = ch.dbase.AsMapping[field];
 			if (levels == null || !levels.IsMapping)
 				ch.dbase.AsMapping[field] = levels = LPCValueFactory.CreateMapping();
 			levels.AsMapping[pos] = LPCValueFactory.Create(Int(levels, pos) + step);
-			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs(field, levels)));
+			Updated(c, ch.rid, field, levels);
 		}
 
 		private void Skill(Connection c, int id, int levels)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch))
+			Character ch = Playing(c);
+			if (ch == null)
 				return;
 			LPCMapping d = ch.dbase.AsMapping;
 			if (d["skills"] == null || !d["skills"].IsMapping)
@@ -70,25 +83,25 @@ namespace Server
 			LPCValue info = LPCValueFactory.CreateArray();
 			info.AsArray.Add(Operation.PackArgs("skill_id", id, "level", level));
 			Send(c, "gs", "msg_update_skill", Operation.PackArgs("rid", ch.rid, "skills_info", info));
-			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("skill_point", d["skill_point"])));
+			Updated(c, ch.rid, "skill_point", d["skill_point"]);
 		}
 
 		private void Portrait(Connection c, int id)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch))
+			Character ch = Playing(c);
+			if (ch == null)
 				return;
 			LPCValue info = LPCValueFactory.CreateArray();
 			info.AsArray.Add(LPCValueFactory.Create(id));
 			info.AsArray.Add(LPCValueFactory.Create((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 7 * 24 * 3600));
 			ch.dbase.AsMapping["user_portrait_info"] = info;
-			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("user_portrait_info", info)));
+			Updated(c, ch.rid, "user_portrait_info", info);
 		}
 
 		private void Blacksmith(Connection c, string action, LPCValue para)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch) || !para.IsMapping)
+			Character ch = Playing(c);
+			if (ch == null || !para.IsMapping)
 				return;
 			LPCValue item = null;
 			foreach (LPCValue one in carried[ch.rid].Values)
@@ -127,19 +140,19 @@ namespace Server
 				LPCValue have = ch.dbase.AsMapping["blacksmith_" + action];
 				if (have != null && have.IsMapping && have.AsMapping[id] != null)
 					have.AsMapping[id] = LPCValueFactory.Create(have.AsMapping[id].AsInt - 1);
-				Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("blacksmith_" + action, have)));
+				Updated(c, ch.rid, "blacksmith_" + action, have);
 				break;
 			default:
 				return;
 			}
-			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", Text(item, "rid"), "dbase", Operation.PackArgs(changed, d[changed])));
+			Updated(c, Text(item, "rid"), changed, d[changed]);
 		}
 
 		// Takes amount of the item off the player on c; money: the sell price goes to the player.
 		private void TakeProperty(Connection c, string rid, int amount, bool money)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch))
+			Character ch = Playing(c);
+			if (ch == null)
 				return;
 			LPCArray list = carried[ch.rid];
 			for (int i = 0; i < list.Count; i++)
@@ -154,12 +167,12 @@ namespace Server
 					LPCValue price = item["sell_price"];
 					int sum = Int(ch.dbase, "money") + (price == null ? 0 : Int(price, "money")) * amount;
 					ch.dbase.AsMapping["money"] = LPCValueFactory.Create(sum);
-					Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("money", sum)));
+					Updated(c, ch.rid, "money", sum);
 				}
 				if (have > amount)
 				{
 					item["amount"] = LPCValueFactory.Create(have - amount);
-					Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", rid, "dbase", Operation.PackArgs("amount", have - amount)));
+					Updated(c, rid, "amount", have - amount);
 				}
 				else
 				{
