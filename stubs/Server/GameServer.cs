@@ -86,6 +86,15 @@ namespace Server
 				Send(c, "gs", "msg_quiting", Operation.PackArgs());
 				c.Close();
 				break;
+			case "CMD_EMBATTLE":
+			case "CMD_FORMATION_EXCHANGE":
+				Formation(c, cmd, args);
+				break;
+			case "CMD_FETCH_PET_DATA":
+			case "CMD_ACTIVATE_MOOR_PET":
+			case "CMD_RECRUIT_PET":
+				Recruit(c, cmd, args);
+				break;
 			default:
 				Other(c, "gs", cmd, args);
 				break;
@@ -133,7 +142,9 @@ namespace Server
 				Log("gs: the new character file is no LPC mapping: {0}", settings.NewChar);
 				return;
 			}
-			characters.Add(new Character { account = c.Account, rid = rid, name = name, dbase = dbase });
+			Character made = new Character { account = c.Account, rid = rid, name = name, dbase = dbase };
+			TakeProperties(made);
+			characters.Add(made);
 			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
 		}
 
@@ -147,15 +158,9 @@ namespace Server
 				return;
 			}
 			LPCValue dbase = ch.dbase;
-			LPCArray props = Carried(c, ch);
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
-			if (props.Count > 0)
-			{
-				LPCValue info = LPCValueFactory.CreateArray();
-				info.AsArray.Append(props);
-				Send(c, "gs", "msg_property_loaded", Operation.PackArgs("property_info", info));
-			}
+			SendProperties(c, ch);
 			LPCValue room = Operation.PackArgs("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
 				"objects", LPCValueFactory.CreateArray(), "description", "");
 			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", room));

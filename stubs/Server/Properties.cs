@@ -1,10 +1,8 @@
-// Stand-in for the game's servers (account server, game server, server-list web host): the objects
-// a character carries. A new-character file may list them under "properties" (each an object's
-// dbase: rid, domain_address, type, class_id, amount, pos, and for an item that sells its
-// sell_price); they are taken out of the dbase, kept with the character and sent as
-// msg_property_loaded after msg_me_updated. Selling (CMD_SELL_PROPERTY) adds the item's sell_price
-// money times the amount to the character's money, using (CMD_APPLY) takes one; what is left of
-// the item stays, an item with none left vanishes. Moves between positions are rules (rules.txt).
+// Stand-in for the game's servers (account server, game server, server-list web host): what the
+// character screens change. Of the objects a character carries (its "properties", Pets.cs; an item
+// that sells has its sell_price), selling (CMD_SELL_PROPERTY) adds the sell_price money times the
+// amount to the character's money, using (CMD_APPLY) takes one; what is left of the item stays, an
+// item with none left vanishes. Moves between positions are rules (rules.txt).
 // A totem goes a level up (CMD_UPGRADE_TOTEM), its bonus a step of ten (CMD_GET_TOTEM_BONUS), and a
 // gamble at the alchemy workshop (CMD_ENCHANT_GAMBLE) counts in enchant_gamble_time.
 // The blacksmith (CMD_BLACKSMITH_ACTION) changes the equipment it names: "identify" raises the
@@ -15,7 +13,6 @@
 // A skill learnt (CMD_SKILL_LEARN) goes up the levels asked for a skill point each, one degraded
 // (CMD_SKILL_DEGRADE) down, the points coming back (msg_update_skill and the player's skill_point).
 using System;
-using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 
@@ -23,9 +20,6 @@ namespace Server
 {
 	public partial class StandIn
 	{
-		private Dictionary<string, LPCArray> carried = new Dictionary<string, LPCArray>();
-		private Dictionary<Connection, Character> playing = new Dictionary<Connection, Character>();
-
 		private Character Playing(Connection c)
 		{
 			Character ch;
@@ -33,25 +27,15 @@ namespace Server
 			return ch;
 		}
 
+		private static LPCArray Carried(Character ch)
+		{
+			return ch.properties != null && ch.properties.IsArray ? ch.properties.AsArray : new LPCArray();
+		}
+
 		// msg_object_updated: the object's field has the value.
 		private void Updated(Connection c, string rid, string field, object value)
 		{
 			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", rid, "dbase", Operation.PackArgs(field, value)));
-		}
-
-		// The character's objects, taken out of its dbase the first time it is loaded.
-		private LPCArray Carried(Connection c, Character ch)
-		{
-			playing[c] = ch;
-			LPCArray list;
-			if (!carried.TryGetValue(ch.rid, out list))
-			{
-				LPCValue props = ch.dbase.AsMapping["properties"];
-				list = props != null && props.IsArray ? props.AsArray : new LPCArray();
-				ch.dbase.AsMapping.Remove("properties");
-				carried[ch.rid] = list;
-			}
-			return list;
 		}
 
 		// The player's mapping field (totem, totem_bonus, enchant_gamble_time) with key raised by
@@ -104,7 +88,7 @@ namespace Server
 			if (ch == null || !para.IsMapping)
 				return;
 			LPCValue item = null;
-			foreach (LPCValue one in carried[ch.rid].Values)
+			foreach (LPCValue one in Carried(ch).Values)
 			{
 				if (Text(one, "rid") == Text(para, "equipment_rid"))
 					item = one;
@@ -154,7 +138,7 @@ namespace Server
 			Character ch = Playing(c);
 			if (ch == null)
 				return;
-			LPCArray list = carried[ch.rid];
+			LPCArray list = Carried(ch);
 			for (int i = 0; i < list.Count; i++)
 			{
 				LPCMapping item = list[i].AsMapping;
