@@ -109,7 +109,8 @@ public class CharacterTests
 		});
 	}
 
-	// P4: the alchemy NPC button shows the materials; fewer than ten don't compose.
+	// P4: the alchemy NPC button shows the materials, fewer than ten don't compose; a box bought
+	// shows what it held, a gamble is sent.
 	[Fact]
 	public void AlchemyWorkshopShowsTheMaterials()
 	{
@@ -123,6 +124,14 @@ public class CharacterTests
 				Tap(Mat + "/Mats/Grid/Row(Clone)/Item1");
 				Button(Mat, 1);
 				Assert.Equal("BlackSmith_9 10", City.Text(Message));
+				Tap(Mat + "/Money");
+				Tap("Model/ui_OptionDialog(Clone)/btn1");
+				City.RunUntil(() => GameObject.Find("AnimationRewardDialog(Clone)/grid/item(Clone)/Label") != null
+					&& City.Text("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label") == "[46bfb8]text_2421");
+				Tap("Model/AnimationRewardDialog(Clone)/close");
+				Tap(Mat + "/Vip");
+				Tap("Model/ui_OptionDialog(Clone)/btn1");
+				city.Received("CMD_ENCHANT_GAMBLE ([\"type\":\"free\",])");
 				Assert.Empty(city.Errors);
 			}
 		});
