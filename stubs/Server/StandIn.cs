@@ -294,7 +294,7 @@ namespace Server
 		}
 
 		// Commands without code here: the rules file, else only the log line. $me in a rule is the
-		// rid of the character the client entered with.
+		// rid of the character the client entered with, $now the server's time.
 		private void Other(Connection c, string side, string cmd, LPCValue args)
 		{
 			if (!rules.Has(cmd))
@@ -306,6 +306,7 @@ namespace Server
 			if (playing.TryGetValue(c, out ch) && args.IsMapping)
 			{
 				args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
+				args.AsMapping["now"] = LPCValueFactory.Create((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 			}
 			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
 			{
