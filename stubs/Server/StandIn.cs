@@ -303,10 +303,11 @@ namespace Server
 				return;
 			}
 			Character ch;
-			if (playing.TryGetValue(c, out ch) && args.IsMapping)
+			if (args.IsMapping)
 			{
-				args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
 				args.AsMapping["now"] = LPCValueFactory.Create((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+				if (playing.TryGetValue(c, out ch))
+					args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
 			}
 			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
 			{
