@@ -14,7 +14,7 @@ public class GameConfig_effect : GameConfigBase
 	{
 		get
 		{
-			return "int id, string die_name, string action, string attrib_detail, string shake, string specify_sequence, string default_sequence, int hung_style, string hung_point";
+			return "int id, string die_name, string action, string attrib_detail, string shake, string specify_sequence, string default_sequence, int hung_style, string hung_point, string damage_ani, string para, string closeup, int nextscene, int reset_model, int effect_type, int xuetong";
 		}
 	}
 

@@ -2,6 +2,17 @@ using UnityEngine;
 
 public class SkillButton : MonoBehaviour {
 	public static int skillID;
+
+	static SkillButton()
+	{
+		// The cast button of the skill panel hands on the slot chosen there and ends the selection,
+		// which lets the fighter's cast send it.
+		CombateSkillUI.OnCastEvent += delegate(GameObject sender)
+		{
+			skillID = CombatSkillSlot.selectedSlot.skillID;
+			FighterController.StartSelectFighter();
+		};
+	}
 	
 	void OnEnable()
 	{

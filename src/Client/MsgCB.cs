@@ -16,7 +16,9 @@ namespace Client
         {
             if (ME.user == null || SceneM.Instance == null)
                 return;
-            SceneM.Instance.Load(GetRoomScene(), false, CommonLoading.New(), true);
+            string scene = GetRoomScene();
+            // The way into a fight shows the combat loading over a screenshot of the room.
+            SceneM.Instance.Load(scene, false, scene == "Combat" ? (ILoading)CombatLoading.New() : CommonLoading.New(), true);
         }
 
         private static string GetRoomScene()

@@ -30,6 +30,9 @@ namespace UnityEngine
 
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
+			// A Java object read (such as the current activity) is another object whose calls do nothing.
+			if (typeof(FieldType) == typeof(AndroidJavaObject))
+				return (FieldType)(object)new AndroidJavaObject(fieldName);
 			return default(FieldType);
 		}
 
