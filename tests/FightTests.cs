@@ -76,13 +76,13 @@ public class FightTests
 				Assert.NotNull(GameObject.Find("/UIRoot/CombatUI/ui/countDown/CountTime"));
 				// speed-up is for level 20
 				City.Click("UIRoot/CombatUI/ui/speedup");
-				Assert.Equal("CombatSpeedup_1", City.Text("UIRoot/Model/msgDialog(Clone)/content"));
+				Assert.Equal("CombatSpeedup_1", City.Text("Model/msgDialog(Clone)/content"));
 				City.Click("UIRoot/CombatUI/ui/menu/Panel/skill");
-				City.RunUntil(() => GameObject.Find("/UIRoot/Model/baggage/physical/slot1/mask") != null);
+				City.RunUntil(() => GameObject.Find("/Model/baggage/physical/slot1/mask") != null);
 				// the magic skill is cooling down: its slot can't be chosen
-				City.Click("UIRoot/Model/baggage/magic/slot1");
-				Assert.Null(GameObject.Find("/UIRoot/Model/baggage/magic/slot1/mask"));
-				City.Click("UIRoot/Model/baggage/InfoPanel(Clone)/Buttons/Button1");
+				City.Click("Model/baggage/magic/slot1");
+				Assert.Null(GameObject.Find("/Model/baggage/magic/slot1/mask"));
+				City.Click("Model/baggage/InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_INPUT_COMMAND");
 				Assert.Contains("\"source_rid\":\"u100001\",\"target_rid\":\"\",\"action\":23,\"para\":\"21\",", city.ServerLog);
 				Assert.Empty(city.Errors);
@@ -99,13 +99,13 @@ public class FightTests
 			{
 				Start(city, "", "msg_object_updated", "([\"rid\":\"u100001\",\"dbase\":([\"exp\":40,\"money\":120,]),])");
 				City.RunUntil(() => Application.loadedLevelName == "Pathing" && Texts("/新界面", "reward/info").Count == 4);
-				Assert.Equal(new[] { "text_47 +120", "text_46 +40", "[d9d9d9]text_19 x2", "[d9d9d9]text_22" }, Texts("/新界面", "reward/info"));
+				Assert.Equal(new[] { "text_32 +120", "text_46 +40", "[d9d9d9]text_19 x2", "[d9d9d9]text_22" }, Texts("/新界面", "reward/info"));
 
 				city.Send("msg_object_updated", "([\"rid\":\"u100001\",\"dbase\":([\"level\":2,]),])");
 				city.Send("MSG_LEVEL_UP", "([\"attrib_addon\":([\"level\":1,]),])");
-				City.RunUntil(() => GameObject.Find("/UIRoot/Model/LevelUp(Clone)/content(Clone)") != null);
-				Assert.Equal("LevelUPCtrl_1  1", City.Text("UIRoot/Model/LevelUp(Clone)/content(Clone)/from"));
-				Assert.Equal("2", City.Text("UIRoot/Model/LevelUp(Clone)/content(Clone)/to"));
+				City.RunUntil(() => GameObject.Find("/Model/LevelUp(Clone)/content(Clone)") != null);
+				Assert.Equal("LevelUPCtrl_1  1", City.Text("Model/LevelUp(Clone)/content(Clone)/from"));
+				Assert.Equal("2", City.Text("Model/LevelUp(Clone)/content(Clone)/to"));
 				Assert.Empty(city.Errors);
 			}
 		});

@@ -21,10 +21,16 @@ namespace UnityEngine
 		static readonly List<PendingLoad> pendingLoads = new List<PendingLoad>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool inFrame;
+		static MonoBehaviour running;
+		static int pressFrame, pressedAfter;
 		static string resourcesPath;
 
 		// Layer names given out by LayerMask.NameToLayer.
 		public static readonly Dictionary<int, string> LayerNames = new Dictionary<int, string>();
+
+		// Host names the code names in its web addresses (accounts.example) -> the address on this
+		// machine (127.0.0.1:8003) that WWW asks in their place; any other such host stays unreachable.
+		public static readonly Dictionary<string, string> WebHosts = new Dictionary<string, string>();
 
 		// Set by Application.Quit; the start program ends when it sees it.
 		public static bool QuitRequested { get; set; }
@@ -80,6 +86,20 @@ namespace UnityEngine
 						r.Add(go);
 				return r.ToArray();
 			}
+		}
+
+		// A press of the left button (UICamera's click, drag or typing): Input.GetMouseButtonDown(0)
+		// holds in the next frame for the behaviours made before it (in the engine the press comes
+		// frames before the click, which may make new ones).
+		public static void Press()
+		{
+			pressFrame = Time.frameCount + 1;
+			pressedAfter = Object.nextId;
+		}
+
+		internal static bool SeesPress()
+		{
+			return Time.frameCount == pressFrame && running != null && running.GetInstanceID() <= pressedAfter;
 		}
 
 		public static void RegisterScene(string name, Action build)
@@ -154,6 +174,7 @@ namespace UnityEngine
 			scenes.Clear();
 			sceneOrder.Clear();
 			LayerNames.Clear();
+			WebHosts.Clear();
 			QuitRequested = false;
 			inFrame = false;
 			Time.ResetClock();
@@ -475,7 +496,10 @@ namespace UnityEngine
 			MethodInfo mi = FindMethod(m.GetType(), name, 0);
 			if (mi == null)
 				return;
+			MonoBehaviour outer = running;
+			running = m;
 			object r = Call(m, mi, null);
+			running = outer;
 			if (mayBeCoroutine && r is IEnumerator && !m.destroyed)
 				StartCoroutine(m, (IEnumerator)r, null);
 		}
