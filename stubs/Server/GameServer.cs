@@ -89,7 +89,7 @@ namespace Server
 				Recruit(c, cmd, args);
 				break;
 			default:
-				if (!Economy(c, cmd, args))
+				if (!Economy(c, cmd, args) && !Social(c, cmd, args))
 				{
 					Other(c, "gs", cmd, args);
 				}
