@@ -31,6 +31,28 @@ public class GrowthMoreTests
 		});
 	}
 
+	// The wilderness site's button (InstancePanel2.MoorOpen) opens the farm through FullScreenUICtr.
+	[Fact]
+	public void TalentFarmGivesAFruit()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Faye", "new_char_growth2.txt"))
+			{
+				string ui = Screen + "ui_TalentFarm(Clone)/";
+				FullScreenUICtr.Open("prefabs/TalentFarm/TalentFarm", prefab => GameObjectLoader.InstantiateLayer(prefab, FullScreenHardPoint.instance.transform));
+				City.RunUntil(() => GameObject.Find("/" + ui + "2") != null);
+				Assert.Equal("果实（白）", City.Find(ui + "1/FruitOb").GetComponent<UISprite>().spriteName);
+				Assert.Null(GameObject.Find("/" + ui + "3"));
+				City.Click(ui + "1");
+				city.Received("CMD_TAKE_TALENT_FRUIT ([\"index\":1,])");
+				City.RunUntil(() => City.Text(ui + "Panel/InfoPanel(Clone)/Attribs/talent/Num") == "5100");
+				Assert.Null(GameObject.Find("/" + ui + "1"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
 	// The devil blood opens by itself on entering the city when the character has rob_lineage_show
 	// (WorldMapAutoOpen), here after a trip through the world map.
 	[Fact]
