@@ -14,7 +14,7 @@ public class GameConfig_ios_skill_book_types : GameConfigBase
 	{
 		get
 		{
-			return "int floor, string name, string desc";
+			return "int floor, string name, string desc, int icon";
 		}
 	}
 

@@ -31,6 +31,38 @@ public class GrowthMoreTests
 		});
 	}
 
+	// The wilderness site's button (InstancePanel2.MoorOpen) opens the library through FullScreenUICtr.
+	[Fact]
+	public void SkillLibraryBuysDrawsAndExtends()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Sage", "new_char_growth2.txt"))
+			{
+				string ui = Screen + "ui_SkillBookUI(Clone)/";
+				FullScreenUICtr.Open("prefabs/SkillBookUI/SkillBookUI", prefab => GameObjectLoader.InstantiateLayer(prefab, FullScreenHardPoint.instance.transform));
+				City.RunUntil(() => GameObject.Find("/" + ui + "Shop/grid/1/Panel/Name") != null);
+				Assert.Equal("text_3130", City.Text(ui + "Shop/grid/0/Panel/Name"));
+				City.Click(ui + "Shop/grid/0/Panel/buy");
+				city.Received("CMD_BUY_SKILL_BOOK ([\"group_name\":\"text_3130 text_3131\",])");
+				City.RunUntil(() => City.Text(ui + "Shop/Panel/InfoPanel(Clone)/Attribs/skill_learn_point/Num") == "200");
+				City.Click(ui + "Shop/grid/0/Panel/buy");
+				City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)/content") != null && City.Text("Model/msgDialog(Clone)/content") == "SkillBookShop_2");
+				City.Click(ui + "Tabs/lottery");
+				City.Click(ui + "Lottery/money");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Lottery/book2/Level") != null);
+				City.Click(ui + "Tabs/expand");
+				City.Click(ui + "Expand/Panel/InfoPanel(Clone)/Buttons/Button1");
+				City.Wait(1);
+				City.Click("Model/boolDialog(Clone)/confirmButton");
+				City.RunUntil(() => City.Find(ui + "Expand/floors/1/Icon").GetComponent<UISprite>().spriteName == "tower");
+				City.Click(ui + "Expand/reward");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Expand/floors/1/IsGet") != null);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
 	// The wilderness site's button (InstancePanel2.MoorOpen) opens the farm through FullScreenUICtr.
 	[Fact]
 	public void TalentFarmGivesAFruit()

@@ -144,11 +144,12 @@ namespace Logic
         }
 
         /// <summary>
-        /// A new registration under the same id replaces the old one.
+        /// A new registration under the same id and fields replaces the old one; one id may hold
+        /// triggers of several fields, which RemoveTriggerField removes together.
         /// </summary>
         public void RegisterTriggerField(string id, string[] fields, Task cb)
         {
-            RemoveTriggerField(id);
+            triggers.RemoveAll(t => t.id == id && string.Join(",", t.fields) == string.Join(",", fields));
             TriggerField t = new TriggerField();
             t.id = id;
             t.fields = fields;
