@@ -189,6 +189,8 @@ public static class COST
     public const int QUENCH_SKILL_COST = 0;
     public const int REFRESH_PLAYERS = 0;
     public const int RESTORE_TALENT_SKILL_POINT_COST = 0;
+    public const int SKILL_LEVEL_STD_LP = 0;
+    public const int SKILL_STD_LP = 0;
     public const int UPGRADE_DEVIL_LEVEL_11_TO_15 = 0;
     public const int UPGRADE_DEVIL_LEVEL_16_TO_20 = 0;
     public const int UPGRADE_DEVIL_LEVEL_1_TO_5 = 0;
@@ -209,6 +211,7 @@ public static class COST
     public const int UPGRADE_DEVIL_LEVEL_86_TO_90 = 0;
     public const int UPGRADE_DEVIL_LEVEL_91_TO_95 = 0;
     public const int UPGRADE_DEVIL_LEVEL_96_TO_100 = 0;
+    public const int UPGRADE_PET = 0;
     public const int VALENTINE_DAY = 0;
     public const int WHITE_SOUL_EXCHANGE = 0;
     public const int WORLD_CUP_BET_16_INTO_8 = 0;
@@ -216,6 +219,8 @@ public static class COST
     public const int WORLD_CUP_BET_FINALS = 0;
     public const int WORLD_CUP_BET_GROUP = 0;
     public const int WORLD_CUP_BET_SEMIFINALS = 0;
+    public const int WORLDBOSS_INSPIRE = 0;
+    public const int WORSHIP = 0;
 
     public static int GetBluePetRecruitCost(int n)
     {

@@ -1063,4 +1063,38 @@ public partial class ScriptM
 		}
 		return 0;
 	}
+
+
+	/// <summary>
+	/// Whether the alliance of this level may teach the camp skill its next level. The training
+	/// descriptions beside it (CALC_CAMP_*_TRAINING) open level n+1 at alliance level n+1 and each
+	/// skill's first level at its own alliance level; that first level is the one whose price
+	/// the skill's first study costs in CALC_CAMP_SKILL_COST (skills 1..6: 1, 1, 2, 3, 4, 5).
+	/// </summary>
+	private static object CAN_STUDY_CAMP_SKILL(int gangLevel, int skillId, int skillLevel)
+	{
+		int[] firstLevel = { 1, 1, 2, 3, 4, 5 };
+		if (skillId < 1 || skillId > firstLevel.Length)
+		{
+			return false;
+		}
+		return gangLevel >= (skillLevel == 0 ? firstLevel[skillId - 1] : skillLevel + 1);
+	}
+
+	/// <summary>
+	/// The experience an alliance needs for this level, and the members an alliance of this level
+	/// holds: no file gives them, so both are placeholders (GANG_LEVEL_UP_EXP_VALUE,
+	/// GANG_MAX_AMOUNT).
+	/// </summary>
+	private const int GANG_LEVEL_UP_EXP_VALUE = 0;
+	private const int GANG_MAX_AMOUNT = 0;
+	private static object GANG_LEVEL_UP_EXP(int level)
+	{
+		return GANG_LEVEL_UP_EXP_VALUE;
+	}
+
+	private static object GET_GANG_MAX_AMOUNT(int level)
+	{
+		return GANG_MAX_AMOUNT;
+	}
 }

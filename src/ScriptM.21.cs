@@ -870,4 +870,18 @@ public partial class ScriptM
         Temp.AsMapping.Add("tag", LPCValueFactory.Create(L.CALC_COST_FOR_LIGHT_GOD_FIRE_1));
         return Temp;
     }
+
+
+    //计算膜拜的费用（按今日膜拜次数）: the prices are written nowhere (COST.WORSHIP)
+    static private System.Object CALC_WORSHIP_COST(int times)
+    {
+        return COST.WORSHIP;
+    }
+
+    //膜拜要求神国等级高出用户等级的差值: written nowhere (WORSHIP_LEVEL_DIFFERENCE)
+    const int WORSHIP_LEVEL_DIFFERENCE = 0;
+    static private System.Object CALC_WORSHIP_LEVEL_DEFFERENCE()
+    {
+        return WORSHIP_LEVEL_DIFFERENCE;
+    }
 }

@@ -684,4 +684,19 @@ public partial class ScriptM
         
         return desc;
     }
+
+
+    /// <summary>
+    /// The text of what an identify slot can give: the slot's prop (the blacksmith_identify row's
+    /// {prop, value}) with the highest value it reaches on this equipment, scaled by its colour as
+    /// CALC_IDENTIFY_MAX_VALUE scales it.
+    /// </summary>
+    private static System.Object GENERATE_IDENTIFY_EQUIP_PROPS(Property equip, LPC.LPCValue max)
+    {
+        Dictionary<string, string> equipDescTable = EquipM.GetDescTable(equip.GetClassID());
+        int level = Convert.ToInt32(equipDescTable["level_request"]);
+        int color = (int)CALC_IDENTIFY_EQUIP_COLOR(equip, level);
+        int value = max.AsMapping["value"].AsInt * color / 100;
+        return string.Format("{0}+{1}", max.AsMapping["prop"].AsString, value);
+    }
 }

@@ -850,4 +850,26 @@ public  partial class ScriptM
 
         return ret;
     }
+
+    /// <summary>
+    /// Max energy by level. No file gives its curve (CALC_LEVEL_MAX_HP's is for health), so every
+    /// level has the placeholder LEVEL_MAX_MP.
+    /// </summary>
+    const int LEVEL_MAX_MP = 0;
+    static object CALC_LEVEL_MAX_MP(int level)
+    {
+        return LEVEL_MAX_MP;
+    }
+
+    /// <summary>
+    /// Library floors a user of this level may extend: one for each floor whose needed level
+    /// (SkillShopM.needLevel, as CALC_LIBRARY_LAYER_DESC reads it) the level has reached.
+    /// </summary>
+    static object CALC_SCALABLE_LAYERS(int level)
+    {
+        int n = 0;
+        while (n < SkillShopM.needLevel.Length && level >= SkillShopM.needLevel[n])
+            n++;
+        return n;
+    }
 }

@@ -774,4 +774,99 @@ public partial class ScriptM
 		result.Add(single_level_effect);
         return return_value;
     }
+
+
+	/// <summary>
+	/// A reward entry (type, icon, desc, as ActivityItem and ActivityPanel read them) whose icon
+	/// and text are written nowhere: both are the placeholder name (as L's texts are theirs).
+	/// </summary>
+	static LPCValue PlaceholderReward(string name)
+	{
+		LPCValue prop = LPCValueFactory.CreateMapping();
+		prop.AsMapping.Add("type", LPCValueFactory.Create("item"));
+		prop.AsMapping.Add("icon", LPCValueFactory.Create(name));
+		prop.AsMapping.Add("desc", LPCValueFactory.Create(name));
+		return prop;
+	}
+
+	/// <summary>
+	/// The six packets of the spending rank (ids "1".."6", as RankReward picks them), each with
+	/// the rewards of it still to take (cost_top_bonus, as ActivityM counts them); what a packet
+	/// holds is written nowhere.
+	/// </summary>
+	static private object CALC_RANK_REWARD()
+	{
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCValue bonus = Logic.ActivityM.getCostBonus();
+		for (int id = 1; id <= 6; id++)
+		{
+			LPCValue prop = PlaceholderReward("CALC_RANK_REWARD_" + id);
+			prop.AsMapping.Add("id", LPCValueFactory.Create(id.ToString()));
+			int cnt = bonus != null && bonus.IsMapping && bonus.AsMapping.ContainsKey(id) ? bonus.AsMapping[id].AsInt : 0;
+			prop.AsMapping.Add("cnt", LPCValueFactory.Create(cnt));
+			result.AsArray.Add(prop);
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// The rewards of the valentine pack and of the QQ invitations (steps): no file lists them, so
+	/// the lists are empty, as ActivityPanel's own reward data is.
+	/// </summary>
+	static private object CALC_VALENTINE_ACTIVITY_REWARD()
+	{
+		return LPCValueFactory.CreateArray();
+	}
+
+	static private object CALC_QQ_INVITE_REWARD()
+	{
+		return LPCValueFactory.CreateArray();
+	}
+
+	/// <summary>
+	/// The world boss's reward of a rank bracket: the two entries (icon, num) WorldBossRewardItem
+	/// shows; what they are is written nowhere (WORLDBOSS_BONUS_NUM).
+	/// </summary>
+	const int WORLDBOSS_BONUS_NUM = 0;
+	static private object CALC_WORLDBOSS_BONUS(int bossId, int bracket)
+	{
+		LPCValue result = LPCValueFactory.CreateArray();
+		for (int i = 1; i <= 2; i++)
+		{
+			LPCValue prop = LPCValueFactory.CreateMapping();
+			prop.AsMapping.Add("icon", LPCValueFactory.Create("CALC_WORLDBOSS_BONUS_" + i));
+			prop.AsMapping.Add("num", LPCValueFactory.Create(WORLDBOSS_BONUS_NUM));
+			result.AsArray.Add(prop);
+		}
+		return result;
+	}
+
+	static private object CALC_WORLDBOSS_INSPIRE_COST(int times)
+	{
+		return COST.WORLDBOSS_INSPIRE;
+	}
+
+	/// <summary>
+	/// The world cup's four info entries; the first text takes the hours of the count and of the
+	/// end of bets.
+	/// </summary>
+	static private object CALC_WORLD_CUP_INFO(int index)
+	{
+		LPCValue prop = PlaceholderReward("CALC_WORLD_CUP_INFO_" + index);
+		if (index == 1)
+		{
+			prop.AsMapping["desc"] = LPCValueFactory.Create("CALC_WORLD_CUP_INFO_1 {0} {1}");
+		}
+		return prop;
+	}
+
+	/// <summary>
+	/// A team's odds in thousandths from its price and the draw's; the rule is written nowhere
+	/// (WORLD_CUP_ODDS).
+	/// </summary>
+	const int WORLD_CUP_ODDS = 0;
+	static private object CALC_WORLD_CUP_PRICE(int price, int drawPrice)
+	{
+		return WORLD_CUP_ODDS;
+	}
 }

@@ -1179,4 +1179,52 @@ public partial class ScriptM
     {
         return COST.GetPetGiftCost(times);
     }
+
+
+    /// <summary>
+    /// The gem price of the next pet upgrade of the day, in the mapping shape of
+    /// CALC_COST_FOR_LIGHT_GOD_FIRE; the prices are written nowhere (COST.UPGRADE_PET), nor a daily
+    /// limit past which PetSacrificeUI would get null.
+    /// </summary>
+    private static object CALC_UPGRADE_GEM_COST(int daily_upgrade_times)
+    {
+        LPCValue cost = LPCValueFactory.CreateMapping();
+        cost.AsMapping.Add("cost", LPCValueFactory.Create(COST.UPGRADE_PET));
+        return cost;
+    }
+
+    /// <summary>
+    /// What the fighter pet gains from an upgrade (str, int, dex, vit and growth, as
+    /// PetSacrificeItem.SetGrowValue reads them), from a pet it takes in or a tavern pet; the rule
+    /// is written nowhere, so each gain is the placeholder UPGRADE_PET_GAIN.
+    /// </summary>
+    const int UPGRADE_PET_GAIN = 0;
+    private static object CALC_UPGRADE_PET_RESULT_INFO(Property geter, Property giver)
+    {
+        LPCValue gain = LPCValueFactory.CreateMapping();
+        foreach (string key in new[] { "str", "int", "dex", "vit", "growth" })
+        {
+            gain.AsMapping.Add(key, LPCValueFactory.Create(UPGRADE_PET_GAIN));
+        }
+        return gain;
+    }
+
+    private static object CALC_UPGRADE_PET_RECRUIT_INFO(Property geter, RecruitedPet pet)
+    {
+        return CALC_UPGRADE_PET_RESULT_INFO(geter, null);
+    }
+
+    /// <summary>
+    /// The level an extra skill reaches next (SkillM.GetSkillExDesc asks it for level + 1), within
+    /// the upgrades its ios_ex_skills row allows.
+    /// </summary>
+    private static object GET_EX_SKILL_MAX_LEVEL(Property pet, int skill_id, int level)
+    {
+        IRow row = GameConfig_ios_ex_skills.instance.FindByKey("id", skill_id);
+        if (row == null)
+        {
+            return level;
+        }
+        return System.Math.Min(level, row.Query<int>("upgrade_time"));
+    }
 }

@@ -785,4 +785,18 @@ public partial class ScriptM
 
         return require_user_level;
     }
+
+    //技能等级对应的用户等级
+    // The user level a skill level stands for, by the rule CALC_SKILL_REQUIRE_USER_LEVEL ties the
+    // two with (3 levels a skill level, 9 a rank above 1, within 1..57); that formula's flat rule
+    // for other attribs above skill level 3 needs the skill's dbase, which the callers do not pass.
+    static private object CALC_USER_LEVEL_BY_SKILL(int skill_level, int rank)
+    {
+        int user_level = skill_level * 3 - 3;
+        if (rank > 1)
+        {
+            user_level += (rank - 1) * 9;
+        }
+        return Mathf.Clamp(user_level, 1, 57);
+    }
 }

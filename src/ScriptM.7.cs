@@ -642,4 +642,16 @@ public partial class ScriptM
 
 		return ret;
 	}
+
+	// 技能标准LP消耗（按稀有度和等级）: the price table is written nowhere; the placeholder COST.SKILL_STD_LP.
+	private static object CALC_SKILL_STD_LP_COST(int skill_rank, int skill_level)
+	{
+		return COST.SKILL_STD_LP;
+	}
+
+	// 技能标准LP消耗（按用户等级）: likewise COST.SKILL_LEVEL_STD_LP.
+	private static object CALC_SKILL_LEVEL_STD_LP_COST(int user_level)
+	{
+		return COST.SKILL_LEVEL_STD_LP;
+	}
 }

@@ -1,0 +1,60 @@
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// The formulas the screens ask ScriptM for (F1), the GM and debug windows (D1), the combat preview
+// scene (D2) and the [ExecuteInEditMode] components under the frame loop (D3).
+public class ToolsTests
+{
+	const string Sacrifice = "新界面/全屏界面挂载点/ui_PetSacrificeUI(Clone)/";
+
+	// F1: pet training (the pets character, from 聚魂) asks the upgrade formulas once both slots
+	// hold a pet: the fighter shows its gains, the cost shows free, and the upgrade is sent.
+	[Fact]
+	public void PetTrainingAsksTheUpgradeFormulas()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Petra", "new_char_pets.txt"))
+			{
+				City.Click("新界面/主界面/Panel/grid/聚魂");
+				City.RunUntil(() => GameObject.Find("ui_EvocationUI(Clone)/new/InfoPanel(Clone)") != null);
+				City.Click("新界面/全屏界面挂载点/ui_EvocationUI(Clone)/new/Grid/0");
+				City.Click("新界面/全屏界面挂载点/ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
+				City.RunUntil(() => GameObject.Find("ui_PetSacrificeUI(Clone)/Grid/0(Clone)") != null);
+				City.Wait(0.5f);
+				UICamera.Drag(City.Find(Sacrifice + "Grid/0"), new Vector2(50, 0), City.Find(Sacrifice + "Fighter"));
+				UICamera.Drag(City.Find(Sacrifice + "Grid/0(Clone)#1"), new Vector2(50, 0), City.Find(Sacrifice + "Sacrificer"));
+				City.Wait(0.5f);
+				Assert.Equal("[ffc75a]ScrollInfoPanel_1", City.Text(Sacrifice + "cost/price"));
+				Assert.StartsWith("PetSacrificeItem_23", City.Text(Sacrifice + "Fighter/data/name"));
+				City.Click(Sacrifice + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
+				City.Wait(0.2f);
+				City.Click("Model/boolDialog(Clone)/confirmButton");
+				city.Received("CMD_UPGRADE_PET");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// F1: the rules taken from the formulas beside them: a camp skill's first level at its own
+	// alliance level (the price tier of CALC_CAMP_SKILL_COST) and level n+1 at n+1, the library
+	// floors by SkillShopM.needLevel, a skill level's user level by CALC_SKILL_REQUIRE_USER_LEVEL's
+	// rule.
+	[Fact]
+	public void FormulasFollowTheRulesBesideThem()
+	{
+		Assert.True(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 1, 2, 0));
+		Assert.False(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 4, 6, 0));
+		Assert.True(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 5, 6, 0));
+		Assert.False(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 3, 1, 3));
+		Assert.True(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 4, 6, 3));
+		Assert.Equal(0, ScriptM.Formula<int>("CALC_SCALABLE_LAYERS", 59));
+		Assert.Equal(2, ScriptM.Formula<int>("CALC_SCALABLE_LAYERS", 65));
+		Assert.Equal(6, ScriptM.Formula<int>("CALC_SCALABLE_LAYERS", 90));
+		Assert.Equal(1, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 1, 1));
+		Assert.Equal(21, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 2, 3));
+		Assert.Equal(57, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 20, 5));
+	}
+}
