@@ -6,7 +6,9 @@
 //   wait SECONDS         lets the frame loop run that long before the next line
 //   quit                 ends the program
 // PATH is a '/'-separated path from a root object (a part may end in #N: the N-th of that name),
-// or the name of one active object.
+// or the name of one active object; PATH/NAME is also what OnGUI drew for the object at PATH in the
+// last frame (a button or label by its text, a text field as fieldN), which tree lists under it:
+// click presses such a button and type fills such a field, in the next OnGUI.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -44,13 +46,21 @@ namespace Start
 				case "click":
 					if (parts.Length < 2)
 						break;
-					UICamera.Click(Find(line.Substring(5).Trim()));
+					GuiControl button = FindGui(line.Substring(5).Trim());
+					if (button != null)
+						Host.PressGui(button);
+					else
+						UICamera.Click(Find(line.Substring(5).Trim()));
 					output.WriteLine("clicked");
 					return 0f;
 				case "type":
 					if (parts.Length < 3)
 						break;
-					UICamera.Type(Find(parts[1]), parts[2]);
+					GuiControl field = FindGui(parts[1]);
+					if (field != null)
+						Host.PressGui(field, parts[2]);
+					else
+						UICamera.Type(Find(parts[1]), parts[2]);
 					output.WriteLine("typed");
 					return 0f;
 				case "wait":
@@ -93,6 +103,28 @@ namespace Start
 			if (named.Count == 1)
 				return named[0];
 			throw new ArgumentException(named.Count == 0 ? "no active object at " + path : named.Count + " active objects named " + path);
+		}
+
+		// What OnGUI drew under the name after the last '/' for the object at the path before it
+		// (null when no active object is there or it drew no such control).
+		public static GuiControl FindGui(string path)
+		{
+			int slash = path.TrimEnd('/').LastIndexOf('/');
+			if (slash <= 0)
+				return null;
+			GameObject owner;
+			try
+			{
+				owner = Find(path.Substring(0, slash));
+			}
+			catch (ArgumentException)
+			{
+				return null;
+			}
+			foreach (GuiControl c in Host.GuiDrawn)
+				if (c.owner == owner && c.name == path.Substring(slash + 1))
+					return c;
+			return null;
 		}
 
 		static GameObject Pick(IEnumerable<GameObject> objects, string part)
@@ -149,6 +181,9 @@ namespace Start
 			if (comps.Count > 0)
 				sb.Append(" [").Append(string.Join(", ", comps)).Append(']');
 			sb.Append('\n');
+			foreach (GuiControl g in Host.GuiDrawn)
+				if (g.owner == t.gameObject)
+					sb.Append(' ', depth * 2 + 2).Append(g.name).Append(" [GUI.").Append(g.kind).Append(g.kind == "TextField" ? " value=\"" + g.text + "\"]\n" : "]\n");
 			foreach (Transform c in t)
 				Write(sb, c, depth + 1);
 		}

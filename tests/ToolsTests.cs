@@ -8,6 +8,15 @@ public class ToolsTests
 {
 	const string Sacrifice = "新界面/全屏界面挂载点/ui_PetSacrificeUI(Clone)/";
 
+	// Presses (or types into) what OnGUI drew at path, once it is drawn, as the start program's
+	// click and type do.
+	static void Gui(string path, string text = null)
+	{
+		City.RunUntil(() => Start.Commands.FindGui(path) != null);
+		Host.PressGui(Start.Commands.FindGui(path), text);
+		City.Wait(0.1f);
+	}
+
 	// F1: pet training (the pets character, from 聚魂) asks the upgrade formulas once both slots
 	// hold a pet: the fighter shows its gains, the cost shows free, and the upgrade is sent.
 	[Fact]
@@ -56,5 +65,31 @@ public class ToolsTests
 		Assert.Equal(1, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 1, 1));
 		Assert.Equal(21, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 2, 3));
 		Assert.Equal(57, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 20, 5));
+	}
+
+	// D1: a GM account's character (privilege 100 from msg_grant_cmd_list) gets the GM button; its
+	// window forbids the typed player to speak. DebugWindow, its flag set, draws its button and its
+	// commands (clearing the baggage).
+	[Fact]
+	public void GmForbidsSayingAndDebugWindowSendsItsCommands()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Gina", "new_char_gm.txt"))
+			{
+				Gui("GM/GM功能");
+				Gui("GM/禁言");
+				Gui("GM/field1", "Bob");
+				Gui("GM/禁言");
+				city.Received("CMD_ADMIN_FORBID_SAY ([\"name\":\"Bob\",\"duration\":10000,])");
+
+				DebugWindow debug = GameObject.Find("DebugWindow").GetComponent<DebugWindow>();
+				typeof(DebugWindow).GetField("enableDebug", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(debug, true);
+				Gui("DebugWindow/GD");
+				Gui("DebugWindow/清空包裹");
+				city.Received("CMD_DEBUG_CLEAR_BAGGAGE");
+				Assert.Empty(city.Errors);
+			}
+		});
 	}
 }

@@ -121,7 +121,8 @@ namespace Server
 			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
 		}
 
-		// Puts the character into the city: start game, the user's dbase, the room, login done.
+		// Puts the character into the city: start game, the user's dbase, the room, a GM's privilege,
+		// login done.
 		private void LoadChar(Connection c, string rid)
 		{
 			Character ch = characters.Find(delegate(Character one) { return one.rid == rid && one.account == c.Account; });
@@ -137,6 +138,11 @@ namespace Server
 			LPCValue room = Operation.PackArgs("name", "city", "room_name", "city", "rid", "room980", "rno", 980, "room", "city/980",
 				"objects", LPCValueFactory.CreateArray(), "description", "");
 			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", room));
+			// A character of a GM account (the new-character file's privilege, new_char_gm.txt).
+			if (dbase.AsMapping["privilege"] != null)
+			{
+				Send(c, "gs", "msg_grant_cmd_list", Operation.PackArgs("privilege", dbase.AsMapping["privilege"]));
+			}
 			Send(c, "gs", "msg_login_notify_ok", Operation.PackArgs());
 		}
 	}

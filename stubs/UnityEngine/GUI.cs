@@ -1,7 +1,10 @@
 // Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin,
-// GUIUtility). Nothing is drawn and nothing is clicked: buttons answer false, fields give back
-// the text they were handed.
+// GUIUtility). Nothing is drawn: the buttons, labels, text fields and windows that OnGUI draws in a
+// frame are kept (Host.GuiDrawn, by the object whose OnGUI drew them); a button pressed with
+// Host.PressGui answers true, and a field filled with Host.FillGui gives the text, in the next
+// OnGUI; otherwise buttons answer false and fields give back the text they were handed.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -45,9 +48,58 @@ namespace UnityEngine
 		}
 	}
 
+	// A control OnGUI drew: its kind (Button, Label, TextField, Window with a title), the object
+	// whose OnGUI drew it, its name (a text field's is "field" and its number among that object's fields, from 1;
+	// the others' is their text) and its text.
+	public sealed class GuiControl
+	{
+		public string kind;
+		public GameObject owner;
+		public string name;
+		public string text;
+	}
+
 	public class GUI
 	{
 		public delegate void WindowFunction(int id);
+
+		static List<GuiControl> drawing = new List<GuiControl>();
+		internal static List<GuiControl> drawn = new List<GuiControl>();
+		internal static GuiControl press;
+
+		internal static void EndFrame()
+		{
+			drawn = drawing;
+			drawing = new List<GuiControl>();
+			press = null;
+		}
+
+		static GuiControl Draw(string kind, string text)
+		{
+			GuiControl c = new GuiControl { kind = kind, owner = Host.RunningObject, text = text ?? string.Empty, name = text ?? string.Empty };
+			if (kind == "TextField")
+				c.name = "field" + (drawing.FindAll(d => d.owner == c.owner && d.kind == kind).Count + 1);
+			drawing.Add(c);
+			return c;
+		}
+
+		// True once for the control that was pressed (or filled) before this frame.
+		static bool Pressed(GuiControl c)
+		{
+			if (press == null || press.owner != c.owner || press.kind != c.kind || press.name != c.name)
+				return false;
+			if (c.kind == "TextField")
+				c.text = press.text;
+			press = null;
+			return true;
+		}
+
+		static string Field(string text)
+		{
+			GuiControl c = Draw("TextField", text);
+			Pressed(c);
+			return c.text;
+		}
 
 		public static Color color { get; set; } = Color.white;
 		public static Color backgroundColor { get; set; } = Color.white;
@@ -58,29 +110,29 @@ namespace UnityEngine
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 		public static GUISkin skin { get; set; } = new GUISkin();
 
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, string text) { Draw("Label", text); }
+		public static void Label(Rect position, string text, GUIStyle style) { Draw("Label", text); }
 		public static void Label(Rect position, Texture image) { }
 		public static void Box(Rect position, string text) { }
 		public static void Box(Rect position, string text, GUIStyle style) { }
 		public static void Box(Rect position, Texture image) { }
-		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		public static bool Button(Rect position, string text) { return Pressed(Draw("Button", text)); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Pressed(Draw("Button", text)); }
 		public static bool Button(Rect position, Texture image) { return false; }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void DragWindow() { }
 		public static void DragWindow(Rect position) { }
-		public static string TextField(Rect position, string text) { return text; }
-		public static string TextField(Rect position, string text, int maxLength) { return text; }
-		public static string TextField(Rect position, string text, GUIStyle style) { return text; }
-		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return text; }
+		public static string TextField(Rect position, string text) { return Field(text); }
+		public static string TextField(Rect position, string text, int maxLength) { return Field(text); }
+		public static string TextField(Rect position, string text, GUIStyle style) { return Field(text); }
+		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Field(text); }
 		public static string TextArea(Rect position, string text) { return text; }
 		public static string TextArea(Rect position, string text, GUIStyle style) { return text; }
 		public static bool Toggle(Rect position, bool value, string text) { return value; }
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return value; }
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return selected; }
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return clientRect; }
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return clientRect; }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { if (!string.IsNullOrEmpty(text)) Draw("Window", text); func(id); return clientRect; }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { if (!string.IsNullOrEmpty(text)) Draw("Window", text); func(id); return clientRect; }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 		public static void EndScrollView() { }
 	}

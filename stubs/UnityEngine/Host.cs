@@ -102,6 +102,25 @@ namespace UnityEngine
 			return Time.frameCount == pressFrame && running != null && running.GetInstanceID() <= pressedAfter;
 		}
 
+		// The object whose behaviour the frame loop is running (null between frames).
+		internal static GameObject RunningObject
+		{
+			get { return running == null ? null : running.gameObject; }
+		}
+
+		// What OnGUI drew in the last frame.
+		public static IList<GuiControl> GuiDrawn
+		{
+			get { return GUI.drawn.AsReadOnly(); }
+		}
+
+		// Presses a button OnGUI drew in the last frame (or gives a text field the text): its
+		// OnGUI answers it in the next frame.
+		public static void PressGui(GuiControl control, string text = null)
+		{
+			GUI.press = new GuiControl { kind = control.kind, owner = control.owner, name = control.name, text = text };
+		}
+
 		public static void RegisterScene(string name, Action build)
 		{
 			if (!scenes.ContainsKey(name))
@@ -135,6 +154,8 @@ namespace UnityEngine
 				RunInvokes();
 				RunCoroutines();
 				CallEach(snapshot, "LateUpdate");
+				CallEach(snapshot, "OnGUI");
+				GUI.EndFrame();
 				RunPendingDestroys();
 				RunPendingLoads();
 			}
@@ -177,6 +198,7 @@ namespace UnityEngine
 			WebHosts.Clear();
 			QuitRequested = false;
 			inFrame = false;
+			GUI.drawn.Clear();
 			Time.ResetClock();
 			PlayerPrefs.ClearMemory();
 			PlayerPrefs.path = PlayerPrefs.DefaultPath;
