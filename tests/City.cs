@@ -74,6 +74,8 @@ internal sealed class City : IDisposable
 	// Error and exception lines the client logged.
 	public readonly List<string> Errors = new List<string>();
 	readonly StringWriter serverLog = new StringWriter();
+	// the server's writer: it writes a line under a lock of this object, which the reader takes too
+	readonly TextWriter serverWriter;
 	readonly string assets;
 	readonly Action<LogType, string> logged;
 
@@ -87,7 +89,8 @@ internal sealed class City : IDisposable
 		Settings.GamePort = 0;
 		if (newChar != null)
 			Settings.NewChar = Path.Combine(Path.GetDirectoryName(Settings.NewChar), newChar);
-		Server = new Server.StandIn(Settings, TextWriter.Synchronized(serverLog));
+		serverWriter = TextWriter.Synchronized(serverLog);
+		Server = new Server.StandIn(Settings, serverWriter);
 		Server.Start();
 		assets = Path.Combine(Path.GetTempPath(), "City" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(assets);
@@ -129,7 +132,7 @@ internal sealed class City : IDisposable
 	}
 
 	// What the server logged so far (every command received and message sent).
-	public string ServerLog { get { return serverLog.ToString(); } }
+	public string ServerLog { get { lock (serverWriter) return serverLog.ToString(); } }
 
 	// A message from the server, as a line of its standard input.
 	public void Send(string msg, string lpcText)
