@@ -92,4 +92,28 @@ public class ToolsTests
 			}
 		});
 	}
+
+	// D3: the [ExecuteInEditMode] parts of a scene run under the frame loop as in the player: a room
+	// of the Instance scene's stage map (InstanceRoom) keeps the bounds its file saved, as its editor
+	// pass (the bounds of its textures, none here) is for the editor only.
+	[Fact]
+	public void EditModePartsRunTheirPlayPassInTheInstance()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Wanda", "new_char_worldmap.txt"))
+			{
+				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+				City.RunUntil(() => GameObject.Find("ui_WorldMapUI(Clone)/MainMap/StormPlain") != null);
+				City.Click("新界面/全屏界面挂载点/ui_WorldMapUI(Clone)/MainMap/StormPlain");
+				City.RunUntil(() => GameObject.Find("ui_InstancePanel2(Clone)/Items/6") != null);
+				City.Click("新界面/全屏界面挂载点/ui_InstancePanel2(Clone)/InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => InstanceUserMoveController.CheckMove(false));
+				City.Wait(1);
+				InstanceRoom room = City.Find("Map/格子/格子元素/101002").GetComponent<InstanceRoom>();
+				Assert.Equal(0.8f, room.W);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
 }
