@@ -14,8 +14,11 @@ public static class FileUtil2
         get { return Application.streamingAssetsPath; }
     }
 
+    // A relative path (combatview.txt, the combat preview's) is read under StreamingAssets.
     public static string ReadFile(string path)
     {
+        if (!Path.IsPathRooted(path))
+            path = Path.Combine(StreamingAssetsPath, path);
         if (!File.Exists(path))
             return string.Empty;
         return File.ReadAllText(path);

@@ -15,7 +15,10 @@ public static partial class ModelM
 		return row != null ? row.Query<int>("model_id") : 0;
 	}
 
-	/// <summary>The model the object shows: the one the server gave it, else its class's.</summary>
+	/// <summary>
+	/// The model the object shows: the one the server gave it, else its class's, else (a player the
+	/// combat preview makes of a class style alone) its style's in new_char.
+	/// </summary>
 	public static int GetModelID(string rid)
 	{
 		Property ob = Rid.FindObjectByRid(rid);
@@ -24,7 +27,13 @@ public static partial class ModelM
 			return 0;
 		}
 		int model = ob.Query<int>("model");
-		return model > 0 ? model : GetModelID(ob.GetClassID());
+		model = model > 0 ? model : GetModelID(ob.GetClassID());
+		if (model <= 0 && ob is User)
+		{
+			IRow style = GameConfig_new_char.instance.FindByKey("style", ob.Query<int>("style"));
+			model = style != null ? style.Query<int>("model") : 0;
+		}
+		return model;
 	}
 
 	/// <summary>The model's row, or null.</summary>

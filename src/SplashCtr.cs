@@ -5,7 +5,8 @@ using UnityEngine;
 /// Sits in the Splash scene: registers with SceneM the scenes that the code loads, takes each room
 /// the player enters to its scene (FullLoadingUI, then Client.MsgCB.DoEnterRoom) and the player
 /// whose connection drops back to the Login scene (where ReconnectCtr offers to log in again), and
-/// loads the Login scene once GameInitCtr has finished start-up.
+/// loads the Login scene (next; none in a scene that plays on by itself, as the combat preview
+/// does) once GameInitCtr has finished start-up.
 /// </summary>
 public class SplashCtr : MonoBehaviour
 {
@@ -14,6 +15,8 @@ public class SplashCtr : MonoBehaviour
 		"Splash", "Login", "CharCreate", "Pathing", "Instance", "TaskInstance", "Newbie",
 		"Combat", "WorldMap", "FullScreenUI", "Empty", "Arena"
 	};
+
+	public string next = "Login";
 
 	private void Awake()
 	{
@@ -31,6 +34,9 @@ public class SplashCtr : MonoBehaviour
 		{
 			yield return null;
 		}
-		SceneM.Instance.Load("Login", true);
+		if (!string.IsNullOrEmpty(next))
+		{
+			SceneM.Instance.Load(next, true);
+		}
 	}
 }

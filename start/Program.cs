@@ -1,7 +1,7 @@
 // The start: stands in for the Unity player. It points the engine stand-in at src/Resources and
 // src/StreamingAssets (and the web host the code names for registering at the server list's host),
-// registers a builder for each scene the code loads, loads Splash, runs the
-// frame loop at a steady rate and stands in for the screen and the touch: it answers the lines
+// registers a builder for each scene the code loads, loads Splash (or the scene of --scene NAME,
+// e.g. the combat preview CombatView), runs the frame loop at a steady rate and stands in for the screen and the touch: it answers the lines
 // tree, click PATH, type PATH TEXT, wait SECONDS and quit read on standard input (README, "Start").
 using System;
 using System.Collections.Concurrent;
@@ -30,7 +30,12 @@ namespace Start
 			// The host RegisterUI registers at is the server stand-in's web host, that of the server list.
 			Host.WebHosts["accounts.example"] = new Uri(Logic.GameSetting.ServerlistFilePath).Authority;
 			Scenes.Register();
-			Application.LoadLevel("Splash");
+			string first = "Splash";
+			for (int i = 0; i + 1 < args.Length; i++)
+				if (args[i] == "--scene")
+					first = args[i + 1];
+			Host.RegisterScene(first, () => Scenes.Build(first));
+			Application.LoadLevel(first);
 
 			BlockingCollection<string> lines = new BlockingCollection<string>();
 			Thread reader = new Thread(() =>
