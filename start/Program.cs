@@ -29,13 +29,11 @@ namespace Start
 			Application.streamingAssetsPath = Path.Combine(src, "StreamingAssets");
 			// The host RegisterUI registers at is the server stand-in's web host, that of the server list.
 			Host.WebHosts["accounts.example"] = new Uri(Logic.GameSetting.ServerlistFilePath).Authority;
-			Scenes.Register();
 			string first = "Splash";
 			for (int i = 0; i + 1 < args.Length; i++)
 				if (args[i] == "--scene")
 					first = args[i + 1];
-			Host.RegisterScene(first, () => Scenes.Build(first));
-			Application.LoadLevel(first);
+			Scenes.Begin(first);
 
 			BlockingCollection<string> lines = new BlockingCollection<string>();
 			Thread reader = new Thread(() =>

@@ -23,6 +23,15 @@ namespace Start
 			}
 		}
 
+		// Registers the scenes and loads the first: Splash, or the one the start program's --scene
+		// names (as the combat preview CombatView, which nothing else loads).
+		public static void Begin(string first)
+		{
+			Register();
+			Host.RegisterScene(first, () => Build(first));
+			Application.LoadLevel(first);
+		}
+
 		public static void Build(string scene)
 		{
 			GameObject file = Resources.Load("scenes/" + scene) as GameObject;

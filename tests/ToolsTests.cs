@@ -116,4 +116,25 @@ public class ToolsTests
 			}
 		});
 	}
+
+	// D2: the combat preview scene (as --scene CombatView starts it) puts the fighters of
+	// combatview.txt on the fake battlefield, and its toolbar's 播放 plays the round's skill between
+	// them: the first defender's damage number shows, the second dodges.
+	[Fact]
+	public void CombatPreviewPlaysASkillBetweenItsFighters()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = new City())
+			{
+				Start.Scenes.Begin("CombatView");
+				City.RunUntil(() => GameObject.Find("/defenser/2/(2_2)") != null && GameObject.Find("/attacker/2/(1_2)") != null);
+				Gui("CombatView/播放");
+				City.RunUntil(() => GameObject.Find("/CloseUpCamera/bloods").GetComponentInChildren<BloodController>() != null);
+				City.RunUntil(() => GameObject.Find("/defenser/2").GetComponent<DodgeCtr>() != null);
+				Assert.Equal("Combat", Application.loadedLevelName);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
 }
