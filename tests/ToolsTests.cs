@@ -1,0 +1,140 @@
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// The formulas the screens ask ScriptM for (F1), the GM and debug windows (D1), the combat preview
+// scene (D2) and the [ExecuteInEditMode] components under the frame loop (D3).
+public class ToolsTests
+{
+	const string Sacrifice = "新界面/全屏界面挂载点/ui_PetSacrificeUI(Clone)/";
+
+	// Presses (or types into) what OnGUI drew at path, once it is drawn, as the start program's
+	// click and type do.
+	static void Gui(string path, string text = null)
+	{
+		City.RunUntil(() => Start.Commands.FindGui(path) != null);
+		Host.PressGui(Start.Commands.FindGui(path), text);
+		City.Wait(0.1f);
+	}
+
+	// F1: pet training (the pets character, from 聚魂) asks the upgrade formulas once both slots
+	// hold a pet: the fighter shows its gains, the cost shows free, and the upgrade is sent.
+	[Fact]
+	public void PetTrainingAsksTheUpgradeFormulas()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Petra", "new_char_pets.txt"))
+			{
+				City.Click("新界面/主界面/Panel/grid/聚魂");
+				City.RunUntil(() => GameObject.Find("ui_EvocationUI(Clone)/new/InfoPanel(Clone)") != null);
+				City.Click("新界面/全屏界面挂载点/ui_EvocationUI(Clone)/new/Grid/0");
+				City.Click("新界面/全屏界面挂载点/ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
+				City.RunUntil(() => GameObject.Find("ui_PetSacrificeUI(Clone)/Grid/0(Clone)") != null);
+				City.Wait(0.5f);
+				UICamera.Drag(City.Find(Sacrifice + "Grid/0"), new Vector2(50, 0), City.Find(Sacrifice + "Fighter"));
+				UICamera.Drag(City.Find(Sacrifice + "Grid/0(Clone)#1"), new Vector2(50, 0), City.Find(Sacrifice + "Sacrificer"));
+				City.Wait(0.5f);
+				Assert.Equal("[ffc75a]ScrollInfoPanel_1", City.Text(Sacrifice + "cost/price"));
+				Assert.StartsWith("PetSacrificeItem_23", City.Text(Sacrifice + "Fighter/data/name"));
+				City.Click(Sacrifice + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
+				City.Wait(0.2f);
+				City.Click("Model/boolDialog(Clone)/confirmButton");
+				city.Received("CMD_UPGRADE_PET");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// F1: the rules taken from the formulas beside them: a camp skill's first level at its own
+	// alliance level (the price tier of CALC_CAMP_SKILL_COST) and level n+1 at n+1, the library
+	// floors by SkillShopM.needLevel, a skill level's user level by CALC_SKILL_REQUIRE_USER_LEVEL's
+	// rule.
+	[Fact]
+	public void FormulasFollowTheRulesBesideThem()
+	{
+		Assert.True(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 1, 2, 0));
+		Assert.False(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 4, 6, 0));
+		Assert.True(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 5, 6, 0));
+		Assert.False(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 3, 1, 3));
+		Assert.True(ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", 4, 6, 3));
+		Assert.Equal(0, ScriptM.Formula<int>("CALC_SCALABLE_LAYERS", 59));
+		Assert.Equal(2, ScriptM.Formula<int>("CALC_SCALABLE_LAYERS", 65));
+		Assert.Equal(6, ScriptM.Formula<int>("CALC_SCALABLE_LAYERS", 90));
+		Assert.Equal(1, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 1, 1));
+		Assert.Equal(21, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 2, 3));
+		Assert.Equal(57, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 20, 5));
+	}
+
+	// D1: a GM account's character (privilege 100 from msg_grant_cmd_list) gets the GM button; its
+	// window forbids the typed player to speak. DebugWindow, its flag set, draws its button and its
+	// commands (clearing the baggage).
+	[Fact]
+	public void GmForbidsSayingAndDebugWindowSendsItsCommands()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Gina", "new_char_gm.txt"))
+			{
+				Gui("GM/GM功能");
+				Gui("GM/禁言");
+				Gui("GM/field1", "Bob");
+				Gui("GM/禁言");
+				city.Received("CMD_ADMIN_FORBID_SAY ([\"name\":\"Bob\",\"duration\":10000,])");
+
+				DebugWindow debug = GameObject.Find("DebugWindow").GetComponent<DebugWindow>();
+				typeof(DebugWindow).GetField("enableDebug", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(debug, true);
+				Gui("DebugWindow/GD");
+				Gui("DebugWindow/清空包裹");
+				city.Received("CMD_DEBUG_CLEAR_BAGGAGE");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// D3: the [ExecuteInEditMode] parts of a scene run under the frame loop as in the player: a room
+	// of the Instance scene's stage map (InstanceRoom) keeps the bounds its file saved, as its editor
+	// pass (the bounds of its textures, none here) is for the editor only.
+	[Fact]
+	public void EditModePartsRunTheirPlayPassInTheInstance()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Wanda", "new_char_worldmap.txt"))
+			{
+				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+				City.RunUntil(() => GameObject.Find("ui_WorldMapUI(Clone)/MainMap/StormPlain") != null);
+				City.Click("新界面/全屏界面挂载点/ui_WorldMapUI(Clone)/MainMap/StormPlain");
+				City.RunUntil(() => GameObject.Find("ui_InstancePanel2(Clone)/Items/6") != null);
+				City.Click("新界面/全屏界面挂载点/ui_InstancePanel2(Clone)/InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => InstanceUserMoveController.CheckMove(false));
+				City.Wait(1);
+				InstanceRoom room = City.Find("Map/格子/格子元素/101002").GetComponent<InstanceRoom>();
+				Assert.Equal(0.8f, room.W);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// D2: the combat preview scene (as --scene CombatView starts it) puts the fighters of
+	// combatview.txt on the fake battlefield, and its toolbar's 播放 plays the round's skill between
+	// them: the first defender's damage number shows, the second dodges.
+	[Fact]
+	public void CombatPreviewPlaysASkillBetweenItsFighters()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = new City())
+			{
+				Start.Scenes.Begin("CombatView");
+				City.RunUntil(() => GameObject.Find("/defenser/2/(2_2)") != null && GameObject.Find("/attacker/2/(1_2)") != null);
+				Gui("CombatView/播放");
+				City.RunUntil(() => GameObject.Find("/CloseUpCamera/bloods").GetComponentInChildren<BloodController>() != null);
+				City.RunUntil(() => GameObject.Find("/defenser/2").GetComponent<DodgeCtr>() != null);
+				Assert.Equal("Combat", Application.loadedLevelName);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
