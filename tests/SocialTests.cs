@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 using Logic;
 using UnityEngine;
@@ -14,13 +13,6 @@ public class SocialTests
 	const string Friends = "新界面/全屏界面挂载点/FriendsUI(Clone)";
 	const string Guild = "新界面/全屏界面挂载点/Group(Clone)/Panel";
 	const string Message = "Model/msgDialog(Clone)/content";
-
-	// The run's errors but those of the guild formulas the project does not give
-	// (GET_GANG_MAX_AMOUNT, GANG_LEVEL_UP_EXP, CAN_STUDY_CAMP_SKILL), which ScriptM.Formula logs.
-	static string[] Faults(City city)
-	{
-		return city.Errors.Where(e => !e.Contains("公式") && !e.Contains("ScriptM.Formula")).ToArray();
-	}
 
 	static bool Shown(string path)
 	{
@@ -135,7 +127,7 @@ public class SocialTests
 				Confirm();
 				city.Received("CMD_DISMISS_GANG");
 				City.RunUntil(() => Shown(Guild + "/guilds") && !GroupM.IsInGroup());
-				Assert.Empty(Faults(city));
+				Assert.Empty(city.Errors);
 			}
 		});
 	}
@@ -171,7 +163,7 @@ public class SocialTests
 				City.Click(Guild + "/activities/Buttons/训练营");
 				City.RunUntil(() => Shown("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost"));
 				Assert.Equal("1000", City.Text("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost/Num"));
-				Assert.Empty(Faults(city));
+				Assert.Empty(city.Errors);
 			}
 		});
 	}
@@ -200,7 +192,7 @@ public class SocialTests
 				City.Click(invade + "/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_RESIST_HUMAN_INVADER ([\"step\":2,])");
 				City.RunUntil(() => City.Text(invade + "/score").EndsWith(" 160"));
-				Assert.Empty(Faults(city));
+				Assert.Empty(city.Errors);
 			}
 		});
 	}
