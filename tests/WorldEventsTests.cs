@@ -1,0 +1,126 @@
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// Jobs V5, V6 (the world map's activity tab: world cup, world boss), V7 (the NPC button 神国) and V8
+// (the NPC button 排行榜), with the world-events character (stubs/Server/new_char_worldevents.txt).
+public class WorldEventsTests
+{
+	const string Full = "新界面/全屏界面挂载点/";
+	const string Map = Full + "ui_WorldMapUI(Clone)/";
+	const string Char = "new_char_worldevents.txt";
+
+	// The activity tab shows while the weekend runs; the item (WorldBoss, WorldCup) of the running
+	// event opens it.
+	static void OpenActivity(City city, string task, string item)
+	{
+		city.Send("msg_notify_activity_time", "([\"task_name\":\"weekend\",\"start_time\":1,\"end_time\":2000000000,])");
+		city.Send("msg_notify_activity_time", "([\"task_name\":\"" + task + "\",\"start_time\":1,\"end_time\":2000000000,])");
+		City.Wait(0.5f);
+		City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+		City.RunUntil(() => GameObject.Find("/" + Map + "Tabs/Activity") != null);
+		City.Click(Map + "Tabs/Activity");
+		City.RunUntil(() => GameObject.Find("/" + Map + "ActivityMap/" + item) != null);
+		City.Click(Map + "ActivityMap/" + item);
+	}
+
+	[Fact]
+	public void TheWorldCupGivesItsRewardsAndShowsGroupA()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Cuby", Char))
+			{
+				string ui = Full + "ui_WorldCupUI(Clone)/";
+				city.Send("MSG_WORLD_CUP_BONUS_INFO", "([\"bonus_info\":([\"money\":5000,\"world_cup_chip\":3,]),])");
+				OpenActivity(city, "world_cup", "WorldCup");
+				City.RunUntil(() => GameObject.Find("/" + ui + "title2") != null && City.Text(ui + "title2") == "[df624d]WorldCup_5");
+				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
+				city.Received("CMD_GET_WORLD_CUP_BONUS");
+				City.Click(ui + "join");
+				City.RunUntil(() => GameObject.Find("/新界面/ui_WorldCupFightUI(Clone)/Group/grid/1") != null);
+				Assert.Equal("text_3502", City.Text("新界面/ui_WorldCupFightUI(Clone)/Group/grid/1/NameLabel"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// The boss's reward brackets ask ScriptM for CALC_WORLDBOSS_BONUS, which the project lacks: the
+	// only errors are that formula's.
+	[Fact]
+	public void TheWorldBossShowsTheBossAndSendsTheFight()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Bossy", Char))
+			{
+				string ui = Full + "ui_WorldBoss(Clone)/Panel/";
+				OpenActivity(city, "world_boss", "WorldBoss");
+				city.Received("CMD_GET_WORLD_BOSS_BONUS ([\"boss_id\":1,])");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Boss/name") != null && City.Text(ui + "Boss/name") != "");
+				Assert.Equal("WorldBoss_6 75000 100000", City.Text(ui + "Boss/blood/hp"));
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button2");
+				city.Received("CMD_START_WORLD_BOSS_COMBAT ([\"is_cost_gem\":0,])");
+				Assert.All(city.Errors, e => Assert.Matches("CALC_WORLDBOSS_BONUS|MSG_NOTIFY_WORLD_BOSS_INFO: System.InvalidCastException", e));
+			}
+		});
+	}
+
+	[Fact]
+	public void TheGodKingdomLightsTheFireChallengesAndTakesATitle()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Goda", Char))
+			{
+				string ui = Full + "ui_GodKingdomUI(Clone)/";
+				City.Click("新界面/ui_PhoneNpcButton(Clone)/神国");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Kingdom/Items/0") != null);
+				Assert.Equal("GodKingdomUI_5 [d9d9d9] GodKingdomM_28 text_3001", City.Text(ui + "Kingdom/name"));
+				City.Click(ui + "Kingdom/Items/0");
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
+				City.Wait(0.1f);
+				City.Click("Model/boolDialog(Clone)/confirmButton");
+				city.Received("CMD_LIGHT_USER_GOD_FIRE");
+				City.RunUntil(() => ME.user.QueryAttrib("god_fire") == 1);
+				City.Click(ui + "Kingdom/Items/1");
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_START_GOD_COMBAT");
+				city.Send("msg_notify_choice_god_rank", "([])");
+				City.RunUntil(() => GameObject.Find("/Model/ui_GodRankDialog(Clone)/confirm") != null);
+				City.Wait(0.1f);
+				City.Click("Model/ui_GodRankDialog(Clone)/confirm");
+				city.Received("CMD_CHOICE_GOD_RANK");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// The rank button shows once the server has reported ranks (MSG_TOP_REFRESH) and the city is
+	// entered again; the attributes open over the right menu's FunctionSelect.
+	[Fact]
+	public void TheRankListsShowTwoPlayersAndOneOpensTheirAttributes()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Ranka", Char))
+			{
+				string ui = Full + "ui_Rank(Clone)/";
+				city.Send("MSG_TOP_REFRESH", "([\"self_rank\":({15,20,}),\"top_count\":({2,2,2,}),])");
+				city.Send("msg_enter_room", "([\"pos\":\"0-0-0\",\"direction\":0,\"room\":([\"name\":\"worldmap\",\"rid\":\"room990\",\"rno\":990,\"objects\":({}),]),])");
+				City.RunUntil(() => GameObject.Find("/" + Map + "Return") != null);
+				City.Click(Map + "Return");
+				City.RunUntil(() => GameObject.Find("/新界面/ui_PhoneNpcButton(Clone)/排行榜") != null);
+				City.Click("UIRoot/界面/RightMenu/attrib");
+				City.RunUntil(() => FunctionSelect.singleton != null);
+				City.Click("新界面/ui_PhoneNpcButton(Clone)/排行榜");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Row1/Icon") != null && City.Text(ui + "Row1/Name") == "PropertyDescM_78 [ffc75a] text_3402");
+				City.Click(ui + "Row1");
+				city.Received("CMD_GET_TOP_TARGET_INFO ([\"rid\":\"u900002\",\"type\":\"ladder\",])");
+				City.RunUntil(() => GameObject.Find("/" + Full + "ui_RankAttribute(Clone)/level") != null);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
