@@ -57,6 +57,33 @@ namespace Server
 					LoadChar(c, Text(args, "char_rid"));
 				}
 				break;
+			case "CMD_SELL_PROPERTY":
+				TakeProperty(c, Text(args, "rid"), Int(args, "amount"), true);
+				break;
+			case "CMD_APPLY":
+				TakeProperty(c, Text(args, "item_rid"), 1, false);
+				break;
+			case "CMD_UPGRADE_TOTEM":
+				Raise(c, "totem", Text(args, "pos"), 1);
+				break;
+			case "CMD_GET_TOTEM_BONUS":
+				Raise(c, "totem_bonus", Text(args, "pos"), 10);
+				break;
+			case "CMD_ENCHANT_GAMBLE":
+				Raise(c, "enchant_gamble_time", Text(args, "type"), 1);
+				break;
+			case "CMD_SKILL_LEARN":
+				Skill(c, Int(args, "skill_id"), Int(args, "upgrade_level"));
+				break;
+			case "CMD_SKILL_DEGRADE":
+				Skill(c, Int(args, "skill_id"), -Int(args, "degrade_level"));
+				break;
+			case "CMD_BUY_PORTRAIT":
+				Portrait(c, Int(args, "id"));
+				break;
+			case "CMD_BLACKSMITH_ACTION":
+				Blacksmith(c, Text(args, "cmd_name"), args.AsMapping["para"]);
+				break;
 			case "CMD_ENTER_ROOM":
 				EnterRoom(c, cmd, args);
 				break;
@@ -89,7 +116,7 @@ namespace Server
 				Recruit(c, cmd, args);
 				break;
 			default:
-				if (!Economy(c, cmd, args))
+				if (!Economy(c, cmd, args) && !Social(c, cmd, args))
 				{
 					Other(c, "gs", cmd, args);
 				}
