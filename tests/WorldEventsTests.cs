@@ -45,8 +45,6 @@ public class WorldEventsTests
 		});
 	}
 
-	// The boss's reward brackets ask ScriptM for CALC_WORLDBOSS_BONUS, which the project lacks: the
-	// only errors are that formula's.
 	[Fact]
 	public void TheWorldBossShowsTheBossAndSendsTheFight()
 	{
@@ -61,7 +59,7 @@ public class WorldEventsTests
 				Assert.Equal("WorldBoss_6 75000 100000", City.Text(ui + "Boss/blood/hp"));
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_START_WORLD_BOSS_COMBAT ([\"is_cost_gem\":0,])");
-				Assert.All(city.Errors, e => Assert.Matches("CALC_WORLDBOSS_BONUS|MSG_NOTIFY_WORLD_BOSS_INFO: System.InvalidCastException", e));
+				Assert.Empty(city.Errors);
 			}
 		});
 	}
