@@ -195,7 +195,8 @@ namespace Server
 			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
 		}
 
-		// Puts the character into the city: start game, the user's dbase, the room, login done.
+		// Puts the character into the city: start game, the user's dbase, the room, a GM's privilege,
+		// login done.
 		private void LoadChar(Connection c, string rid)
 		{
 			Character ch = characters.Find(delegate(Character one) { return one.rid == rid && one.account == c.Account; });
@@ -209,6 +210,11 @@ namespace Server
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
 			SendProperties(c, ch);
 			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", Room("city", 980)));
+			// A character of a GM account (the new-character file's privilege, new_char_gm.txt).
+			if (dbase.AsMapping["privilege"] != null)
+			{
+				Send(c, "gs", "msg_grant_cmd_list", Operation.PackArgs("privilege", dbase.AsMapping["privilege"]));
+			}
 			Send(c, "gs", "msg_login_notify_ok", Operation.PackArgs());
 		}
 	}
