@@ -63,6 +63,33 @@ public class GrowthMoreTests
 		});
 	}
 
+	// The baggage's devil slot (shown from level 58) opens the devil equipment; a part may not pass
+	// the main part's level.
+	[Fact]
+	public void DevilEquipmentUpgradesAPart()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Dave", "new_char_growth2.txt"))
+			{
+				string ui = Screen + "ui_DevilEquip(Clone)/";
+				City.Click("UIRoot/界面/RightMenu/equip");
+				City.RunUntil(() => GameObject.Find("/" + Screen + "ui_Baggage(Clone)/Equip/Player/devil") != null);
+				City.Wait(1);
+				City.Click(Screen + "ui_Baggage(Clone)/Equip/Player/devil");
+				City.Click(Screen + "ui_Baggage(Clone)/InfoPanel(Clone)/Buttons/Button2");
+				City.RunUntil(() => GameObject.Find("/" + ui + "equip6/Part6") != null);
+				City.Click(ui + "equip6/Part1");
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)/content") != null && City.Text("Model/msgDialog(Clone)/content") == "DevilEquip_2");
+				City.Click(ui + "equip6/Part2");
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => City.Text(ui + "equip6/Part2/Level") == "1");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
 	// The wilderness site's button (InstancePanel2.MoorOpen) opens the farm through FullScreenUICtr.
 	[Fact]
 	public void TalentFarmGivesAFruit()
