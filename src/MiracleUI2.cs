@@ -138,6 +138,7 @@ public class MiracleUI2 : MonoBehaviour{
                     RefreshFaithInfo(para);
                 }
             );
+            MsgM.RegisterDoneHook("MSG_MIRACLE_BLESS_BONUS", GetInstanceID().ToString(), (string cmd, LPCValue para) => MiracleGraceClue.Open(para));
             MsgM.RegisterDoneHook
             (
                 "MSG_MIRACLE_OPERATE_DONE",
@@ -221,8 +222,6 @@ public class MiracleUI2 : MonoBehaviour{
 		MsgM.RemoveDoneHook("MSG_MIRACLE_FAITH_BONUS", GetInstanceID().ToString());
 		MsgM.RemoveDoneHook("MSG_QUERY_GOD_EQUIP_RESULT", GetInstanceID().ToString());
 		MsgM.RemoveDoneHook("MSG_MIRACLE_OPERATE_DONE", GetInstanceID().ToString());
-		// This hook is never registered in this class; removing it has no effect unless another
-		// path registers it.
 		MsgM.RemoveDoneHook("MSG_MIRACLE_BLESS_BONUS", GetInstanceID().ToString());
 		// The trigger is only removed while in game. Outside the game, ME.user may no longer be
 		// usable.

@@ -9,7 +9,7 @@ public class GrowthMoreTests
 	const string Screen = "新界面/全屏界面挂载点/";
 
 	[Fact]
-	public void MiracleDeepensFaithAndArrangesASkill()
+	public void MiracleDeepensFaithShowsGraceAndArrangesASkill()
 	{
 		City.Isolated(() =>
 		{
@@ -21,6 +21,8 @@ public class GrowthMoreTests
 				Assert.Equal("Lv.5", City.Text(ui + "内容/8个头像/1/level"));
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntil(() => City.Text(ui + "内容/8个头像/1/level") == "Lv.6");
+				city.Send("msg_miracle_bless_bonus", "({ ([ \"exp\": 100, ]), })");
+				City.RunUntil(() => GameObject.Find("/Main Camera/ui_MiracleGraceClue(Clone)/count") != null && City.Text("Main Camera/ui_MiracleGraceClue(Clone)/count") == "MiracleGraceClue_1 x 100");
 				City.Click(ui + "神器与设置/技能设置/button");
 				City.RunUntil(() => GameObject.Find("/" + ui + "内容/设置界面/frame/9101/icon") != null);
 				UICamera.Drag(City.Find(ui + "内容/设置界面/frame/9101/icon"), new Vector2(0, 100), City.Find(ui + "内容/设置界面/setting/1/frame"));
