@@ -14,7 +14,7 @@ public class GameConfig_model : GameConfigBase
 	{
 		get
 		{
-			return "int model_id, string body, string combat_icon, string base";
+			return "int model_id, string body, string combat_icon, string base, string stand";
 		}
 	}
 

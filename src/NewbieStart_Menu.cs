@@ -14,7 +14,8 @@ public class NewbieStart_Menu : MonoBehaviour
 	/// <summary>
 	/// One page: content (with tip as a second line when given) spoken by name. icon is the speaker's
 	/// half portrait (monster class id); 0 is the player, shown by the player's domain address.
-	/// sound is the page's voice number, kept in the page.
+	/// sound is the page's voice number, kept in the page. Its one item, a "close", gives the dialog its
+	/// next-page button, which ends the page.
 	/// </summary>
 	public static LPCValue CreateMenu(string content, string tip, int icon, string name, int sound = 0)
 	{
@@ -30,6 +31,10 @@ public class NewbieStart_Menu : MonoBehaviour
 		}
 		menu.AsMapping["name"] = LPCValueFactory.Create(name);
 		menu.AsMapping["sound"] = LPCValueFactory.Create(sound);
+		LPCValue close = LPCValueFactory.CreateMapping();
+		close.AsMapping["type"] = LPCValueFactory.Create("close");
+		menu.AsMapping["items"] = LPCValueFactory.CreateArray();
+		menu.AsMapping["items"].AsArray.Add(close);
 		return menu;
 	}
 

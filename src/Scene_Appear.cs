@@ -4,8 +4,9 @@ using Logic;
 
 /// <summary>
 /// Brings a scripted model into the task instance: the model of class id is loaded and built as an
-/// NPC named by the rid "Newbie_" + id under 模型/怪物模型, put at the first arrest point of rno plus
-/// offset and faded in. Model is the built object (the holder of the NpcGO) once it is there.
+/// NPC named by the rid "Newbie_" + id, in room rno, under 模型/怪物模型, put at the first arrest
+/// point of rno plus offset and faded in. Model is the built object (the holder of the NpcGO) once it
+/// is there.
 /// </summary>
 public class Scene_Appear : MonoBehaviour
 {
@@ -24,6 +25,7 @@ public class Scene_Appear : MonoBehaviour
 		Dbase dbase = new Dbase();
 		dbase.Set("class_id", id);
 		dbase.Set("rid", "Newbie_" + id);
+		dbase.Set("rno", rno);
 		PhoneTool.LoadModel(ModelM.GetModelByClassID(id), delegate(Object prefab)
 		{
 			GameObject holder = GameObject.Find("模型/怪物模型");

@@ -21,7 +21,13 @@ public class SplashCtr : MonoBehaviour
 		{
 			SceneM.RegisterScene(scene, new LevelScene(scene));
 		}
-		Logic.ME.eventEnterRoom += delegate { FullLoadingUI.StartDownLoad(); };
+		Logic.ME.eventEnterRoom += delegate
+		{
+			// Below tutorial step 380 a room takes the download screen's first step (its default), from
+			// 380 on the city's.
+			FullLoadingUI.instance.step = NewBie.Step < 380 ? FullLoadingUI.Step.新手开始 : FullLoadingUI.Step.进入主城;
+			FullLoadingUI.StartDownLoad();
+		};
 		Logic.MsgM.eventDisconnect += delegate { SceneM.Instance.Load("Login", false); };
 	}
 

@@ -46,9 +46,13 @@ public static class U3DUtil
         return component;
     }
 
+    /// <summary>
+    /// The first component of type T on the object or below it, inactive ones too (the newbie
+    /// opening asks for the stop points of rooms whose map grid it keeps hidden).
+    /// </summary>
     public static T GetComponentInChildren<T>(GameObject go) where T : Component
     {
-        return go.GetComponentInChildren<T>();
+        return go.GetComponentInChildren<T>(true);
     }
 
     public static T[] GetComponentsInChildren<T>(GameObject go) where T : Component

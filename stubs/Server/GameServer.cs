@@ -2,8 +2,10 @@
 // server's login. CMD_LOGIN takes the key the account server gave; the character list, creating a
 // character (names are unique) and loading one into the city (rno 980) follow; CMD_RELOGIN gives the
 // character list again, CMD_LOGOUT ends the session (msg_quiting, then the connection closes).
-// Characters are kept in memory while the program runs. A walk on an instance map moves the player
-// from room to room, the exit menu's leave item out onto the world map.
+// Characters are kept in memory while the program runs. A new-character file may give the character
+// its tasks ("tasks": a task's name -> its data, sent by msg_task_log_update before the room) and the
+// room it enters ("room", the room mapping of msg_enter_room; else the city). A walk on an instance
+// map moves the player from room to room, the exit menu's leave item out onto the world map.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -164,6 +166,10 @@ namespace Server
 			}
 			Character made = new Character { account = c.Account, rid = rid, name = name, dbase = dbase };
 			TakeProperties(made);
+			made.tasks = dbase.AsMapping["tasks"];
+			made.room = dbase.AsMapping["room"];
+			dbase.AsMapping.Remove("tasks");
+			dbase.AsMapping.Remove("room");
 			characters.Add(made);
 			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
 		}
@@ -181,7 +187,15 @@ namespace Server
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
 			SendProperties(c, ch);
-			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", Room("city", 980)));
+			if (ch.tasks != null && ch.tasks.IsMapping)
+			{
+				foreach (string task in ch.tasks.AsMapping.Keys)
+				{
+					Send(c, "gs", "msg_task_log_update", Operation.PackArgs("task_full_name", task, "owner", ch.rid, "data", ch.tasks.AsMapping[task]));
+				}
+			}
+			LPCValue room = ch.room != null && ch.room.IsMapping ? ch.room : Room("city", 980);
+			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", room));
 			Send(c, "gs", "msg_login_notify_ok", Operation.PackArgs());
 		}
 	}

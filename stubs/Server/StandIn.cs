@@ -46,6 +46,8 @@ namespace Server
 			public LPCValue dbase;
 			public LPCValue properties;
 			public LPCValue recruits;
+			public LPCValue tasks;
+			public LPCValue room;
 		}
 
 		private Settings settings;
