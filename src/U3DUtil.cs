@@ -47,8 +47,7 @@ public static class U3DUtil
     }
 
     /// <summary>
-    /// The first component of type T on the object or below it, inactive ones too (the newbie
-    /// opening asks for the stop points of rooms whose map grid it keeps hidden).
+    /// Inactive objects too: BlackSmithUI takes the buy button's CButton right after hiding it.
     /// </summary>
     public static T GetComponentInChildren<T>(GameObject go) where T : Component
     {
