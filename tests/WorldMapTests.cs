@@ -32,7 +32,7 @@ public class WorldMapTests
 		{
 			using (City city = Enter())
 			{
-				Assert.Equal("text_35", City.Text(Map + "MainMap/AmazonCanyon/name"));
+				Assert.Equal("text_35", City.Text(Map + "MainMap/亚马逊峡谷/name"));
 				Assert.NotNull(City.Find(Map + "Tabs/Moor"));
 				Assert.Null(GameObject.Find("/" + Map + "Tabs/Planes"));
 				City.Click(Map + "Tabs/Elite");
