@@ -85,7 +85,7 @@ public class GodKingdomBtnHint : MonoBehaviour
         {
             return;
         }
-        int godKingDomLevel = ME.user.Query(Const.USER_GOD_INFO) != null && ME.user.Query(Const.USER_GOD_INFO).AsArray != null ? ME.user.Query(Const.USER_GOD_INFO).AsMapping[Const.LEVEL].AsInt : 0;
+        int godKingDomLevel = ME.user.Query(Const.USER_GOD_INFO) != null && ME.user.Query(Const.USER_GOD_INFO).AsMapping != null ? ME.user.Query(Const.USER_GOD_INFO).AsMapping[Const.LEVEL].AsInt : 0;
         int heroLevel = ME.user.QueryAttrib(Const.LEVEL);
         int cost = ScriptM.Formula<int>("CALC_WORSHIP_COST", new object[] { ME.user.QueryAttrib(Const.WORSHIP_TIMES) });
         // A worship count of exactly 4 never shows the effect, even when the cost is 0.

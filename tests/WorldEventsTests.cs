@@ -24,8 +24,18 @@ public class WorldEventsTests
 		City.Click(Map + "ActivityMap/" + item);
 	}
 
+	// Clicks the button, confirms the dialog it opens and waits for the command.
+	static void Confirm(City city, string button, string cmd)
+	{
+		City.Click(button);
+		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
+		City.Wait(0.1f);
+		City.Click("Model/boolDialog(Clone)/confirmButton");
+		city.Received(cmd);
+	}
+
 	[Fact]
-	public void TheWorldCupGivesItsRewardsAndShowsGroupA()
+	public void TheWorldCupGivesItsRewardsAndTakesABetInGroupA()
 	{
 		City.Isolated(() =>
 		{
@@ -38,15 +48,19 @@ public class WorldEventsTests
 				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_GET_WORLD_CUP_BONUS");
 				City.Click(ui + "join");
-				City.RunUntil(() => GameObject.Find("/新界面/ui_WorldCupFightUI(Clone)/Group/grid/1") != null);
-				Assert.Equal("text_3502", City.Text("新界面/ui_WorldCupFightUI(Clone)/Group/grid/1/NameLabel"));
+				string fight = "新界面/ui_WorldCupFightUI(Clone)/";
+				City.RunUntil(() => GameObject.Find("/" + fight + "Group/grid/1") != null);
+				Assert.Equal("[ffc75a]text_3502", City.Text(fight + "Group/grid/1/NameLabel"));
+				City.Click(fight + "Group/grid/0");
+				Confirm(city, fight + "InfoPanel/InfoPanel(Clone)/Buttons/Button1", "CMD_WORLD_CUP_BET ([\"schedule_id\":2,\"team_id\":1,])");
+				City.RunUntil(() => GameObject.Find("/" + fight + "Group/grid/0/betIcon") != null);
 				Assert.Empty(city.Errors);
 			}
 		});
 	}
 
 	[Fact]
-	public void TheWorldBossShowsTheBossAndSendsTheFight()
+	public void TheWorldBossShowsTheBossInspiresAndSendsTheFight()
 	{
 		City.Isolated(() =>
 		{
@@ -57,6 +71,8 @@ public class WorldEventsTests
 				city.Received("CMD_GET_WORLD_BOSS_BONUS ([\"boss_id\":1,])");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Boss/name") != null && City.Text(ui + "Boss/name") != "");
 				Assert.Equal("WorldBoss_6 75000 100000", City.Text(ui + "Boss/blood/hp"));
+				Confirm(city, ui + "InfoPanel(Clone)/Buttons/Button1", "CMD_HEARTEN");
+				City.RunUntil(() => GameObject.Find("/" + ui + "Boss/hearten") != null);
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_START_WORLD_BOSS_COMBAT ([\"is_cost_gem\":0,])");
 				Assert.Empty(city.Errors);
@@ -65,23 +81,25 @@ public class WorldEventsTests
 	}
 
 	[Fact]
-	public void TheGodKingdomLightsTheFireChallengesAndTakesATitle()
+	public void TheGodKingdomLightsTheFireWorshipsChallengesAndTakesATitle()
 	{
 		City.Isolated(() =>
 		{
 			using (City city = City.Enter("Goda", Char))
 			{
 				string ui = Full + "ui_GodKingdomUI(Clone)/";
+				city.Send("MSG_NOTIFY_CAN_WORSHIP", "([\"can_worship\":1,])");
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/神国");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Kingdom/Items/0") != null);
 				Assert.Equal("GodKingdomUI_5 [d9d9d9] GodKingdomM_28 text_3001", City.Text(ui + "Kingdom/name"));
 				City.Click(ui + "Kingdom/Items/0");
-				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
-				City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
-				City.Wait(0.1f);
-				City.Click("Model/boolDialog(Clone)/confirmButton");
-				city.Received("CMD_LIGHT_USER_GOD_FIRE");
+				Confirm(city, ui + "InfoPanel(Clone)/Buttons/Button1", "CMD_LIGHT_USER_GOD_FIRE");
 				City.RunUntil(() => ME.user.QueryAttrib("god_fire") == 1);
+				// The character has worshipped twice today; the fourth worship is the day's last.
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => ME.user.QueryAttrib("worship_times") == 3);
+				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => City.Text(ui + "InfoPanel(Clone)/Text/Label").StartsWith("GodKingdomM_51"));
 				City.Click(ui + "Kingdom/Items/1");
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_START_GOD_COMBAT");

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers (account server, game server, server-list web host): the
-// purchases and exchanges of the shop, the bank and the VIP gifts, whose answer follows the
-// character's kept dbase (the money the client shows after a purchase is what was taken here). The
+// purchases and exchanges of the shop, the bank and the VIP gifts, and the day's worships of the god
+// kingdom, whose answer follows the character's kept dbase (the money the client shows after a
+// purchase is what was taken here). The
 // goods and their prices are the lists the rules file answers (CMD_FETCH_SHOP_LIST,
 // CMD_GET_ONSELL_ACTIVITY_SHOP_ITEMS) and the VIP shop's rows of the config tables the client ships;
 // the bank's price and yield are the game's formulas. The answer is msg_object_updated with the
@@ -70,6 +71,9 @@ namespace Server
 				break;
 			case "CMD_BUY_VIGOR":
 				Add(d, "buy_vigor_times", 1, changed);
+				break;
+			case "CMD_WORSHIP":
+				Add(d, "worship_times", 1, changed);
 				break;
 			case "CMD_BANK_EXCHANGE":
 				for (int i = 0; i < Int(args, "times"); i++)
