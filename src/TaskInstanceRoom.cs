@@ -38,6 +38,23 @@ public class TaskInstanceRoom : MonoBehaviour
         }
     }
 
+    void Awake()
+    {
+        // A click on the room's ground walks to the point hit, as in an instance's room.
+        Scheduler.Call(delegate()
+        {
+            foreach (CButton button in U3DUtil.GetComponentsInChildren<CButton>(gameObject))
+            {
+                button.ClickHandler += delegate(GameObject sender)
+                {
+                    Vector3 pos = UICamera.lastHit.point;
+                    pos.z = 0;
+                    MoveTo(pos, false);
+                };
+            }
+        });
+    }
+
     public void Init()
     {
         mask = GameObject.Find("Map/格子遮罩(整体)/格子元素/" + this.name);

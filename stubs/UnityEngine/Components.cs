@@ -166,6 +166,8 @@ namespace UnityEngine
 		AnimationState State(string name)
 		{
 			AnimationState s;
+			if (name == null)
+				return null;
 			if (states.TryGetValue(name, out s))
 				return s;
 			AnimationClip c = null;
