@@ -1,0 +1,225 @@
+using Logic;
+using UnityEngine;
+using Xunit;
+
+// I4-I9: the moor, the task instances, the abyss tower, the demon city, the weekend and festival
+// instances and the jigsaw, from the world map of the city's door, with a level-60 character whose
+// moor's first site is open (new_char_instances.txt).
+public class InstancesTests
+{
+	const string Full = "新界面/全屏界面挂载点/";
+	const string Map = Full + "ui_WorldMapUI(Clone)/";
+	const string Panel = Full + "ui_InstancePanel2(Clone)/";
+	const string Rewards = "Model/ui_SelectRewards(Clone)/";
+
+	static City Enter()
+	{
+		City city = City.Enter("Ina", "new_char_instances.txt");
+		City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+		City.RunUntil(() => GameObject.Find("/" + Map + "Tabs/Main/Mask") != null);
+		return city;
+	}
+
+	static void Tab(string tab, string item)
+	{
+		City.Click(Map + "Tabs/" + tab);
+		City.RunUntil(() => GameObject.Find("/" + Map + item) != null);
+		City.Click(Map + item);
+	}
+
+	static void Until(string path)
+	{
+		City.RunUntil(() => GameObject.Find("/" + path) != null);
+	}
+
+	static void Message(string text)
+	{
+		City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)") != null && City.Text("Model/msgDialog(Clone)/content") == text);
+		City.Click("Model/msgDialog(Clone)/bg");
+	}
+
+	// The search opens the second site, which opens as a wilderness panel with its function buttons.
+	static void OpenSite(City city)
+	{
+		Tab("Moor", "MoorMap/搜索按钮");
+		city.Received("CMD_MOOR_EXPLORE");
+		Until(Rewards + "map");
+		Assert.Equal("text_2201", City.Text(Rewards + "map/Label"));
+		City.Click(Rewards + "confirm");
+		Until(Map + "MoorMap/Wild");
+		City.Click(Map + "MoorMap/Wild");
+		Until(Panel + "Options/Option(Clone)");
+	}
+
+	[Fact]
+	public void AMoorSearchOpensASiteWhoseButtonsOpenTheirScreens()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				OpenSite(city);
+				Assert.Equal(8, City.Find(Panel + "Options").transform.childCount);
+				Assert.Equal("[ffc75a]text_2204", City.Text(Panel + "Items/1/name"));
+				City.Click(Panel + "Options/Option(Clone)#1");
+				city.Received("CMD_FETCH_PET_DATA ([\"id\":5101,])");
+				Until(Full + "HeroRecruitUI");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void APendingMoorBonusIsChosenAndAFullBagStopsTheSearch()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Ina", "new_char_instances.txt"))
+			{
+				city.Send("msg_object_updated", "([\"rid\":\"" + ME.GetRid() + "\",\"dbase\":([\"moor_bonus\":({\"vigor\",\"bind_gem\",}),\"container_size\":([1:0,]),]),])");
+				City.RunUntil(() => ME.user.Query("moor_bonus") != null);
+				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+				Until(Rewards + "normal/0");
+				Assert.Equal("+5", City.Text(Rewards + "normal/0/数量"));
+				City.Click(Rewards + "confirm");
+				Message("SelectRewards_1");
+				City.Click(Rewards + "normal/0");
+				City.Click(Rewards + "confirm");
+				city.Received("CMD_FETCH_MOOR_BONUS ([\"index\":1,])");
+
+				City.Wait(2);
+				Tab("Moor", "MoorMap/搜索按钮");
+				Message("WorldMapMoor_1");
+				Assert.DoesNotContain("CMD_MOOR_EXPLORE", city.ServerLog);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void AChapterTreasureIsWalkedToItsMonsterAndTheDoorReturns()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				City.Click(Map + "MainMap/StormPlain");
+				Until(Panel + "Treasure/bg");
+				City.Wait(0.5f);
+				City.Click(Panel + "Treasure/bg");
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_ENTER_TASK_INSTANCE ([\"type\":\"treasure\",\"step\":1,])");
+				Until("模型/怪物模型/text_2803");
+				City.RunUntil(() => TaskInstanceUserMoveController.CheckMove(false));
+				City.Click("Map/格子/格子元素/601002/ground");
+				city.Received("CMD_TASKINSTANCE_FIGHT ([\"rno\":601002,])");
+
+				City.Click("新界面/WorldMap/世界地图");
+				Until(Panel + "Treasure");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void TheAbyssTowerShowsItsRoundsAndEntersOne()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				city.Send("msg_task_log_update", "([\"task_full_name\":\"abyss_instance\",\"owner\":\"" + ME.GetRid() + "\",\"data\":([\"rid\":\"t1\",\"step\":2,\"cur_step\":1,]),])");
+				City.RunUntil(() => AbyssM.Enable);
+				Tab("Hell", "HellMap/Abyss");
+				Until(Full + "ui_AbyssAdventure(Clone)/Items/1/selected");
+				Assert.Equal("[ffc75a]text_2303", City.Text(Full + "ui_AbyssAdventure(Clone)/Items/0/name"));
+				City.Click(Full + "ui_AbyssAdventure(Clone)/InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_ENTER_TASK_INSTANCE ([\"type\":\"abyss\",\"step\":2,])");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void TheDemonCityShowsAFloorAndEntersAStage()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				const string Demon = Full + "ui_DemonCity(Clone)/";
+				city.Send("msg_task_log_update", "([\"task_full_name\":\"devil\",\"owner\":\"" + ME.GetRid() + "\",\"data\":([\"rid\":\"t2\",\"step\":2,]),])");
+				City.RunUntil(() => DemonCityM.MaxLayer == "text_2401");
+				Tab("Hell", "HellMap/DemonCity");
+				Until(Demon + "page0/treasure");
+				Assert.Equal("[8e8e8e]text_2410", City.Text(Demon + "page0/2/name"));
+				City.Click(Demon + "page0/treasure/bg");
+				Message("DemonTreasureItem_2 text_2401");
+				City.Click(Demon + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_ENTER_TASK_INSTANCE ([\"type\":\"devil\",\"step\":2,])");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void TheActivityTabOpensTheWeekendAndFestivalStagesAndTheDuel()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Ina", "new_char_instances.txt"))
+			{
+				city.Send("msg_notify_activity_time", "([\"task_name\":\"weekend\",\"start_time\":1700000000,\"end_time\":1900000000,\"extra_info\":([]),])");
+				city.Send("msg_notify_activity_time", "([\"task_name\":\"national_day@common_instance\",\"start_time\":1700000000,\"end_time\":1900000000,\"extra_info\":([]),])");
+				City.RunUntil(() => ActivitySceneM.weekendEnable && InstanceM.isFestivalActivity());
+				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+				Until(Map + "Tabs/Activity");
+				Tab("Activity", "ActivityMap/Weekend");
+				Until(Panel + "Weekend/3");
+				Assert.Equal("[ffc75a]text_2502", City.Text(Panel + "Items/1/name"));
+
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button0");
+				Until(Map + "ActivityMap/Festival");
+				City.Click(Map + "ActivityMap/Festival");
+				Until(Panel + "Festival/1");
+				Assert.Equal("[ffc75a]text_2504", City.Text(Panel + "Items/1/name"));
+
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button0");
+				Until(Map + "ActivityMap/Duel");
+				City.Click(Map + "ActivityMap/Duel");
+				city.Received("CMD_DUEL_QUERY_BONUS");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
+	public void AJigsawChipIsPickedAndTheFullSuitsRewardTaken()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				const string Jigsaw = Full + "ui_Jigsaw(Clone)/";
+				city.Send("MSG_JIGSAW_CHIP_INFO", "([\"data\"::C00000:,])");
+				OpenSite(city);
+				City.Click(Panel + "Options/Option(Clone)#2");
+				Until(Jigsaw + "Grid/Grid-2-2");
+				Assert.Equal("3Light", City.Find(Jigsaw + "Grid/Grid-0-1").GetComponent<UISprite>().spriteName);
+				City.Click(Jigsaw + "Panel/InfoPanel(Clone)/Buttons/Button1");
+				Message("JigsawUI_1");
+
+				City.Click(Jigsaw + "btn1");
+				city.Received("CMD_PICK_JIGSAW_CHIP ([\"suit_id\":1,\"gem_mode\":0,])");
+				City.RunUntil(() => City.Find(Jigsaw + "Grid/Grid-0-2").GetComponent<UISprite>().spriteName == "3Light");
+
+				city.Send("MSG_JIGSAW_CHIP_UPDATE", "([\"sub_id\":0,\"len\":9,\"digical\":1,])");
+				City.RunUntil(() => JigsawM.GetDisableChipList(1).Count == 0);
+				City.Click(Jigsaw + "Panel/InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_DO_JIGSAW_BONUS ([\"suit_id\":1,])");
+				City.RunUntil(() => City.Text(Jigsaw + "info") == "JigsawUI_26 text_2701 [ffc75a] JigsawUI_27");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+}
