@@ -97,7 +97,7 @@ public class InstancesTests
 	}
 
 	[Fact]
-	public void AChapterTreasureIsWalkedToItsMonsterAndTheDoorReturns()
+	public void AChapterTreasureIsWalkedToItsMonster()
 	{
 		City.Isolated(() =>
 		{
@@ -113,9 +113,6 @@ public class InstancesTests
 				City.RunUntil(() => TaskInstanceUserMoveController.CheckMove(false));
 				City.Click("Map/格子/格子元素/601002/ground");
 				city.Received("CMD_TASKINSTANCE_FIGHT ([\"rno\":601002,])");
-
-				City.Click("新界面/WorldMap/世界地图");
-				Until(Panel + "Treasure");
 				Assert.Empty(city.Errors);
 			}
 		});

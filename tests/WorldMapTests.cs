@@ -92,7 +92,8 @@ public class WorldMapTests
 				City.RunUntil(() => InstanceM.IsOpen(101003) && !walk.isMoving);
 				City.Click("Map/格子/格子元素/101003/ground");
 				city.Received("CMD_PREPARE_FIGHT_BOSS");
-				City.RunUntil(() => !walk.isMoving);
+				// the boss fight (C1) plays and ends back in the instance
+				City.RunUntil(() => city.ServerLog.Contains("gs <- CMD_END_RESPONSE") && SceneM.CurrScene == "Instance" && InstanceUserMoveController.CheckMove(false));
 
 				City.Click("Map/格子/格子元素/101001/ground");
 				City.RunUntil(() => GameObject.Find("/Model/boolDialog(Clone)") != null && City.Text("Model/boolDialog(Clone)/tip") != "");

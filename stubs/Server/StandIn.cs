@@ -294,7 +294,7 @@ namespace Server
 		}
 
 		// Commands without code here: the rules file, else only the log line. $me in a rule is the
-		// rid of the character the client entered with.
+		// rid of the character the client entered with, $now the server's time.
 		private void Other(Connection c, string side, string cmd, LPCValue args)
 		{
 			if (!rules.Has(cmd))
@@ -303,9 +303,11 @@ namespace Server
 				return;
 			}
 			Character ch;
-			if (playing.TryGetValue(c, out ch) && args.IsMapping)
+			if (args.IsMapping)
 			{
-				args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
+				args.AsMapping["now"] = LPCValueFactory.Create((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+				if (playing.TryGetValue(c, out ch))
+					args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
 			}
 			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
 			{
