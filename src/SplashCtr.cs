@@ -5,7 +5,8 @@ using UnityEngine;
 /// Sits in the Splash scene: registers with SceneM the scenes that the code loads, takes each room
 /// the player enters to its scene (FullLoadingUI, then Client.MsgCB.DoEnterRoom) and the player
 /// whose connection drops back to the Login scene (where ReconnectCtr offers to log in again), and
-/// loads the Login scene once GameInitCtr has finished start-up.
+/// loads the Login scene (next; none in a scene that plays on by itself, as the combat preview
+/// does) once GameInitCtr has finished start-up.
 /// </summary>
 public class SplashCtr : MonoBehaviour
 {
@@ -15,13 +16,21 @@ public class SplashCtr : MonoBehaviour
 		"Combat", "WorldMap", "FullScreenUI", "Empty", "Arena"
 	};
 
+	public string next = "Login";
+
 	private void Awake()
 	{
 		foreach (string scene in scenes)
 		{
 			SceneM.RegisterScene(scene, new LevelScene(scene));
 		}
-		Logic.ME.eventEnterRoom += delegate { FullLoadingUI.StartDownLoad(); };
+		Logic.ME.eventEnterRoom += delegate
+		{
+			// Below tutorial step 380 a room takes the download screen's first step (its default), from
+			// 380 on the city's.
+			FullLoadingUI.instance.step = NewBie.Step < 380 ? FullLoadingUI.Step.新手开始 : FullLoadingUI.Step.进入主城;
+			FullLoadingUI.StartDownLoad();
+		};
 		Logic.MsgM.eventDisconnect += delegate { SceneM.Instance.Load("Login", false); };
 	}
 
@@ -31,6 +40,9 @@ public class SplashCtr : MonoBehaviour
 		{
 			yield return null;
 		}
-		SceneM.Instance.Load("Login", true);
+		if (!string.IsNullOrEmpty(next))
+		{
+			SceneM.Instance.Load(next, true);
+		}
 	}
 }
