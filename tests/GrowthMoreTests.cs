@@ -8,6 +8,19 @@ public class GrowthMoreTests
 {
 	const string Screen = "新界面/全屏界面挂载点/";
 
+	// The wilderness site of the moor (the world map's Moor tab, a search, the site) and its
+	// function button n (InstancePanel2: 4 the skill library, 6 the talent farm, 7 the devil blood).
+	static void SiteButton(int n)
+	{
+		string map = Screen + "ui_WorldMapUI(Clone)/";
+		foreach (string path in new[] { "新界面/主界面/Panel/WorldMap/世界地图", map + "Tabs/Moor", map + "MoorMap/搜索按钮",
+			"Model/ui_SelectRewards(Clone)/confirm", map + "MoorMap/Wild", Screen + "ui_InstancePanel2(Clone)/Options/Option(Clone)#" + n })
+		{
+			City.RunUntil(() => GameObject.Find("/" + path.Split('#')[0]) != null);
+			City.Click(path);
+		}
+	}
+
 	[Fact]
 	public void MiracleDeepensFaithShowsGraceAndArrangesASkill()
 	{
@@ -33,7 +46,6 @@ public class GrowthMoreTests
 		});
 	}
 
-	// The wilderness site's button (InstancePanel2.MoorOpen) opens the library through FullScreenUICtr.
 	[Fact]
 	public void SkillLibraryBuysDrawsAndExtends()
 	{
@@ -42,7 +54,7 @@ public class GrowthMoreTests
 			using (City city = City.Enter("Sage", "new_char_growth2.txt"))
 			{
 				string ui = Screen + "ui_SkillBookUI(Clone)/";
-				FullScreenUICtr.Open("prefabs/SkillBookUI/SkillBookUI", prefab => GameObjectLoader.InstantiateLayer(prefab, FullScreenHardPoint.instance.transform));
+				SiteButton(4);
 				City.RunUntil(() => GameObject.Find("/" + ui + "Shop/grid/1/Panel/Name") != null);
 				Assert.Equal("text_3130", City.Text(ui + "Shop/grid/0/Panel/Name"));
 				City.Click(ui + "Shop/grid/0/Panel/buy");
@@ -92,7 +104,6 @@ public class GrowthMoreTests
 		});
 	}
 
-	// The wilderness site's button (InstancePanel2.MoorOpen) opens the farm through FullScreenUICtr.
 	[Fact]
 	public void TalentFarmGivesAFruit()
 	{
@@ -101,7 +112,7 @@ public class GrowthMoreTests
 			using (City city = City.Enter("Faye", "new_char_growth2.txt"))
 			{
 				string ui = Screen + "ui_TalentFarm(Clone)/";
-				FullScreenUICtr.Open("prefabs/TalentFarm/TalentFarm", prefab => GameObjectLoader.InstantiateLayer(prefab, FullScreenHardPoint.instance.transform));
+				SiteButton(6);
 				City.RunUntil(() => GameObject.Find("/" + ui + "2") != null);
 				Assert.Equal("果实（白）", City.Find(ui + "1/FruitOb").GetComponent<UISprite>().spriteName);
 				Assert.Null(GameObject.Find("/" + ui + "3"));
