@@ -11,7 +11,7 @@ namespace Start
 		public static readonly string[] Names =
 		{
 			"Splash", "Login", "CharCreate", "Pathing", "Instance", "TaskInstance", "Newbie",
-			"Combat", "WorldMap", "FullScreenUI", "Empty"
+			"Combat", "WorldMap", "FullScreenUI", "Empty", "Arena"
 		};
 
 		public static void Register()
