@@ -57,6 +57,33 @@ namespace Server
 					LoadChar(c, Text(args, "char_rid"));
 				}
 				break;
+			case "CMD_SELL_PROPERTY":
+				TakeProperty(c, Text(args, "rid"), Int(args, "amount"), true);
+				break;
+			case "CMD_APPLY":
+				TakeProperty(c, Text(args, "item_rid"), 1, false);
+				break;
+			case "CMD_UPGRADE_TOTEM":
+				Raise(c, "totem", Text(args, "pos"), 1);
+				break;
+			case "CMD_GET_TOTEM_BONUS":
+				Raise(c, "totem_bonus", Text(args, "pos"), 10);
+				break;
+			case "CMD_ENCHANT_GAMBLE":
+				Raise(c, "enchant_gamble_time", Text(args, "type"), 1);
+				break;
+			case "CMD_SKILL_LEARN":
+				Skill(c, Int(args, "skill_id"), Int(args, "upgrade_level"));
+				break;
+			case "CMD_SKILL_DEGRADE":
+				Skill(c, Int(args, "skill_id"), -Int(args, "degrade_level"));
+				break;
+			case "CMD_BUY_PORTRAIT":
+				Portrait(c, Int(args, "id"));
+				break;
+			case "CMD_BLACKSMITH_ACTION":
+				Blacksmith(c, Text(args, "cmd_name"), args.AsMapping["para"]);
+				break;
 			case "CMD_ENTER_ROOM":
 				EnterRoom(c, cmd, args);
 				break;
@@ -168,7 +195,8 @@ namespace Server
 			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
 		}
 
-		// Puts the character into the city: start game, the user's dbase, the room, login done.
+		// Puts the character into the city: start game, the user's dbase, the room, a GM's privilege,
+		// login done.
 		private void LoadChar(Connection c, string rid)
 		{
 			Character ch = characters.Find(delegate(Character one) { return one.rid == rid && one.account == c.Account; });
@@ -182,6 +210,11 @@ namespace Server
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));
 			SendProperties(c, ch);
 			Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "30-27-0", "direction", 0, "room", Room("city", 980)));
+			// A character of a GM account (the new-character file's privilege, new_char_gm.txt).
+			if (dbase.AsMapping["privilege"] != null)
+			{
+				Send(c, "gs", "msg_grant_cmd_list", Operation.PackArgs("privilege", dbase.AsMapping["privilege"]));
+			}
 			Send(c, "gs", "msg_login_notify_ok", Operation.PackArgs());
 		}
 	}
