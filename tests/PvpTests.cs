@@ -87,9 +87,7 @@ public class PvpTests
 				Until(Fight + "info/boxLabel", "DuelInfo_5 3");
 				City.Click(Fight + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_DUEL_FIGHT ([\"assure\":0,])");
-				// The world map's Activity tab also shows item 4, whose world boss costs (rows of
-				// gem_cost_config) are the world events' (issue 31).
-				Assert.Empty(city.Errors.FindAll(e => !e.Contains("WorldBossManager")));
+				Assert.Empty(city.Errors);
 			}
 		});
 	}
