@@ -11,7 +11,7 @@ namespace Start
 		public static readonly string[] Names =
 		{
 			"Splash", "Login", "CharCreate", "Pathing", "Instance", "TaskInstance", "Newbie",
-			"Combat", "WorldMap", "FullScreenUI", "Empty", "Arena"
+			"Combat", "WorldMap", "Arena", "FullScreenUI", "Empty"
 		};
 
 		public static void Register()
