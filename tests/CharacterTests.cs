@@ -42,10 +42,10 @@ public class CharacterTests
 				Tap(Bag + "/Bag/Grid/item");
 				Button(Bag, 2);
 				City.RunUntil(() => City.Find(Bag + "/Equip/Player/weapon").GetComponent<BaggageEquipItem>().rid == "i3001");
-				Tap(Bag + "/Bag/Grid/item(Clone)#1");
+				Tap(Bag + "/Bag/Grid/item(Clone)#3");
 				Button(Bag, 1);
 				City.RunUntil(() => ME.user.Query<int>("money") == 2000010);
-				Assert.Equal("*4", City.Text(Bag + "/Bag/Grid/item(Clone)#1/amount"));
+				Assert.Equal("*4", City.Text(Bag + "/Bag/Grid/item(Clone)#3/amount"));
 				Tap(Bag + "/Bag/Grid/item");
 				Button(Bag, 1);
 				Assert.Equal("BaggageContainerUI_20", City.Text(Message));

@@ -65,6 +65,15 @@ namespace Server
 			case "CMD_APPLY":
 				TakeProperty(c, Text(args, "item_rid"), 1, false);
 				break;
+			case "CMD_DECOMPOSE_SOUL_STONE":
+				TakeProperty(c, Text(args, "rid"), Int(args, "amount"), false);
+				break;
+			case "CMD_FETCH_VALENTINE_BONUS":
+				// The valentine pack bought (step 0) waits to be claimed (status 1); claimed (step 1)
+				// it is done (status 2). The event runs to the rules' fixed end (2000000000).
+				Send(c, "gs", "msg_notify_activity_time", Operation.PackArgs("task_name", "valentine", "start_time", 1700000000,
+					"end_time", 2000000000, "extra_info", Operation.PackArgs("status", Int(args, "step") + 1)));
+				break;
 			case "CMD_UPGRADE_TOTEM":
 				Raise(c, "totem", Text(args, "pos"), 1);
 				break;
@@ -76,6 +85,12 @@ namespace Server
 				break;
 			case "CMD_SKILL_LEARN":
 				Skill(c, Int(args, "skill_id"), Int(args, "upgrade_level"));
+				break;
+			case "CMD_OPER_PET_SKILL":
+				if (Text(args, "oper_type") == "upgrade")
+					Skill(c, Int(args, "skill_id"), 1, Text(args, "pet_rid"));
+				else
+					Other(c, "gs", cmd, args);
 				break;
 			case "CMD_SKILL_DEGRADE":
 				Skill(c, Int(args, "skill_id"), -Int(args, "degrade_level"));

@@ -1,17 +1,21 @@
 // Stand-in for the game's servers (account server, game server, server-list web host): what the
 // character screens change. Of the objects a character carries (its "properties", Pets.cs; an item
 // that sells has its sell_price), selling (CMD_SELL_PROPERTY) adds the sell_price money times the
-// amount to the character's money, using (CMD_APPLY) takes one; what is left of the item stays, an
-// item with none left vanishes. Moves between positions are rules (rules.txt).
+// amount to the character's money, using (CMD_APPLY) takes one, decomposing stones
+// (CMD_DECOMPOSE_SOUL_STONE) the amount asked; what is left of the item stays, an item with none
+// left vanishes. Moves between positions are rules (rules.txt).
 // A totem goes a level up (CMD_UPGRADE_TOTEM), its bonus a step of ten (CMD_GET_TOTEM_BONUS), and a
 // gamble at the alchemy workshop (CMD_ENCHANT_GAMBLE) counts in enchant_gamble_time.
 // The blacksmith (CMD_BLACKSMITH_ACTION) changes the equipment it names: "identify" raises the
 // value of identified prop `times`, "refine" the refine_level by one, "enchant"/"enchase" add the
 // material ({ id, 1 }) to enchant_cost/enchase_cost and take one from the player's
-// blacksmith_enchant/blacksmith_enchase. A portrait bought (CMD_BUY_PORTRAIT) becomes the player's
-// user_portrait_info ({ id, the time it runs out }) for a week, the shortest time the shop sells.
+// blacksmith_enchant/blacksmith_enchase; "smelt_material" (composing at the alchemy workshop) takes
+// the cost_num of the material spent (what it makes is the server's rule). A portrait bought
+// (CMD_BUY_PORTRAIT) becomes the player's user_portrait_info ({ id, the time it runs out }) for a
+// week, the shortest time the shop sells.
 // A skill learnt (CMD_SKILL_LEARN) goes up the levels asked for a skill point each, one degraded
-// (CMD_SKILL_DEGRADE) down, the points coming back (msg_update_skill and the player's skill_point).
+// (CMD_SKILL_DEGRADE) down, the points coming back (msg_update_skill and the player's skill_point);
+// a pet's skill upgraded (CMD_OPER_PET_SKILL "upgrade") goes a level up.
 using System;
 using Logic;
 using Logic.LPC;
@@ -52,21 +56,31 @@ namespace Server
 			Updated(c, ch.rid, field, levels);
 		}
 
-		private void Skill(Connection c, int id, int levels)
+		// The player's skill (for skill points), or a carried pet's (pet: its rid).
+		private void Skill(Connection c, int id, int levels, string pet = null)
 		{
 			Character ch = Playing(c);
 			if (ch == null)
 				return;
 			LPCMapping d = ch.dbase.AsMapping;
+			foreach (LPCValue one in Carried(ch).Values)
+			{
+				if (pet != null && Text(one, "rid") == pet)
+					d = one.AsMapping;
+			}
+			if (pet != null && d == ch.dbase.AsMapping)
+				return;
 			if (d["skills"] == null || !d["skills"].IsMapping)
 				d["skills"] = LPCValueFactory.CreateMapping();
 			LPCMapping skills = d["skills"].AsMapping;
 			int level = Math.Max(0, (skills[id] != null && skills[id].IsInt ? skills[id].AsInt : 0) + levels);
 			skills[id] = LPCValueFactory.Create(level);
-			d["skill_point"] = LPCValueFactory.Create(Int(ch.dbase, "skill_point") - levels);
 			LPCValue info = LPCValueFactory.CreateArray();
 			info.AsArray.Add(Operation.PackArgs("skill_id", id, "level", level));
-			Send(c, "gs", "msg_update_skill", Operation.PackArgs("rid", ch.rid, "skills_info", info));
+			Send(c, "gs", "msg_update_skill", Operation.PackArgs("rid", pet ?? ch.rid, "skills_info", info));
+			if (pet != null)
+				return;
+			d["skill_point"] = LPCValueFactory.Create(Int(ch.dbase, "skill_point") - levels);
 			Updated(c, ch.rid, "skill_point", d["skill_point"]);
 		}
 
@@ -87,6 +101,11 @@ namespace Server
 			Character ch = Playing(c);
 			if (ch == null || !para.IsMapping)
 				return;
+			if (action == "smelt_material")
+			{
+				Spend(c, ch, "blacksmith_enchant", Int(para, "enchant_id"), Int(para, "cost_num"));
+				return;
+			}
 			LPCValue item = null;
 			foreach (LPCValue one in Carried(ch).Values)
 			{
@@ -121,15 +140,21 @@ namespace Server
 				entry.AsArray.Add(LPCValueFactory.Create(id));
 				entry.AsArray.Add(LPCValueFactory.Create(1));
 				d[changed].AsArray.Add(entry);
-				LPCValue have = ch.dbase.AsMapping["blacksmith_" + action];
-				if (have != null && have.IsMapping && have.AsMapping[id] != null)
-					have.AsMapping[id] = LPCValueFactory.Create(have.AsMapping[id].AsInt - 1);
-				Updated(c, ch.rid, "blacksmith_" + action, have);
+				Spend(c, ch, "blacksmith_" + action, id, 1);
 				break;
 			default:
 				return;
 			}
 			Updated(c, Text(item, "rid"), changed, d[changed]);
+		}
+
+		// Takes n of the material id from the player's materials field (blacksmith_enchant, ...).
+		private void Spend(Connection c, Character ch, string field, int id, int n)
+		{
+			LPCValue have = ch.dbase.AsMapping[field];
+			if (have != null && have.IsMapping && have.AsMapping[id] != null)
+				have.AsMapping[id] = LPCValueFactory.Create(have.AsMapping[id].AsInt - n);
+			Updated(c, ch.rid, field, have);
 		}
 
 		// Takes amount of the item off the player on c; money: the sell price goes to the player.

@@ -36,13 +36,16 @@ namespace Logic.LPC {
 		public bool IsMapping { get { return type == ValueType.MAPPING; } }
 		public bool IsUndefined { get { return type == ValueType.UNDEFINED; } }
 
-		// A float reads as an int by truncation.
+		// A float reads as an int by truncation, a mapping as 0 (PetSkillPanel reads a skill entry,
+		// a level or a mapping, so).
 		public int AsInt {
 			get {
 				if (type == ValueType.INT)
 					return (int)data;
 				if (type == ValueType.FLOAT)
 					return (int)(float)data;
+				if (type == ValueType.MAPPING)
+					return 0;
 				throw Mismatch("int");
 			}
 			set { Assign(ValueType.INT, value); }
