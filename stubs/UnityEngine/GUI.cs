@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, GUIStyle, GUISkin,
-// GUIUtility). Nothing is drawn: the buttons, labels, text fields and windows that OnGUI draws in a
-// frame are kept (Host.GuiDrawn, by the object whose OnGUI drew them); a button pressed with
-// Host.PressGui answers true, and a field filled with Host.FillGui gives the text, in the next
-// OnGUI; otherwise buttons answer false and fields give back the text they were handed.
+// GUIUtility). Nothing is drawn: the GUI text buttons, labels, text fields and titled windows that
+// OnGUI draws in a frame are kept (Host.GuiDrawn, by the object whose OnGUI drew them); a button
+// pressed with Host.PressGui answers true, and a field given a text with Host.PressGui gives it, in
+// the next OnGUI; otherwise buttons (GUILayout's always) answer false and fields give back the text
+// they were handed.
 using System;
 using System.Collections.Generic;
 
