@@ -133,7 +133,7 @@ namespace UnityEngine
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return value; }
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return selected; }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { if (!string.IsNullOrEmpty(text)) Draw("Window", text); func(id); return clientRect; }
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { if (!string.IsNullOrEmpty(text)) Draw("Window", text); func(id); return clientRect; }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return Window(id, clientRect, func, text); }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 		public static void EndScrollView() { }
 	}
