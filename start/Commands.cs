@@ -46,11 +46,12 @@ namespace Start
 				case "click":
 					if (parts.Length < 2)
 						break;
-					GuiControl button = FindGui(line.Substring(5).Trim());
+					string path = line.Substring(5).Trim();
+					GuiControl button = FindGui(path);
 					if (button != null)
 						Host.PressGui(button);
 					else
-						UICamera.Click(Find(line.Substring(5).Trim()));
+						UICamera.Click(Find(path));
 					output.WriteLine("clicked");
 					return 0f;
 				case "type":
