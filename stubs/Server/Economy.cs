@@ -21,7 +21,7 @@ namespace Server
 		// False when the command is none of these.
 		private bool Economy(Connection c, string cmd, LPCValue args)
 		{
-			Character ch = characters.FindLast(delegate(Character one) { return one.account == c.Account; });
+			Character ch = Playing(c);
 			if (ch == null)
 			{
 				return false;

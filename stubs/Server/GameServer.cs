@@ -211,6 +211,7 @@ namespace Server
 				Log("gs: {0} has no character {1}", c.Account, rid);
 				return;
 			}
+			playing[c] = ch;
 			LPCValue dbase = ch.dbase;
 			Send(c, "gs", "msg_start_game", Operation.PackArgs());
 			Send(c, "gs", "msg_me_updated", Operation.PackArgs("rid", ch.rid, "domain_address", dbase.AsMapping["domain_address"], "dbase", dbase));

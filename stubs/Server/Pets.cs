@@ -7,7 +7,6 @@
 // Its "recruits" (pet id -> what msg_recruit_pet_info says of that pet; "invalid" 1 while locked)
 // answer CMD_FETCH_PET_DATA; CMD_ACTIVATE_MOOR_PET unlocks a pet, CMD_RECRUIT_PET marks it
 // recruited and then sends the rules file's lines for the pet that joins.
-using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
 
@@ -15,9 +14,6 @@ namespace Server
 {
 	public partial class StandIn
 	{
-		// The character each game-server client has entered with.
-		private Dictionary<Connection, Character> playing = new Dictionary<Connection, Character>();
-
 		// The carried properties and the tavern leave the new character's dbase for the server.
 		private static void TakeProperties(Character ch)
 		{
@@ -29,7 +25,6 @@ namespace Server
 
 		private void SendProperties(Connection c, Character ch)
 		{
-			playing[c] = ch;
 			if (ch.properties != null && ch.properties.IsArray)
 			{
 				Send(c, "gs", "msg_property_loaded", Operation.PackArgs("property_info", ch.properties));
@@ -38,8 +33,8 @@ namespace Server
 
 		private void Formation(Connection c, string cmd, LPCValue args)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch))
+			Character ch = Playing(c);
+			if (ch == null)
 			{
 				return;
 			}
@@ -99,8 +94,8 @@ namespace Server
 
 		private void Recruit(Connection c, string cmd, LPCValue args)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch))
+			Character ch = Playing(c);
+			if (ch == null)
 			{
 				return;
 			}

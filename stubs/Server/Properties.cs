@@ -20,13 +20,6 @@ namespace Server
 {
 	public partial class StandIn
 	{
-		private Character Playing(Connection c)
-		{
-			Character ch;
-			playing.TryGetValue(c, out ch);
-			return ch;
-		}
-
 		private static LPCArray Carried(Character ch)
 		{
 			return ch.properties != null && ch.properties.IsArray ? ch.properties.AsArray : new LPCArray();

@@ -19,8 +19,8 @@ namespace Server
 		// Answers a social command that follows kept state; false leaves it to the rules.
 		private bool Social(Connection c, string cmd, LPCValue args)
 		{
-			Character ch;
-			if (!playing.TryGetValue(c, out ch))
+			Character ch = Playing(c);
+			if (ch == null)
 			{
 				return false;
 			}

@@ -64,6 +64,8 @@ namespace Server
 		// Accounts registered at the web host: name -> md5 of the password.
 		private Dictionary<string, string> registered = new Dictionary<string, string>();
 		private List<Character> characters = new List<Character>();
+		// The character each game-server client has entered with (CMD_LOAD_EXISTED_CHAR).
+		private Dictionary<Connection, Character> playing = new Dictionary<Connection, Character>();
 		private int nextRid = 100001;
 		private Random random = new Random();
 
@@ -295,6 +297,14 @@ namespace Server
 			return v != null && v.IsString ? v.AsString : "";
 		}
 
+		// The character the client on c has entered with, or null.
+		private Character Playing(Connection c)
+		{
+			Character ch;
+			playing.TryGetValue(c, out ch);
+			return ch;
+		}
+
 		// Commands without code here: the rules file, else only the log line. $me in a rule is the
 		// rid of the character the client entered with, $now the server's time.
 		private void Other(Connection c, string side, string cmd, LPCValue args)
@@ -304,11 +314,11 @@ namespace Server
 				Log("{0}: no rule for {1}", side, cmd);
 				return;
 			}
-			Character ch;
+			Character ch = Playing(c);
 			if (args.IsMapping)
 			{
 				args.AsMapping["now"] = LPCValueFactory.Create((int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
-				if (playing.TryGetValue(c, out ch))
+				if (ch != null)
 					args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
 			}
 			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
