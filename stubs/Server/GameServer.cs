@@ -191,14 +191,17 @@ namespace Server
 				Log("gs: the new character file is no LPC mapping: {0}", settings.NewChar);
 				return;
 			}
-			Character made = new Character { account = c.Account, rid = rid, name = name, dbase = dbase };
-			TakeProperties(made);
-			made.tasks = dbase.AsMapping["tasks"];
-			made.room = dbase.AsMapping["room"];
-			dbase.AsMapping.Remove("tasks");
-			dbase.AsMapping.Remove("room");
-			characters.Add(made);
+			// The file's fields that the server keeps apart from the dbase (Pets.cs, LoadChar).
+			characters.Add(new Character { account = c.Account, rid = rid, name = name, dbase = dbase,
+				properties = TakeOut(dbase, "properties"), recruits = TakeOut(dbase, "recruits"), tasks = TakeOut(dbase, "tasks"), room = TakeOut(dbase, "room") });
 			Send(c, "gs", "msg_existed_char_list", CharList(c.Account));
+		}
+
+		private static LPCValue TakeOut(LPCValue dbase, string key)
+		{
+			LPCValue v = dbase.AsMapping[key];
+			dbase.AsMapping.Remove(key);
+			return v;
 		}
 
 		// Puts the character into the city: start game, the user's dbase, the room, a GM's privilege,

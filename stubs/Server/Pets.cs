@@ -14,15 +14,6 @@ namespace Server
 {
 	public partial class StandIn
 	{
-		// The carried properties and the tavern leave the new character's dbase for the server.
-		private static void TakeProperties(Character ch)
-		{
-			ch.properties = ch.dbase.AsMapping["properties"];
-			ch.recruits = ch.dbase.AsMapping["recruits"];
-			ch.dbase.AsMapping.Remove("properties");
-			ch.dbase.AsMapping.Remove("recruits");
-		}
-
 		private void SendProperties(Connection c, Character ch)
 		{
 			if (ch.properties != null && ch.properties.IsArray)
