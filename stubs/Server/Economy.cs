@@ -26,7 +26,7 @@ namespace Server
 			{
 				return false;
 			}
-			LPCMapping d = ch.dbase.AsMapping;
+			LPCValue d = ch.dbase;
 			LPCValue update = LPCValueFactory.CreateMapping();
 			LPCMapping changed = update.AsMapping;
 			switch (cmd)
@@ -56,16 +56,16 @@ namespace Server
 					if (row != null && Pay(d, Operation.PackArgs("gem", int.Parse(Row("gem_cost_config", row["cost"])["num"])), changed))
 					{
 						int record = int.Parse(row["record_id"]);
-						LPCValue num = d["vip_shop_num"];
+						LPCValue num = d.AsMapping["vip_shop_num"];
 						byte[] bought = new byte[Math.Max(record, num != null && num.IsBuffer ? num.AsBuffer.Length : 0)];
 						if (num != null && num.IsBuffer)
 						{
 							num.AsBuffer.CopyTo(bought, 0);
 						}
 						bought[record - 1]++;
-						d["vip_shop_num"] = new LPCValue();
-						d["vip_shop_num"].AsBuffer = bought;
-						changed["vip_shop_num"] = d["vip_shop_num"];
+						d.AsMapping["vip_shop_num"] = new LPCValue();
+						d.AsMapping["vip_shop_num"].AsBuffer = bought;
+						changed["vip_shop_num"] = d.AsMapping["vip_shop_num"];
 					}
 				}
 				break;
@@ -78,21 +78,21 @@ namespace Server
 			case "CMD_BANK_EXCHANGE":
 				for (int i = 0; i < Int(args, "times"); i++)
 				{
-					int n = Get(d, "daily_bank_exchange") + 1;
+					int n = Int(d, "daily_bank_exchange") + 1;
 					if (!Pay(d, Operation.PackArgs("gem", ScriptM.Formula<int>("CALC_BANK_EXCHANGE_COST", n)), changed))
 					{
 						break;
 					}
-					Add(d, "money", ScriptM.Formula<int>("CALC_BANK_EXCHANGE_GET", n, Get(d, "level")), changed);
+					Add(d, "money", ScriptM.Formula<int>("CALC_BANK_EXCHANGE_GET", n, Int(d, "level")), changed);
 					Add(d, "daily_bank_exchange", 1, changed);
 				}
 				break;
 			case "CMD_GET_VIP_BONUS":
 				{
-					LPCValue vip = d["charge_vip"];
-					if (vip != null && vip.IsMapping && Get(vip.AsMapping, "bonus") < Get(vip.AsMapping, "level"))
+					LPCValue vip = d.AsMapping["charge_vip"];
+					if (vip != null && vip.IsMapping && Int(vip, "bonus") < Int(vip, "level"))
 					{
-						vip.AsMapping["bonus"] = LPCValueFactory.Create(Get(vip.AsMapping, "bonus") + 1);
+						vip.AsMapping["bonus"] = LPCValueFactory.Create(Int(vip, "bonus") + 1);
 						changed["charge_vip"] = vip;
 					}
 				}
@@ -142,11 +142,11 @@ namespace Server
 		}
 
 		// Takes each amount of the price, when the character holds all of them.
-		private static bool Pay(LPCMapping d, LPCValue price, LPCMapping changed)
+		private static bool Pay(LPCValue d, LPCValue price, LPCMapping changed)
 		{
 			foreach (string k in price.AsMapping.Keys)
 			{
-				if (Get(d, k) < price.AsMapping[k].AsInt)
+				if (Int(d, k) < price.AsMapping[k].AsInt)
 				{
 					return false;
 				}
@@ -158,16 +158,10 @@ namespace Server
 			return true;
 		}
 
-		private static void Add(LPCMapping d, string key, int amount, LPCMapping changed)
+		private static void Add(LPCValue d, string key, int amount, LPCMapping changed)
 		{
-			d[key] = LPCValueFactory.Create(Get(d, key) + amount);
-			changed[key] = d[key];
-		}
-
-		private static int Get(LPCMapping d, string key)
-		{
-			LPCValue v = d[key];
-			return v != null && v.IsInt ? v.AsInt : 0;
+			d.AsMapping[key] = LPCValueFactory.Create(Int(d, key) + amount);
+			changed[key] = d.AsMapping[key];
 		}
 	}
 }
