@@ -27,14 +27,6 @@ public class AccountTests
 		City.Click("UIRoot/LoginUI/login/start/button");
 	}
 
-	// Yes on the yes/no dialog, once it has started (bound its buttons).
-	static void Confirm()
-	{
-		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
-		City.Wait(0.1f);
-		City.Click("Model/boolDialog(Clone)/confirmButton");
-	}
-
 	static void SystemMenu(string button)
 	{
 		City.Wait(0.6f);
@@ -154,17 +146,17 @@ public class AccountTests
 				city.Send("msg_disconnect", "([])");
 				City.RunUntil(() => Application.loadedLevelName == "Login" && GameObject.Find("boolDialog(Clone)") != null
 					&& City.Text("Model/boolDialog(Clone)/content") == "ReconnectCtr_1");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null && ME.isInGame);
 				Assert.Equal(2, Regex.Matches(city.ServerLog, "CMD_AUTH_ACCOUNT").Count);
 
 				SystemMenu("relogin");
-				Confirm();
+				City.Confirm();
 				city.Received("CMD_RELOGIN");
 				City.RunUntil(() => Regex.Matches(city.ServerLog, "gs <- CMD_LOAD_EXISTED_CHAR").Count == 3 && ME.isInGame);
 
 				SystemMenu("logout");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => Application.loadedLevelName == "Login" && !SceneM.IsLoading);
 				Assert.Contains("gs -> msg_quiting", city.ServerLog);
 				Assert.Empty(city.Errors);

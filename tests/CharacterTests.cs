@@ -154,7 +154,7 @@ public class CharacterTests
 				Tap(Shop + "/Grid/Item(Clone)#2/Ob/Buy");
 				Assert.Equal("MenuFactory_1", City.Text("Model/boolDialog(Clone)/tip"));
 				Tap(Shop + "/Grid/Item(Clone)/Ob/Buy");
-				Tap("Model/boolDialog(Clone)/confirmButton");
+				City.Confirm();
 				City.RunUntil(() => PortraitM.GetMyId() == 30001);
 				Assert.Empty(city.Errors);
 			}

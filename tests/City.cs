@@ -161,6 +161,15 @@ internal sealed class City : IDisposable
 		return Find(path).GetComponent<UILabel>().text;
 	}
 
+	// Yes on the yes/no dialog (BoolDialog), once its Start has bound the buttons: it gives them
+	// their click effect as it binds them.
+	public static void Confirm()
+	{
+		const string button = "/Model/boolDialog(Clone)/confirmButton";
+		RunUntil(() => GameObject.Find(button) != null && GameObject.Find(button).GetComponent<ButtonClickEffect>() != null);
+		Click(button);
+	}
+
 	// Frames of the start program's rate until cond holds (at most 20 s).
 	public static void RunUntil(Func<bool> cond)
 	{

@@ -12,14 +12,6 @@ public class EconomyTests
 	const string Money = "UIRoot/界面/Player/ani/money";
 	const string Dialog = "Model/boolDialog(Clone)/";
 
-	// Confirms the yes/no dialog once it shows (it binds its buttons on Start).
-	static void Confirm()
-	{
-		City.RunUntil(() => GameObject.Find("/" + Dialog + "confirmButton") != null);
-		City.Wait(0.1f);
-		City.Click(Dialog + "confirmButton");
-	}
-
 	[Fact]
 	public void ShopSellsForTheServersMoneyAndSendsTooLittleGemToTopUp()
 	{
@@ -31,15 +23,15 @@ public class EconomyTests
 				City.RunUntil(() => GameObject.Find("/" + Shop + "grid/item(Clone)/goods") != null);
 				Assert.Equal("[d9d9d9]5000", City.Text(Shop + "grid/item(Clone)#1/goods/price2/money"));
 				City.Click(Shop + "grid/item(Clone)#1/buy");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => City.Text(Money) == "[b6ff83]7000[-]" && GameObject.Find("boolDialog(Clone)") == null);
 				Assert.Contains("CMD_BUY_ITEM ([\"cookie\":1,\"type\":\"attrib\",\"index\":0,])", city.ServerLog);
 
 				// 500 gems: the code's top-up prompt, whose confirm opens the top-up screen
 				City.Click(Shop + "grid/item(Clone)#2/buy");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => GameObject.Find("/" + Dialog + "tip") != null && City.Text(Dialog + "tip") == "MenuFactory_1");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => GameObject.Find("/Model/ui_appstore(Clone)") != null);
 				Assert.Equal(1, city.ServerLog.Split("CMD_BUY_ITEM").Length - 1);
 				Assert.Empty(city.Errors);

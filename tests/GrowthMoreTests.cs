@@ -67,8 +67,7 @@ public class GrowthMoreTests
 				City.RunUntil(() => GameObject.Find("/" + ui + "Lottery/book2/Level") != null);
 				City.Click(ui + "Tabs/expand");
 				City.Click(ui + "Expand/Panel/InfoPanel(Clone)/Buttons/Button1");
-				City.Wait(1);
-				City.Click("Model/boolDialog(Clone)/confirmButton");
+				City.Confirm();
 				City.RunUntil(() => City.Find(ui + "Expand/floors/1/Icon").GetComponent<UISprite>().spriteName == "tower");
 				City.Click(ui + "Expand/reward");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Expand/floors/1/IsGet") != null);

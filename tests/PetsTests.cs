@@ -10,19 +10,16 @@ public class PetsTests
 	const string Full = "新界面/全屏界面挂载点/";
 	const string Store = Full + "ui_PetStore(Clone)/";
 	const string Message = "Model/msgDialog(Clone)/content";
-	const string Confirm = "Model/boolDialog(Clone)/confirmButton";
 
 	static City Enter()
 	{
 		return City.Enter("Petra", "new_char_pets.txt");
 	}
 
-	// Yes to the yes/no dialog that a click opened, once it has started.
+	// Yes to the yes/no dialog that a click opened, until it has closed.
 	static void Yes()
 	{
-		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
-		City.Wait(0.2f);
-		City.Click(Confirm);
+		City.Confirm();
 		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") == null);
 	}
 

@@ -19,14 +19,6 @@ public class SocialTests
 		return GameObject.Find(path) != null;
 	}
 
-	// Confirms the yes/no dialog once it is up (its buttons take clicks from its Start on).
-	static void Confirm()
-	{
-		City.RunUntil(() => Shown("Model/boolDialog(Clone)"));
-		City.Wait(0.2f);
-		City.Click("Model/boolDialog(Clone)/confirmButton");
-	}
-
 	// Opens the guild screen from its city button and creates the guild text_9.
 	static void CreateGuild(City city)
 	{
@@ -86,7 +78,7 @@ public class SocialTests
 				City.Click("Model/ChatDialog(Clone)/confirm");
 				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.FriendControl_5);
 				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button1");
-				Confirm();
+				City.Confirm();
 				city.Received("CMD_FRIEND_REMOVE ([\"rid\":\"u200001\",])");
 				City.RunUntil(() => Shown(Friends + "/Panel/friends/grid/0") && City.Text(Friends + "/Panel/friends/grid/0/name") == "Cid");
 				City.Click(Friends + "/Panel/record");
@@ -124,7 +116,7 @@ public class SocialTests
 				City.Click(Guild + "/tabs/1");
 				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc").Contains("Cid"));
 				City.Click(Guild + "/members/create");
-				Confirm();
+				City.Confirm();
 				city.Received("CMD_DISMISS_GANG");
 				City.RunUntil(() => Shown(Guild + "/guilds") && !GroupM.IsInGroup());
 				Assert.Empty(city.Errors);
@@ -147,7 +139,7 @@ public class SocialTests
 				City.Click(Guild + "/activities/Buttons/商店");
 				City.RunUntil(() => Shown("新界面/GroupShop(Clone)/grid/item(Clone)/goods/buy"));
 				City.Click("新界面/GroupShop(Clone)/grid/item(Clone)/goods/buy");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => City.Text("新界面/GroupShop(Clone)/InfoPanel(Clone)/Text/Label").EndsWith(" 1 5"));
 				City.Click("新界面/GroupShop(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.Click(Guild + "/activities/Buttons/教会捐赠");

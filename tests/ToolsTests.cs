@@ -38,9 +38,7 @@ public class ToolsTests
 				Assert.Equal("[ffc75a]ScrollInfoPanel_1", City.Text(Sacrifice + "cost/price"));
 				Assert.StartsWith("PetSacrificeItem_23", City.Text(Sacrifice + "Fighter/data/name"));
 				City.Click(Sacrifice + "InfoPanel(Clone)/Buttons/Button1");
-				City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
-				City.Wait(0.2f);
-				City.Click("Model/boolDialog(Clone)/confirmButton");
+				City.Confirm();
 				city.Received("CMD_UPGRADE_PET");
 				Assert.Empty(city.Errors);
 			}

@@ -28,9 +28,7 @@ public class WorldEventsTests
 	static void Confirm(City city, string button, string cmd)
 	{
 		City.Click(button);
-		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
-		City.Wait(0.1f);
-		City.Click("Model/boolDialog(Clone)/confirmButton");
+		City.Confirm();
 		city.Received(cmd);
 	}
 
