@@ -10,16 +10,6 @@ using Xunit;
 // login, reconnecting, the channel sign-ins, character creation and the system menu.
 public class AccountTests
 {
-	// The message shown (MessageM's dialog), once the one it replaced has gone.
-	static void Shows(string text)
-	{
-		City.RunUntil(() =>
-		{
-			GameObject d = GameObject.Find("msgDialog(Clone)");
-			return d != null && d.transform.Find("content").GetComponent<UILabel>().text == text;
-		});
-	}
-
 	static void Login(string account)
 	{
 		UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), account);
@@ -78,7 +68,7 @@ public class AccountTests
 			using (City city = new City())
 			{
 				CreateAt(city, null);
-				Shows("404 Not Found");
+				City.RunUntilText(City.Message, "404 Not Found");
 				City.RunUntil(() => Host.QuitRequested);
 			}
 		});
@@ -117,7 +107,7 @@ public class AccountTests
 				UICamera.Type(City.Find("UIRoot/LoginUI/register/password"), "secret");
 				UICamera.Type(City.Find("UIRoot/LoginUI/register/password2"), "secret");
 				City.Click("UIRoot/LoginUI/register/register/button");
-				Shows("the account name is taken");
+				City.RunUntilText(City.Message, "the account name is taken");
 				UICamera.Type(City.Find("UIRoot/LoginUI/register/account"), "bob@mail.example");
 				City.Click("UIRoot/LoginUI/register/register/button");
 				City.RunUntil(() => Application.loadedLevelName == "CharCreate");
@@ -176,7 +166,7 @@ public class AccountTests
 			{
 				city.ToLogin();
 				City.Click("UIRoot/LoginUI/login/facebook/button");
-				Shows("CmdLoginAAA_1");
+				City.RunUntilText(City.Message, "CmdLoginAAA_1");
 
 				string ini = Path.Combine(Application.streamingAssetsPath, "config3rd.ini");
 				string text = File.ReadAllText(ini);
@@ -220,14 +210,14 @@ public class AccountTests
 				Assert.StartsWith("[d9d9d9]text_4", City.Text("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Text/Label"));
 				Assert.Matches("^text_[ik]text_[jl]$", name.text);
 				City.Click("UIRoot/CharCreate/prof4/half");
-				Shows("CharCreate_4");
+				City.RunUntilText(City.Message, "CharCreate_4");
 
 				UICamera.Type(name.gameObject, "");
 				City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
-				Shows("CharCreate_2");
+				City.RunUntilText(City.Message, "CharCreate_2");
 				UICamera.Type(name.gameObject, "Dana");
 				City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
-				Shows("CharCreate_3");
+				City.RunUntilText(City.Message, "CharCreate_3");
 				Assert.Contains("gs -> msg_create_new_char_failure", city.ServerLog);
 				Assert.Empty(city.Errors);
 			}

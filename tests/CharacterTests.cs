@@ -8,7 +8,6 @@ public class CharacterTests
 {
 	const string Bag = "新界面/全屏界面挂载点/ui_Baggage(Clone)";
 	const string Smith = "新界面/ui_BlackSmith(Clone)";
-	const string Message = "Model/msgDialog(Clone)/content";
 
 	static City Open(string button, string screen)
 	{
@@ -48,7 +47,7 @@ public class CharacterTests
 				Assert.Equal("*4", City.Text(Bag + "/Bag/Grid/item(Clone)#1/amount"));
 				Tap(Bag + "/Bag/Grid/item");
 				Button(Bag, 1);
-				Assert.Equal("BaggageContainerUI_20", City.Text(Message));
+				Assert.Equal("BaggageContainerUI_20", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -70,7 +69,7 @@ public class CharacterTests
 				city.Received("CMD_GET_TOTEM_BONUS ([\"target_rid\":\"u100001\",\"pos\":\"0-0-0\",])");
 				Tap(Bag + "/Equip/Totem/head");
 				Button(Bag, 1);
-				Assert.Equal("BaggageTotemContainer_6 head", City.Text(Message));
+				Assert.Equal("BaggageTotemContainer_6 head", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -103,7 +102,7 @@ public class CharacterTests
 				City.RunUntil(() => GameObject.Find("/" + Smith + "/Panel/Enchase_ixrinia/Gem/Color") != null);
 				Tap(Smith + "/Panel/Enchase_ixrinia/Mats/Grid/Row(Clone)/Item0");
 				Button(Smith + "/Panel", 1);
-				Assert.Equal("BlackSmith_12", City.Text(Message));
+				Assert.Equal("BlackSmith_12", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -123,11 +122,10 @@ public class CharacterTests
 				Assert.Equal("3", City.Text(Mat + "/Mats/Grid/Row(Clone)/Item1/Amount"));
 				Tap(Mat + "/Mats/Grid/Row(Clone)/Item1");
 				Button(Mat, 1);
-				Assert.Equal("BlackSmith_9 10", City.Text(Message));
+				Assert.Equal("BlackSmith_9 10", City.Text(City.Message));
 				Tap(Mat + "/Money");
 				Tap("Model/ui_OptionDialog(Clone)/btn1");
-				City.RunUntil(() => GameObject.Find("AnimationRewardDialog(Clone)/grid/item(Clone)/Label") != null
-					&& City.Text("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label") == "[46bfb8]text_2421");
+				City.RunUntilText("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label", "[46bfb8]text_2421");
 				Tap("Model/AnimationRewardDialog(Clone)/close");
 				Tap(Mat + "/Vip");
 				Tap("Model/ui_OptionDialog(Clone)/btn1");
@@ -178,7 +176,7 @@ public class CharacterTests
 				Button(Skill + "/Panel", 1);
 				City.RunUntil(() => ME.user.GetSkill(20102) == 2);
 				Button(Skill + "/Panel", 1);
-				Assert.Equal("SkillPanelController_1", City.Text(Message));
+				Assert.Equal("SkillPanelController_1", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});

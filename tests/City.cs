@@ -146,6 +146,9 @@ internal sealed class City : IDisposable
 		RunUntil(() => ServerLog.Contains("gs <- " + cmd));
 	}
 
+	// The text of MessageM's dialog (the code's messages).
+	public const string Message = "Model/msgDialog(Clone)/content";
+
 	public static GameObject Find(string path)
 	{
 		return Start.Commands.Find(path);
@@ -159,6 +162,26 @@ internal sealed class City : IDisposable
 	public static string Text(string path)
 	{
 		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	// Whether an active object is at path (the start program's form).
+	public static bool Shows(string path)
+	{
+		try
+		{
+			Find(path);
+			return true;
+		}
+		catch (ArgumentException)
+		{
+			return false;
+		}
+	}
+
+	// Frames until the label at path is there and shows text.
+	public static void RunUntilText(string path, string text)
+	{
+		RunUntil(() => Shows(path) && Text(path) == text);
 	}
 
 	// Yes on the yes/no dialog (BoolDialog), once its Start has bound the buttons: it gives them

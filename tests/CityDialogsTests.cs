@@ -27,7 +27,7 @@ public class CityDialogsTests
 				Assert.Null(GameObject.Find("dialog(Clone)"));
 
 				city.Send("msg_request_sure_menu_opened", "([ \"content\": \"text_4\", \"tip\": \"\", \"extend\": \"confirm_and_cancel\", \"items\": ({ ([ \"id\": 3, ]), ([ \"id\": 4, ]) }), ])");
-				City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null && City.Text(BoolDialog + "/content") == "text_4");
+				City.RunUntilText(BoolDialog + "/content", "text_4");
 				City.Click(BoolDialog + "/cancelButton");
 				city.Received("CMD_SELECT_MENU_ITEM ([\"para\":([\"id\":4,]),])");
 
@@ -53,9 +53,9 @@ public class CityDialogsTests
 			{
 				city.Send("msg_dialog_ok", "([ \"msg\": \"text_1\", ])");
 				City.RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
-				Assert.Equal("text_1", City.Text("Model/msgDialog(Clone)/content"));
+				Assert.Equal("text_1", City.Text(City.Message));
 				city.Send("msg_dialog_ok_ex", "([ \"msg\": \"text_2\", ])");
-				City.RunUntil(() => City.Text("Model/msgDialog(Clone)/content") == "text_2");
+				City.RunUntilText(City.Message, "text_2");
 				City.Click("Model/msgDialog(Clone)/bg");
 				City.RunUntil(() => GameObject.Find("msgDialog(Clone)") == null);
 
@@ -84,7 +84,7 @@ public class CityDialogsTests
 				City.Wait(1);
 				Assert.Null(GameObject.Find("NoticeMsgUI(Clone)"));
 				city.Send("msg_admin_sys_affiche", "([ \"msg\": \"text_2\", \"priority\": 1, ])");
-				City.RunUntil(() => GameObject.Find("/新界面/NoticeMsgUI(Clone)") != null && City.Text("新界面/NoticeMsgUI(Clone)/cnt") == "text_2");
+				City.RunUntilText("新界面/NoticeMsgUI(Clone)/cnt", "text_2");
 				Transform cnt = GameObject.Find("/新界面/NoticeMsgUI(Clone)/cnt").transform;
 				float x = cnt.localPosition.x;
 				City.Wait(1);

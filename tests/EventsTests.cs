@@ -18,25 +18,6 @@ public class EventsTests
 		return City.Enter("Eve", "new_char_events.txt");
 	}
 
-	static bool Shows(string path)
-	{
-		try
-		{
-			return City.Find(path) != null;
-		}
-		catch (System.ArgumentException)
-		{
-			return false;
-		}
-	}
-
-	// The text of the message MessageM shows (App.alart, MessageM.ShowMessage).
-	static string Message()
-	{
-		GameObject m = GameObject.Find("/Model/msgDialog(Clone)/content");
-		return m == null ? null : m.GetComponent<UILabel>().text;
-	}
-
 	static void Update(City city, string dbase)
 	{
 		city.Send("msg_object_updated", "([ \"rid\": \"" + ME.GetRid() + "\", \"dbase\": ([ " + dbase + " ]), ])");
@@ -45,7 +26,7 @@ public class EventsTests
 	static void OpenHub()
 	{
 		City.Click(Menu + "UpButtons/活动");
-		City.RunUntil(() => Shows(Hub + "Menu"));
+		City.RunUntil(() => City.Shows(Hub + "Menu"));
 		City.Wait(1);
 	}
 
@@ -71,21 +52,21 @@ public class EventsTests
 				city.Send("msg_notify_activity_status", "([ \"task_name\": \"midautumn\", \"end_time\": " + Far + ", \"status\": ([ \"status\": 0, ]), ])");
 				City.RunUntil(() => ActivityM.GetMidAutumnStatus() == 0 && ActivityM.CrystalGiftFinishTime > 0);
 				OpenHub();
-				Assert.True(Shows(Hub + "Menu/CrystalGift") && Shows(Hub + "Menu/MidAutumnActivity"));
-				Assert.False(Shows(Hub + "Menu/WantedReward"));
+				Assert.True(City.Shows(Hub + "Menu/CrystalGift") && City.Shows(Hub + "Menu/MidAutumnActivity"));
+				Assert.False(City.Shows(Hub + "Menu/WantedReward"));
 				City.Click(Hub + "Menu/MidAutumnActivity");
-				City.RunUntil(() => Shows(Hub + "MidAutumnActivity/Grid/Item(Clone)") && !Shows(Hub + "ChargeReward"));
+				City.RunUntil(() => City.Shows(Hub + "MidAutumnActivity/Grid/Item(Clone)") && !City.Shows(Hub + "ChargeReward"));
 
 				// the first-charge gift taken: ChargeReward goes, InvestGem comes and opens on its tab
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
 				Update(city, "\"charge_vip\": ([ \"fc_bonus\": 1, ])");
-				City.RunUntil(() => Shows(Menu + "grid/InvestGem") && !Shows(Menu + "grid/ChargeReward"));
+				City.RunUntil(() => City.Shows(Menu + "grid/InvestGem") && !City.Shows(Menu + "grid/ChargeReward"));
 				City.Click("UIRoot/界面/Player/ani/right/narrow");
 				City.Click("UIRoot/界面/Player/ani/expand");
 				City.Wait(1);
 				City.Click(Menu + "grid/InvestGem");
-				City.RunUntil(() => Shows(Hub + "InvestGem/L1"));
-				Assert.False(Shows(Hub + "Menu/ChargeReward"));
+				City.RunUntil(() => City.Shows(Hub + "InvestGem/L1"));
+				Assert.False(City.Shows(Hub + "Menu/ChargeReward"));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -100,19 +81,19 @@ public class EventsTests
 			{
 				string register = Screens + "ui_Register(Clone)/Panel/";
 				City.Click(Menu + "grid/Register");
-				City.RunUntil(() => Shows(register + "Days/Day3/Check"));
-				Assert.False(Shows(register + "Days/Day4/Check"));
+				City.RunUntil(() => City.Shows(register + "Days/Day3/Check"));
+				Assert.False(City.Shows(register + "Days/Day4/Check"));
 				City.Click(register + "Days/Day4");
 				city.Received("CMD_DO_SIGN_IN_BONUS ([\"type\":\"newbie\",])");
 				City.RunUntil(() => ME.user.QueryAttrib("sign_in") == 4);
-				Assert.True(Shows(register + "Days/Day4/Check"));
+				Assert.True(City.Shows(register + "Days/Day4/Check"));
 
 				// the first stage is due: claimed at once; the next one counts down on the menu item
 				City.Click(register + "Online");
 				city.Received("CMD_GET_ONLINE_BONUS");
 				City.RunUntil(() => City.Text(Menu + "grid/Register/Label").Contains("："));
 				City.Click(register + "Online");
-				City.RunUntil(() => Shows("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
+				City.RunUntil(() => City.Shows("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
 				Assert.Equal("[ffc75a]text_32 +800", City.Text("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
 
 				City.Wait(1);
@@ -120,7 +101,7 @@ public class EventsTests
 				city.Received("CMD_FETCH_DAILY_ONEKEY_BONUS");
 				City.Wait(1);
 				City.Click(Menu + "grid/领奖");
-				City.RunUntil(() => Message() == L.MainMenu_2);
+				City.RunUntilText(City.Message, L.MainMenu_2);
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -137,15 +118,15 @@ public class EventsTests
 				City.RunUntil(() => ActivityM.CrystalGiftFinishTime > 0);
 				OpenHub();
 				City.Click(Hub + "Menu/CrystalGift");
-				City.RunUntil(() => Shows(Hub + "CrystalGift/Grid/Item(Clone)"));
+				City.RunUntil(() => City.Shows(Hub + "CrystalGift/Grid/Item(Clone)"));
 				Assert.Equal("50", City.Text(Hub + "CrystalGift/Grid/Item(Clone)/Num"));
 				Claim(Hub);
 				city.Received("CMD_FETCH_CRYSTAL_GIFT ([\"id\":1,])");
-				City.RunUntil(() => Shows(Hub + "CrystalGift/Grid/Item(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(Hub + "CrystalGift/Grid/Item(Clone)/Completed"));
 
 				City.Click(Hub + "Menu/InvestGem");
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button2");
-				City.RunUntil(() => Message() == L.InvestGem_16);
+				City.RunUntilText(City.Message, L.InvestGem_16);
 				Assert.DoesNotContain("CMD_INVEST_GEM", city.ServerLog);
 				Assert.Empty(city.Errors);
 			}
@@ -166,15 +147,15 @@ public class EventsTests
 				OpenHub();
 				Assert.Equal("text_1", City.Text(Hub + "Menu/OpActivity(Clone)/Label"));
 				City.Click(Hub + "Menu/OpActivity(Clone)");
-				City.RunUntil(() => Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)"));
+				City.RunUntil(() => City.Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)"));
 				Claim(Hub);
 				city.Received("CMD_OP_ACTIVITY_FETCH_BONUS ([\"event_id\":1,\"detail_id\":0,])");
-				City.RunUntil(() => Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
 
 				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": 1700000001, ])");
 				City.RunUntil(() => City.Text(Hub + "OpActivity(Clone)/L3") == L.OpActivityPanel_92);
 				Claim(Hub);
-				City.RunUntil(() => Message() == L.OpActivityPanel_94);
+				City.RunUntilText(City.Message, L.OpActivityPanel_94);
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -193,7 +174,7 @@ public class EventsTests
 				City.RunUntil(() => city.ServerLog.Split("\"mobile_auth\":0").Length == 3);
 				City.Wait(1);
 				Update(city, "\"mobile_auth\": 1,");
-				City.RunUntil(() => Shows(Hub + "Menu/BindingPhone/Hint"));
+				City.RunUntil(() => City.Shows(Hub + "Menu/BindingPhone/Hint"));
 				Claim(Hub);
 				city.Received("CMD_DO_MOBILE_AUTH_BONUS");
 
@@ -205,7 +186,7 @@ public class EventsTests
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
 				City.Wait(1);
 				OpenHub();
-				Assert.False(Shows(Hub + "Menu/IOSComment") || Shows(Hub + "Menu/BindingPhone"));
+				Assert.False(City.Shows(Hub + "Menu/IOSComment") || City.Shows(Hub + "Menu/BindingPhone"));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -221,20 +202,20 @@ public class EventsTests
 				string days = Screens + "ui_SevenDaysTask(Clone)/Panel/";
 				Stub("ui_Baggage");
 				City.Click(Menu + "grid/SevenDaysTask");
-				City.RunUntil(() => Shows(days + "Groups/Group(Clone)#2/Go"));
+				City.RunUntil(() => City.Shows(days + "Groups/Group(Clone)#2/Go"));
 				// the jump loads the baggage screen, which takes the seven-day screen's place
 				City.Click(days + "Groups/Group(Clone)#2/Go");
-				City.RunUntil(() => !Shows(Screens + "ui_SevenDaysTask(Clone)"));
+				City.RunUntil(() => !City.Shows(Screens + "ui_SevenDaysTask(Clone)"));
 
 				Update(city, "\"seven_days_task_data\": 9,");
 				City.RunUntil(() => ActivityM.IsTheTaskFinish(4));
 				City.Wait(1);
 				City.Click(Menu + "grid/SevenDaysTask");
-				City.RunUntil(() => Shows(days + "Rewards/Item(Clone)"));
-				Assert.False(Shows(days + "Groups/Group(Clone)#2/Go"));
+				City.RunUntil(() => City.Shows(days + "Rewards/Item(Clone)"));
+				Assert.False(City.Shows(days + "Groups/Group(Clone)#2/Go"));
 				Claim(days);
 				city.Received("CMD_GET_SEVEN_DAYS_TASK_BONUS");
-				City.RunUntil(() => Shows(days + "Rewards/Item(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(days + "Rewards/Item(Clone)/Completed"));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -249,21 +230,21 @@ public class EventsTests
 			{
 				string daily = Screens + "ui_DailyTask(Clone)/Panel/";
 				Stub("ui_EvocationUI");
-				City.RunUntil(() => Shows(Menu + "UpButtons/日常/Hint"));
+				City.RunUntil(() => City.Shows(Menu + "UpButtons/日常/Hint"));
 				City.Click(Menu + "UpButtons/日常");
-				City.RunUntil(() => Shows(daily + "Tasks/Task(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(daily + "Tasks/Task(Clone)/Completed"));
 				Assert.Equal("30", City.Text(daily + "Tier1/Points"));
 				Claim(daily);
 				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"task\",\"id\":1,])");
 				City.Click(daily + "Tier1");
 				Claim(daily);
 				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"activity\",\"id\":1,])");
-				City.RunUntil(() => !Shows(Menu + "UpButtons/日常/Hint") && Shows(daily + "Tier1/Completed"));
+				City.RunUntil(() => !City.Shows(Menu + "UpButtons/日常/Hint") && City.Shows(daily + "Tier1/Completed"));
 
 				Assert.Equal("text_3", City.Text(daily + "Tasks/Task(Clone)/Desc"));
 				City.Click(daily + "Tasks/Task(Clone)");
 				City.Click(daily + "InfoPanel(Clone)/Buttons/Button2");
-				City.RunUntil(() => Shows(Screens + "ui_EvocationUI(Clone)"));
+				City.RunUntil(() => City.Shows(Screens + "ui_EvocationUI(Clone)"));
 				Assert.Empty(city.Errors);
 			}
 		});

@@ -76,7 +76,7 @@ public class FightTests
 				Assert.NotNull(GameObject.Find("/UIRoot/CombatUI/ui/countDown/CountTime"));
 				// speed-up is for level 20
 				City.Click("UIRoot/CombatUI/ui/speedup");
-				Assert.Equal("CombatSpeedup_1", City.Text("Model/msgDialog(Clone)/content"));
+				Assert.Equal("CombatSpeedup_1", City.Text(City.Message));
 				City.Click("UIRoot/CombatUI/ui/menu/Panel/skill");
 				City.RunUntil(() => GameObject.Find("/Model/baggage/physical/slot1/mask") != null);
 				// the magic skill is cooling down: its slot can't be chosen

@@ -30,12 +30,12 @@ public class GrowthMoreTests
 			{
 				string ui = Screen + "ui_Miracle2(Clone)/";
 				City.Click("新界面/主界面/Panel/DownButtons/神迹");
-				City.RunUntil(() => GameObject.Find("/" + ui + "内容/progress/label") != null && City.Text(ui + "内容/progress/label") == "30/60");
+				City.RunUntilText(ui + "内容/progress/label", "30/60");
 				Assert.Equal("Lv.5", City.Text(ui + "内容/8个头像/1/level"));
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntil(() => City.Text(ui + "内容/8个头像/1/level") == "Lv.6");
 				city.Send("msg_miracle_bless_bonus", "({ ([ \"exp\": 100, ]), })");
-				City.RunUntil(() => GameObject.Find("/Main Camera/ui_MiracleGraceClue(Clone)/count") != null && City.Text("Main Camera/ui_MiracleGraceClue(Clone)/count") == "MiracleGraceClue_1 x 100");
+				City.RunUntilText("Main Camera/ui_MiracleGraceClue(Clone)/count", "MiracleGraceClue_1 x 100");
 				City.Click(ui + "神器与设置/技能设置/button");
 				City.RunUntil(() => GameObject.Find("/" + ui + "内容/设置界面/frame/9101/icon") != null);
 				UICamera.Drag(City.Find(ui + "内容/设置界面/frame/9101/icon"), new Vector2(0, 100), City.Find(ui + "内容/设置界面/setting/1/frame"));
@@ -61,7 +61,7 @@ public class GrowthMoreTests
 				city.Received("CMD_BUY_SKILL_BOOK ([\"group_name\":\"text_3130 text_3131\",])");
 				City.RunUntil(() => City.Text(ui + "Shop/Panel/InfoPanel(Clone)/Attribs/skill_learn_point/Num") == "200");
 				City.Click(ui + "Shop/grid/0/Panel/buy");
-				City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)/content") != null && City.Text("Model/msgDialog(Clone)/content") == "SkillBookShop_2");
+				City.RunUntilText(City.Message, "SkillBookShop_2");
 				City.Click(ui + "Tabs/lottery");
 				City.Click(ui + "Lottery/money");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Lottery/book2/Level") != null);
@@ -94,7 +94,7 @@ public class GrowthMoreTests
 				City.RunUntil(() => GameObject.Find("/" + ui + "equip6/Part6") != null);
 				City.Click(ui + "equip6/Part1");
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
-				City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)/content") != null && City.Text("Model/msgDialog(Clone)/content") == "DevilEquip_2");
+				City.RunUntilText(City.Message, "DevilEquip_2");
 				City.Click(ui + "equip6/Part2");
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntil(() => City.Text(ui + "equip6/Part2/Level") == "1");

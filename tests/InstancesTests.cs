@@ -34,7 +34,7 @@ public class InstancesTests
 
 	static void Message(string text)
 	{
-		City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)") != null && City.Text("Model/msgDialog(Clone)/content") == text);
+		City.RunUntilText(City.Message, text);
 		City.Click("Model/msgDialog(Clone)/bg");
 	}
 

@@ -9,7 +9,6 @@ public class PetsTests
 {
 	const string Full = "新界面/全屏界面挂载点/";
 	const string Store = Full + "ui_PetStore(Clone)/";
-	const string Message = "Model/msgDialog(Clone)/content";
 
 	static City Enter()
 	{
@@ -23,22 +22,6 @@ public class PetsTests
 		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") == null);
 	}
 
-	// Frames until the label at path (a start-program path) is there and shows text.
-	static void Shows(string path, string text)
-	{
-		City.RunUntil(() =>
-		{
-			try
-			{
-				return City.Text(path) == text;
-			}
-			catch (System.ArgumentException)
-			{
-				return false;
-			}
-		});
-	}
-
 	// Q1: RightMenu's formation button opens the pet store; a pet out of the full formation fights
 	// in place of pet1, and the fighter dragged onto an empty pet slot rests there (CmdEmbattle 0
 	// and CmdSwitchProperty); the fighting slots and the PlayerSelector follow the formation.
@@ -50,19 +33,19 @@ public class PetsTests
 			using (City city = Enter())
 			{
 				City.Click("UIRoot/界面/RightMenu/zhanZhen");
-				Shows(Store + "Grid/0(Clone)#1/name", "[46bfb8]text_2602");
+				City.RunUntilText(Store + "Grid/0(Clone)#1/name", "[46bfb8]text_2602");
 				Assert.Equal("[d9d9d9]text_2601", City.Text(Store + "Fighters/2/name"));
 				City.Click(Store + "Grid/0(Clone)#1");
 				City.Click(Store + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_FORMATION_EXCHANGE ([\"src_rid\":\"pet2\",\"dst_rid\":\"pet1\",])");
-				Shows(Store + "Fighters/2/name", "[46bfb8]text_2602");
+				City.RunUntilText(Store + "Fighters/2/name", "[46bfb8]text_2602");
 				Assert.Equal("pet2", PlayerSelector.singleton.playerIcons[1].rid);
 
 				UICamera.Drag(City.Find(Store + "Fighters/2"), new Vector2(50, 0), City.Find(Store + "Grid/0(Clone)#2"));
 				city.Received("CMD_EMBATTLE ([\"target_rid\":\"pet2\",\"pos\":0,])");
 				city.Received("CMD_SWITCH_PROPERTY ([\"property_address\":\"pet2@gs\",\"to_pos\":\"2-0-2\",])");
-				Shows(Store + "Fighters/2/name", "");
-				Shows(Store + "Grid/0(Clone)#2/name", "[46bfb8]text_2602");
+				City.RunUntilText(Store + "Fighters/2/name", "");
+				City.RunUntilText(Store + "Grid/0(Clone)#2/name", "[46bfb8]text_2602");
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -80,7 +63,7 @@ public class PetsTests
 			{
 				string tavern = Full + "ui_PetRecruitUI(Clone)/";
 				City.Click("新界面/主界面/Panel/grid/招募");
-				Shows(tavern + "Slots/1/price", "[d9d9d9]40");
+				City.RunUntilText(tavern + "Slots/1/price", "[d9d9d9]40");
 				Assert.Equal("[d9d9d9]text_2601", City.Text(tavern + "Slots/0/name"));
 				City.Click(tavern + "Slots/1");
 				City.Click(tavern + "InfoPanel(Clone)/Buttons/Button1");
@@ -91,14 +74,14 @@ public class PetsTests
 
 				RecruitedHeroUI.Show(6103, true);
 				string hero = Full + "HeroRecruitUI/InfoPanel(Clone)/";
-				Shows(hero + "Text/Label", "text_2617");
+				City.RunUntilText(hero + "Text/Label", "text_2617");
 				City.Click(hero + "Buttons/Button1");
 				Yes();
 				city.Received("CMD_ACTIVATE_MOOR_PET ([\"pet_id\":6103,])");
-				Shows(hero + "Text/Label", "text_2615");
+				City.RunUntilText(hero + "Text/Label", "text_2615");
 				City.Click(hero + "Buttons/Button1");
 				Yes();
-				Shows(Message, "RecruitedHeroUI_16 RecruitedHeroUI_12");
+				City.RunUntilText(City.Message, "RecruitedHeroUI_16 RecruitedHeroUI_12");
 				Assert.DoesNotContain("CMD_RECRUIT_PET ([\"id\":6103", city.ServerLog);
 				Assert.Empty(city.Errors);
 			}
@@ -120,33 +103,33 @@ public class PetsTests
 				City.RunUntil(() => GameObject.Find("ui_EvocationUI(Clone)/new/InfoPanel(Clone)") != null);
 				City.Click(Full + "ui_EvocationUI(Clone)/new/Grid/0");
 				City.Click(Full + "ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
-				Shows(Full + "ui_PetSacrificeUI(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
+				City.RunUntilText(Full + "ui_PetSacrificeUI(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
 
 				city.Send("msg_task_log_update", "([ \"task_full_name\": \"devil\", \"owner\": \"" + ME.GetRid() + "\", \"data\": ([ \"rid\": \"devil\", \"step\": 2, ]), ])");
 				ResourceCtr.DownLoad("prefabs/PetStore/PetGrowth", prefab => GameObjectLoader.InstantiateLayer(prefab as GameObject, GameObject.Find("新界面").transform));
-				Shows("新界面/ui_PetGrowth(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
+				City.RunUntilText("新界面/ui_PetGrowth(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
 				City.Click("新界面/ui_PetGrowth(Clone)/Grid/0(Clone)#1");
 				City.Click("新界面/ui_PetGrowth(Clone)/growth");
 				city.Received("CMD_PET_SUBLIME ([\"pet_rid\":\"pet2\",])");
-				Shows("新界面/ui_PetGrowth(Clone)/label3", "[ffc75a]PetGrowth_6 8");
+				City.RunUntilText("新界面/ui_PetGrowth(Clone)/label3", "[ffc75a]PetGrowth_6 8");
 				City.Click("新界面/ui_PetGrowth(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.RunUntil(() => GameObject.Find("ui_PetGrowth(Clone)") == null);
 
 				string eval = Full + "ui_PetEvaluation(Clone)/";
 				PetSkillPanel.OpenPanel("prefabs/PetStore/PetEvaluation");
-				Shows(eval + "Grid/0/name", "[d9d9d9]text_2601");
+				City.RunUntilText(eval + "Grid/0/name", "[d9d9d9]text_2601");
 				City.Click(eval + "Grid/0");
 				City.Click(eval + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_PET_EVALUATE ([\"pet_rid\":\"pet1\",])");
-				Shows(eval + "name", "text_2601（★☆）");
+				City.RunUntilText(eval + "name", "text_2601（★☆）");
 				City.Click(eval + "see/bg");
 				city.Received("CMD_VISIT_ORACLE");
 				City.RunUntil(() => ME.user.Query<int>("visit_time") == 1);
 				City.Click(eval + "see/bg");
-				Shows(Message, "PetEvaluation_4");
+				City.RunUntilText(City.Message, "PetEvaluation_4");
 
 				PetExSkillUI.Show(Rid.FindObjectByRid("pet2"), Rid.FindObjectByRid("book1"));
-				Shows("新界面/ui_PetExSkill(Clone)/2/Name", "[46bfb8]text_2619");
+				City.RunUntilText("新界面/ui_PetExSkill(Clone)/2/Name", "[46bfb8]text_2619");
 				Assert.Equal("[ffc75a]text_2620", City.Text("新界面/ui_PetExSkill(Clone)/0/Name"));
 				City.Click("新界面/ui_PetExSkill(Clone)/replace2");
 				Yes();
@@ -170,19 +153,19 @@ public class PetsTests
 				string evo = Full + "ui_EvocationUI(Clone)/new/";
 				City.Click("新界面/主界面/Panel/grid/聚魂");
 				city.Received("CMD_REQUEST_EVOCATION_INFO");
-				Shows(evo + "gather/sp", "[d9d9d9]50");
+				City.RunUntilText(evo + "gather/sp", "[d9d9d9]50");
 				City.Click(evo + "gather/white");
 				City.RunUntil(() => GameObject.Find("ui_OptionDialog(Clone)") != null);
 				City.Click("Model/ui_OptionDialog(Clone)/btn1");
 				city.Received("CMD_DO_EVOCATION_NEW ([\"attrib\":\"sp\",\"fast_mode\":0,])");
-				Shows("Model/AnimationRewardDialog(Clone)/grid/item(Clone)#2/Label", "AnimationRewardDialog_6 [46bfb8] text_2606 2");
+				City.RunUntilText("Model/AnimationRewardDialog(Clone)/grid/item(Clone)#2/Label", "AnimationRewardDialog_6 [46bfb8] text_2606 2");
 				Assert.Equal("AnimationRewardDialog_6 [d9d9d9] text_2605 10", City.Text("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label"));
 				City.Click("Model/AnimationRewardDialog(Clone)/close");
 
 				City.Click(evo + "gather/white");
 				City.RunUntil(() => GameObject.Find("ui_OptionDialog(Clone)") != null);
 				City.Click("Model/ui_OptionDialog(Clone)/btn2");
-				Shows(Message, "Evocation_New_M");
+				City.RunUntilText(City.Message, "Evocation_New_M");
 
 				City.Click(evo + "InfoPanel(Clone)/Buttons/Button1");
 				City.Click(evo + "convert/w2b1");

@@ -15,22 +15,6 @@ public class PvpTests
 		return City.Enter("Amy", "new_char_pvp.txt");
 	}
 
-	// Waits until the active object at the path (the start program's form) shows the text.
-	static void Until(string path, string text)
-	{
-		City.RunUntil(() =>
-		{
-			try
-			{
-				return City.Text(path) == text;
-			}
-			catch (System.ArgumentException)
-			{
-				return false;
-			}
-		});
-	}
-
 	// The world map from the city's door on the tab named (shown once its gate is passed).
 	static void OpenMap(string tab)
 	{
@@ -49,10 +33,10 @@ public class PvpTests
 				const string Arena = "新界面/ui_ArenaUI(Clone)/";
 				City.Click("新界面/主界面/Panel/grid/竞技");
 				city.Received("CMD_START_ARENA");
-				Until(Arena + "Ladder/2/name", "[b6ff83]Eve");
+				City.RunUntilText(Arena + "Ladder/2/name", "[b6ff83]Eve");
 				Assert.Equal("[ffc75a]Amy", City.Text(Arena + "Ladder/1/name"));
 				City.Click(Arena + "Tabs/Challenge");
-				Until(Arena + "Challenge/T1/1/l", "Lv.26");
+				City.RunUntilText(Arena + "Challenge/T1/1/l", "Lv.26");
 				City.Click(Arena + "Challenge/T1/0");
 				City.Click(Arena + "InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_ARENA_CHALLENGE ([\"rid\":\"u300006\",])");
@@ -76,15 +60,15 @@ public class PvpTests
 				OpenMap("Activity");
 				City.Click(Map + "ActivityMap/Duel");
 				city.Received("CMD_DUEL_QUERY_BONUS");
-				Until("新界面/ui_DuelTowerUI(Clone)/Panel/title1", "[ffc75a]DuelTower_7");
+				City.RunUntilText("新界面/ui_DuelTowerUI(Clone)/Panel/title1", "[ffc75a]DuelTower_7");
 				City.Click("新界面/ui_DuelTowerUI(Clone)/Panel/join");
 				city.Received("CMD_DUEL_ENTER");
-				Until(Fight + "fighters/grid/item(Clone)#2/Name", "[b6ff83]Cid");
+				City.RunUntilText(Fight + "fighters/grid/item(Clone)#2/Name", "[b6ff83]Cid");
 				City.Click(Fight + "InfoPanel(Clone)/Buttons/Button1");
-				Until("Model/msgDialog(Clone)/content", "DuelFightUI_2");
+				City.RunUntilText(City.Message, "DuelFightUI_2");
 				City.Click(Fight + "info/box");
 				city.Received("CMD_DUEL_OPEN_BOX");
-				Until(Fight + "info/boxLabel", "DuelInfo_5 3");
+				City.RunUntilText(Fight + "info/boxLabel", "DuelInfo_5 3");
 				City.Click(Fight + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_DUEL_FIGHT ([\"assure\":0,])");
 				Assert.Empty(city.Errors);
@@ -103,21 +87,21 @@ public class PvpTests
 				const string Fight = "新界面/ui_TournamentFightUI(Clone)/Panel/";
 				city.Send("msg_notify_activity_time", "([\"task_name\":\"tournament\"," + Times + "\"extra_info\":([\"step\":0,\"apply\":0,\"pre_apply\":0,\"type\":0,\"fetch_version\":\"pre_apply\",\"fetched\":0,]),])");
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/暗黑武道会");
-				Until(Ui + "join/Label", "Tournament_9");
+				City.RunUntilText(Ui + "join/Label", "Tournament_9");
 				City.Click(Ui + "join");
 				city.Received("CMD_APPLY_TOURNAMENT ([\"is_auto\":0,])");
-				Until(Ui + "join/Label", "Tournament_11");
+				City.RunUntilText(Ui + "join/Label", "Tournament_11");
 
 				string me = "([\"rid\":\"" + ME.GetRid() + "\",\"name\":\"Amy\",\"level\":30,\"style\":4,\"ranking\":3,\"won_count\":1,\"lost_count\":0,\"chop_count\":1,\"remain_hp_per\":80,\"combat_result\":1,\"burst\":0,\"burst_count\":0,\"pray_count\":0,])";
 				string bob = "([\"rid\":\"u300006\",\"name\":\"Bob\",\"level\":28,\"style\":4,\"ranking\":5,\"won_count\":0,\"lost_count\":1,\"chop_count\":0,\"remain_hp_per\":100,\"combat_result\":0,\"burst\":0,])";
 				city.Send("msg_notify_activity_time", "([\"task_name\":\"tournament\"," + Times + "\"extra_info\":([\"step\":1,\"apply\":1,\"pre_apply\":1,\"type\":0,\"fetch_version\":\"pre_apply\",\"fetched\":0,\"next_step_start_time\":2000000000,\"pair_info\":({({" + me + "," + bob + ",}),}),]),])");
-				Until(Ui + "join/Label", "Tournament_10");
+				City.RunUntilText(Ui + "join/Label", "Tournament_10");
 				City.Click(Ui + "join");
 				city.Received("CMD_CHANGE_TOURNAMENT_FOCUS_STATUS ([\"focus\":1,])");
-				Until(Fight + "side2/player(Clone)#1/Name", "[b6ff83]Bob");
+				City.RunUntilText(Fight + "side2/player(Clone)#1/Name", "[b6ff83]Bob");
 				City.Click(Fight + "report");
 				city.Received("CMD_QUERY_TOURNAMENT_TOP");
-				Until(Fight + "top/grid/item1/Name", "Dan");
+				City.RunUntilText(Fight + "top/grid/item1/Name", "Dan");
 				City.Click(Fight + "InfoPanel(Clone)/Buttons/Button0");
 				city.Received("CMD_CHANGE_TOURNAMENT_FOCUS_STATUS ([\"focus\":0,])");
 				City.RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("/新界面/主界面") != null);
@@ -136,14 +120,14 @@ public class PvpTests
 				const string War = "新界面/ui_CrossWar(Clone)/";
 				city.Send("MSG_CROSS_STAGE_TYPE", "([\"stage\":\"group\",\"timeout\":({2000000000,1700000000,1700000000,}),])");
 				OpenMap("Planes");
-				Until(Map + "PlanesMap/ui_PlanesWar(Clone)/title", "PlanesWar_2");
+				City.RunUntilText(Map + "PlanesMap/ui_PlanesWar(Clone)/title", "PlanesWar_2");
 				City.Click(Map + "PlanesMap/ui_PlanesWar(Clone)/join");
 				city.Received("CMD_CROSS_OPEN_SCENE");
-				Until(War + "Team/1/Name", "[b6ff83]Bob");
+				City.RunUntilText(War + "Team/1/Name", "[b6ff83]Bob");
 				UICamera.Drag(City.Find(War + "Team/0"), new Vector2(100, 0), City.Find(War + "Team/1"));
 				city.Received("CMD_CROSS_ARRANGE_TEAM ([\"arrange\":({\"u300006\",\"" + ME.GetRid() + "\",}),])");
 				City.Click(War + "Menu/Match");
-				Until(War + "Match/Group/grid/1/NameLabel", "text_2152");
+				City.RunUntilText(War + "Match/Group/grid/1/NameLabel", "text_2152");
 				City.Click(War + "InfoPanel(Clone)/Buttons/Button0");
 				city.Received("CMD_CROSS_CLOSE_SCENE");
 				City.RunUntil(() => Application.loadedLevelName == "Pathing");

@@ -12,18 +12,12 @@ public class SocialTests
 	const string Chat = "新界面/全屏界面挂载点/FullChatUI(Clone)";
 	const string Friends = "新界面/全屏界面挂载点/FriendsUI(Clone)";
 	const string Guild = "新界面/全屏界面挂载点/Group(Clone)/Panel";
-	const string Message = "Model/msgDialog(Clone)/content";
-
-	static bool Shown(string path)
-	{
-		return GameObject.Find(path) != null;
-	}
 
 	// Opens the guild screen from its city button and creates the guild text_9.
 	static void CreateGuild(City city)
 	{
 		City.Click("新界面/ui_PhoneNpcButton(Clone)/联盟");
-		City.RunUntil(() => Shown(Guild + "/guilds/create"));
+		City.RunUntil(() => City.Shows(Guild + "/guilds/create"));
 		City.Click(Guild + "/guilds/create");
 		UICamera.Type(City.Find("Model/InputDialog(Clone)/input"), "text_9");
 		City.Click("Model/InputDialog(Clone)/confirm");
@@ -43,7 +37,7 @@ public class SocialTests
 				city.Send("msg_channel", "([ \"type\": 3, \"sender_name\": \"[url=Bob]Bob[/url]\", \"message\": \"text_1\", ])");
 				city.Send("msg_channel", "([ \"type\": 6, \"sender_name\": \"\", \"message\": \"text_2\", ])");
 				City.Click("UIRoot/界面/PhoneChatUI/聊天栏/big");
-				City.RunUntil(() => Shown(Chat) && City.Text(Chat + "/content/label").Contains("text_2"));
+				City.RunUntil(() => City.Shows(Chat) && City.Text(Chat + "/content/label").Contains("text_2"));
 				City.RunUntil(() => ChatUIM.canSay == null);
 				UICamera.Type(City.Find(Chat + "/input"), "  ");
 				UICamera.Type(City.Find(Chat + "/input"), "text_3");
@@ -53,7 +47,7 @@ public class SocialTests
 				Assert.Single(Regex.Matches(city.ServerLog, "gs <- CMD_SAY"));
 				City.Click(Chat + "/content");
 				city.Received("CMD_GET_TAG_CONTENT ([\"tag\":\"Bob\",])");
-				City.RunUntil(() => Shown("新界面/InfoDialog(Clone)/info/label"));
+				City.RunUntil(() => City.Shows("新界面/InfoDialog(Clone)/info/label"));
 				Assert.Contains("Bob", City.Text("新界面/InfoDialog(Clone)/info/label"));
 				Assert.Empty(city.Errors);
 			}
@@ -71,23 +65,23 @@ public class SocialTests
 			using (City city = City.Enter("Amy", Char))
 			{
 				City.Click("新界面/主界面/Panel/UpButtons/好友");
-				City.RunUntil(() => Shown(Friends + "/Panel/friends/grid/1") && City.Text(Friends + "/Panel/friends/grid/1/name") == "Cid");
+				City.RunUntilText(Friends + "/Panel/friends/grid/1/name", "Cid");
 				Assert.Equal("Bob", City.Text(Friends + "/Panel/friends/grid/0/name"));
 				City.Click(Friends + "/Panel/friends/grid/0");
 				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button2");
 				City.Click("Model/ChatDialog(Clone)/confirm");
-				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.FriendControl_5);
+				City.RunUntilText(City.Message, L.FriendControl_5);
 				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button1");
 				City.Confirm();
 				city.Received("CMD_FRIEND_REMOVE ([\"rid\":\"u200001\",])");
-				City.RunUntil(() => Shown(Friends + "/Panel/friends/grid/0") && City.Text(Friends + "/Panel/friends/grid/0/name") == "Cid");
+				City.RunUntilText(Friends + "/Panel/friends/grid/0/name", "Cid");
 				City.Click(Friends + "/Panel/record");
-				City.RunUntil(() => Shown(Friends + "/Panel/requests/grid/0"));
+				City.RunUntil(() => City.Shows(Friends + "/Panel/requests/grid/0"));
 				City.Click(Friends + "/Panel/requests/grid/0");
 				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_FRIEND_REQUEST_AGREE ([\"rid\":\"u200003\",])");
 				City.Click(Friends + "/Panel/friend");
-				City.RunUntil(() => Shown(Friends + "/Panel/friends/grid/1") && City.Text(Friends + "/Panel/friends/grid/0/name") == "Dan");
+				City.RunUntil(() => City.Shows(Friends + "/Panel/friends/grid/1") && City.Text(Friends + "/Panel/friends/grid/0/name") == "Dan");
 				Assert.Equal("Cid", City.Text(Friends + "/Panel/friends/grid/1/name"));
 				Assert.Empty(city.Errors);
 			}
@@ -105,20 +99,20 @@ public class SocialTests
 			using (City city = City.Enter("Amy", Char))
 			{
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/联盟");
-				City.RunUntil(() => Shown(Guild + "/guilds/items/0") && City.Text(Guild + "/guilds/items/0/Desc").Contains("text_11"));
+				City.RunUntil(() => City.Shows(Guild + "/guilds/items/0") && City.Text(Guild + "/guilds/items/0/Desc").Contains("text_11"));
 				Assert.True(GrayCtr.IsGray(City.Find(Guild + "/tabs/1")));
 				City.Click(Guild + "/guilds/create");
 				City.Click("Model/InputDialog(Clone)/confirm");
-				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.AllGroupPanel_12);
+				City.RunUntilText(City.Message, L.AllGroupPanel_12);
 				City.Click("Model/msgDialog(Clone)/bg");
 				CreateGuild(city);
-				City.RunUntil(() => Shown(Guild + "/info/level") && City.Text(Guild + "/info/level") == "1");
+				City.RunUntilText(Guild + "/info/level", "1");
 				City.Click(Guild + "/tabs/1");
 				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc").Contains("Cid"));
 				City.Click(Guild + "/members/create");
 				City.Confirm();
 				city.Received("CMD_DISMISS_GANG");
-				City.RunUntil(() => Shown(Guild + "/guilds") && !GroupM.IsInGroup());
+				City.RunUntil(() => City.Shows(Guild + "/guilds") && !GroupM.IsInGroup());
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -137,23 +131,23 @@ public class SocialTests
 				CreateGuild(city);
 				City.Click(Guild + "/tabs/0");
 				City.Click(Guild + "/activities/Buttons/商店");
-				City.RunUntil(() => Shown("新界面/GroupShop(Clone)/grid/item(Clone)/goods/buy"));
+				City.RunUntil(() => City.Shows("新界面/GroupShop(Clone)/grid/item(Clone)/goods/buy"));
 				City.Click("新界面/GroupShop(Clone)/grid/item(Clone)/goods/buy");
 				City.Confirm();
 				City.RunUntil(() => City.Text("新界面/GroupShop(Clone)/InfoPanel(Clone)/Text/Label").EndsWith(" 1 5"));
 				City.Click("新界面/GroupShop(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.Click(Guild + "/activities/Buttons/教会捐赠");
-				City.RunUntil(() => Shown("新界面/AlliesGambleUI(Clone)/wheel/7"));
+				City.RunUntil(() => City.Shows("新界面/AlliesGambleUI(Clone)/wheel/7"));
 				City.Click("新界面/AlliesGambleUI(Clone)/advance");
-				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.AlliesGambleUI_3);
+				City.RunUntilText(City.Message, L.AlliesGambleUI_3);
 				City.Click("新界面/AlliesGambleUI(Clone)/normal");
 				City.RunUntil(() => ME.user.Query<int>("gang_gamble") == 1);
 				City.Click("新界面/AlliesGambleUI(Clone)/start");
-				City.RunUntil(() => Shown("Model/rewardDialog(Clone)/rewardDialogPanel"));
+				City.RunUntil(() => City.Shows("Model/rewardDialog(Clone)/rewardDialogPanel"));
 				Assert.Equal("[ffc75a]text_32 +200000\n", City.Text("Model/rewardDialog(Clone)/rewardDialogPanel/detail"));
 				City.Click("新界面/AlliesGambleUI(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.Click(Guild + "/activities/Buttons/训练营");
-				City.RunUntil(() => Shown("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost"));
+				City.RunUntil(() => City.Shows("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost"));
 				Assert.Equal("1000", City.Text("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost/Num"));
 				Assert.Empty(city.Errors);
 			}
@@ -175,11 +169,11 @@ public class SocialTests
 				city.Send("msg_notify_activity_time", string.Format("([ \"task_name\": \"human_invade\", \"start_time\": {0}, \"end_time\": {1}, \"extra_info\": ([ \"step\": 1, \"resist_record\": ({{ 1, }}), ]), ])", now - 10, now + 3650));
 				City.RunUntil(() => HumanInvade.isInTime);
 				City.Click(Guild + "/activities/Buttons/人族入侵");
-				City.RunUntil(() => Shown("新界面/HumanInvade(Clone)/items/0") && City.Text("新界面/HumanInvade(Clone)/score").EndsWith(" 120"));
+				City.RunUntil(() => City.Shows("新界面/HumanInvade(Clone)/items/0") && City.Text("新界面/HumanInvade(Clone)/score").EndsWith(" 120"));
 				string invade = "新界面/HumanInvade(Clone)";
 				City.Click(invade + "/items/0/bg");
 				City.Click(invade + "/InfoPanel(Clone)/Buttons/Button2");
-				City.RunUntil(() => Shown(Message) && City.Text(Message) == L.HumanInvade_3);
+				City.RunUntilText(City.Message, L.HumanInvade_3);
 				City.Click(invade + "/items/1/bg");
 				City.Click(invade + "/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_RESIST_HUMAN_INVADER ([\"step\":2,])");

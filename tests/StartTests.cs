@@ -94,7 +94,7 @@ public class StartTests : IDisposable
 				UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), "tester");
 				City.Click("UIRoot/LoginUI/login/start/button");
 				City.RunUntil(() => GameObject.Find("msgDialog(Clone)") != null);
-				Assert.Equal("LOGIN_INPUT_PASSWORD_ERR", City.Text("Model/msgDialog(Clone)/content"));
+				Assert.Equal("LOGIN_INPUT_PASSWORD_ERR", City.Text(City.Message));
 
 				UICamera.Type(City.Find("UIRoot/LoginUI/login/password"), "secret");
 				City.Click("UIRoot/LoginUI/login/start/button");

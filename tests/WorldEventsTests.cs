@@ -42,7 +42,7 @@ public class WorldEventsTests
 				string ui = Full + "ui_WorldCupUI(Clone)/";
 				city.Send("MSG_WORLD_CUP_BONUS_INFO", "([\"bonus_info\":([\"money\":5000,\"world_cup_chip\":3,]),])");
 				OpenActivity(city, "world_cup", "WorldCup");
-				City.RunUntil(() => GameObject.Find("/" + ui + "title2") != null && City.Text(ui + "title2") == "[df624d]WorldCup_5");
+				City.RunUntilText(ui + "title2", "[df624d]WorldCup_5");
 				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_GET_WORLD_CUP_BONUS");
 				City.Click(ui + "join");

@@ -67,7 +67,7 @@ public class WorldMapTests
 				City.RunUntil(() => ME.user.QueryAttrib("vigor") == 3);
 				City.Click(Raffle + "InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntil(() => GameObject.Find("/Model/msgDialog(Clone)") != null);
-				Assert.Equal("[d9d9d9]InstancePanel_Item_34[b6ff83]InstancePanel_Item_35", City.Text("Model/msgDialog(Clone)/content"));
+				Assert.Equal("[d9d9d9]InstancePanel_Item_34[b6ff83]InstancePanel_Item_35", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -119,7 +119,7 @@ public class WorldMapTests
 				Assert.Equal("[ffc75a]120", City.Text(Full + "InstanceReport/rewards/item(Clone)#2/label"));
 
 				City.Click(Full + "InstanceReport/confirm");
-				City.RunUntil(() => GameObject.Find("/" + Raffle + "Wheel/9") != null && City.Text(Raffle + "Wheel/9/count") == "450");
+				City.RunUntilText(Raffle + "Wheel/9/count", "450");
 				City.Click(Raffle + "raffleBtn");
 				city.Received("CMD_GAMBLE_CHOOSE");
 				City.RunUntil(() => City.Text(Raffle + "Temp/0/count") == "150");
