@@ -20,7 +20,7 @@ public class AccountTests
 	static void SystemMenu(string button)
 	{
 		City.Wait(0.6f);
-		City.Click("新界面/主界面/Panel/UpButtons/系统");
+		City.Click(City.MainMenuPanel + "UpButtons/系统");
 		City.RunUntil(() => GameObject.Find("SystemMenu(Clone)") != null);
 		City.Wait(0.1f);
 		City.Click("UIRoot/界面/SystemMenu(Clone)/panel/" + button);

@@ -6,7 +6,7 @@ using Xunit;
 // stubs/Server/new_char_character.txt (items, totems, materials, skills).
 public class CharacterTests
 {
-	const string Bag = "新界面/全屏界面挂载点/ui_Baggage(Clone)";
+	const string Bag = City.FullScreen + "ui_Baggage(Clone)";
 	const string Smith = "新界面/ui_BlackSmith(Clone)";
 
 	static City Open(string button, string screen)
@@ -115,7 +115,7 @@ public class CharacterTests
 	{
 		City.Isolated(() =>
 		{
-			const string Mat = "新界面/全屏界面挂载点/ui_EnchantMat(Clone)/Panel";
+			const string Mat = City.FullScreen + "ui_EnchantMat(Clone)/Panel";
 			using (City city = Open("新界面/ui_PhoneNpcButton(Clone)/炼金坊", Mat))
 			{
 				Assert.Equal("12", City.Text(Mat + "/Mats/Grid/Row(Clone)/Item0/Amount"));
@@ -142,8 +142,8 @@ public class CharacterTests
 	{
 		City.Isolated(() =>
 		{
-			const string Attr = "新界面/全屏界面挂载点/ui_Attribute(Clone)";
-			const string Shop = "新界面/全屏界面挂载点/ui_PortraitShop(Clone)";
+			const string Attr = City.FullScreen + "ui_Attribute(Clone)";
+			const string Shop = City.FullScreen + "ui_PortraitShop(Clone)";
 			using (City city = Open("UIRoot/界面/RightMenu/attrib", Attr))
 			{
 				City.RunUntil(() => City.Text(Attr + "/str/value") == "25");
@@ -165,7 +165,7 @@ public class CharacterTests
 	{
 		City.Isolated(() =>
 		{
-			const string Skill = "新界面/全屏界面挂载点/ui_SkillPanel(Clone)";
+			const string Skill = City.FullScreen + "ui_SkillPanel(Clone)";
 			using (City city = Open("UIRoot/界面/RightMenu/skill", Skill))
 			{
 				Button(Skill + "/Panel", 1);

@@ -146,7 +146,12 @@ internal sealed class City : IDisposable
 		RunUntil(() => ServerLog.Contains("gs <- " + cmd));
 	}
 
-	// The text of MessageM's dialog (the code's messages).
+	// The hard point of the full-screen screens (MainMenu's layer newUI), the world map's screen
+	// there, the MainMenu's panel (its items and the world-map door) and the text of MessageM's
+	// dialog (the code's messages), as start-program paths.
+	public const string FullScreen = "新界面/全屏界面挂载点/";
+	public const string WorldMap = FullScreen + "ui_WorldMapUI(Clone)/";
+	public const string MainMenuPanel = "新界面/主界面/Panel/";
 	public const string Message = "Model/msgDialog(Clone)/content";
 
 	public static GameObject Find(string path)
@@ -162,6 +167,13 @@ internal sealed class City : IDisposable
 	public static string Text(string path)
 	{
 		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	// The world map from the city's door (DoorMenu), once it shows part (a path under it).
+	public static void OpenWorldMap(string part)
+	{
+		Click(MainMenuPanel + "WorldMap/世界地图");
+		RunUntil(() => GameObject.Find("/" + WorldMap + part) != null);
 	}
 
 	// Whether an active object is at path (the start program's form).

@@ -7,8 +7,7 @@ using Xunit;
 // answers, the VIP gift is claimed once, a top-up from its screen ends unpaid.
 public class EconomyTests
 {
-	const string Screens = "新界面/全屏界面挂载点/";
-	const string Shop = Screens + "ui_MysticalShop(Clone)/";
+	const string Shop = City.FullScreen + "ui_MysticalShop(Clone)/";
 	const string Money = "UIRoot/界面/Player/ani/money";
 	const string Dialog = "Model/boolDialog(Clone)/";
 
@@ -19,7 +18,7 @@ public class EconomyTests
 		{
 			using (City city = City.Enter("Amy", "new_char_veteran.txt"))
 			{
-				City.Click("新界面/主界面/Panel/grid/商城");
+				City.Click(City.MainMenuPanel + "grid/商城");
 				City.RunUntil(() => GameObject.Find("/" + Shop + "grid/item(Clone)/goods") != null);
 				Assert.Equal("[d9d9d9]5000", City.Text(Shop + "grid/item(Clone)#1/goods/price2/money"));
 				City.Click(Shop + "grid/item(Clone)#1/buy");
@@ -47,13 +46,13 @@ public class EconomyTests
 			using (City city = City.Enter("Amy", "new_char_veteran.txt"))
 			{
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/银行");
-				City.RunUntil(() => GameObject.Find("/" + Screens + "ui_BankUI(Clone)") != null);
-				Assert.Equal("42900", City.Text(Screens + "ui_BankUI(Clone)/get"));
-				Assert.Equal("1", City.Text(Screens + "ui_BankUI(Clone)/times"));
-				City.Click(Screens + "ui_BankUI(Clone)/exchange");
+				City.RunUntil(() => GameObject.Find("/" + City.FullScreen + "ui_BankUI(Clone)") != null);
+				Assert.Equal("42900", City.Text(City.FullScreen + "ui_BankUI(Clone)/get"));
+				Assert.Equal("1", City.Text(City.FullScreen + "ui_BankUI(Clone)/times"));
+				City.Click(City.FullScreen + "ui_BankUI(Clone)/exchange");
 				City.RunUntil(() => City.Text(Money) == "[b6ff83]54900[-]");
-				Assert.Equal("0", City.Text(Screens + "ui_BankUI(Clone)/times"));
-				City.Click(Screens + "ui_BankUI(Clone)/exchange");
+				Assert.Equal("0", City.Text(City.FullScreen + "ui_BankUI(Clone)/times"));
+				City.Click(City.FullScreen + "ui_BankUI(Clone)/exchange");
 				City.Wait(1);
 				Assert.Equal(1, city.ServerLog.Split("gs <- CMD_BANK_EXCHANGE").Length - 1);
 				Assert.Empty(city.Errors);
@@ -68,8 +67,8 @@ public class EconomyTests
 		{
 			using (City city = City.Enter("Amy", "new_char_economy.txt"))
 			{
-				string vip = Screens + "ui_Vip(Clone)/";
-				City.Click("新界面/主界面/Panel/UpButtons/VIP");
+				string vip = City.FullScreen + "ui_Vip(Clone)/";
+				City.Click(City.MainMenuPanel + "UpButtons/VIP");
 				City.RunUntil(() => GameObject.Find("/" + vip + "VipPanel/grid/item(Clone)") != null);
 				Assert.Equal("VIP.3", City.Text(vip + "VipPanel/grid/item(Clone)#1/level"));
 				Assert.Equal("VIP.4", City.Text(vip + "VipPanel/grid/item(Clone)#2/level"));

@@ -8,9 +8,7 @@ using Xunit;
 // each from its MainMenu button, with the character of new_char_events.txt.
 public class EventsTests
 {
-	const string Menu = "新界面/主界面/Panel/";
-	const string Screens = "新界面/全屏界面挂载点/";
-	const string Hub = Screens + "ui_ActivityUI(Clone)/Panel/";
+	const string Hub = City.FullScreen + "ui_ActivityUI(Clone)/Panel/";
 	const string Far = "1900000000";
 
 	static City Enter()
@@ -25,7 +23,7 @@ public class EventsTests
 
 	static void OpenHub()
 	{
-		City.Click(Menu + "UpButtons/活动");
+		City.Click(City.MainMenuPanel + "UpButtons/活动");
 		City.RunUntil(() => City.Shows(Hub + "Menu"));
 		City.Wait(1);
 	}
@@ -60,11 +58,11 @@ public class EventsTests
 				// the first-charge gift taken: ChargeReward goes, InvestGem comes and opens on its tab
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
 				Update(city, "\"charge_vip\": ([ \"fc_bonus\": 1, ])");
-				City.RunUntil(() => City.Shows(Menu + "grid/InvestGem") && !City.Shows(Menu + "grid/ChargeReward"));
+				City.RunUntil(() => City.Shows(City.MainMenuPanel + "grid/InvestGem") && !City.Shows(City.MainMenuPanel + "grid/ChargeReward"));
 				City.Click("UIRoot/界面/Player/ani/right/narrow");
 				City.Click("UIRoot/界面/Player/ani/expand");
 				City.Wait(1);
-				City.Click(Menu + "grid/InvestGem");
+				City.Click(City.MainMenuPanel + "grid/InvestGem");
 				City.RunUntil(() => City.Shows(Hub + "InvestGem/L1"));
 				Assert.False(City.Shows(Hub + "Menu/ChargeReward"));
 				Assert.Empty(city.Errors);
@@ -79,8 +77,8 @@ public class EventsTests
 		{
 			using (City city = Enter())
 			{
-				string register = Screens + "ui_Register(Clone)/Panel/";
-				City.Click(Menu + "grid/Register");
+				string register = City.FullScreen + "ui_Register(Clone)/Panel/";
+				City.Click(City.MainMenuPanel + "grid/Register");
 				City.RunUntil(() => City.Shows(register + "Days/Day3/Check"));
 				Assert.False(City.Shows(register + "Days/Day4/Check"));
 				City.Click(register + "Days/Day4");
@@ -91,16 +89,16 @@ public class EventsTests
 				// the first stage is due: claimed at once; the next one counts down on the menu item
 				City.Click(register + "Online");
 				city.Received("CMD_GET_ONLINE_BONUS");
-				City.RunUntil(() => City.Text(Menu + "grid/Register/Label").Contains("："));
+				City.RunUntil(() => City.Text(City.MainMenuPanel + "grid/Register/Label").Contains("："));
 				City.Click(register + "Online");
 				City.RunUntil(() => City.Shows("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
 				Assert.Equal("[ffc75a]text_32 +800", City.Text("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
 
 				City.Wait(1);
-				City.Click(Menu + "grid/领奖");
+				City.Click(City.MainMenuPanel + "grid/领奖");
 				city.Received("CMD_FETCH_DAILY_ONEKEY_BONUS");
 				City.Wait(1);
-				City.Click(Menu + "grid/领奖");
+				City.Click(City.MainMenuPanel + "grid/领奖");
 				City.RunUntilText(City.Message, L.MainMenu_2);
 				Assert.Empty(city.Errors);
 			}
@@ -199,18 +197,18 @@ public class EventsTests
 		{
 			using (City city = Enter())
 			{
-				string days = Screens + "ui_SevenDaysTask(Clone)/Panel/";
+				string days = City.FullScreen + "ui_SevenDaysTask(Clone)/Panel/";
 				Stub("ui_Baggage");
-				City.Click(Menu + "grid/SevenDaysTask");
+				City.Click(City.MainMenuPanel + "grid/SevenDaysTask");
 				City.RunUntil(() => City.Shows(days + "Groups/Group(Clone)#2/Go"));
 				// the jump loads the baggage screen, which takes the seven-day screen's place
 				City.Click(days + "Groups/Group(Clone)#2/Go");
-				City.RunUntil(() => !City.Shows(Screens + "ui_SevenDaysTask(Clone)"));
+				City.RunUntil(() => !City.Shows(City.FullScreen + "ui_SevenDaysTask(Clone)"));
 
 				Update(city, "\"seven_days_task_data\": 9,");
 				City.RunUntil(() => ActivityM.IsTheTaskFinish(4));
 				City.Wait(1);
-				City.Click(Menu + "grid/SevenDaysTask");
+				City.Click(City.MainMenuPanel + "grid/SevenDaysTask");
 				City.RunUntil(() => City.Shows(days + "Rewards/Item(Clone)"));
 				Assert.False(City.Shows(days + "Groups/Group(Clone)#2/Go"));
 				Claim(days);
@@ -228,10 +226,10 @@ public class EventsTests
 		{
 			using (City city = Enter())
 			{
-				string daily = Screens + "ui_DailyTask(Clone)/Panel/";
+				string daily = City.FullScreen + "ui_DailyTask(Clone)/Panel/";
 				Stub("ui_EvocationUI");
-				City.RunUntil(() => City.Shows(Menu + "UpButtons/日常/Hint"));
-				City.Click(Menu + "UpButtons/日常");
+				City.RunUntil(() => City.Shows(City.MainMenuPanel + "UpButtons/日常/Hint"));
+				City.Click(City.MainMenuPanel + "UpButtons/日常");
 				City.RunUntil(() => City.Shows(daily + "Tasks/Task(Clone)/Completed"));
 				Assert.Equal("30", City.Text(daily + "Tier1/Points"));
 				Claim(daily);
@@ -239,12 +237,12 @@ public class EventsTests
 				City.Click(daily + "Tier1");
 				Claim(daily);
 				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"activity\",\"id\":1,])");
-				City.RunUntil(() => !City.Shows(Menu + "UpButtons/日常/Hint") && City.Shows(daily + "Tier1/Completed"));
+				City.RunUntil(() => !City.Shows(City.MainMenuPanel + "UpButtons/日常/Hint") && City.Shows(daily + "Tier1/Completed"));
 
 				Assert.Equal("text_3", City.Text(daily + "Tasks/Task(Clone)/Desc"));
 				City.Click(daily + "Tasks/Task(Clone)");
 				City.Click(daily + "InfoPanel(Clone)/Buttons/Button2");
-				City.RunUntil(() => City.Shows(Screens + "ui_EvocationUI(Clone)"));
+				City.RunUntil(() => City.Shows(City.FullScreen + "ui_EvocationUI(Clone)"));
 				Assert.Empty(city.Errors);
 			}
 		});

@@ -6,15 +6,14 @@ using Xunit;
 // and the character's data, and its action goes to the server, whose answer shows.
 public class GrowthMoreTests
 {
-	const string Screen = "新界面/全屏界面挂载点/";
 
 	// The wilderness site of the moor (the world map's Moor tab, a search, the site) and its
 	// function button n (InstancePanel2: 4 the skill library, 6 the talent farm, 7 the devil blood).
 	static void SiteButton(int n)
 	{
-		string map = Screen + "ui_WorldMapUI(Clone)/";
-		foreach (string path in new[] { "新界面/主界面/Panel/WorldMap/世界地图", map + "Tabs/Moor", map + "MoorMap/搜索按钮",
-			"Model/ui_SelectRewards(Clone)/confirm", map + "MoorMap/Wild", Screen + "ui_InstancePanel2(Clone)/Options/Option(Clone)#" + n })
+		City.OpenWorldMap("Tabs/Moor");
+		foreach (string path in new[] { City.WorldMap + "Tabs/Moor", City.WorldMap + "MoorMap/搜索按钮",
+			"Model/ui_SelectRewards(Clone)/confirm", City.WorldMap + "MoorMap/Wild", City.FullScreen + "ui_InstancePanel2(Clone)/Options/Option(Clone)#" + n })
 		{
 			City.RunUntil(() => GameObject.Find("/" + path.Split('#')[0]) != null);
 			City.Click(path);
@@ -28,8 +27,8 @@ public class GrowthMoreTests
 		{
 			using (City city = City.Enter("Mira", "new_char_growth2.txt"))
 			{
-				string ui = Screen + "ui_Miracle2(Clone)/";
-				City.Click("新界面/主界面/Panel/DownButtons/神迹");
+				string ui = City.FullScreen + "ui_Miracle2(Clone)/";
+				City.Click(City.MainMenuPanel + "DownButtons/神迹");
 				City.RunUntilText(ui + "内容/progress/label", "30/60");
 				Assert.Equal("Lv.5", City.Text(ui + "内容/8个头像/1/level"));
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
@@ -53,7 +52,7 @@ public class GrowthMoreTests
 		{
 			using (City city = City.Enter("Sage", "new_char_growth2.txt"))
 			{
-				string ui = Screen + "ui_SkillBookUI(Clone)/";
+				string ui = City.FullScreen + "ui_SkillBookUI(Clone)/";
 				SiteButton(4);
 				City.RunUntil(() => GameObject.Find("/" + ui + "Shop/grid/1/Panel/Name") != null);
 				Assert.Equal("text_3130", City.Text(ui + "Shop/grid/0/Panel/Name"));
@@ -85,12 +84,12 @@ public class GrowthMoreTests
 		{
 			using (City city = City.Enter("Dave", "new_char_growth2.txt"))
 			{
-				string ui = Screen + "ui_DevilEquip(Clone)/";
+				string ui = City.FullScreen + "ui_DevilEquip(Clone)/";
 				City.Click("UIRoot/界面/RightMenu/equip");
-				City.RunUntil(() => GameObject.Find("/" + Screen + "ui_Baggage(Clone)/Equip/Player/devil") != null);
+				City.RunUntil(() => GameObject.Find("/" + City.FullScreen + "ui_Baggage(Clone)/Equip/Player/devil") != null);
 				City.Wait(1);
-				City.Click(Screen + "ui_Baggage(Clone)/Equip/Player/devil");
-				City.Click(Screen + "ui_Baggage(Clone)/InfoPanel(Clone)/Buttons/Button2");
+				City.Click(City.FullScreen + "ui_Baggage(Clone)/Equip/Player/devil");
+				City.Click(City.FullScreen + "ui_Baggage(Clone)/InfoPanel(Clone)/Buttons/Button2");
 				City.RunUntil(() => GameObject.Find("/" + ui + "equip6/Part6") != null);
 				City.Click(ui + "equip6/Part1");
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
@@ -110,7 +109,7 @@ public class GrowthMoreTests
 		{
 			using (City city = City.Enter("Faye", "new_char_growth2.txt"))
 			{
-				string ui = Screen + "ui_TalentFarm(Clone)/";
+				string ui = City.FullScreen + "ui_TalentFarm(Clone)/";
 				SiteButton(6);
 				City.RunUntil(() => GameObject.Find("/" + ui + "2") != null);
 				Assert.Equal("果实（白）", City.Find(ui + "1/FruitOb").GetComponent<UISprite>().spriteName);
@@ -133,7 +132,7 @@ public class GrowthMoreTests
 		{
 			using (City city = City.Enter("Dora", "new_char_growth2.txt"))
 			{
-				string ui = Screen + "ui_DevilBlood(Clone)/";
+				string ui = City.FullScreen + "ui_DevilBlood(Clone)/";
 				city.Send("msg_update_rob_lineage_targets", "([ \"rob_count\": 0, \"target_list\": ({ ({ \"u200001\", \"Bob\", \"88\", 4, 0, \"15000\", 0, 72, 0, }), ({ \"u200002\", \"Cid\", \"86\", 1, 0, \"14000\", 0, 73, 1, }), }), ])");
 				city.Send("msg_object_updated", "([ \"rid\": \"u100001\", \"dbase\": ([ \"rob_lineage_show\": 1, ]), ])");
 				city.Send("msg_enter_room", "([ \"pos\": \"0-0-0\", \"direction\": 0, \"room\": ([ \"name\": \"worldmap\", \"rid\": \"room990\", \"rno\": 990, \"objects\": ({ }), ]), ])");

@@ -6,7 +6,6 @@ using Xunit;
 // goes to the server, whose answer shows.
 public class GrowthTests
 {
-	const string Screen = "新界面/全屏界面挂载点/";
 
 	[Fact]
 	public void LineageUpgradesItsStar()
@@ -15,7 +14,7 @@ public class GrowthTests
 		{
 			using (City city = City.Enter("Lina", "new_char_growth.txt"))
 			{
-				string ui = Screen + "ui_Lineage(Clone)/";
+				string ui = City.FullScreen + "ui_Lineage(Clone)/";
 				City.Click("UIRoot/界面/RightMenu/xueTong");
 				City.RunUntil(() => GameObject.Find("/" + ui + "stars/ui_Constellation_1(Clone)/Stars/1") != null);
 				Assert.Equal("LineageItem_2 text_1 1 8", City.Text(ui + "list/Item0/text"));
@@ -35,8 +34,8 @@ public class GrowthTests
 		{
 			using (City city = City.Enter("Tara", "new_char_growth.txt"))
 			{
-				string ui = Screen + "ui_TalentUI(Clone)/Panel/";
-				City.Click("新界面/主界面/Panel/DownButtons/天赋");
+				string ui = City.FullScreen + "ui_TalentUI(Clone)/Panel/";
+				City.Click(City.MainMenuPanel + "DownButtons/天赋");
 				City.RunUntil(() => GameObject.Find("/" + ui + "skills/Skill1") != null);
 				Assert.Equal("18", City.Text(ui + "talent1/level"));
 				City.Click(ui + "upgrade");
@@ -57,8 +56,8 @@ public class GrowthTests
 		{
 			using (City city = City.Enter("Rena", "new_char_growth.txt"))
 			{
-				string ui = Screen + "ui_Reputation(Clone)/";
-				City.Click("新界面/主界面/Panel/DownButtons/声望");
+				string ui = City.FullScreen + "ui_Reputation(Clone)/";
+				City.Click(City.MainMenuPanel + "DownButtons/声望");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Panel/grid") != null && GameObject.Find("/" + ui + "Panel/grid").transform.childCount == 2);
 				Assert.Equal("[8e8e8e]2", City.Text(ui + "Panel/grid/item(Clone)#2/level"));
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");

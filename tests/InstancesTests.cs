@@ -7,24 +7,21 @@ using Xunit;
 // moor's first site is open (new_char_instances.txt).
 public class InstancesTests
 {
-	const string Full = "新界面/全屏界面挂载点/";
-	const string Map = Full + "ui_WorldMapUI(Clone)/";
-	const string Panel = Full + "ui_InstancePanel2(Clone)/";
+	const string Panel = City.FullScreen + "ui_InstancePanel2(Clone)/";
 	const string Rewards = "Model/ui_SelectRewards(Clone)/";
 
 	static City Enter()
 	{
 		City city = City.Enter("Ina", "new_char_instances.txt");
-		City.Click("新界面/主界面/Panel/WorldMap/世界地图");
-		City.RunUntil(() => GameObject.Find("/" + Map + "Tabs/Main/Mask") != null);
+		City.OpenWorldMap("Tabs/Main/Mask");
 		return city;
 	}
 
 	static void Tab(string tab, string item)
 	{
-		City.Click(Map + "Tabs/" + tab);
-		City.RunUntil(() => GameObject.Find("/" + Map + item) != null);
-		City.Click(Map + item);
+		City.Click(City.WorldMap + "Tabs/" + tab);
+		City.RunUntil(() => GameObject.Find("/" + City.WorldMap + item) != null);
+		City.Click(City.WorldMap + item);
 	}
 
 	static void Until(string path)
@@ -46,8 +43,8 @@ public class InstancesTests
 		Until(Rewards + "map");
 		Assert.Equal("text_2201", City.Text(Rewards + "map/Label"));
 		City.Click(Rewards + "confirm");
-		Until(Map + "MoorMap/Wild");
-		City.Click(Map + "MoorMap/Wild");
+		Until(City.WorldMap + "MoorMap/Wild");
+		City.Click(City.WorldMap + "MoorMap/Wild");
 		Until(Panel + "Options/Option(Clone)");
 	}
 
@@ -63,7 +60,7 @@ public class InstancesTests
 				Assert.Equal("[ffc75a]text_2204", City.Text(Panel + "Items/1/name"));
 				City.Click(Panel + "Options/Option(Clone)#1");
 				city.Received("CMD_FETCH_PET_DATA ([\"id\":5101,])");
-				Until(Full + "HeroRecruitUI");
+				Until(City.FullScreen + "HeroRecruitUI");
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -78,7 +75,7 @@ public class InstancesTests
 			{
 				city.Send("msg_object_updated", "([\"rid\":\"" + ME.GetRid() + "\",\"dbase\":([\"moor_bonus\":({\"vigor\",\"bind_gem\",}),\"container_size\":([1:0,]),]),])");
 				City.RunUntil(() => ME.user.Query("moor_bonus") != null);
-				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+				City.Click(City.MainMenuPanel + "WorldMap/世界地图");
 				Until(Rewards + "normal/0");
 				Assert.Equal("+5", City.Text(Rewards + "normal/0/数量"));
 				City.Click(Rewards + "confirm");
@@ -103,7 +100,7 @@ public class InstancesTests
 		{
 			using (City city = Enter())
 			{
-				City.Click(Map + "MainMap/StormPlain");
+				City.Click(City.WorldMap + "MainMap/StormPlain");
 				Until(Panel + "Treasure/bg");
 				City.Wait(0.5f);
 				City.Click(Panel + "Treasure/bg");
@@ -128,9 +125,9 @@ public class InstancesTests
 				city.Send("msg_task_log_update", "([\"task_full_name\":\"abyss_instance\",\"owner\":\"" + ME.GetRid() + "\",\"data\":([\"rid\":\"t1\",\"step\":2,\"cur_step\":1,]),])");
 				City.RunUntil(() => AbyssM.Enable);
 				Tab("Hell", "HellMap/Abyss");
-				Until(Full + "ui_AbyssAdventure(Clone)/Items/1/selected");
-				Assert.Equal("[ffc75a]text_2303", City.Text(Full + "ui_AbyssAdventure(Clone)/Items/0/name"));
-				City.Click(Full + "ui_AbyssAdventure(Clone)/InfoPanel(Clone)/Buttons/Button1");
+				Until(City.FullScreen + "ui_AbyssAdventure(Clone)/Items/1/selected");
+				Assert.Equal("[ffc75a]text_2303", City.Text(City.FullScreen + "ui_AbyssAdventure(Clone)/Items/0/name"));
+				City.Click(City.FullScreen + "ui_AbyssAdventure(Clone)/InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_ENTER_TASK_INSTANCE ([\"type\":\"abyss\",\"step\":2,])");
 				Assert.Empty(city.Errors);
 			}
@@ -144,7 +141,7 @@ public class InstancesTests
 		{
 			using (City city = Enter())
 			{
-				const string Demon = Full + "ui_DemonCity(Clone)/";
+				const string Demon = City.FullScreen + "ui_DemonCity(Clone)/";
 				city.Send("msg_task_log_update", "([\"task_full_name\":\"devil\",\"owner\":\"" + ME.GetRid() + "\",\"data\":([\"rid\":\"t2\",\"step\":2,]),])");
 				City.RunUntil(() => DemonCityM.MaxLayer == "text_2401");
 				Tab("Hell", "HellMap/DemonCity");
@@ -169,21 +166,20 @@ public class InstancesTests
 				city.Send("msg_notify_activity_time", "([\"task_name\":\"weekend\",\"start_time\":1700000000,\"end_time\":1900000000,\"extra_info\":([]),])");
 				city.Send("msg_notify_activity_time", "([\"task_name\":\"national_day@common_instance\",\"start_time\":1700000000,\"end_time\":1900000000,\"extra_info\":([]),])");
 				City.RunUntil(() => ActivitySceneM.weekendEnable && InstanceM.isFestivalActivity());
-				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
-				Until(Map + "Tabs/Activity");
+				City.OpenWorldMap("Tabs/Activity");
 				Tab("Activity", "ActivityMap/Weekend");
 				Until(Panel + "Weekend/3");
 				Assert.Equal("[ffc75a]text_2502", City.Text(Panel + "Items/1/name"));
 
 				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button0");
-				Until(Map + "ActivityMap/Festival");
-				City.Click(Map + "ActivityMap/Festival");
+				Until(City.WorldMap + "ActivityMap/Festival");
+				City.Click(City.WorldMap + "ActivityMap/Festival");
 				Until(Panel + "Festival/1");
 				Assert.Equal("[ffc75a]text_2504", City.Text(Panel + "Items/1/name"));
 
 				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button0");
-				Until(Map + "ActivityMap/Duel");
-				City.Click(Map + "ActivityMap/Duel");
+				Until(City.WorldMap + "ActivityMap/Duel");
+				City.Click(City.WorldMap + "ActivityMap/Duel");
 				city.Received("CMD_DUEL_QUERY_BONUS");
 				Assert.Empty(city.Errors);
 			}
@@ -197,7 +193,7 @@ public class InstancesTests
 		{
 			using (City city = Enter())
 			{
-				const string Jigsaw = Full + "ui_Jigsaw(Clone)/";
+				const string Jigsaw = City.FullScreen + "ui_Jigsaw(Clone)/";
 				city.Send("MSG_JIGSAW_CHIP_INFO", "([\"data\"::C00000:,])");
 				OpenSite(city);
 				City.Click(Panel + "Options/Option(Clone)#2");

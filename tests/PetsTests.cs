@@ -7,8 +7,7 @@ using Xunit;
 // skill book.
 public class PetsTests
 {
-	const string Full = "新界面/全屏界面挂载点/";
-	const string Store = Full + "ui_PetStore(Clone)/";
+	const string Store = City.FullScreen + "ui_PetStore(Clone)/";
 
 	static City Enter()
 	{
@@ -61,8 +60,8 @@ public class PetsTests
 		{
 			using (City city = Enter())
 			{
-				string tavern = Full + "ui_PetRecruitUI(Clone)/";
-				City.Click("新界面/主界面/Panel/grid/招募");
+				string tavern = City.FullScreen + "ui_PetRecruitUI(Clone)/";
+				City.Click(City.MainMenuPanel + "grid/招募");
 				City.RunUntilText(tavern + "Slots/1/price", "[d9d9d9]40");
 				Assert.Equal("[d9d9d9]text_2601", City.Text(tavern + "Slots/0/name"));
 				City.Click(tavern + "Slots/1");
@@ -73,7 +72,7 @@ public class PetsTests
 				City.RunUntil(() => GameObject.Find("ui_PetRecruitUI(Clone)") == null);
 
 				RecruitedHeroUI.Show(6103, true);
-				string hero = Full + "HeroRecruitUI/InfoPanel(Clone)/";
+				string hero = City.FullScreen + "HeroRecruitUI/InfoPanel(Clone)/";
 				City.RunUntilText(hero + "Text/Label", "text_2617");
 				City.Click(hero + "Buttons/Button1");
 				Yes();
@@ -99,11 +98,11 @@ public class PetsTests
 		{
 			using (City city = Enter())
 			{
-				City.Click("新界面/主界面/Panel/grid/聚魂");
+				City.Click(City.MainMenuPanel + "grid/聚魂");
 				City.RunUntil(() => GameObject.Find("ui_EvocationUI(Clone)/new/InfoPanel(Clone)") != null);
-				City.Click(Full + "ui_EvocationUI(Clone)/new/Grid/0");
-				City.Click(Full + "ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
-				City.RunUntilText(Full + "ui_PetSacrificeUI(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
+				City.Click(City.FullScreen + "ui_EvocationUI(Clone)/new/Grid/0");
+				City.Click(City.FullScreen + "ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
+				City.RunUntilText(City.FullScreen + "ui_PetSacrificeUI(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
 
 				city.Send("msg_task_log_update", "([ \"task_full_name\": \"devil\", \"owner\": \"" + ME.GetRid() + "\", \"data\": ([ \"rid\": \"devil\", \"step\": 2, ]), ])");
 				ResourceCtr.DownLoad("prefabs/PetStore/PetGrowth", prefab => GameObjectLoader.InstantiateLayer(prefab as GameObject, GameObject.Find("新界面").transform));
@@ -115,7 +114,7 @@ public class PetsTests
 				City.Click("新界面/ui_PetGrowth(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.RunUntil(() => GameObject.Find("ui_PetGrowth(Clone)") == null);
 
-				string eval = Full + "ui_PetEvaluation(Clone)/";
+				string eval = City.FullScreen + "ui_PetEvaluation(Clone)/";
 				PetSkillPanel.OpenPanel("prefabs/PetStore/PetEvaluation");
 				City.RunUntilText(eval + "Grid/0/name", "[d9d9d9]text_2601");
 				City.Click(eval + "Grid/0");
@@ -150,8 +149,8 @@ public class PetsTests
 		{
 			using (City city = Enter())
 			{
-				string evo = Full + "ui_EvocationUI(Clone)/new/";
-				City.Click("新界面/主界面/Panel/grid/聚魂");
+				string evo = City.FullScreen + "ui_EvocationUI(Clone)/new/";
+				City.Click(City.MainMenuPanel + "grid/聚魂");
 				city.Received("CMD_REQUEST_EVOCATION_INFO");
 				City.RunUntilText(evo + "gather/sp", "[d9d9d9]50");
 				City.Click(evo + "gather/white");

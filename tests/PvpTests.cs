@@ -7,7 +7,6 @@ using Xunit;
 // statuses load the Arena scene's screens (TournamentScene), and leaving takes the player back.
 public class PvpTests
 {
-	const string Map = "新界面/全屏界面挂载点/ui_WorldMapUI(Clone)/";
 	const string Times = "\"start_time\":1700000000,\"end_time\":2000000000,";
 
 	static City Enter()
@@ -18,9 +17,8 @@ public class PvpTests
 	// The world map from the city's door on the tab named (shown once its gate is passed).
 	static void OpenMap(string tab)
 	{
-		City.Click("新界面/主界面/Panel/WorldMap/世界地图");
-		City.RunUntil(() => GameObject.Find("/" + Map + "Tabs/" + tab) != null);
-		City.Click(Map + "Tabs/" + tab);
+		City.OpenWorldMap("Tabs/" + tab);
+		City.Click(City.WorldMap + "Tabs/" + tab);
 	}
 
 	[Fact]
@@ -31,7 +29,7 @@ public class PvpTests
 			using (City city = Enter())
 			{
 				const string Arena = "新界面/ui_ArenaUI(Clone)/";
-				City.Click("新界面/主界面/Panel/grid/竞技");
+				City.Click(City.MainMenuPanel + "grid/竞技");
 				city.Received("CMD_START_ARENA");
 				City.RunUntilText(Arena + "Ladder/2/name", "[b6ff83]Eve");
 				Assert.Equal("[ffc75a]Amy", City.Text(Arena + "Ladder/1/name"));
@@ -58,7 +56,7 @@ public class PvpTests
 				const string Fight = "新界面/ui_DuelFight(Clone)/Panel/";
 				city.Send("msg_notify_activity_time", "([\"task_name\":\"weekend\"," + Times + "\"extra_info\":([]),])");
 				OpenMap("Activity");
-				City.Click(Map + "ActivityMap/Duel");
+				City.Click(City.WorldMap + "ActivityMap/Duel");
 				city.Received("CMD_DUEL_QUERY_BONUS");
 				City.RunUntilText("新界面/ui_DuelTowerUI(Clone)/Panel/title1", "[ffc75a]DuelTower_7");
 				City.Click("新界面/ui_DuelTowerUI(Clone)/Panel/join");
@@ -83,7 +81,7 @@ public class PvpTests
 		{
 			using (City city = Enter())
 			{
-				const string Ui = "新界面/全屏界面挂载点/ui_TournamentUI(Clone)/Panel/";
+				const string Ui = City.FullScreen + "ui_TournamentUI(Clone)/Panel/";
 				const string Fight = "新界面/ui_TournamentFightUI(Clone)/Panel/";
 				city.Send("msg_notify_activity_time", "([\"task_name\":\"tournament\"," + Times + "\"extra_info\":([\"step\":0,\"apply\":0,\"pre_apply\":0,\"type\":0,\"fetch_version\":\"pre_apply\",\"fetched\":0,]),])");
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/暗黑武道会");
@@ -120,8 +118,8 @@ public class PvpTests
 				const string War = "新界面/ui_CrossWar(Clone)/";
 				city.Send("MSG_CROSS_STAGE_TYPE", "([\"stage\":\"group\",\"timeout\":({2000000000,1700000000,1700000000,}),])");
 				OpenMap("Planes");
-				City.RunUntilText(Map + "PlanesMap/ui_PlanesWar(Clone)/title", "PlanesWar_2");
-				City.Click(Map + "PlanesMap/ui_PlanesWar(Clone)/join");
+				City.RunUntilText(City.WorldMap + "PlanesMap/ui_PlanesWar(Clone)/title", "PlanesWar_2");
+				City.Click(City.WorldMap + "PlanesMap/ui_PlanesWar(Clone)/join");
 				city.Received("CMD_CROSS_OPEN_SCENE");
 				City.RunUntilText(War + "Team/1/Name", "[b6ff83]Bob");
 				UICamera.Drag(City.Find(War + "Team/0"), new Vector2(100, 0), City.Find(War + "Team/1"));

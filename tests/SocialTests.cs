@@ -9,9 +9,9 @@ using Xunit;
 public class SocialTests
 {
 	const string Char = "new_char_social.txt";
-	const string Chat = "新界面/全屏界面挂载点/FullChatUI(Clone)";
-	const string Friends = "新界面/全屏界面挂载点/FriendsUI(Clone)";
-	const string Guild = "新界面/全屏界面挂载点/Group(Clone)/Panel";
+	const string Chat = City.FullScreen + "FullChatUI(Clone)";
+	const string Friends = City.FullScreen + "FriendsUI(Clone)";
+	const string Guild = City.FullScreen + "Group(Clone)/Panel";
 
 	// Opens the guild screen from its city button and creates the guild text_9.
 	static void CreateGuild(City city)
@@ -64,7 +64,7 @@ public class SocialTests
 		{
 			using (City city = City.Enter("Amy", Char))
 			{
-				City.Click("新界面/主界面/Panel/UpButtons/好友");
+				City.Click(City.MainMenuPanel + "UpButtons/好友");
 				City.RunUntilText(Friends + "/Panel/friends/grid/1/name", "Cid");
 				Assert.Equal("Bob", City.Text(Friends + "/Panel/friends/grid/0/name"));
 				City.Click(Friends + "/Panel/friends/grid/0");

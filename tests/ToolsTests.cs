@@ -6,7 +6,7 @@ using Xunit;
 // scene (D2) and the [ExecuteInEditMode] components under the frame loop (D3).
 public class ToolsTests
 {
-	const string Sacrifice = "新界面/全屏界面挂载点/ui_PetSacrificeUI(Clone)/";
+	const string Sacrifice = City.FullScreen + "ui_PetSacrificeUI(Clone)/";
 
 	// Presses (or types into) what OnGUI drew at path, once it is drawn, as the start program's
 	// click and type do.
@@ -26,10 +26,10 @@ public class ToolsTests
 		{
 			using (City city = City.Enter("Petra", "new_char_pets.txt"))
 			{
-				City.Click("新界面/主界面/Panel/grid/聚魂");
+				City.Click(City.MainMenuPanel + "grid/聚魂");
 				City.RunUntil(() => GameObject.Find("ui_EvocationUI(Clone)/new/InfoPanel(Clone)") != null);
-				City.Click("新界面/全屏界面挂载点/ui_EvocationUI(Clone)/new/Grid/0");
-				City.Click("新界面/全屏界面挂载点/ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
+				City.Click(City.FullScreen + "ui_EvocationUI(Clone)/new/Grid/0");
+				City.Click(City.FullScreen + "ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
 				City.RunUntil(() => GameObject.Find("ui_PetSacrificeUI(Clone)/Grid/0(Clone)") != null);
 				City.Wait(0.5f);
 				UICamera.Drag(City.Find(Sacrifice + "Grid/0"), new Vector2(50, 0), City.Find(Sacrifice + "Fighter"));
@@ -101,11 +101,10 @@ public class ToolsTests
 		{
 			using (City city = City.Enter("Wanda", "new_char_worldmap.txt"))
 			{
-				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
-				City.RunUntil(() => GameObject.Find("ui_WorldMapUI(Clone)/MainMap/StormPlain") != null);
-				City.Click("新界面/全屏界面挂载点/ui_WorldMapUI(Clone)/MainMap/StormPlain");
+				City.OpenWorldMap("MainMap/StormPlain");
+				City.Click(City.WorldMap + "MainMap/StormPlain");
 				City.RunUntil(() => GameObject.Find("ui_InstancePanel2(Clone)/Items/6") != null);
-				City.Click("新界面/全屏界面挂载点/ui_InstancePanel2(Clone)/InfoPanel(Clone)/Buttons/Button1");
+				City.Click(City.FullScreen + "ui_InstancePanel2(Clone)/InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntil(() => InstanceUserMoveController.CheckMove(false));
 				City.Wait(1);
 				InstanceRoom room = City.Find("Map/格子/格子元素/101002").GetComponent<InstanceRoom>();

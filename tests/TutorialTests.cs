@@ -46,8 +46,8 @@ public class TutorialTests
 
 				city.Send("msg_task_log_update", NewbieState(1000));
 				city.Send("msg_enter_room", City980);
-				City.RunUntil(() => GameObject.Find("/新界面/主界面/Panel/WorldMap/世界地图/ui_Guide(Clone)") != null);
-				City.Click("新界面/主界面/Panel/WorldMap/世界地图");
+				City.RunUntil(() => GameObject.Find("/" + City.MainMenuPanel + "WorldMap/世界地图/ui_Guide(Clone)") != null);
+				City.Click(City.MainMenuPanel + "WorldMap/世界地图");
 				city.Received("CMD_RECORD_NEWBIE_OPER_STEP ([\"step\":\"1000\",\"op\":\"ClickBigWorldMap\"");
 				Assert.Empty(city.Errors);
 			}
@@ -65,7 +65,7 @@ public class TutorialTests
 		{
 			using (City city = City.Enter("Qin"))
 			{
-				const string Ui = "新界面/全屏界面挂载点/ui_QQVip(Clone)/";
+				const string Ui = City.FullScreen + "ui_QQVip(Clone)/";
 				QQVipUI.Show();
 				City.RunUntil(() => GameObject.Find("/" + Ui + "btn1") != null && City.Find(Ui + "btn1").GetComponent<UISprite>().spriteName == "open");
 				city.Send("msg_qq_vip_info", "([ \"is_yellow_vip\": 1, \"is_yellow_year_vip\": 0, \"yellow_vip_level\": 3, ])");

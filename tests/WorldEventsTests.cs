@@ -6,8 +6,6 @@ using Xunit;
 // (the NPC button 排行榜), with the world-events character (stubs/Server/new_char_worldevents.txt).
 public class WorldEventsTests
 {
-	const string Full = "新界面/全屏界面挂载点/";
-	const string Map = Full + "ui_WorldMapUI(Clone)/";
 	const string Char = "new_char_worldevents.txt";
 
 	// The activity tab shows while the weekend runs; the item (WorldBoss, WorldCup) of the running
@@ -17,11 +15,10 @@ public class WorldEventsTests
 		city.Send("msg_notify_activity_time", "([\"task_name\":\"weekend\",\"start_time\":1,\"end_time\":2000000000,])");
 		city.Send("msg_notify_activity_time", "([\"task_name\":\"" + task + "\",\"start_time\":1,\"end_time\":2000000000,])");
 		City.Wait(0.5f);
-		City.Click("新界面/主界面/Panel/WorldMap/世界地图");
-		City.RunUntil(() => GameObject.Find("/" + Map + "Tabs/Activity") != null);
-		City.Click(Map + "Tabs/Activity");
-		City.RunUntil(() => GameObject.Find("/" + Map + "ActivityMap/" + item) != null);
-		City.Click(Map + "ActivityMap/" + item);
+		City.OpenWorldMap("Tabs/Activity");
+		City.Click(City.WorldMap + "Tabs/Activity");
+		City.RunUntil(() => GameObject.Find("/" + City.WorldMap + "ActivityMap/" + item) != null);
+		City.Click(City.WorldMap + "ActivityMap/" + item);
 	}
 
 	// Clicks the button, confirms the dialog it opens and waits for the command.
@@ -39,7 +36,7 @@ public class WorldEventsTests
 		{
 			using (City city = City.Enter("Cuby", Char))
 			{
-				string ui = Full + "ui_WorldCupUI(Clone)/";
+				string ui = City.FullScreen + "ui_WorldCupUI(Clone)/";
 				city.Send("MSG_WORLD_CUP_BONUS_INFO", "([\"bonus_info\":([\"money\":5000,\"world_cup_chip\":3,]),])");
 				OpenActivity(city, "world_cup", "WorldCup");
 				City.RunUntilText(ui + "title2", "[df624d]WorldCup_5");
@@ -64,7 +61,7 @@ public class WorldEventsTests
 		{
 			using (City city = City.Enter("Bossy", Char))
 			{
-				string ui = Full + "ui_WorldBoss(Clone)/Panel/";
+				string ui = City.FullScreen + "ui_WorldBoss(Clone)/Panel/";
 				OpenActivity(city, "world_boss", "WorldBoss");
 				city.Received("CMD_GET_WORLD_BOSS_BONUS ([\"boss_id\":1,])");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Boss/name") != null && City.Text(ui + "Boss/name") != "");
@@ -85,7 +82,7 @@ public class WorldEventsTests
 		{
 			using (City city = City.Enter("Goda", Char))
 			{
-				string ui = Full + "ui_GodKingdomUI(Clone)/";
+				string ui = City.FullScreen + "ui_GodKingdomUI(Clone)/";
 				city.Send("MSG_NOTIFY_CAN_WORSHIP", "([\"can_worship\":1,])");
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/神国");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Kingdom/Items/0") != null);
@@ -120,11 +117,11 @@ public class WorldEventsTests
 		{
 			using (City city = City.Enter("Ranka", Char))
 			{
-				string ui = Full + "ui_Rank(Clone)/";
+				string ui = City.FullScreen + "ui_Rank(Clone)/";
 				city.Send("MSG_TOP_REFRESH", "([\"self_rank\":({15,20,}),\"top_count\":({2,2,2,}),])");
 				city.Send("msg_enter_room", "([\"pos\":\"0-0-0\",\"direction\":0,\"room\":([\"name\":\"worldmap\",\"rid\":\"room990\",\"rno\":990,\"objects\":({}),]),])");
-				City.RunUntil(() => GameObject.Find("/" + Map + "Return") != null);
-				City.Click(Map + "Return");
+				City.RunUntil(() => GameObject.Find("/" + City.WorldMap + "Return") != null);
+				City.Click(City.WorldMap + "Return");
 				City.RunUntil(() => GameObject.Find("/新界面/ui_PhoneNpcButton(Clone)/排行榜") != null);
 				City.Click("UIRoot/界面/RightMenu/attrib");
 				City.RunUntil(() => FunctionSelect.singleton != null);
@@ -132,7 +129,7 @@ public class WorldEventsTests
 				City.RunUntil(() => GameObject.Find("/" + ui + "Row1/Icon") != null && City.Text(ui + "Row1/Name") == "PropertyDescM_78 [ffc75a] text_3402");
 				City.Click(ui + "Row1");
 				city.Received("CMD_GET_TOP_TARGET_INFO ([\"rid\":\"u900002\",\"type\":\"ladder\",])");
-				City.RunUntil(() => GameObject.Find("/" + Full + "ui_RankAttribute(Clone)/level") != null);
+				City.RunUntil(() => GameObject.Find("/" + City.FullScreen + "ui_RankAttribute(Clone)/level") != null);
 				Assert.Empty(city.Errors);
 			}
 		});

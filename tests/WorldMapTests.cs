@@ -6,22 +6,19 @@ using Xunit;
 // report with its raffle, with a character past the main line's first chapter (new_char_worldmap.txt).
 public class WorldMapTests
 {
-	const string Full = "新界面/全屏界面挂载点/";
-	const string Map = Full + "ui_WorldMapUI(Clone)/";
-	const string Panel = Full + "ui_InstancePanel2(Clone)/";
-	const string Raffle = Full + "InstanceRaffle/InstanceRaffleUI/";
+	const string Panel = City.FullScreen + "ui_InstancePanel2(Clone)/";
+	const string Raffle = City.FullScreen + "InstanceRaffle/InstanceRaffleUI/";
 
 	static City Enter()
 	{
 		City city = City.Enter("Wanda", "new_char_worldmap.txt");
-		City.Click("新界面/主界面/Panel/WorldMap/世界地图");
-		City.RunUntil(() => GameObject.Find("/" + Map + "Tabs/Main/Mask") != null);
+		City.OpenWorldMap("Tabs/Main/Mask");
 		return city;
 	}
 
 	static void OpenChapter()
 	{
-		City.Click(Map + "MainMap/StormPlain");
+		City.Click(City.WorldMap + "MainMap/StormPlain");
 		City.RunUntil(() => GameObject.Find("/" + Panel + "Items/6") != null);
 	}
 
@@ -32,16 +29,16 @@ public class WorldMapTests
 		{
 			using (City city = Enter())
 			{
-				Assert.Equal("text_35", City.Text(Map + "MainMap/亚马逊峡谷/name"));
-				Assert.NotNull(City.Find(Map + "Tabs/Moor"));
-				Assert.Null(GameObject.Find("/" + Map + "Tabs/Planes"));
-				City.Click(Map + "Tabs/Elite");
-				City.RunUntil(() => GameObject.Find("/" + Map + "EliteMap/StormPlainElite") != null);
-				Assert.Null(GameObject.Find("/" + Map + "EliteMap/AmazonCanyonElite"));
+				Assert.Equal("text_35", City.Text(City.WorldMap + "MainMap/亚马逊峡谷/name"));
+				Assert.NotNull(City.Find(City.WorldMap + "Tabs/Moor"));
+				Assert.Null(GameObject.Find("/" + City.WorldMap + "Tabs/Planes"));
+				City.Click(City.WorldMap + "Tabs/Elite");
+				City.RunUntil(() => GameObject.Find("/" + City.WorldMap + "EliteMap/StormPlainElite") != null);
+				Assert.Null(GameObject.Find("/" + City.WorldMap + "EliteMap/AmazonCanyonElite"));
 
 				city.Send("msg_enter_room", "([\"pos\":\"0-0-0\",\"direction\":0,\"room\":([\"name\":\"worldmap\",\"rid\":\"room990\",\"rno\":990,\"objects\":({}),]),])");
-				City.RunUntil(() => Application.loadedLevelName == "WorldMap" && GameObject.Find("/" + Map + "Return") != null);
-				City.Click(Map + "Return");
+				City.RunUntil(() => Application.loadedLevelName == "WorldMap" && GameObject.Find("/" + City.WorldMap + "Return") != null);
+				City.Click(City.WorldMap + "Return");
 				city.Received("CMD_BACK_TOWN");
 				City.RunUntil(() => Application.loadedLevelName == "Pathing");
 				Assert.Empty(city.Errors);
@@ -115,10 +112,10 @@ public class WorldMapTests
 			{
 				city.Send("msg_instance_final_bonus_change", "([\"instance\":\"text_2\",\"old_value\":([\"InstanceReport_5\":0,\"InstanceReport_6\":0,\"InstanceReport_7\":0,]),\"new_value\":([\"InstanceReport_5\":1,\"InstanceReport_6\":0,\"InstanceReport_7\":0,]),])");
 				city.Send("msg_query_instance_score", "([\"score_table\":([\"attrib_bonus\":({([\"bonus_type\":\"money\",\"amount\":500,]),([\"bonus_type\":\"exp\",\"amount\":120,]),}),]),])");
-				City.RunUntil(() => GameObject.Find("/" + Full + "InstanceReport/stars/normal") != null && City.Find(Full + "InstanceReport/stars/normal").GetComponent<UISprite>().spriteName == "蓝");
-				Assert.Equal("[ffc75a]120", City.Text(Full + "InstanceReport/rewards/item(Clone)#2/label"));
+				City.RunUntil(() => GameObject.Find("/" + City.FullScreen + "InstanceReport/stars/normal") != null && City.Find(City.FullScreen + "InstanceReport/stars/normal").GetComponent<UISprite>().spriteName == "蓝");
+				Assert.Equal("[ffc75a]120", City.Text(City.FullScreen + "InstanceReport/rewards/item(Clone)#2/label"));
 
-				City.Click(Full + "InstanceReport/confirm");
+				City.Click(City.FullScreen + "InstanceReport/confirm");
 				City.RunUntilText(Raffle + "Wheel/9/count", "450");
 				City.Click(Raffle + "raffleBtn");
 				city.Received("CMD_GAMBLE_CHOOSE");
