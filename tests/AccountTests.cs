@@ -10,13 +10,6 @@ using Xunit;
 // login, reconnecting, the channel sign-ins, character creation and the system menu.
 public class AccountTests
 {
-	static void Login(string account)
-	{
-		UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), account);
-		UICamera.Type(City.Find("UIRoot/LoginUI/login/password"), "secret");
-		City.Click("UIRoot/LoginUI/login/start/button");
-	}
-
 	static void SystemMenu(string button)
 	{
 		City.Wait(0.6f);
@@ -31,7 +24,7 @@ public class AccountTests
 		File.AppendAllText(Path.Combine(Application.streamingAssetsPath, "config.txt"), "bundle=http://127.0.0.1:" + city.Server.HttpPort + "/bundle/\n");
 		city.Settings.Packs = pack;
 		city.ToLogin();
-		Login("lena");
+		City.LogIn("lena");
 		City.RunUntil(() => Application.loadedLevelName == "CharCreate");
 		City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
 	}

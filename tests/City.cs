@@ -120,15 +120,21 @@ internal sealed class City : IDisposable
 		if (assets != null)
 			assets(Application.streamingAssetsPath);
 		city.ToLogin();
-		UICamera.Type(Find("UIRoot/LoginUI/login/account"), name.ToLower());
-		UICamera.Type(Find("UIRoot/LoginUI/login/password"), "secret");
-		Click("UIRoot/LoginUI/login/start/button");
+		LogIn(name.ToLower());
 		RunUntil(() => Application.loadedLevelName == "CharCreate");
 		UICamera.Type(Find("UIRoot/CharCreate/name"), name);
 		Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
 		RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null && ME.isInGame);
 		Wait(1);
 		return city;
+	}
+
+	// The login screen's account and password ("secret") typed and its start button pressed.
+	public static void LogIn(string account)
+	{
+		UICamera.Type(Find("UIRoot/LoginUI/login/account"), account);
+		UICamera.Type(Find("UIRoot/LoginUI/login/password"), "secret");
+		Click("UIRoot/LoginUI/login/start/button");
 	}
 
 	// What the server logged so far (every command received and message sent).

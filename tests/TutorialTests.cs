@@ -26,9 +26,7 @@ public class TutorialTests
 			using (City city = new City("new_char_newbie.txt"))
 			{
 				city.ToLogin();
-				UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), "nia");
-				UICamera.Type(City.Find("UIRoot/LoginUI/login/password"), "secret");
-				City.Click("UIRoot/LoginUI/login/start/button");
+				City.LogIn("nia");
 				City.RunUntil(() => Application.loadedLevelName == "CharCreate");
 				UICamera.Type(City.Find("UIRoot/CharCreate/name"), "Nia");
 				City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
