@@ -6,9 +6,8 @@ using Xunit;
 // stubs/Server/new_char_character.txt (items, totems, materials, skills).
 public class CharacterTests
 {
-	const string Bag = "新界面/全屏界面挂载点/ui_Baggage(Clone)";
+	const string Bag = City.FullScreen + "ui_Baggage(Clone)";
 	const string Smith = "新界面/ui_BlackSmith(Clone)";
-	const string Message = "Model/msgDialog(Clone)/content";
 
 	static City Open(string button, string screen)
 	{
@@ -48,7 +47,7 @@ public class CharacterTests
 				Assert.Equal("*4", City.Text(Bag + "/Bag/Grid/item(Clone)#1/amount"));
 				Tap(Bag + "/Bag/Grid/item");
 				Button(Bag, 1);
-				Assert.Equal("BaggageContainerUI_20", City.Text(Message));
+				Assert.Equal("BaggageContainerUI_20", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -70,7 +69,7 @@ public class CharacterTests
 				city.Received("CMD_GET_TOTEM_BONUS ([\"target_rid\":\"u100001\",\"pos\":\"0-0-0\",])");
 				Tap(Bag + "/Equip/Totem/head");
 				Button(Bag, 1);
-				Assert.Equal("BaggageTotemContainer_6 head", City.Text(Message));
+				Assert.Equal("BaggageTotemContainer_6 head", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -103,7 +102,7 @@ public class CharacterTests
 				City.RunUntil(() => GameObject.Find("/" + Smith + "/Panel/Enchase_ixrinia/Gem/Color") != null);
 				Tap(Smith + "/Panel/Enchase_ixrinia/Mats/Grid/Row(Clone)/Item0");
 				Button(Smith + "/Panel", 1);
-				Assert.Equal("BlackSmith_12", City.Text(Message));
+				Assert.Equal("BlackSmith_12", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -116,18 +115,17 @@ public class CharacterTests
 	{
 		City.Isolated(() =>
 		{
-			const string Mat = "新界面/全屏界面挂载点/ui_EnchantMat(Clone)/Panel";
+			const string Mat = City.FullScreen + "ui_EnchantMat(Clone)/Panel";
 			using (City city = Open("新界面/ui_PhoneNpcButton(Clone)/炼金坊", Mat))
 			{
 				Assert.Equal("12", City.Text(Mat + "/Mats/Grid/Row(Clone)/Item0/Amount"));
 				Assert.Equal("3", City.Text(Mat + "/Mats/Grid/Row(Clone)/Item1/Amount"));
 				Tap(Mat + "/Mats/Grid/Row(Clone)/Item1");
 				Button(Mat, 1);
-				Assert.Equal("BlackSmith_9 10", City.Text(Message));
+				Assert.Equal("BlackSmith_9 10", City.Text(City.Message));
 				Tap(Mat + "/Money");
 				Tap("Model/ui_OptionDialog(Clone)/btn1");
-				City.RunUntil(() => GameObject.Find("AnimationRewardDialog(Clone)/grid/item(Clone)/Label") != null
-					&& City.Text("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label") == "[46bfb8]text_2421");
+				City.RunUntilText("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label", "[46bfb8]text_2421");
 				Tap("Model/AnimationRewardDialog(Clone)/close");
 				Tap(Mat + "/Vip");
 				Tap("Model/ui_OptionDialog(Clone)/btn1");
@@ -144,8 +142,8 @@ public class CharacterTests
 	{
 		City.Isolated(() =>
 		{
-			const string Attr = "新界面/全屏界面挂载点/ui_Attribute(Clone)";
-			const string Shop = "新界面/全屏界面挂载点/ui_PortraitShop(Clone)";
+			const string Attr = City.FullScreen + "ui_Attribute(Clone)";
+			const string Shop = City.FullScreen + "ui_PortraitShop(Clone)";
 			using (City city = Open("UIRoot/界面/RightMenu/attrib", Attr))
 			{
 				City.RunUntil(() => City.Text(Attr + "/str/value") == "25");
@@ -154,7 +152,7 @@ public class CharacterTests
 				Tap(Shop + "/Grid/Item(Clone)#2/Ob/Buy");
 				Assert.Equal("MenuFactory_1", City.Text("Model/boolDialog(Clone)/tip"));
 				Tap(Shop + "/Grid/Item(Clone)/Ob/Buy");
-				Tap("Model/boolDialog(Clone)/confirmButton");
+				City.Confirm();
 				City.RunUntil(() => PortraitM.GetMyId() == 30001);
 				Assert.Empty(city.Errors);
 			}
@@ -167,7 +165,7 @@ public class CharacterTests
 	{
 		City.Isolated(() =>
 		{
-			const string Skill = "新界面/全屏界面挂载点/ui_SkillPanel(Clone)";
+			const string Skill = City.FullScreen + "ui_SkillPanel(Clone)";
 			using (City city = Open("UIRoot/界面/RightMenu/skill", Skill))
 			{
 				Button(Skill + "/Panel", 1);
@@ -178,7 +176,7 @@ public class CharacterTests
 				Button(Skill + "/Panel", 1);
 				City.RunUntil(() => ME.user.GetSkill(20102) == 2);
 				Button(Skill + "/Panel", 1);
-				Assert.Equal("SkillPanelController_1", City.Text(Message));
+				Assert.Equal("SkillPanelController_1", City.Text(City.Message));
 				Assert.Empty(city.Errors);
 			}
 		});

@@ -120,15 +120,21 @@ internal sealed class City : IDisposable
 		if (assets != null)
 			assets(Application.streamingAssetsPath);
 		city.ToLogin();
-		UICamera.Type(Find("UIRoot/LoginUI/login/account"), name.ToLower());
-		UICamera.Type(Find("UIRoot/LoginUI/login/password"), "secret");
-		Click("UIRoot/LoginUI/login/start/button");
+		LogIn(name.ToLower());
 		RunUntil(() => Application.loadedLevelName == "CharCreate");
 		UICamera.Type(Find("UIRoot/CharCreate/name"), name);
 		Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
 		RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null && ME.isInGame);
 		Wait(1);
 		return city;
+	}
+
+	// The login screen's account and password ("secret") typed and its start button pressed.
+	public static void LogIn(string account)
+	{
+		UICamera.Type(Find("UIRoot/LoginUI/login/account"), account);
+		UICamera.Type(Find("UIRoot/LoginUI/login/password"), "secret");
+		Click("UIRoot/LoginUI/login/start/button");
 	}
 
 	// What the server logged so far (every command received and message sent).
@@ -146,6 +152,14 @@ internal sealed class City : IDisposable
 		RunUntil(() => ServerLog.Contains("gs <- " + cmd));
 	}
 
+	// The hard point of the full-screen screens (MainMenu's layer newUI), the world map's screen
+	// there, the MainMenu's panel (its items and the world-map door) and the text of MessageM's
+	// dialog (the code's messages), as start-program paths.
+	public const string FullScreen = "新界面/全屏界面挂载点/";
+	public const string WorldMap = FullScreen + "ui_WorldMapUI(Clone)/";
+	public const string MainMenuPanel = "新界面/主界面/Panel/";
+	public const string Message = "Model/msgDialog(Clone)/content";
+
 	public static GameObject Find(string path)
 	{
 		return Start.Commands.Find(path);
@@ -159,6 +173,42 @@ internal sealed class City : IDisposable
 	public static string Text(string path)
 	{
 		return Find(path).GetComponent<UILabel>().text;
+	}
+
+	// The world map from the city's door (DoorMenu), once it shows part (a path under it).
+	public static void OpenWorldMap(string part)
+	{
+		Click(MainMenuPanel + "WorldMap/世界地图");
+		RunUntil(() => GameObject.Find("/" + WorldMap + part) != null);
+	}
+
+	// Whether an active object is at path (the start program's form).
+	public static bool Shows(string path)
+	{
+		try
+		{
+			Find(path);
+			return true;
+		}
+		catch (ArgumentException)
+		{
+			return false;
+		}
+	}
+
+	// Frames until the label at path is there and shows text.
+	public static void RunUntilText(string path, string text)
+	{
+		RunUntil(() => Shows(path) && Text(path) == text);
+	}
+
+	// Yes on the yes/no dialog (BoolDialog), once its Start has bound the buttons: it gives them
+	// their click effect as it binds them.
+	public static void Confirm()
+	{
+		const string button = "/Model/boolDialog(Clone)/confirmButton";
+		RunUntil(() => GameObject.Find(button) != null && GameObject.Find(button).GetComponent<ButtonClickEffect>() != null);
+		Click(button);
 	}
 
 	// Frames of the start program's rate until cond holds (at most 20 s).

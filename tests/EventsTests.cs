@@ -8,33 +8,12 @@ using Xunit;
 // each from its MainMenu button, with the character of new_char_events.txt.
 public class EventsTests
 {
-	const string Menu = "新界面/主界面/Panel/";
-	const string Screens = "新界面/全屏界面挂载点/";
-	const string Hub = Screens + "ui_ActivityUI(Clone)/Panel/";
+	const string Hub = City.FullScreen + "ui_ActivityUI(Clone)/Panel/";
 	const string Far = "1900000000";
 
 	static City Enter()
 	{
 		return City.Enter("Eve", "new_char_events.txt");
-	}
-
-	static bool Shows(string path)
-	{
-		try
-		{
-			return City.Find(path) != null;
-		}
-		catch (System.ArgumentException)
-		{
-			return false;
-		}
-	}
-
-	// The text of the message MessageM shows (App.alart, MessageM.ShowMessage).
-	static string Message()
-	{
-		GameObject m = GameObject.Find("/Model/msgDialog(Clone)/content");
-		return m == null ? null : m.GetComponent<UILabel>().text;
 	}
 
 	static void Update(City city, string dbase)
@@ -44,8 +23,8 @@ public class EventsTests
 
 	static void OpenHub()
 	{
-		City.Click(Menu + "UpButtons/活动");
-		City.RunUntil(() => Shows(Hub + "Menu"));
+		City.Click(City.MainMenuPanel + "UpButtons/活动");
+		City.RunUntil(() => City.Shows(Hub + "Menu"));
 		City.Wait(1);
 	}
 
@@ -71,21 +50,21 @@ public class EventsTests
 				city.Send("msg_notify_activity_status", "([ \"task_name\": \"midautumn\", \"end_time\": " + Far + ", \"status\": ([ \"status\": 0, ]), ])");
 				City.RunUntil(() => ActivityM.GetMidAutumnStatus() == 0 && ActivityM.CrystalGiftFinishTime > 0);
 				OpenHub();
-				Assert.True(Shows(Hub + "Menu/CrystalGift") && Shows(Hub + "Menu/MidAutumnActivity"));
-				Assert.False(Shows(Hub + "Menu/WantedReward"));
+				Assert.True(City.Shows(Hub + "Menu/CrystalGift") && City.Shows(Hub + "Menu/MidAutumnActivity"));
+				Assert.False(City.Shows(Hub + "Menu/WantedReward"));
 				City.Click(Hub + "Menu/MidAutumnActivity");
-				City.RunUntil(() => Shows(Hub + "MidAutumnActivity/Grid/Item(Clone)") && !Shows(Hub + "ChargeReward"));
+				City.RunUntil(() => City.Shows(Hub + "MidAutumnActivity/Grid/Item(Clone)") && !City.Shows(Hub + "ChargeReward"));
 
 				// the first-charge gift taken: ChargeReward goes, InvestGem comes and opens on its tab
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
 				Update(city, "\"charge_vip\": ([ \"fc_bonus\": 1, ])");
-				City.RunUntil(() => Shows(Menu + "grid/InvestGem") && !Shows(Menu + "grid/ChargeReward"));
+				City.RunUntil(() => City.Shows(City.MainMenuPanel + "grid/InvestGem") && !City.Shows(City.MainMenuPanel + "grid/ChargeReward"));
 				City.Click("UIRoot/界面/Player/ani/right/narrow");
 				City.Click("UIRoot/界面/Player/ani/expand");
 				City.Wait(1);
-				City.Click(Menu + "grid/InvestGem");
-				City.RunUntil(() => Shows(Hub + "InvestGem/L1"));
-				Assert.False(Shows(Hub + "Menu/ChargeReward"));
+				City.Click(City.MainMenuPanel + "grid/InvestGem");
+				City.RunUntil(() => City.Shows(Hub + "InvestGem/L1"));
+				Assert.False(City.Shows(Hub + "Menu/ChargeReward"));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -98,29 +77,29 @@ public class EventsTests
 		{
 			using (City city = Enter())
 			{
-				string register = Screens + "ui_Register(Clone)/Panel/";
-				City.Click(Menu + "grid/Register");
-				City.RunUntil(() => Shows(register + "Days/Day3/Check"));
-				Assert.False(Shows(register + "Days/Day4/Check"));
+				string register = City.FullScreen + "ui_Register(Clone)/Panel/";
+				City.Click(City.MainMenuPanel + "grid/Register");
+				City.RunUntil(() => City.Shows(register + "Days/Day3/Check"));
+				Assert.False(City.Shows(register + "Days/Day4/Check"));
 				City.Click(register + "Days/Day4");
 				city.Received("CMD_DO_SIGN_IN_BONUS ([\"type\":\"newbie\",])");
 				City.RunUntil(() => ME.user.QueryAttrib("sign_in") == 4);
-				Assert.True(Shows(register + "Days/Day4/Check"));
+				Assert.True(City.Shows(register + "Days/Day4/Check"));
 
 				// the first stage is due: claimed at once; the next one counts down on the menu item
 				City.Click(register + "Online");
 				city.Received("CMD_GET_ONLINE_BONUS");
-				City.RunUntil(() => City.Text(Menu + "grid/Register/Label").Contains("："));
+				City.RunUntil(() => City.Text(City.MainMenuPanel + "grid/Register/Label").Contains("："));
 				City.Click(register + "Online");
-				City.RunUntil(() => Shows("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
+				City.RunUntil(() => City.Shows("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)"));
 				Assert.Equal("[ffc75a]text_32 +800", City.Text("Model/OnlineRewardDialog(Clone)/Content/Item(Clone)/Info"));
 
 				City.Wait(1);
-				City.Click(Menu + "grid/领奖");
+				City.Click(City.MainMenuPanel + "grid/领奖");
 				city.Received("CMD_FETCH_DAILY_ONEKEY_BONUS");
 				City.Wait(1);
-				City.Click(Menu + "grid/领奖");
-				City.RunUntil(() => Message() == L.MainMenu_2);
+				City.Click(City.MainMenuPanel + "grid/领奖");
+				City.RunUntilText(City.Message, L.MainMenu_2);
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -137,15 +116,15 @@ public class EventsTests
 				City.RunUntil(() => ActivityM.CrystalGiftFinishTime > 0);
 				OpenHub();
 				City.Click(Hub + "Menu/CrystalGift");
-				City.RunUntil(() => Shows(Hub + "CrystalGift/Grid/Item(Clone)"));
+				City.RunUntil(() => City.Shows(Hub + "CrystalGift/Grid/Item(Clone)"));
 				Assert.Equal("50", City.Text(Hub + "CrystalGift/Grid/Item(Clone)/Num"));
 				Claim(Hub);
 				city.Received("CMD_FETCH_CRYSTAL_GIFT ([\"id\":1,])");
-				City.RunUntil(() => Shows(Hub + "CrystalGift/Grid/Item(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(Hub + "CrystalGift/Grid/Item(Clone)/Completed"));
 
 				City.Click(Hub + "Menu/InvestGem");
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button2");
-				City.RunUntil(() => Message() == L.InvestGem_16);
+				City.RunUntilText(City.Message, L.InvestGem_16);
 				Assert.DoesNotContain("CMD_INVEST_GEM", city.ServerLog);
 				Assert.Empty(city.Errors);
 			}
@@ -166,15 +145,15 @@ public class EventsTests
 				OpenHub();
 				Assert.Equal("text_1", City.Text(Hub + "Menu/OpActivity(Clone)/Label"));
 				City.Click(Hub + "Menu/OpActivity(Clone)");
-				City.RunUntil(() => Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)"));
+				City.RunUntil(() => City.Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)"));
 				Claim(Hub);
 				city.Received("CMD_OP_ACTIVITY_FETCH_BONUS ([\"event_id\":1,\"detail_id\":0,])");
-				City.RunUntil(() => Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
 
 				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": 1700000001, ])");
 				City.RunUntil(() => City.Text(Hub + "OpActivity(Clone)/L3") == L.OpActivityPanel_92);
 				Claim(Hub);
-				City.RunUntil(() => Message() == L.OpActivityPanel_94);
+				City.RunUntilText(City.Message, L.OpActivityPanel_94);
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -193,7 +172,7 @@ public class EventsTests
 				City.RunUntil(() => city.ServerLog.Split("\"mobile_auth\":0").Length == 3);
 				City.Wait(1);
 				Update(city, "\"mobile_auth\": 1,");
-				City.RunUntil(() => Shows(Hub + "Menu/BindingPhone/Hint"));
+				City.RunUntil(() => City.Shows(Hub + "Menu/BindingPhone/Hint"));
 				Claim(Hub);
 				city.Received("CMD_DO_MOBILE_AUTH_BONUS");
 
@@ -205,7 +184,7 @@ public class EventsTests
 				City.Click(Hub + "InfoPanel(Clone)/Buttons/Button0");
 				City.Wait(1);
 				OpenHub();
-				Assert.False(Shows(Hub + "Menu/IOSComment") || Shows(Hub + "Menu/BindingPhone"));
+				Assert.False(City.Shows(Hub + "Menu/IOSComment") || City.Shows(Hub + "Menu/BindingPhone"));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -218,23 +197,23 @@ public class EventsTests
 		{
 			using (City city = Enter())
 			{
-				string days = Screens + "ui_SevenDaysTask(Clone)/Panel/";
+				string days = City.FullScreen + "ui_SevenDaysTask(Clone)/Panel/";
 				Stub("ui_Baggage");
-				City.Click(Menu + "grid/SevenDaysTask");
-				City.RunUntil(() => Shows(days + "Groups/Group(Clone)#2/Go"));
+				City.Click(City.MainMenuPanel + "grid/SevenDaysTask");
+				City.RunUntil(() => City.Shows(days + "Groups/Group(Clone)#2/Go"));
 				// the jump loads the baggage screen, which takes the seven-day screen's place
 				City.Click(days + "Groups/Group(Clone)#2/Go");
-				City.RunUntil(() => !Shows(Screens + "ui_SevenDaysTask(Clone)"));
+				City.RunUntil(() => !City.Shows(City.FullScreen + "ui_SevenDaysTask(Clone)"));
 
 				Update(city, "\"seven_days_task_data\": 9,");
 				City.RunUntil(() => ActivityM.IsTheTaskFinish(4));
 				City.Wait(1);
-				City.Click(Menu + "grid/SevenDaysTask");
-				City.RunUntil(() => Shows(days + "Rewards/Item(Clone)"));
-				Assert.False(Shows(days + "Groups/Group(Clone)#2/Go"));
+				City.Click(City.MainMenuPanel + "grid/SevenDaysTask");
+				City.RunUntil(() => City.Shows(days + "Rewards/Item(Clone)"));
+				Assert.False(City.Shows(days + "Groups/Group(Clone)#2/Go"));
 				Claim(days);
 				city.Received("CMD_GET_SEVEN_DAYS_TASK_BONUS");
-				City.RunUntil(() => Shows(days + "Rewards/Item(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(days + "Rewards/Item(Clone)/Completed"));
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -247,23 +226,23 @@ public class EventsTests
 		{
 			using (City city = Enter())
 			{
-				string daily = Screens + "ui_DailyTask(Clone)/Panel/";
+				string daily = City.FullScreen + "ui_DailyTask(Clone)/Panel/";
 				Stub("ui_EvocationUI");
-				City.RunUntil(() => Shows(Menu + "UpButtons/日常/Hint"));
-				City.Click(Menu + "UpButtons/日常");
-				City.RunUntil(() => Shows(daily + "Tasks/Task(Clone)/Completed"));
+				City.RunUntil(() => City.Shows(City.MainMenuPanel + "UpButtons/日常/Hint"));
+				City.Click(City.MainMenuPanel + "UpButtons/日常");
+				City.RunUntil(() => City.Shows(daily + "Tasks/Task(Clone)/Completed"));
 				Assert.Equal("30", City.Text(daily + "Tier1/Points"));
 				Claim(daily);
 				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"task\",\"id\":1,])");
 				City.Click(daily + "Tier1");
 				Claim(daily);
 				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"activity\",\"id\":1,])");
-				City.RunUntil(() => !Shows(Menu + "UpButtons/日常/Hint") && Shows(daily + "Tier1/Completed"));
+				City.RunUntil(() => !City.Shows(City.MainMenuPanel + "UpButtons/日常/Hint") && City.Shows(daily + "Tier1/Completed"));
 
 				Assert.Equal("text_3", City.Text(daily + "Tasks/Task(Clone)/Desc"));
 				City.Click(daily + "Tasks/Task(Clone)");
 				City.Click(daily + "InfoPanel(Clone)/Buttons/Button2");
-				City.RunUntil(() => Shows(Screens + "ui_EvocationUI(Clone)"));
+				City.RunUntil(() => City.Shows(City.FullScreen + "ui_EvocationUI(Clone)"));
 				Assert.Empty(city.Errors);
 			}
 		});
