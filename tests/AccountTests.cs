@@ -10,35 +10,10 @@ using Xunit;
 // login, reconnecting, the channel sign-ins, character creation and the system menu.
 public class AccountTests
 {
-	// The message shown (MessageM's dialog), once the one it replaced has gone.
-	static void Shows(string text)
-	{
-		City.RunUntil(() =>
-		{
-			GameObject d = GameObject.Find("msgDialog(Clone)");
-			return d != null && d.transform.Find("content").GetComponent<UILabel>().text == text;
-		});
-	}
-
-	static void Login(string account)
-	{
-		UICamera.Type(City.Find("UIRoot/LoginUI/login/account"), account);
-		UICamera.Type(City.Find("UIRoot/LoginUI/login/password"), "secret");
-		City.Click("UIRoot/LoginUI/login/start/button");
-	}
-
-	// Yes on the yes/no dialog, once it has started (bound its buttons).
-	static void Confirm()
-	{
-		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") != null);
-		City.Wait(0.1f);
-		City.Click("Model/boolDialog(Clone)/confirmButton");
-	}
-
 	static void SystemMenu(string button)
 	{
 		City.Wait(0.6f);
-		City.Click("新界面/主界面/Panel/UpButtons/系统");
+		City.Click(City.MainMenuPanel + "UpButtons/系统");
 		City.RunUntil(() => GameObject.Find("SystemMenu(Clone)") != null);
 		City.Wait(0.1f);
 		City.Click("UIRoot/界面/SystemMenu(Clone)/panel/" + button);
@@ -49,7 +24,7 @@ public class AccountTests
 		File.AppendAllText(Path.Combine(Application.streamingAssetsPath, "config.txt"), "bundle=http://127.0.0.1:" + city.Server.HttpPort + "/bundle/\n");
 		city.Settings.Packs = pack;
 		city.ToLogin();
-		Login("lena");
+		City.LogIn("lena");
 		City.RunUntil(() => Application.loadedLevelName == "CharCreate");
 		City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
 	}
@@ -86,7 +61,7 @@ public class AccountTests
 			using (City city = new City())
 			{
 				CreateAt(city, null);
-				Shows("404 Not Found");
+				City.RunUntilText(City.Message, "404 Not Found");
 				City.RunUntil(() => Host.QuitRequested);
 			}
 		});
@@ -125,7 +100,7 @@ public class AccountTests
 				UICamera.Type(City.Find("UIRoot/LoginUI/register/password"), "secret");
 				UICamera.Type(City.Find("UIRoot/LoginUI/register/password2"), "secret");
 				City.Click("UIRoot/LoginUI/register/register/button");
-				Shows("the account name is taken");
+				City.RunUntilText(City.Message, "the account name is taken");
 				UICamera.Type(City.Find("UIRoot/LoginUI/register/account"), "bob@mail.example");
 				City.Click("UIRoot/LoginUI/register/register/button");
 				City.RunUntil(() => Application.loadedLevelName == "CharCreate");
@@ -154,17 +129,17 @@ public class AccountTests
 				city.Send("msg_disconnect", "([])");
 				City.RunUntil(() => Application.loadedLevelName == "Login" && GameObject.Find("boolDialog(Clone)") != null
 					&& City.Text("Model/boolDialog(Clone)/content") == "ReconnectCtr_1");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("Player") != null && ME.isInGame);
 				Assert.Equal(2, Regex.Matches(city.ServerLog, "CMD_AUTH_ACCOUNT").Count);
 
 				SystemMenu("relogin");
-				Confirm();
+				City.Confirm();
 				city.Received("CMD_RELOGIN");
 				City.RunUntil(() => Regex.Matches(city.ServerLog, "gs <- CMD_LOAD_EXISTED_CHAR").Count == 3 && ME.isInGame);
 
 				SystemMenu("logout");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => Application.loadedLevelName == "Login" && !SceneM.IsLoading);
 				Assert.Contains("gs -> msg_quiting", city.ServerLog);
 				Assert.Empty(city.Errors);
@@ -184,7 +159,7 @@ public class AccountTests
 			{
 				city.ToLogin();
 				City.Click("UIRoot/LoginUI/login/facebook/button");
-				Shows("CmdLoginAAA_1");
+				City.RunUntilText(City.Message, "CmdLoginAAA_1");
 
 				string ini = Path.Combine(Application.streamingAssetsPath, "config3rd.ini");
 				string text = File.ReadAllText(ini);
@@ -228,14 +203,14 @@ public class AccountTests
 				Assert.StartsWith("[d9d9d9]text_4", City.Text("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Text/Label"));
 				Assert.Matches("^text_[ik]text_[jl]$", name.text);
 				City.Click("UIRoot/CharCreate/prof4/half");
-				Shows("CharCreate_4");
+				City.RunUntilText(City.Message, "CharCreate_4");
 
 				UICamera.Type(name.gameObject, "");
 				City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
-				Shows("CharCreate_2");
+				City.RunUntilText(City.Message, "CharCreate_2");
 				UICamera.Type(name.gameObject, "Dana");
 				City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
-				Shows("CharCreate_3");
+				City.RunUntilText(City.Message, "CharCreate_3");
 				Assert.Contains("gs -> msg_create_new_char_failure", city.ServerLog);
 				Assert.Empty(city.Errors);
 			}

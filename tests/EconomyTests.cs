@@ -7,18 +7,9 @@ using Xunit;
 // answers, the VIP gift is claimed once, a top-up from its screen ends unpaid.
 public class EconomyTests
 {
-	const string Screens = "新界面/全屏界面挂载点/";
-	const string Shop = Screens + "ui_MysticalShop(Clone)/";
+	const string Shop = City.FullScreen + "ui_MysticalShop(Clone)/";
 	const string Money = "UIRoot/界面/Player/ani/money";
 	const string Dialog = "Model/boolDialog(Clone)/";
-
-	// Confirms the yes/no dialog once it shows (it binds its buttons on Start).
-	static void Confirm()
-	{
-		City.RunUntil(() => GameObject.Find("/" + Dialog + "confirmButton") != null);
-		City.Wait(0.1f);
-		City.Click(Dialog + "confirmButton");
-	}
 
 	[Fact]
 	public void ShopSellsForTheServersMoneyAndSendsTooLittleGemToTopUp()
@@ -27,19 +18,19 @@ public class EconomyTests
 		{
 			using (City city = City.Enter("Amy", "new_char_veteran.txt"))
 			{
-				City.Click("新界面/主界面/Panel/grid/商城");
+				City.Click(City.MainMenuPanel + "grid/商城");
 				City.RunUntil(() => GameObject.Find("/" + Shop + "grid/item(Clone)/goods") != null);
 				Assert.Equal("[d9d9d9]5000", City.Text(Shop + "grid/item(Clone)#1/goods/price2/money"));
 				City.Click(Shop + "grid/item(Clone)#1/buy");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => City.Text(Money) == "[b6ff83]7000[-]" && GameObject.Find("boolDialog(Clone)") == null);
 				Assert.Contains("CMD_BUY_ITEM ([\"cookie\":1,\"type\":\"attrib\",\"index\":0,])", city.ServerLog);
 
 				// 500 gems: the code's top-up prompt, whose confirm opens the top-up screen
 				City.Click(Shop + "grid/item(Clone)#2/buy");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => GameObject.Find("/" + Dialog + "tip") != null && City.Text(Dialog + "tip") == "MenuFactory_1");
-				Confirm();
+				City.Confirm();
 				City.RunUntil(() => GameObject.Find("/Model/ui_appstore(Clone)") != null);
 				Assert.Equal(1, city.ServerLog.Split("CMD_BUY_ITEM").Length - 1);
 				Assert.Empty(city.Errors);
@@ -55,13 +46,13 @@ public class EconomyTests
 			using (City city = City.Enter("Amy", "new_char_veteran.txt"))
 			{
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/银行");
-				City.RunUntil(() => GameObject.Find("/" + Screens + "ui_BankUI(Clone)") != null);
-				Assert.Equal("42900", City.Text(Screens + "ui_BankUI(Clone)/get"));
-				Assert.Equal("1", City.Text(Screens + "ui_BankUI(Clone)/times"));
-				City.Click(Screens + "ui_BankUI(Clone)/exchange");
+				City.RunUntil(() => GameObject.Find("/" + City.FullScreen + "ui_BankUI(Clone)") != null);
+				Assert.Equal("42900", City.Text(City.FullScreen + "ui_BankUI(Clone)/get"));
+				Assert.Equal("1", City.Text(City.FullScreen + "ui_BankUI(Clone)/times"));
+				City.Click(City.FullScreen + "ui_BankUI(Clone)/exchange");
 				City.RunUntil(() => City.Text(Money) == "[b6ff83]54900[-]");
-				Assert.Equal("0", City.Text(Screens + "ui_BankUI(Clone)/times"));
-				City.Click(Screens + "ui_BankUI(Clone)/exchange");
+				Assert.Equal("0", City.Text(City.FullScreen + "ui_BankUI(Clone)/times"));
+				City.Click(City.FullScreen + "ui_BankUI(Clone)/exchange");
 				City.Wait(1);
 				Assert.Equal(1, city.ServerLog.Split("gs <- CMD_BANK_EXCHANGE").Length - 1);
 				Assert.Empty(city.Errors);
@@ -76,8 +67,8 @@ public class EconomyTests
 		{
 			using (City city = City.Enter("Amy", "new_char_economy.txt"))
 			{
-				string vip = Screens + "ui_Vip(Clone)/";
-				City.Click("新界面/主界面/Panel/UpButtons/VIP");
+				string vip = City.FullScreen + "ui_Vip(Clone)/";
+				City.Click(City.MainMenuPanel + "UpButtons/VIP");
 				City.RunUntil(() => GameObject.Find("/" + vip + "VipPanel/grid/item(Clone)") != null);
 				Assert.Equal("VIP.3", City.Text(vip + "VipPanel/grid/item(Clone)#1/level"));
 				Assert.Equal("VIP.4", City.Text(vip + "VipPanel/grid/item(Clone)#2/level"));
