@@ -30,7 +30,8 @@ public class CharacterTests
 		Tap(screen + "/InfoPanel(Clone)/Buttons/Button" + index);
 	}
 
-	// P1: the weapon goes to its slot, a sold item pays its price, the key can't be used on oneself.
+	// P1: the weapon goes to its slot, a sold item pays its price, the key can't be used on oneself,
+	// a soul stone decomposed leaves the stack.
 	[Fact]
 	public void BaggageEquipsSellsAndUses()
 	{
@@ -45,15 +46,20 @@ public class CharacterTests
 				Button(Bag, 1);
 				City.RunUntil(() => ME.user.Query<int>("money") == 2000010);
 				Assert.Equal("*4", City.Text(Bag + "/Bag/Grid/item(Clone)#3/amount"));
-				Tap(Bag + "/Bag/Grid/item");
+				Tap(Bag + "/Bag/Grid/item(Clone)#1");
 				Button(Bag, 1);
 				Assert.Equal("BaggageContainerUI_20", City.Text(City.Message));
+				Tap(Bag + "/Bag/Grid/item(Clone)#2");
+				Button(Bag, 2);
+				Tap("Model/BuyInputDialog(Clone)/confirm");
+				City.RunUntilText(Bag + "/Bag/Grid/item(Clone)#2/amount", "*11");
 				Assert.Empty(city.Errors);
 			}
 		});
 	}
 
-	// P2: the weapon's totem goes up and its bonus is taken; the head's, at the player's level, can't.
+	// P2: the weapon's totem goes up and its bonus is taken; the clothes' reaching 30 shows the icon
+	// dialog; the head's, at the player's level, can't go up.
 	[Fact]
 	public void TotemUpgradesAndGivesItsBonus()
 	{
@@ -67,6 +73,9 @@ public class CharacterTests
 				City.RunUntil(() => City.Text(Bag + "/Equip/Totem/weapon/level") == "[ffc75a]+41");
 				Button(Bag, 2);
 				city.Received("CMD_GET_TOTEM_BONUS ([\"target_rid\":\"u100001\",\"pos\":\"0-0-0\",])");
+				Tap(Bag + "/Equip/Totem/clothes");
+				Button(Bag, 1);
+				City.RunUntilText("Model/msgIconDialog(Clone)/title", "BaggageTotemContainer_17");
 				Tap(Bag + "/Equip/Totem/head");
 				Button(Bag, 1);
 				Assert.Equal("BaggageTotemContainer_6 head", City.Text(City.Message));
@@ -108,8 +117,8 @@ public class CharacterTests
 		});
 	}
 
-	// P4: the alchemy NPC button shows the materials, fewer than ten don't compose; a box bought
-	// shows what it held, a gamble is sent.
+	// P4: the alchemy NPC button shows the materials, fewer than ten don't compose, ten composed are
+	// spent; a box bought shows what it held, a gamble is sent.
 	[Fact]
 	public void AlchemyWorkshopShowsTheMaterials()
 	{
@@ -123,6 +132,10 @@ public class CharacterTests
 				Tap(Mat + "/Mats/Grid/Row(Clone)/Item1");
 				Button(Mat, 1);
 				Assert.Equal("BlackSmith_9 10", City.Text(City.Message));
+				Tap(Mat + "/Mats/Grid/Row(Clone)/Item0");
+				Button(Mat, 1);
+				Tap("Model/BuyInputDialog(Clone)/confirm");
+				City.RunUntilText(Mat + "/Mats/Grid/Row(Clone)/Item0/Amount", "2");
 				Tap(Mat + "/Money");
 				Tap("Model/ui_OptionDialog(Clone)/btn1");
 				City.RunUntilText("Model/AnimationRewardDialog(Clone)/grid/item(Clone)/Label", "[46bfb8]text_2421");

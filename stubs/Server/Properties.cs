@@ -9,8 +9,9 @@
 // The blacksmith (CMD_BLACKSMITH_ACTION) changes the equipment it names: "identify" raises the
 // value of identified prop `times`, "refine" the refine_level by one, "enchant"/"enchase" add the
 // material ({ id, 1 }) to enchant_cost/enchase_cost and take one from the player's
-// blacksmith_enchant/blacksmith_enchase; "smelt_material" (composing at the alchemy workshop) takes
-// the cost_num of the material spent (what it makes is the server's rule). A portrait bought
+// blacksmith_enchant/blacksmith_enchase; "smelt_material" (composing, at the alchemy workshop or the
+// enchant tab) takes the cost_num of the material spent (the material of the next colour it makes
+// is the game server's, no table row gives it). A portrait bought
 // (CMD_BUY_PORTRAIT) becomes the player's user_portrait_info ({ id, the time it runs out }) for a
 // week, the shortest time the shop sells.
 // A skill learnt (CMD_SKILL_LEARN) goes up the levels asked for a skill point each, one degraded
