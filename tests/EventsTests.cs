@@ -132,6 +132,45 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void E3_SpendRankAndValentinePacksAreClaimed()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				const string valentine = "([ \"task_name\": \"valentine\", \"start_time\": 1700000000, \"end_time\": {0}, \"extra_info\": ([ \"status\": 0, ]), ])";
+				city.Send("msg_notify_activity_time", string.Format(valentine, Far));
+				City.RunUntil(() => ActivityM.GetValentineStatus() == 0);
+				OpenHub();
+				// the spend rank: six packets, none earned (no claim); the one earned alone, claimed
+				City.Click(Hub + "Menu/RankReward");
+				City.RunUntil(() => City.Shows(Hub + "RankReward/Grid/Item(Clone)#6"));
+				Assert.False(City.Find(Hub + "InfoPanel(Clone)/Buttons/Button1").GetComponent<BoxCollider>().enabled);
+				Update(city, "\"cost_top_bonus\": ([ \"attrib_name\": \"gem\", 2: 1, ])");
+				City.RunUntilText(Hub + "RankReward/L2", string.Format(L.RankReward_5, "[ffc75a]"));
+				Claim(Hub);
+				city.Received("CMD_GET_COST_TOP_BONUS ([\"bonus_id\":2,])");
+				City.RunUntil(() => ActivityM.GetRankRewardCount() == 0 && City.Shows(Hub + "RankReward/Grid/Item(Clone)#6"));
+
+				// the valentine pack: ended, the code's message; bought, then claimed
+				City.Click(Hub + "Menu/ValentineActivity");
+				city.Send("msg_notify_activity_time", string.Format(valentine, 1700000001));
+				City.RunUntil(() => ActivityM.GetValentineEndTime() == 1700000001);
+				City.Click(Hub + "ValentineActivity/Buy");
+				City.RunUntilText(City.Message, string.Format(L.ValentineActivity_10, "[d9d9d9]"));
+				city.Send("msg_notify_activity_time", string.Format(valentine, Far));
+				City.RunUntil(() => ActivityM.GetValentineEndTime() > 1700000001);
+				City.Click(Hub + "ValentineActivity/Buy");
+				City.Confirm();
+				City.RunUntilText(Hub + "ValentineActivity/Buy/Label", L.ValentineActivity_4);
+				Claim(Hub);
+				city.Received("CMD_FETCH_VALENTINE_BONUS ([\"step\":1,])");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
 	public void E4_AnOperatorEventGetsItsTabAndItsRewardUntilItEnds()
 	{
 		City.Isolated(() =>

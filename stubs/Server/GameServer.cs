@@ -70,7 +70,7 @@ namespace Server
 				break;
 			case "CMD_FETCH_VALENTINE_BONUS":
 				// The valentine pack bought (step 0) waits to be claimed (status 1); claimed (step 1)
-				// it is done (status 2). The event runs to the rules' fixed end (2000000000).
+				// it is done (status 2). The event runs to a fixed end (2000000000).
 				Send(c, "gs", "msg_notify_activity_time", Operation.PackArgs("task_name", "valentine", "start_time", 1700000000,
 					"end_time", 2000000000, "extra_info", Operation.PackArgs("status", Int(args, "step") + 1)));
 				break;
