@@ -159,7 +159,8 @@ public class CharacterTests
 		});
 	}
 
-	// P6: a skill point learns a level, a degrade gives it back, none left gives the message.
+	// P6: a skill point learns a level, a degrade gives it back, none left gives the message; the
+	// pet's skill goes a level up with its upgrade card.
 	[Fact]
 	public void SkillsLearnAndDegrade()
 	{
@@ -177,6 +178,12 @@ public class CharacterTests
 				City.RunUntil(() => ME.user.GetSkill(20102) == 2);
 				Button(Skill + "/Panel", 1);
 				Assert.Equal("SkillPanelController_1", City.Text(City.Message));
+				Tap("界面（上层）/Anchor/Panel/PlayerSelector/first/2");
+				Assert.Equal("1", City.Text(Skill + "/Pet/Passive/P0/Level"));
+				Button(Skill + "/Panel", 1);
+				City.Confirm();
+				city.Received("CMD_OPER_PET_SKILL ([\"oper_type\":\"upgrade\",\"pet_rid\":\"pet1\",\"skill_id\":11,])");
+				City.RunUntilText(Skill + "/Pet/Passive/P0/Level", "2");
 				Assert.Empty(city.Errors);
 			}
 		});

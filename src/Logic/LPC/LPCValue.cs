@@ -36,8 +36,8 @@ namespace Logic.LPC {
 		public bool IsMapping { get { return type == ValueType.MAPPING; } }
 		public bool IsUndefined { get { return type == ValueType.UNDEFINED; } }
 
-		// A float reads as an int by truncation, a mapping as 0 (PetSkillPanel reads a skill entry,
-		// a level or a mapping, so).
+		// A float reads as an int by truncation, a mapping as 0: a skill entry that msg_update_skill
+		// stored whole is read so before its level (PetSkillPanel's score, PhoneCtr).
 		public int AsInt {
 			get {
 				if (type == ValueType.INT)
