@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 // The pets (Q1-Q4), run from the city with the character of stubs/Server/new_char_pets.txt: two
-// pets (pet1 in the formation), the tavern's pets 6101 and 6102, the locked hero 6103 and an extra
-// skill book.
+// pets (pet1 in the formation), the tavern's pets 6101 and 6102, its elite 6104 (with a bloodline)
+// and 6105, the locked hero 6103 and an extra skill book.
 public class PetsTests
 {
 	const string Store = City.FullScreen + "ui_PetStore(Clone)/";
@@ -51,8 +51,8 @@ public class PetsTests
 	}
 
 	// Q2: MainMenu's 招募 opens the tavern with its pets; recruiting one marks it and the pet joins
-	// the baggage. The wilderness hero (RecruitedHeroUI.Show, as its site's button calls it) is
-	// unlocked, and recruiting it without the soul points it costs gives the code's message.
+	// the baggage; the elite pet's bloodline is extracted for its blue souls. The wilderness hero
+	// (RecruitedHeroUI.Show, as its site's button calls it) is unlocked, and recruiting it without the soul points it costs gives the code's message.
 	[Fact]
 	public void TavernRecruitsAndTheHeroIsSubdued()
 	{
@@ -68,6 +68,12 @@ public class PetsTests
 				City.Click(tavern + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_RECRUIT_PET ([\"id\":6102,])");
 				City.RunUntil(() => ME.user.baggage.GetCarryByPos("2-0-2") != null && GameObject.Find("ui_PetRecruitUI(Clone)/Slots/1/recruited") != null);
+				City.Click(tavern + "elite");
+				City.RunUntil(() => City.Shows(tavern + "Skills/lineage"));
+				City.Click(tavern + "Skills/lineage");
+				City.Click(tavern + "InfoPanel(Clone)/Buttons/Button3");
+				city.Received("CMD_LINEAGE_EXTRACT ([\"id\":6104,])");
+				City.RunUntilText(tavern + "bsp", "[46bfb8]10");
 				City.Click(tavern + "InfoPanel(Clone)/Buttons/Button0");
 				City.RunUntil(() => GameObject.Find("ui_PetRecruitUI(Clone)") == null);
 
@@ -89,8 +95,8 @@ public class PetsTests
 
 	// Q3: evocation's sacrifice button opens pet training; growth (loaded as the demon city's sublime
 	// loads it) sublimes a pet; evaluation (opened as the skill panel's pet icon opens it) raises a
-	// pet's rank and visits the oracle once a day; the extra skills (PetExSkillUI.Show, as the
-	// baggage calls it) put the book's skill in place of one of the pet's.
+	// pet's rank, visits the oracle once a day and gives it a gem gift; the extra skills
+	// (PetExSkillUI.Show, as the baggage calls it) put the book's skill in place of one of the pet's.
 	[Fact]
 	public void PetsAreTrainedEvaluatedGrownAndGivenSkills()
 	{
@@ -126,6 +132,9 @@ public class PetsTests
 				City.RunUntil(() => ME.user.Query<int>("visit_time") == 1);
 				City.Click(eval + "see/bg");
 				City.RunUntilText(City.Message, "PetEvaluation_4");
+				City.Click(eval + "gift/bg");
+				city.Received("CMD_GIFT_ORACLE");
+				City.RunUntilText(eval + "InfoPanel(Clone)/Attribs/oracle_friendly/Num", "20");
 
 				PetExSkillUI.Show(Rid.FindObjectByRid("pet2"), Rid.FindObjectByRid("book1"));
 				City.RunUntilText("新界面/ui_PetExSkill(Clone)/2/Name", "[46bfb8]text_2619");

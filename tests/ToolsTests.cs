@@ -18,7 +18,8 @@ public class ToolsTests
 	}
 
 	// F1: pet training (the pets character, from 聚魂) asks the upgrade formulas once both slots
-	// hold a pet: the fighter shows its gains, the cost shows free, and the upgrade is sent.
+	// hold a pet: the fighter shows its gains, the cost shows free, and the upgrade is sent; the
+	// fighter then shows its new growth.
 	[Fact]
 	public void PetTrainingAsksTheUpgradeFormulas()
 	{
@@ -40,6 +41,7 @@ public class ToolsTests
 				City.Click(Sacrifice + "InfoPanel(Clone)/Buttons/Button1");
 				City.Confirm();
 				city.Received("CMD_UPGRADE_PET");
+				City.RunUntilText(Sacrifice + "Fighter/data/name", "PetSacrificeItem_30 [d9d9d9]text_2601 [d9d9d9] 4");
 				Assert.Empty(city.Errors);
 			}
 		});
