@@ -94,7 +94,7 @@ public class PetsTests
 	}
 
 	// Q3: evocation's sacrifice button opens pet training; growth (loaded as the demon city's sublime
-	// loads it) sublimes a pet; evaluation (opened as the skill panel's pet icon opens it) raises a
+	// loads it) sublimes a pet; evaluation (the skill panel's button of the pet's evaluation icon) raises a
 	// pet's rank, visits the oracle once a day and gives it a gem gift; the extra skills
 	// (PetExSkillUI.Show, as the baggage calls it) put the book's skill in place of one of the pet's.
 	[Fact]
@@ -121,7 +121,13 @@ public class PetsTests
 				City.RunUntil(() => GameObject.Find("ui_PetGrowth(Clone)") == null);
 
 				string eval = City.FullScreen + "ui_PetEvaluation(Clone)/";
-				PetSkillPanel.OpenPanel("prefabs/PetStore/PetEvaluation");
+				string skill = City.FullScreen + "ui_SkillPanel(Clone)/";
+				City.Click("UIRoot/界面/RightMenu/skill");
+				City.RunUntil(() => City.Shows("界面（上层）/Anchor/Panel/PlayerSelector/first/2"));
+				City.Click("界面（上层）/Anchor/Panel/PlayerSelector/first/2");
+				City.RunUntil(() => City.Shows(skill + "Pet/Evaluate"));
+				City.Click(skill + "Pet/Evaluate");
+				City.Click(skill + "Panel/InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntilText(eval + "Grid/0/name", "[d9d9d9]text_2601");
 				City.Click(eval + "Grid/0");
 				City.Click(eval + "InfoPanel(Clone)/Buttons/Button1");
