@@ -185,14 +185,15 @@ public class EventsTests
 				Assert.Equal("text_1", City.Text(Hub + "Menu/OpActivity(Clone)/Label"));
 				City.Click(Hub + "Menu/OpActivity(Clone)");
 				City.RunUntil(() => City.Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)"));
-				Claim(Hub);
-				city.Received("CMD_OP_ACTIVITY_FETCH_BONUS ([\"event_id\":1,\"detail_id\":0,])");
-				City.RunUntil(() => City.Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
-
 				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": 1700000001, ])");
 				City.RunUntil(() => City.Text(Hub + "OpActivity(Clone)/L3") == L.OpActivityPanel_92);
 				Claim(Hub);
 				City.RunUntilText(City.Message, L.OpActivityPanel_94);
+				city.Send("msg_op_activity_time", "([ \"event_id\": 1, \"start_time\": 1700000000, \"end_time\": " + Far + ", ])");
+				City.RunUntil(() => City.Text(Hub + "OpActivity(Clone)/L3") != L.OpActivityPanel_92);
+				Claim(Hub);
+				city.Received("CMD_OP_ACTIVITY_FETCH_BONUS ([\"event_id\":1,\"detail_id\":0,])");
+				City.RunUntil(() => City.Shows(Hub + "OpActivity(Clone)/Grid/Item(Clone)/Completed"));
 				Assert.Empty(city.Errors);
 			}
 		});

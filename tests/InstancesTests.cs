@@ -199,8 +199,7 @@ public class InstancesTests
 				City.Click(Panel + "Options/Option(Clone)#2");
 				Until(Jigsaw + "Grid/Grid-2-2");
 				Assert.Equal("3Light", City.Find(Jigsaw + "Grid/Grid-0-1").GetComponent<UISprite>().spriteName);
-				City.Click(Jigsaw + "Panel/InfoPanel(Clone)/Buttons/Button1");
-				Message("JigsawUI_1");
+				Assert.False(City.Find(Jigsaw + "Panel/InfoPanel(Clone)/Buttons/Button1").GetComponent<BoxCollider>().enabled);
 
 				City.Click(Jigsaw + "btn1");
 				city.Received("CMD_PICK_JIGSAW_CHIP ([\"suit_id\":1,\"gem_mode\":0,])");

@@ -68,9 +68,11 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	/// <summary>Clicks the object: OnPress(true), OnSelect(true), OnPress(false), OnClick.</summary>
+	/// <summary>Clicks the object: OnPress(true), OnSelect(true), OnPress(false), OnClick; an object whose collider is off is not hit.</summary>
 	public static void Click(GameObject go)
 	{
+		Collider c = go != null ? go.GetComponent<Collider>() : null;
+		if (c != null && !c.enabled) return;
 		Press(go);
 		Release(go, go);
 	}
