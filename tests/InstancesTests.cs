@@ -110,6 +110,11 @@ public class InstancesTests
 				City.RunUntil(() => TaskInstanceUserMoveController.CheckMove(false));
 				City.Click("Map/格子/格子元素/601002/ground");
 				city.Received("CMD_TASKINSTANCE_FIGHT ([\"rno\":601002,])");
+				// S4: a lost treasure fight of AmazonCanyon offers the first top-up, whose button opens the top-up
+				city.Send("msg_treasure_combat_faild", "([\"chapter_name\":\"AmazonCanyon\",])");
+				City.RunUntilText("Model/ui_ChargeBefore(Clone)/label4", "ChargeBefore_4");
+				City.Click("Model/ui_ChargeBefore(Clone)/charge");
+				Until("Model/ui_appstore(Clone)/rmb6");
 				Assert.Empty(city.Errors);
 			}
 		});

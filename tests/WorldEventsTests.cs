@@ -40,6 +40,9 @@ public class WorldEventsTests
 				city.Send("MSG_WORLD_CUP_BONUS_INFO", "([\"bonus_info\":([\"money\":5000,\"world_cup_chip\":3,]),])");
 				OpenActivity(city, "world_cup", "WorldCup");
 				City.RunUntilText(ui + "title2", "[df624d]WorldCup_5");
+				// I9: the jigsaw button lists the world cup's two suits
+				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntilText("Model/ui_JigsawActivityDialog(Clone)/panel/item(Clone)#2/Name", "text_2704");
 				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_GET_WORLD_CUP_BONUS");
 				City.Click(ui + "join");

@@ -80,9 +80,11 @@ public class WorldMapTests
 				OpenChapter();
 				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntil(() => InstanceUserMoveController.CheckMove(false));
-				City.Click("Map/格子/格子元素/101002/ground");
+				// the auto-explore switch walks on to the nearest room (not the boss's), then is off again
+				City.Click("新界面/自动探索/clue");
 				city.Received("CMD_ENTER_ROOM ([\"exit_tag\":\"instance(101002)\",])");
 				City.RunUntil(() => GameObject.Find("/Map/格子/格子元素/101003") != null);
+				City.Click("新界面/自动探索/clue");
 				// the boss room asks for its fight once it is open (the second walk into it)
 				ModelMoveCtr walk = InstanceUserMoveController.instance.transform.parent.GetComponent<ModelMoveCtr>();
 				City.Click("Map/格子/格子元素/101003/ground");
