@@ -14,7 +14,7 @@ public class GameConfig_jigsaw : GameConfigBase
 	{
 		get
 		{
-			return "int suit, string name, int cd, int max_level, int bit, string icon, string chip_num, int color, string cost_attrib, string active_type, string desc_script, int limit, string bonus_type, string check_arg";
+			return "int suit, string name, int cd, int max_level, int bit, string icon, string chip_num, int color, string cost_attrib, string active_type, string desc_script, int limit, string bonus_type, string check_arg, int sort, string tag_icon";
 		}
 	}
 
