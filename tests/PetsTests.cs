@@ -52,7 +52,8 @@ public class PetsTests
 
 	// Q2: MainMenu's 招募 opens the tavern with its pets; recruiting one marks it and the pet joins
 	// the baggage; the elite pet's bloodline is extracted for its blue souls. The wilderness hero
-	// (RecruitedHeroUI.Show, as its site's button calls it) is unlocked, and recruiting it without the soul points it costs gives the code's message.
+	// (RecruitedHeroUI.Show, as its site's button calls it) is unlocked, and recruiting it without
+	// the soul points it costs gives the code's message.
 	[Fact]
 	public void TavernRecruitsAndTheHeroIsSubdued()
 	{
@@ -94,8 +95,8 @@ public class PetsTests
 	}
 
 	// Q3: evocation's sacrifice button opens pet training; growth (loaded as the demon city's sublime
-	// loads it) sublimes a pet; evaluation (the skill panel's button of the pet's evaluation icon) raises a
-	// pet's rank, visits the oracle once a day and gives it a gem gift; the extra skills
+	// loads it) sublimes a pet; evaluation (the skill panel's button of the pet's evaluation icon)
+	// raises a pet's rank, visits the oracle once a day and gives it a gem gift; the extra skills
 	// (PetExSkillUI.Show, as the baggage calls it) put the book's skill in place of one of the pet's.
 	[Fact]
 	public void PetsAreTrainedEvaluatedGrownAndGivenSkills()
