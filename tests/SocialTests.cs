@@ -56,7 +56,7 @@ public class SocialTests
 
 	// G3: 好友 opens the friends with the server's list; a private line left empty gets the code's
 	// message; a removed friend leaves the page, which shows the rest, and an agreed request joins it
-	// (friends on line first).
+	// (friends on line first); a name searched shows the player found, who is sent a request.
 	[Fact]
 	public void FriendListFollowsRemoveAndAgree()
 	{
@@ -83,14 +83,24 @@ public class SocialTests
 				City.Click(Friends + "/Panel/friend");
 				City.RunUntil(() => City.Shows(Friends + "/Panel/friends/grid/1") && City.Text(Friends + "/Panel/friends/grid/0/name") == "Dan");
 				Assert.Equal("Cid", City.Text(Friends + "/Panel/friends/grid/1/name"));
+				City.Click(Friends + "/Panel/query");
+				City.RunUntilText(Friends + "/Panel/strangers/grid/0/name", "Fay");
+				UICamera.Type(City.Find(Friends + "/Panel/strangers/input"), "Hal");
+				City.RunUntil(() => !GrayCtr.IsGray(City.Find(Friends + "/Panel/strangers/search")));
+				City.Click(Friends + "/Panel/strangers/search");
+				City.RunUntilText(Friends + "/Panel/strangers/grid/0/name", "Hal");
+				City.Click(Friends + "/Panel/strangers/grid/0");
+				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_FRIEND_SEND_REQUEST ([\"rid\":\"u200007\",])");
 				Assert.Empty(city.Errors);
 			}
 		});
 	}
 
-	// G4: the guild button opens the guild list (the other tabs wait for a guild); an empty name
-	// gets the code's message; a created guild shows its level and members, and disbanding it
-	// returns to the list.
+	// G4: the guild button opens the guild list (the other tabs wait for a guild), whose guild is
+	// asked to join; an empty name gets the code's message; a created guild shows its level and
+	// members; a join request accepted leaves the requests and joins the members, a member removed
+	// leaves them; disbanding the guild returns to the list.
 	[Fact]
 	public void GuildIsCreatedShowsMembersAndIsDisbanded()
 	{
@@ -101,6 +111,12 @@ public class SocialTests
 				City.Click("新界面/ui_PhoneNpcButton(Clone)/联盟");
 				City.RunUntil(() => City.Shows(Guild + "/guilds/items/0") && City.Text(Guild + "/guilds/items/0/Desc").Contains("text_11"));
 				Assert.True(GrayCtr.IsGray(City.Find(Guild + "/tabs/1")));
+				City.Click(Guild + "/guilds/items/0");
+				City.Click(Guild + "/InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_REQUEST_JOIN_GROUP ([\"group_name\":\"text_11\",])");
+				City.RunUntilText(City.Message, "text_14");
+				City.Click("Model/msgDialog(Clone)/bg");
+				City.RunUntil(() => !City.Shows("Model/msgDialog(Clone)"));
 				City.Click(Guild + "/guilds/create");
 				City.Click("Model/InputDialog(Clone)/confirm");
 				City.RunUntilText(City.Message, L.AllGroupPanel_12);
@@ -109,6 +125,19 @@ public class SocialTests
 				City.RunUntilText(Guild + "/info/level", "1");
 				City.Click(Guild + "/tabs/1");
 				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc").Contains("Cid"));
+				const string Buttons = Guild + "/InfoPanel(Clone)/Buttons/Button";
+				City.Click(Buttons + "1");
+				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc").Contains("Eve"));
+				City.Click(Guild + "/members/items/0");
+				City.Click(Buttons + "1");
+				city.Received("CMD_ACCEPT_GROUP_JOIN_REQUEST ([\"target_address\":\"u200003@gs\",])");
+				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc") == "");
+				City.Click(Buttons + "0");
+				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc").Contains("Dan"));
+				City.Click(Guild + "/members/items/1");
+				City.Click(Buttons + "2");
+				City.Confirm();
+				City.RunUntil(() => City.Text(Guild + "/members/items/1/Desc").Contains("Cid") && City.Text(Guild + "/members/items/2/Desc") == "");
 				City.Click(Guild + "/members/create");
 				City.Confirm();
 				city.Received("CMD_DISMISS_GANG");
@@ -120,7 +149,8 @@ public class SocialTests
 
 	// G5: from the guild's activities, the shop sells its goods (the count follows gang_stall), the
 	// wheel refuses a donation above the money, takes one and spins to the server's slot, and the
-	// training camp shows the guild skills with the learn cost.
+	// training camp shows the guild skills with the learn cost, refuses it above the guild money and
+	// learns the skill (its level follows camp_skills).
 	[Fact]
 	public void GuildShopWheelAndCampShowTheirResults()
 	{
@@ -147,8 +177,16 @@ public class SocialTests
 				Assert.Equal("[ffc75a]text_32 +200000\n", City.Text("Model/rewardDialog(Clone)/rewardDialogPanel/detail"));
 				City.Click("新界面/AlliesGambleUI(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.Click(Guild + "/activities/Buttons/训练营");
-				City.RunUntil(() => City.Shows("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost"));
-				Assert.Equal("1000", City.Text("新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1/Cost/Num"));
+				const string Learn = "新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1";
+				City.RunUntil(() => City.Shows(Learn + "/Cost"));
+				Assert.Equal("1000", City.Text(Learn + "/Cost/Num"));
+				City.Click(Learn);
+				City.RunUntilText(City.Message, L.TrainingCampUI_1);
+				city.Send("msg_object_updated", "([ \"rid\": \"u100001\", \"dbase\": ([ \"gang_money\": 5000, ]), ])");
+				City.RunUntil(() => ME.user.QueryAttrib("gang_money") == 5000);
+				City.Click(Learn);
+				City.Confirm();
+				City.RunUntilText("新界面/TrainingCampUI(Clone)/Panel/skills/1/Level", "1");
 				Assert.Empty(city.Errors);
 			}
 		});

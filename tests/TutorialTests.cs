@@ -101,8 +101,9 @@ public class TutorialTests
 		});
 	}
 
-	// O5: an announcement's image link reaches Application.OpenURL, which only logs the address;
-	// WebUrlM reads the page parameters given to it (here none hides the forum, armorgames does).
+	// O5: an announcement's image link and the full chat's forum button reach Application.OpenURL,
+	// which only logs the address; WebUrlM reads the page parameters given to it (here none hides
+	// the forum, armorgames does).
 	[Fact]
 	public void AnnouncementLinkReachesOpenUrlAndPageParametersAreRead()
 	{
@@ -119,6 +120,10 @@ public class TutorialTests
 				Assert.Contains("Application.OpenURL: http://forum.example/notice", log);
 
 				Assert.True(ChatUIM.activeForum);
+				City.Click("UIRoot/界面/PhoneChatUI/聊天栏/big");
+				City.RunUntil(() => City.Shows(City.FullScreen + "FullChatUI(Clone)/forum"));
+				City.Click(City.FullScreen + "FullChatUI(Clone)/forum");
+				Assert.Contains("Application.OpenURL: https://community.example/groups/game-forum", log);
 				WebUrlM.url = "ServerId=2&username=ann&platform2=armorgames&time=5";
 				Assert.Equal("ann", WebUrlM.account);
 				Assert.Equal(5, WebUrlM.time);

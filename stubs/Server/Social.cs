@@ -2,7 +2,8 @@
 // commands whose answers follow kept state. A chat line goes to every player with its speaker's
 // name; an account's friends and friend requests start as the rules' answer to CMD_FRIEND_GET_LIST
 // and follow agree, reject and remove; the guild a character creates is kept until it leaves or
-// disbands it.
+// disbands it, its members and join requests starting as the rules' lists and following accept,
+// refuse and remove.
 using System.Collections.Generic;
 using Logic;
 using Logic.LPC;
@@ -11,10 +12,13 @@ namespace Server
 {
 	public partial class StandIn
 	{
-		// Per account: friend_detail and request_list entries, the guild created (its info).
+		// Per account: friend_detail and request_list entries, the guild created (its info, its
+		// member_info and request entries).
 		private Dictionary<string, LPCValue> friends = new Dictionary<string, LPCValue>();
 		private Dictionary<string, LPCValue> requests = new Dictionary<string, LPCValue>();
 		private Dictionary<string, LPCValue> guilds = new Dictionary<string, LPCValue>();
+		private Dictionary<string, LPCValue> members = new Dictionary<string, LPCValue>();
+		private Dictionary<string, LPCValue> joins = new Dictionary<string, LPCValue>();
 
 		// Answers a social command that follows kept state; false leaves it to the rules.
 		private bool Social(Connection c, string cmd, LPCValue args)
@@ -41,7 +45,7 @@ namespace Server
 				{
 					SendFriends(c, ch.account, false);
 					string rid = Text(args, "rid");
-					LPCValue found = Take((cmd == "CMD_FRIEND_REMOVE" ? friends[ch.account] : requests[ch.account]).AsArray, rid);
+					LPCValue found = Take((cmd == "CMD_FRIEND_REMOVE" ? friends[ch.account] : requests[ch.account]).AsArray, "rid", rid);
 					if (found != null && cmd == "CMD_FRIEND_REQUEST_AGREE")
 					{
 						friends[ch.account].AsArray.Add(found);
@@ -55,6 +59,8 @@ namespace Server
 				{
 					string name = Text(args, "name");
 					guilds[ch.account] = Operation.PackArgs("name", name, "level", 1, "exp", 0, "amount", 1, "max_count", 20, "affiche", "");
+					members[ch.account] = RuleList("CMD_GET_GROUP_MEMBER_LIST", "msg_notify_group_member_list", "member_info");
+					joins[ch.account] = RuleList("CMD_GET_GROUP_REQUEST", "msg_notify_group_request", "request");
 					LPCValue relations = LPCValueFactory.CreateMapping();
 					relations.AsMapping[101] = LPCValueFactory.Create(name);
 					SendGuild(c, ch, relations, Operation.PackArgs("station", L.GroupM_5, "contribution", 0));
@@ -66,6 +72,35 @@ namespace Server
 					return false;
 				}
 				Send(c, "gs", "msg_notify_group_info", Operation.PackArgs("value", guilds[ch.account]));
+				return true;
+			case "CMD_GET_GROUP_MEMBER_LIST":
+			case "CMD_REMOVE_GROUP_MEMBER":
+			case "CMD_GET_GROUP_REQUEST":
+			case "CMD_ACCEPT_GROUP_JOIN_REQUEST":
+			case "CMD_REFUSE_GROUP_JOIN_REQUEST":
+				if (!guilds.ContainsKey(ch.account))
+				{
+					return false;
+				}
+				if (cmd == "CMD_REMOVE_GROUP_MEMBER")
+				{
+					Take(members[ch.account].AsArray, "rid", Text(args, "target_rid"));
+				}
+				else if (cmd != "CMD_GET_GROUP_MEMBER_LIST")
+				{
+					LPCValue found = Take(joins[ch.account].AsArray, "domain_address", Text(args, "target_address"));
+					if (found != null && cmd == "CMD_ACCEPT_GROUP_JOIN_REQUEST")
+					{
+						found.AsMapping["station"] = LPCValueFactory.Create("text_13");
+						found.AsMapping["online"] = LPCValueFactory.Create(1);
+						members[ch.account].AsArray.Add(found);
+					}
+					Send(c, "gs", "msg_notify_group_request", Operation.PackArgs("request", joins[ch.account]));
+				}
+				if (cmd != "CMD_GET_GROUP_REQUEST" && cmd != "CMD_REFUSE_GROUP_JOIN_REQUEST")
+				{
+					Send(c, "gs", "msg_notify_group_member_list", Operation.PackArgs("member_info", members[ch.account], "is_end", 1));
+				}
 				return true;
 			case "CMD_DISMISS_GANG":
 			case "CMD_LEFT_GROUP":
@@ -82,20 +117,8 @@ namespace Server
 		{
 			if (!friends.ContainsKey(account))
 			{
-				friends[account] = LPCValueFactory.CreateArray();
-				requests[account] = LPCValueFactory.CreateArray();
-				foreach (KeyValuePair<string, string> m in rules.Answer("CMD_FRIEND_GET_LIST", LPCValueFactory.CreateMapping()))
-				{
-					LPCValue v = LPCRestoreString.RestoreFromString(m.Value);
-					if (m.Key == "msg_friend_notify_list")
-					{
-						friends[account] = v.AsMapping["friend_detail"];
-					}
-					else if (m.Key == "msg_friend_request")
-					{
-						requests[account] = v.AsMapping["request_list"];
-					}
-				}
+				friends[account] = RuleList("CMD_FRIEND_GET_LIST", "msg_friend_notify_list", "friend_detail");
+				requests[account] = RuleList("CMD_FRIEND_GET_LIST", "msg_friend_request", "request_list");
 			}
 			if (send)
 			{
@@ -104,12 +127,25 @@ namespace Server
 			}
 		}
 
-		// Removes the entry of rid from the list; the entry, or null.
-		private static LPCValue Take(LPCArray list, string rid)
+		// The list field of the rules' answer msg to cmd (an empty list when there is none).
+		private LPCValue RuleList(string cmd, string msg, string field)
+		{
+			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, LPCValueFactory.CreateMapping()))
+			{
+				if (m.Key == msg)
+				{
+					return LPCRestoreString.RestoreFromString(m.Value).AsMapping[field];
+				}
+			}
+			return LPCValueFactory.CreateArray();
+		}
+
+		// Removes the entry whose key is value from the list; the entry, or null.
+		private static LPCValue Take(LPCArray list, string key, string value)
 		{
 			for (int i = 0; i < list.Count; i++)
 			{
-				if (list[i].AsMapping["rid"].AsString == rid)
+				if (list[i].AsMapping[key].AsString == value)
 				{
 					LPCValue found = list[i];
 					list.RemoveAt(i);
