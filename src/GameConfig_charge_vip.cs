@@ -14,7 +14,7 @@ public class GameConfig_charge_vip : GameConfigBase
 	{
 		get
 		{
-			return "int sum_score, int rank, string gift_desc, string privilege_desc, int level, string platform";
+			return "int sum_score, int rank, string gift_desc, string privilege_desc, int level, string platform, string privilege";
 		}
 	}
 

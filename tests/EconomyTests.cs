@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // Jobs S1-S4, the economy: the shop's purchases and the bank's exchange change the money the server
-// answers, the VIP gift is claimed once, a top-up from its screen ends unpaid.
+// answers, the VIP gift and rebate are claimed once, a top-up from its screen ends unpaid.
 public class EconomyTests
 {
 	const string Shop = City.FullScreen + "ui_MysticalShop(Clone)/";
@@ -16,7 +16,7 @@ public class EconomyTests
 	{
 		City.Isolated(() =>
 		{
-			using (City city = City.Enter("Amy", "new_char_veteran.txt"))
+			using (City city = City.Enter("Amy", "new_char_economy.txt"))
 			{
 				City.Click(City.MainMenuPanel + "grid/商城");
 				City.RunUntil(() => GameObject.Find("/" + Shop + "grid/item(Clone)/goods") != null);
@@ -26,7 +26,22 @@ public class EconomyTests
 				City.RunUntil(() => City.Text(Money) == "[b6ff83]7000[-]" && GameObject.Find("boolDialog(Clone)") == null);
 				Assert.Contains("CMD_BUY_ITEM ([\"cookie\":1,\"type\":\"attrib\",\"index\":0,])", city.ServerLog);
 
+				// the activity goods: one bought takes its price and one of the five left
+				city.Send("msg_notify_activity_shop", "([\"activity_info\":([\"sale\":([\"start_time\":0,\"end_time\":0,]),]),])");
+				City.RunUntil(() => City.Shows(Shop + "按钮/活动按钮"));
+				City.Click(Shop + "按钮/活动按钮");
+				City.RunUntilText(Shop + "grid/item(Clone)#1/goods/amount", "[46bfb8]5");
+				City.Click(Shop + "grid/item(Clone)#1/buy");
+				City.Confirm();
+				City.RunUntil(() => City.Text(Money) == "[b6ff83]5000[-]" && GameObject.Find("boolDialog(Clone)") == null);
+				City.RunUntilText(Shop + "grid/item(Clone)#1/goods/amount", "[46bfb8]4");
+				// the server's refresh: the shop fetches its lists again
+				city.Send("msg_notify_shop_refreshed", "([\"refresh_time\":2,\"new_flag\":1,])");
+				City.RunUntil(() => city.ServerLog.Split("gs <- CMD_FETCH_SHOP_LIST").Length == 5);
+				City.Wait(1);
+
 				// 500 gems: the code's top-up prompt, whose confirm opens the top-up screen
+				City.Click(Shop + "按钮/属性按钮");
 				City.Click(Shop + "grid/item(Clone)#2/buy");
 				City.Confirm();
 				City.RunUntil(() => GameObject.Find("/" + Dialog + "tip") != null && City.Text(Dialog + "tip") == "MenuFactory_1");
@@ -73,11 +88,21 @@ public class EconomyTests
 				Assert.Equal("VIP.3", City.Text(vip + "VipPanel/grid/item(Clone)#1/level"));
 				Assert.Equal("VIP.4", City.Text(vip + "VipPanel/grid/item(Clone)#2/level"));
 				Assert.Equal("1000/5000", City.Text(vip + "VipPanel/title/exp"));
+				Assert.False(City.Shows(vip + "InfoPanel(Clone)/Buttons/Button3"));
 				City.Click(vip + "InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_GET_VIP_BONUS");
 				City.RunUntil(() => VipM.GetUserGiftNum() == 1);
 				Assert.True(GrayCtr.IsGray(City.Find(vip + "InfoPanel(Clone)/Buttons/Button2")));
 				Assert.Equal("箱子按钮-开", City.Find(vip + "VipPanel/grid/item(Clone)#1/box").GetComponent<UISprite>().spriteName);
+
+				// above rank 10 the rebate (bind_gem_return thousandths of the score) shows and is taken once
+				city.Send("msg_object_updated", "([\"rid\":\"u100001\",\"dbase\":([\"charge_vip\":([\"level\":3,\"sum_score\":20000,\"bonus\":1,]),\"improvement\":([\"bind_gem_return\":50,]),]),])");
+				City.RunUntil(() => City.Shows(vip + "InfoPanel(Clone)/Buttons/Button3"));
+				Assert.Equal("VipItem_2 10", City.Text(vip + "VipPanel/grid/item(Clone)#4/level"));
+				City.Click(vip + "InfoPanel(Clone)/Buttons/Button3");
+				City.RunUntilText("Model/rewardDialog(Clone)/rewardDialogPanel/detail", "[ffc75a]text_33 +1000\n");
+				city.Received("CMD_RETURN_CHARGE_PROFIT");
+				City.RunUntil(() => GrayCtr.IsGray(City.Find(vip + "InfoPanel(Clone)/Buttons/Button3")));
 				Assert.Empty(city.Errors);
 			}
 		});

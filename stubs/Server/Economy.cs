@@ -44,9 +44,14 @@ namespace Server
 				{
 					LPCValue item = Listed("CMD_GET_ONSELL_ACTIVITY_SHOP_ITEMS", args, "items_info", Int(args, "item_id"));
 					string type = Text(args, "type");
-					if (item != null && item.AsMapping["price"].AsMapping.ContainsKey(type))
+					if (item != null && item.AsMapping["price"].AsMapping.ContainsKey(type)
+						&& Pay(d, Operation.PackArgs(type, item.AsMapping["price"].AsMapping[type]), changed) && Text(item, "limit_type") == "forever")
 					{
-						Pay(d, Operation.PackArgs(type, item.AsMapping["price"].AsMapping[type]), changed);
+						// how many of each good were bought (item id: amount), which the good's count leaves out
+						LPCValue bought = d.AsMapping["shop_limit_forever"] ?? LPCValueFactory.CreateMapping();
+						LPCValue had = bought.AsMapping[Int(args, "item_id")];
+						bought.AsMapping[Int(args, "item_id")] = LPCValueFactory.Create((had == null ? 0 : had.AsInt) + 1);
+						d.AsMapping["shop_limit_forever"] = changed["shop_limit_forever"] = bought;
 					}
 				}
 				break;
