@@ -110,6 +110,11 @@ public class InstancesTests
 				City.RunUntil(() => TaskInstanceUserMoveController.CheckMove(false));
 				City.Click("Map/格子/格子元素/601002/ground");
 				city.Received("CMD_TASKINSTANCE_FIGHT ([\"rno\":601002,])");
+				// S4: a lost treasure fight of AmazonCanyon offers the first top-up, whose button opens the top-up
+				city.Send("msg_treasure_combat_faild", "([\"chapter_name\":\"AmazonCanyon\",])");
+				City.RunUntilText("Model/ui_ChargeBefore(Clone)/label4", "ChargeBefore_4");
+				City.Click("Model/ui_ChargeBefore(Clone)/charge");
+				Until("Model/ui_appstore(Clone)/rmb6");
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -199,8 +204,7 @@ public class InstancesTests
 				City.Click(Panel + "Options/Option(Clone)#2");
 				Until(Jigsaw + "Grid/Grid-2-2");
 				Assert.Equal("3Light", City.Find(Jigsaw + "Grid/Grid-0-1").GetComponent<UISprite>().spriteName);
-				City.Click(Jigsaw + "Panel/InfoPanel(Clone)/Buttons/Button1");
-				Message("JigsawUI_1");
+				Assert.False(City.Find(Jigsaw + "Panel/InfoPanel(Clone)/Buttons/Button1").GetComponent<BoxCollider>().enabled);
 
 				City.Click(Jigsaw + "btn1");
 				city.Received("CMD_PICK_JIGSAW_CHIP ([\"suit_id\":1,\"gem_mode\":0,])");
