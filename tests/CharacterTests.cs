@@ -79,6 +79,12 @@ public class CharacterTests
 				Tap(Bag + "/Equip/Totem/head");
 				Button(Bag, 1);
 				Assert.Equal("BaggageTotemContainer_6 head", City.Text(City.Message));
+				city.Send("msg_object_updated", "([ \"rid\": \"u100001\", \"dbase\": ([ \"totem_chip\": 0, ]), ])");
+				City.RunUntil(() => ME.user.Query<int>("totem_chip") == 0);
+				System.Threading.Thread.Sleep(5000); // the code takes no upgrade within 5 s of the last
+				Tap(Bag + "/Equip/Totem/weapon");
+				Button(Bag, 1);
+				City.RunUntilText("Model/boolDialog(Clone)/content", "BaggageTotemContainer_4");
 				Assert.Empty(city.Errors);
 			}
 		});
