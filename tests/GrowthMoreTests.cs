@@ -30,6 +30,7 @@ public class GrowthMoreTests
 				string ui = City.FullScreen + "ui_Miracle2(Clone)/";
 				City.Click(City.MainMenuPanel + "DownButtons/神迹");
 				City.RunUntilText(ui + "内容/progress/label", "30/60");
+				city.Received("CMD_MIRACLE_FAITH_BONUS ([\"rank\":1,])");
 				Assert.Equal("Lv.5", City.Text(ui + "内容/8个头像/1/level"));
 				City.Click(ui + "InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntil(() => City.Text(ui + "内容/8个头像/1/level") == "Lv.6");
