@@ -14,7 +14,7 @@ public class GameConfig_abyss_instance : GameConfigBase
 	{
 		get
 		{
-			return "int step, string belong, string desc, string name";
+			return "int step, string belong, string desc, string name, string title, int icon, int level";
 		}
 	}
 

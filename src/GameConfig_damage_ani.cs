@@ -14,7 +14,7 @@ public class GameConfig_damage_ani : GameConfigBase
 	{
 		get
 		{
-			return "int hp, int switch, int model, string name, int id";
+			return "int hp, int switch, int model, string name, int id, string damage, string idle";
 		}
 	}
 

@@ -14,7 +14,7 @@ public class GameConfig_model : GameConfigBase
 	{
 		get
 		{
-			return "int model_id, string body, string combat_icon, string base, string stand";
+			return "int model_id, string body, string combat_icon, string base, string stand, string body_texture, string combat_stand, string stand_random_action, string walk, string damage_back, string damage";
 		}
 	}
 
