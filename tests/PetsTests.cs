@@ -94,10 +94,11 @@ public class PetsTests
 		});
 	}
 
-	// Q3: evocation's sacrifice button opens pet training; growth (loaded as the demon city's sublime
-	// loads it) sublimes a pet; evaluation (the skill panel's button of the pet's evaluation icon)
-	// raises a pet's rank, visits the oracle once a day and gives it a gem gift; the extra skills
-	// (PetExSkillUI.Show, as the baggage calls it) put the book's skill in place of one of the pet's.
+	// Q3: evocation's sacrifice button opens pet training; growth (the demon city's extras button on
+	// its sublime floor) sublimes a pet; evaluation (the skill panel's button of the pet's evaluation
+	// icon) raises a pet's rank, visits the oracle once a day and gives it a gem gift; the extra
+	// skills (the bag's skill book used on a fighting pet, refused while the pet is blue) put the
+	// book's skill in place of one of the pet's.
 	[Fact]
 	public void PetsAreTrainedEvaluatedGrownAndGivenSkills()
 	{
@@ -111,8 +112,12 @@ public class PetsTests
 				City.Click(City.FullScreen + "ui_EvocationUI(Clone)/new/InfoPanel(Clone)/Buttons/Button3");
 				City.RunUntilText(City.FullScreen + "ui_PetSacrificeUI(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
 
-				city.Send("msg_task_log_update", "([ \"task_full_name\": \"devil\", \"owner\": \"" + ME.GetRid() + "\", \"data\": ([ \"rid\": \"devil\", \"step\": 2, ]), ])");
-				ResourceCtr.DownLoad("prefabs/PetStore/PetGrowth", prefab => GameObjectLoader.InstantiateLayer(prefab as GameObject, GameObject.Find("新界面").transform));
+				City.OpenWorldMap("Tabs/Hell");
+				City.Click(City.WorldMap + "Tabs/Hell");
+				City.RunUntil(() => City.Shows(City.WorldMap + "HellMap/DemonCity"));
+				City.Click(City.WorldMap + "HellMap/DemonCity");
+				City.RunUntil(() => City.Shows(City.FullScreen + "ui_DemonCity(Clone)/Extras"));
+				City.Click(City.FullScreen + "ui_DemonCity(Clone)/Extras");
 				City.RunUntilText("新界面/ui_PetGrowth(Clone)/Grid/0(Clone)#1/name", "[46bfb8]text_2602");
 				City.Click("新界面/ui_PetGrowth(Clone)/Grid/0(Clone)#1");
 				City.Click("新界面/ui_PetGrowth(Clone)/growth");
@@ -143,7 +148,18 @@ public class PetsTests
 				city.Received("CMD_GIFT_ORACLE");
 				City.RunUntilText(eval + "InfoPanel(Clone)/Attribs/oracle_friendly/Num", "20");
 
-				PetExSkillUI.Show(Rid.FindObjectByRid("pet2"), Rid.FindObjectByRid("book1"));
+				string bag = City.FullScreen + "ui_Baggage(Clone)/";
+				city.Send("msg_object_updated", "([ \"rid\": \"" + ME.GetRid() + "\", \"dbase\": ([ \"formation\": ({ \"" + ME.GetRid() + "\", \"pet2\", }), ]), ])");
+				City.Click("UIRoot/界面/RightMenu/equip");
+				City.RunUntil(() => City.Shows(bag + "Bag/Grid/item") && PlayerSelector.singleton.playerIcons[1].rid == "pet2");
+				City.Click("界面（上层）/Anchor/Panel/PlayerSelector/first/2");
+				City.Click(bag + "Bag/Grid/item");
+				City.Wait(0.5f);
+				City.Click(bag + "InfoPanel(Clone)/Buttons/Button2");
+				City.RunUntilText(City.Message, "BaggageContainerUI_35");
+				city.Send("msg_object_updated", "([ \"rid\": \"pet2\", \"dbase\": ([ \"color\": 195, ]), ])");
+				City.RunUntil(() => Rid.FindObjectByRid("pet2").Query<int>("color") == 195);
+				City.Click(bag + "InfoPanel(Clone)/Buttons/Button2");
 				City.RunUntilText("新界面/ui_PetExSkill(Clone)/2/Name", "[46bfb8]text_2619");
 				Assert.Equal("[ffc75a]text_2620", City.Text("新界面/ui_PetExSkill(Clone)/0/Name"));
 				City.Click("新界面/ui_PetExSkill(Clone)/replace2");
