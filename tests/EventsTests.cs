@@ -274,7 +274,9 @@ public class EventsTests
 				Assert.Equal("30", City.Text(daily + "Tier1/Points"));
 				Claim(daily);
 				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"task\",\"id\":1,])");
+				City.RunUntil(() => ME.user.Query<Logic.LPC.LPCValue>("daily_task/bonus") != null);
 				City.Click(daily + "Tier1");
+				Assert.False(City.Shows(daily + "Tier1/Completed"));
 				Claim(daily);
 				city.Received("CMD_FETCH_DAILY_TASK_BONUS ([\"type\":\"activity\",\"id\":1,])");
 				City.RunUntil(() => !City.Shows(City.MainMenuPanel + "UpButtons/日常/Hint") && City.Shows(daily + "Tier1/Completed"));

@@ -5,7 +5,8 @@
 // Characters are kept in memory while the program runs. A new-character file may give the character
 // its tasks ("tasks": a task's name -> its data, sent by msg_task_log_update before the room) and the
 // room it enters ("room", the room mapping of msg_enter_room; else the city). A walk on an instance
-// map moves the player from room to room, the exit menu's leave item out onto the world map.
+// map moves the player from room to room, the exit menu's leave item and CMD_LEAVE_INSTANCE out onto
+// the world map (CMD_LEAVE_INSTANCE with to_city: into the city).
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -74,6 +75,9 @@ namespace Server
 				Send(c, "gs", "msg_notify_activity_time", Operation.PackArgs("task_name", "valentine", "start_time", 1700000000,
 					"end_time", 2000000000, "extra_info", Operation.PackArgs("status", Int(args, "step") + 1)));
 				break;
+			case "CMD_FETCH_DAILY_TASK_BONUS":
+				DailyTaskBonus(c, Text(args, "type") == "activity" ? "activity_bonus" : "bonus", Int(args, "id"));
+				break;
 			case "CMD_UPGRADE_TOTEM":
 				Raise(c, "totem", Text(args, "pos"), 1);
 				break;
@@ -118,6 +122,11 @@ namespace Server
 						Other(c, "gs", cmd, args);
 					}
 				}
+				break;
+			case "CMD_LEAVE_INSTANCE":
+				// Out of an instance: to the city when asked (to_city), else onto the world map.
+				Send(c, "gs", "msg_enter_room", Operation.PackArgs("pos", "0-0-0", "direction", 0, "room",
+					Int(args, "to_city") == 1 ? Room("city", 980) : Room("worldmap", 990)));
 				break;
 			case "CMD_LOGOUT":
 				Send(c, "gs", "msg_quiting", Operation.PackArgs());

@@ -16,6 +16,7 @@
 // week, the shortest time the shop sells.
 // A skill learnt (CMD_SKILL_LEARN) goes up the levels asked for a skill point each, one degraded
 // (CMD_SKILL_DEGRADE) down, the points coming back (msg_update_skill and the player's skill_point);
+// a daily task's or points tier's reward claimed (CMD_FETCH_DAILY_TASK_BONUS) is marked in daily_task;
 // a pet's skill upgraded (CMD_OPER_PET_SKILL "upgrade") goes a level up.
 using System;
 using Logic;
@@ -48,6 +49,22 @@ namespace Server
 				ch.dbase.AsMapping[field] = levels = LPCValueFactory.CreateMapping();
 			levels.AsMapping[pos] = LPCValueFactory.Create(Int(levels, pos) + step);
 			Updated(c, ch.rid, field, levels);
+		}
+
+		// A daily task's reward (list "bonus") or a points tier's ("activity_bonus") claimed: its id
+		// joins the list in the player's daily_task.
+		private void DailyTaskBonus(Connection c, string list, int id)
+		{
+			Character ch = Playing(c);
+			if (ch == null)
+				return;
+			LPCValue task = ch.dbase.AsMapping["daily_task"];
+			if (task == null || !task.IsMapping)
+				ch.dbase.AsMapping["daily_task"] = task = LPCValueFactory.CreateMapping();
+			if (task.AsMapping[list] == null || !task.AsMapping[list].IsArray)
+				task.AsMapping[list] = LPCValueFactory.CreateArray();
+			task.AsMapping[list].AsArray.Add(LPCValueFactory.Create(id));
+			Updated(c, ch.rid, "daily_task", task);
 		}
 
 		// The player's skill (for skill points), or a carried pet's (pet: its rid).
