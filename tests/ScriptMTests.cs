@@ -1,6 +1,3 @@
-// Held back until src/ScriptM.102.cs (Formula, Invoke, ContainsScript) builds: it needs AliasM,
-// SkillM (config tables) and Property with its neighbours. Define SCRIPTM_BUILT, or drop this
-// #if, once they do.
 using Logic.LPC;
 using Xunit;
 
