@@ -33,7 +33,7 @@ namespace Server
 			{
 			case "CMD_BUY_ITEM":
 				{
-					LPCValue item = Listed("CMD_FETCH_SHOP_LIST", args, "item_info", Int(args, "index"));
+					LPCValue item = Listed("CMD_FETCH_SHOP_LIST", "msg_notify_shop_list", args, "item_info", Int(args, "index"));
 					if (item != null && Pay(d, item.AsMapping["buy_price"], changed) && item.AsMapping["attrib"] != null)
 					{
 						Add(d, item.AsMapping["attrib"].AsString, item.AsMapping["amount"].AsInt, changed);
@@ -42,16 +42,16 @@ namespace Server
 				break;
 			case "CMD_BUY_ACTIVITY_SHOP_ITEM":
 				{
-					LPCValue item = Listed("CMD_GET_ONSELL_ACTIVITY_SHOP_ITEMS", args, "items_info", Int(args, "item_id"));
+					LPCValue item = Listed("CMD_GET_ONSELL_ACTIVITY_SHOP_ITEMS", "msg_notify_onsell_activity_shop_items", args, "items_info", Int(args, "item_id"));
 					string type = Text(args, "type");
 					if (item != null && item.AsMapping["price"].AsMapping.ContainsKey(type)
 						&& Pay(d, Operation.PackArgs(type, item.AsMapping["price"].AsMapping[type]), changed) && Text(item, "limit_type") == "forever")
 					{
 						// how many of each good were bought (item id: amount), which the good's count leaves out
-						LPCValue bought = d.AsMapping["shop_limit_forever"] ?? LPCValueFactory.CreateMapping();
+						LPCValue bought = Kept(d.AsMapping, "shop_limit_forever");
 						LPCValue had = bought.AsMapping[Int(args, "item_id")];
 						bought.AsMapping[Int(args, "item_id")] = LPCValueFactory.Create((had == null ? 0 : had.AsInt) + 1);
-						d.AsMapping["shop_limit_forever"] = changed["shop_limit_forever"] = bought;
+						changed["shop_limit_forever"] = bought;
 					}
 				}
 				break;
@@ -112,15 +112,12 @@ namespace Server
 			return true;
 		}
 
-		// Entry key of the list that the rules file answers to the command (with the same arguments).
-		private LPCValue Listed(string cmd, LPCValue args, string list, int key)
+		// Entry key of the list that the rules file answers to the command (with the same arguments)
+		// in msg, or null.
+		private LPCValue Listed(string cmd, string msg, LPCValue args, string list, int key)
 		{
-			foreach (System.Collections.Generic.KeyValuePair<string, string> m in rules.Answer(cmd, args))
-			{
-				LPCValue v = LPCRestoreString.RestoreFromString(m.Value).AsMapping[list];
-				return v.IsArray ? (key >= 0 && key < v.AsArray.Count ? v.AsArray[key] : null) : v.AsMapping[key];
-			}
-			return null;
+			LPCValue v = RuleList(cmd, msg, list, args);
+			return v.IsArray ? (key >= 0 && key < v.AsArray.Count ? v.AsArray[key] : null) : v.AsMapping[key];
 		}
 
 		// The row of a config table the client ships (etc/game/temp/<table>.txt beside the message

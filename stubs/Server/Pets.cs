@@ -29,12 +29,7 @@ namespace Server
 			{
 				return;
 			}
-			LPCValue formation = ch.dbase.AsMapping["formation"];
-			if (formation == null || !formation.IsArray)
-			{
-				formation = LPCValueFactory.CreateArray();
-				ch.dbase.AsMapping["formation"] = formation;
-			}
+			LPCValue formation = Kept(ch.dbase.AsMapping, "formation", true);
 			LPCArray slots = formation.AsArray;
 			if (cmd == "CMD_EMBATTLE")
 			{
@@ -68,7 +63,7 @@ namespace Server
 					slots.Set(from, LPCValueFactory.Create(dst));
 				}
 			}
-			Send(c, "gs", "msg_object_updated", Operation.PackArgs("rid", ch.rid, "dbase", Operation.PackArgs("formation", formation)));
+			Updated(c, ch.rid, "formation", formation);
 		}
 
 		private static int Slot(LPCArray slots, string rid)

@@ -31,6 +31,27 @@ namespace Server
 			return ch.properties != null && ch.properties.IsArray ? ch.properties.AsArray : new LPCArray();
 		}
 
+		// The carried object whose rid it is, or null.
+		private static LPCValue Carried(Character ch, string rid)
+		{
+			foreach (LPCValue one in Carried(ch).Values)
+			{
+				if (Text(one, "rid") == rid)
+					return one;
+			}
+			return null;
+		}
+
+		// The mapping (or, with array, the array) at key in d; a new empty one is put there when d
+		// holds none.
+		private static LPCValue Kept(LPCMapping d, string key, bool array = false)
+		{
+			LPCValue v = d[key];
+			if (v == null || (array ? !v.IsArray : !v.IsMapping))
+				d[key] = v = array ? LPCValueFactory.CreateArray() : LPCValueFactory.CreateMapping();
+			return v;
+		}
+
 		// msg_object_updated: the object's field has the value.
 		private void Updated(Connection c, string rid, string field, object value)
 		{
@@ -44,9 +65,7 @@ namespace Server
 			Character ch = Playing(c);
 			if (ch == null)
 				return;
-			LPCValue levels = ch.dbase.AsMapping[field];
-			if (levels == null || !levels.IsMapping)
-				ch.dbase.AsMapping[field] = levels = LPCValueFactory.CreateMapping();
+			LPCValue levels = Kept(ch.dbase.AsMapping, field);
 			levels.AsMapping[pos] = LPCValueFactory.Create(Int(levels, pos) + step);
 			Updated(c, ch.rid, field, levels);
 		}
@@ -58,12 +77,8 @@ namespace Server
 			Character ch = Playing(c);
 			if (ch == null)
 				return;
-			LPCValue task = ch.dbase.AsMapping["daily_task"];
-			if (task == null || !task.IsMapping)
-				ch.dbase.AsMapping["daily_task"] = task = LPCValueFactory.CreateMapping();
-			if (task.AsMapping[list] == null || !task.AsMapping[list].IsArray)
-				task.AsMapping[list] = LPCValueFactory.CreateArray();
-			task.AsMapping[list].AsArray.Add(LPCValueFactory.Create(id));
+			LPCValue task = Kept(ch.dbase.AsMapping, "daily_task");
+			Kept(task.AsMapping, list, true).AsArray.Add(LPCValueFactory.Create(id));
 			Updated(c, ch.rid, "daily_task", task);
 		}
 
@@ -73,17 +88,11 @@ namespace Server
 			Character ch = Playing(c);
 			if (ch == null)
 				return;
-			LPCMapping d = ch.dbase.AsMapping;
-			foreach (LPCValue one in Carried(ch).Values)
-			{
-				if (pet != null && Text(one, "rid") == pet)
-					d = one.AsMapping;
-			}
-			if (pet != null && d == ch.dbase.AsMapping)
+			LPCValue owner = pet != null ? Carried(ch, pet) : ch.dbase;
+			if (owner == null)
 				return;
-			if (d["skills"] == null || !d["skills"].IsMapping)
-				d["skills"] = LPCValueFactory.CreateMapping();
-			LPCMapping skills = d["skills"].AsMapping;
+			LPCMapping d = owner.AsMapping;
+			LPCMapping skills = Kept(d, "skills").AsMapping;
 			int level = Math.Max(0, (skills[id] != null && skills[id].IsInt ? skills[id].AsInt : 0) + levels);
 			skills[id] = LPCValueFactory.Create(level);
 			LPCValue info = LPCValueFactory.CreateArray();
@@ -117,12 +126,7 @@ namespace Server
 				Spend(c, ch, "blacksmith_enchant", Int(para, "enchant_id"), Int(para, "cost_num"));
 				return;
 			}
-			LPCValue item = null;
-			foreach (LPCValue one in Carried(ch).Values)
-			{
-				if (Text(one, "rid") == Text(para, "equipment_rid"))
-					item = one;
-			}
+			LPCValue item = Carried(ch, Text(para, "equipment_rid"));
 			if (item == null)
 				return;
 			LPCMapping d = item.AsMapping;
@@ -145,12 +149,10 @@ namespace Server
 			case "enchase":
 				changed = action + "_cost";
 				int id = Int(para, action + "_id");
-				if (d[changed] == null || !d[changed].IsArray)
-					d[changed] = LPCValueFactory.CreateArray();
 				LPCValue entry = LPCValueFactory.CreateArray();
 				entry.AsArray.Add(LPCValueFactory.Create(id));
 				entry.AsArray.Add(LPCValueFactory.Create(1));
-				d[changed].AsArray.Add(entry);
+				Kept(d, changed, true).AsArray.Add(entry);
 				Spend(c, ch, "blacksmith_" + action, id, 1);
 				break;
 			default:

@@ -127,10 +127,11 @@ namespace Server
 			}
 		}
 
-		// The list field of the rules' answer msg to cmd (an empty list when there is none).
-		private LPCValue RuleList(string cmd, string msg, string field)
+		// The list field of the rules' answer msg to cmd (with args, else none; an empty list when
+		// there is no such answer).
+		private LPCValue RuleList(string cmd, string msg, string field, LPCValue args = null)
 		{
-			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, LPCValueFactory.CreateMapping()))
+			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args ?? LPCValueFactory.CreateMapping()))
 			{
 				if (m.Key == msg)
 				{
