@@ -3,6 +3,7 @@
 //                        text, an input's value, a sprite's name and a checkbox's state
 //   click PATH           clicks the object at PATH through UICamera
 //   type PATH TEXT       types TEXT into the UIInput at PATH and submits it
+//   drag PATH TARGETPATH drags the object at PATH onto the one at TARGETPATH through UICamera
 //   wait SECONDS         lets the frame loop run that long before the next line
 //   quit                 ends the program
 // PATH is a '/'-separated path from a root object (a part may end in #N: the N-th of that name),
@@ -64,6 +65,12 @@ namespace Start
 						UICamera.Type(Find(parts[1]), parts[2]);
 					output.WriteLine("typed");
 					return 0f;
+				case "drag":
+					if (parts.Length < 3)
+						break;
+					UICamera.Drag(Find(parts[1]), new Vector2(0f, 100f), Find(parts[2]));
+					output.WriteLine("dragged");
+					return 0f;
 				case "wait":
 					float seconds;
 					if (parts.Length < 2 || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
@@ -73,7 +80,7 @@ namespace Start
 					Quit = true;
 					return 0f;
 				}
-				output.WriteLine("usage: tree | click PATH | type PATH TEXT | wait SECONDS | quit");
+				output.WriteLine("usage: tree | click PATH | type PATH TEXT | drag PATH TARGETPATH | wait SECONDS | quit");
 			}
 			catch (ArgumentException e)
 			{

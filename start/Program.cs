@@ -2,7 +2,7 @@
 // src/StreamingAssets (and the web host the code names for registering at the server list's host),
 // registers a builder for each scene the code loads, loads Splash (or the scene of --scene NAME,
 // e.g. the combat preview CombatView), runs the frame loop at a steady rate and stands in for the screen and the touch: it answers the lines
-// tree, click PATH, type PATH TEXT, wait SECONDS and quit read on standard input (README, "Start").
+// tree, click PATH, type PATH TEXT, drag PATH TARGETPATH, wait SECONDS and quit read on standard input (README, "Start").
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;

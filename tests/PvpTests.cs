@@ -122,7 +122,8 @@ public class PvpTests
 				City.Click(City.WorldMap + "PlanesMap/ui_PlanesWar(Clone)/join");
 				city.Received("CMD_CROSS_OPEN_SCENE");
 				City.RunUntilText(War + "Team/1/Name", "[b6ff83]Bob");
-				UICamera.Drag(City.Find(War + "Team/0"), new Vector2(100, 0), City.Find(War + "Team/1"));
+				// the start program's drag line
+				new Start.Commands(System.IO.TextWriter.Null).Run("drag " + War + "Team/0 " + War + "Team/1");
 				city.Received("CMD_CROSS_ARRANGE_TEAM ([\"arrange\":({\"u300006\",\"" + ME.GetRid() + "\",}),])");
 				City.Click(War + "Menu/Match");
 				City.RunUntilText(War + "Match/Group/grid/1/NameLabel", "text_2152");
