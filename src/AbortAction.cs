@@ -2,10 +2,7 @@ using UnityEngine;
 using Logic;
 using Logic.LPC;
 
-/// <summary>
-/// Shows the abort label over the source fighter and ends at once (CombatWordAction).
-/// </summary>
-public class AbortAction : CombatWordAction
+public class AbortAction : IAction
 {
     public override string GetName()
     {
@@ -16,5 +13,38 @@ public class AbortAction : CombatWordAction
     {
         AbortAction act = new AbortAction();
         return act;
+    }
+
+    /// <summary>
+    /// Shows the abort label over the source fighter. Any exception is swallowed, so a missing
+    /// fighter cannot break playback.
+    /// </summary>
+    public override void Play()
+    {
+        try
+        {
+            if (source != null)
+            {
+                CombatFontCtr.Show("abort", source.GetRid());
+            }
+        }
+        catch { }
+    }
+
+    public override void Abort()
+    {
+    }
+
+    /// <summary>
+    /// Nothing is ever waited on: this action counts as finished as soon as Play returns.
+    /// </summary>
+    public override bool IsPlaying()
+    {
+        return false;
+    }
+
+    public override bool IsEnd()
+    {
+        return true;
     }
 }

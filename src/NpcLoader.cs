@@ -60,6 +60,9 @@ public class NpcLoader:MonoBehaviour {
                 try {
                     string rid = disappearQ[0];
                     disappearQ.RemoveAt(0);
+                    GameObject npc = CharModel.FindModel(rid);
+                    if (npc != null)
+                        DestroyModel(npc);
                 } catch {
                 }
             }

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // A5, the city map: other characters and the room's NPCs that the server sends appear in the city
-// (UserLoader, NpcLoader), and a character goes when the server says so.
+// (UserLoader, NpcLoader), and a character or an NPC goes when the server says so.
 public class CityMapTests
 {
 	static string Appear(int type, string rid, string name, string extra)
@@ -11,7 +11,7 @@ public class CityMapTests
 	}
 
 	[Fact]
-	public void CharactersAndNpcsAppearAndCharactersGo()
+	public void CharactersAndNpcsAppearAndGo()
 	{
 		City.Isolated(() =>
 		{
@@ -28,6 +28,9 @@ public class CityMapTests
 				city.Send("msg_disappear", "([\"rno\":980,\"rid\":\"u200001\",])");
 				City.RunUntil(() => GameObject.Find("/UserLoader/Bob") == null);
 				Assert.NotNull(GameObject.Find("/UserLoader/Cid"));
+
+				city.Send("msg_disappear", "([\"rno\":980,\"rid\":\"n300001\",])");
+				City.RunUntil(() => GameObject.Find("/NpcLoader/text_3") == null);
 				Assert.Empty(city.Errors);
 			}
 		});
