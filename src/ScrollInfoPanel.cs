@@ -111,7 +111,7 @@ public class ScrollInfoPanel : MonoBehaviour
 			box.size = new Vector3(tex.width, tex.height, 0f);
 		}
 		NewChild(btn.transform, "Label", Vector3.zero).AddComponent<UILabel>();
-		GameObject cost = NewChild(btn.transform, "Cost", new Vector3(0f, -30f, 0f));
+		GameObject cost = NewChild(btn.transform, "cost", new Vector3(0f, -30f, 0f));
 		NewChild(cost.transform, "Icon", new Vector3(-30f, 0f, 0f)).AddComponent<UITexture>();
 		NewChild(cost.transform, "Num", Vector3.zero).AddComponent<UILabel>();
 		cost.SetActive(false);
@@ -228,7 +228,7 @@ public class ScrollInfoPanel : MonoBehaviour
 		{
 			return;
 		}
-		Transform costOb = buttons[index].transform.Find("Cost");
+		Transform costOb = buttons[index].transform.Find("cost");
 		costOb.Find("Num").GetComponent<UILabel>().text = cost.ToString();
 		costOb.Find("Icon").GetComponent<UITexture>().mainTexture = icon;
 		costOb.gameObject.SetActive(true);
@@ -242,7 +242,7 @@ public class ScrollInfoPanel : MonoBehaviour
 		{
 			return;
 		}
-		buttons[index].transform.Find("Cost").gameObject.SetActive(false);
+		buttons[index].transform.Find("cost").gameObject.SetActive(false);
 		buttons[index].transform.Find("Free").gameObject.SetActive(true);
 	}
 
@@ -252,7 +252,7 @@ public class ScrollInfoPanel : MonoBehaviour
 		{
 			return;
 		}
-		buttons[index].transform.Find("Cost").gameObject.SetActive(false);
+		buttons[index].transform.Find("cost").gameObject.SetActive(false);
 		buttons[index].transform.Find("Free").gameObject.SetActive(false);
 	}
 

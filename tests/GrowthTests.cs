@@ -22,6 +22,8 @@ public class GrowthTests
 				city.Received("CMD_UPGRADE_LINEAGE");
 				City.RunUntil(() => GameObject.Find("/" + ui + "stars/ui_Constellation_1(Clone)/Stars/2") != null);
 				Assert.Equal("200", City.Text(ui + "InfoPanel(Clone)/Attribs/lineage_point/Num"));
+				City.Click(ui + "list/Item1");
+				City.RunUntil(() => City.Text(ui + "InfoPanel(Clone)/Text/Label").StartsWith("LineageUI_10 [ffc75a] text_2"));
 				Assert.Empty(city.Errors);
 			}
 		});

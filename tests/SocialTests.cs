@@ -182,8 +182,8 @@ public class SocialTests
 				City.Click("新界面/AlliesGambleUI(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.Click(Guild + "/activities/Buttons/训练营");
 				const string Learn = "新界面/TrainingCampUI(Clone)/InfoPanel(Clone)/Buttons/Button1";
-				City.RunUntil(() => City.Shows(Learn + "/Cost"));
-				Assert.Equal("1000", City.Text(Learn + "/Cost/Num"));
+				City.RunUntil(() => City.Shows(Learn + "/cost"));
+				Assert.Equal("1000", City.Text(Learn + "/cost/Num"));
 				City.Click(Learn);
 				City.RunUntilText(City.Message, L.TrainingCampUI_1);
 				city.Send("msg_object_updated", "([ \"rid\": \"u100001\", \"dbase\": ([ \"gang_money\": 5000, ]), ])");
