@@ -13,6 +13,27 @@ public class PlayerSkillPanel : MonoBehaviour
     public int attribStyle;
     public List<SkillIcon> icons;
 
+    void Start()
+    {
+        // A learnt or degraded skill changes the user's skills field: the icons redraw their levels.
+        ME.user.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString(), new string[] { "skills" },
+            new Task(delegate(object para, object[] list)
+            {
+                foreach (SkillIcon icon in icons)
+                {
+                    icon.UpdateSkill(true);
+                }
+            }));
+    }
+
+    void OnDestroy()
+    {
+        Scheduler.Call(delegate
+        {
+            ME.user.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString());
+        });
+    }
+
     public void ShowDefaultSkill()
     {
         string rid = ME.GetRid();

@@ -178,8 +178,8 @@ public class CharacterTests
 		});
 	}
 
-	// P6: a skill point learns a level, a degrade gives it back, none left gives the message; the
-	// pet's skill goes a level up with its upgrade card.
+	// P6: a skill point learns a level, a degrade gives it back (the icon's level follows), none
+	// left gives the message; the pet's skill goes a level up with its upgrade card.
 	[Fact]
 	public void SkillsLearnAndDegrade()
 	{
@@ -190,9 +190,11 @@ public class CharacterTests
 			{
 				Button(Skill + "/Panel", 1);
 				City.RunUntil(() => ME.user.GetSkill(20101) == 2);
+				Assert.Equal("2", City.Text(Skill + "/Phyical/S0/Level"));
 				Tap(Skill + "/Phyical/S1");
 				Button(Skill + "/Panel", 2);
 				City.RunUntil(() => ME.user.GetSkill(20102) == 1 && ME.user.Query<int>("skill_point") == 1);
+				Assert.Equal("1", City.Text(Skill + "/Phyical/S1/Level"));
 				Button(Skill + "/Panel", 1);
 				City.RunUntil(() => ME.user.GetSkill(20102) == 2);
 				Button(Skill + "/Panel", 1);
