@@ -2,8 +2,7 @@ using UnityEngine;
 using Logic;
 
 /// <summary>
-/// Shows a combat word (its name) over the source fighter and ends at once (abort, immune,
-/// invalid).
+/// Shows a combat word (its name) over the source fighter and ends at once, like AbortAction.
 /// Any exception is swallowed, so a missing fighter cannot break playback.
 /// </summary>
 public abstract class CombatWordAction : IAction

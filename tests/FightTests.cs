@@ -90,6 +90,28 @@ public class FightTests
 		});
 	}
 
+	// An aborted action (rc_action 129, AbortAction) shows its word over the fighter and ends at once:
+	// the round's end is answered.
+	[Fact]
+	public void AnAbortedActionShowsItsWordAndEnds()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy"))
+			{
+				Start(city, "\"enable_auto_combat\":0,");
+				City.RunUntil(() => GameObject.Find("/UIRoot/CombatUI/ui/menu/Panel/skill") != null);
+				city.Send("msg_start_new_round", "([])");
+				city.Send("msg_rc_action", "([\"action\":129,\"effect_id\":1,\"source_rid\":\"m900002\",\"target_rids\":({}),])");
+				city.Send("msg_start_new_round", "([])");
+				City.RunUntil(() => GameObject.Find("/defenser/1/text_43(m900002)/combat_abort(Clone)") != null);
+				city.Send("msg_wait_animate_end", "([\"cookie\":1,])");
+				city.Received("CMD_ANIMATE_END ([\"cookie\":1,");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
 	[Fact]
 	public void AWonFightShowsItsGainsAndALevelUp()
 	{
