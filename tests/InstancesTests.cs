@@ -117,6 +117,13 @@ public class InstancesTests
 				Until("Model/ui_appstore(Clone)/rmb6");
 				// the monster beaten and a miracle task finished, the next walk leaves onto the world map
 				City.RunUntil(() => Application.loadedLevelName == "TaskInstance" && TaskInstanceUserMoveController.CheckMove(false));
+				// the first monster beaten, the walk to the second fights it (the fight's marker shown)
+				city.Send("msg_taskinstance_monsters", "([ \"monster_info\": ([ 601002: ([ \"rno\": 601002, \"class_id\": 7101, \"name\": \"text_2802\", \"fighted\": 1, ]), 601003: ([ \"rno\": 601003, \"class_id\": 7102, \"name\": \"text_2803\", \"fighted\": 0, \"pre_rno\": 601002, ]), ]), ])");
+				City.Wait(0.5f);
+				City.Click("Map/格子/格子元素/601003/ground");
+				city.Received("CMD_TASKINSTANCE_FIGHT ([\"rno\":601003,])");
+				City.RunUntil(() => Application.loadedLevelName == "Combat");
+				City.RunUntil(() => Application.loadedLevelName == "TaskInstance" && TaskInstanceUserMoveController.CheckMove(false));
 				city.Send("msg_taskinstance_monsters", "([ \"monster_info\": ([ 601002: ([ \"rno\": 601002, \"class_id\": 7101, \"name\": \"text_2802\", \"fighted\": 1, ]), ]), ])");
 				city.Send("msg_task_instance_finish", "([\"task_type\":\"miracle\",])");
 				City.Wait(0.5f);
