@@ -132,7 +132,20 @@ public class WorldEventsTests
 				City.RunUntil(() => GameObject.Find("/" + ui + "Row1/Icon") != null && City.Text(ui + "Row1/Name") == "PropertyDescM_78 [ffc75a] text_3402");
 				City.Click(ui + "Row1");
 				city.Received("CMD_GET_TOP_TARGET_INFO ([\"rid\":\"u900002\",\"type\":\"ladder\",])");
-				City.RunUntil(() => GameObject.Find("/" + City.FullScreen + "ui_RankAttribute(Clone)/level") != null);
+				string attr = City.FullScreen + "ui_RankAttribute(Clone)/";
+				City.RunUntil(() => GameObject.Find("/" + attr + "level") != null);
+				// the ranked player's team, values and equipment (an item's text on a click), the totems, the pet's values
+				Assert.Equal("u900002", City.Find(attr + "PlayerSelector/first/1").GetComponent<PlayerSelectorIcon>().rid);
+				Assert.Equal("m900101", City.Find(attr + "PlayerSelector/first/2").GetComponent<PlayerSelectorIcon>().rid);
+				Assert.Equal("35", City.Text(attr + "level/value"));
+				Assert.Equal("i900102", City.Find(attr + "Equip/Player/devil").GetComponent<BaggageEquipItem>().rid);
+				City.Wait(0.5f);
+				City.Click(attr + "Equip/Player/weapon");
+				Assert.StartsWith("PropertyDescM_42 [46bfb8] text_2401", City.Text(attr + "Panel/InfoPanel(Clone)/Text/Label"));
+				City.Click(attr + "Equip/switch");
+				Assert.Equal("[ffc75a]+12", City.Text(attr + "Equip/Totem/weapon/level"));
+				City.Click(attr + "PlayerSelector/first/2");
+				Assert.Equal("20", City.Text(attr + "level/value"));
 				Assert.Empty(city.Errors);
 			}
 		});
