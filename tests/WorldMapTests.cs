@@ -55,6 +55,12 @@ public class WorldMapTests
 			{
 				OpenChapter();
 				Assert.Equal("[ffc75a]WorldMapMoor_3", City.Text(Panel + "Items/6/name"));
+				Assert.Equal("7/7", City.Text(Panel + "Pass/progress"));
+				Assert.Equal("text_2InstancePanel2_3 60 100", City.Text(Panel + "Title(Clone)/title"));
+				City.Click(Panel + "Pass");
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_FETCH_INSTANCE_GROUP_FINAL_BONUS ([\"group_name\":\"StormPlain\",\"step\":\"InstancePass_5\",])");
+				City.Click(Panel + "Items/6/bg");
 				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_INSTANCE_MOP_UP ([\"instance_name\":\"WorldMapMoor_3\",])");
 				City.RunUntil(() => GameObject.Find("/" + Raffle + "MopReward/item(Clone)") != null);
