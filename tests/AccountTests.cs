@@ -198,6 +198,10 @@ public class AccountTests
 				City.Wait(1);
 				UIInput name = City.Find("UIRoot/CharCreate/name").GetComponent<UIInput>();
 				Assert.Matches("^text_[eg]text_[fh]$", name.text);
+				string first = name.text;
+				for (int i = 0; i < 20 && name.text == first; i++)
+					City.Click("UIRoot/CharCreate/random");
+				Assert.NotEqual(first, name.text);
 				City.Click("UIRoot/CharCreate/prof1/half");
 				Assert.Equal("PlayerStyle_1", City.Text("UIRoot/CharCreate/Panel/Title(Clone)/clue"));
 				Assert.StartsWith("[d9d9d9]text_4", City.Text("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Text/Label"));
