@@ -222,13 +222,14 @@ public class AccountTests
 	}
 
 	// O1: the system menu's sound switch keeps its state, the resolution picker sets the window,
-	// clearing the cache stays grey, and the shortcut panel puts an order into the bar and sends it.
+	// clearing the cache stays grey, and the shortcut panel lists the veteran's two active skills and
+	// puts an order into the bar and sends it.
 	[Fact]
 	public void SystemMenuSwitchesResolutionAndShortcuts()
 	{
 		City.Isolated(() =>
 		{
-			using (City city = City.Enter("Olga"))
+			using (City city = City.Enter("Olga", "new_char_veteran.txt"))
 			{
 				SystemMenu("sound");
 				Assert.False(SoundPlay.Enable);
@@ -250,6 +251,7 @@ public class AccountTests
 				SystemMenu("shortcut");
 				City.RunUntil(() => GameObject.Find("Shortcut(Clone)") != null);
 				City.Wait(0.1f);
+				Assert.Equal("text_41", City.Text("Main Camera/Shortcut(Clone)/list/rows/1/name"));
 				City.Click("Main Camera/Shortcut(Clone)/types/order");
 				City.Wait(0.1f);
 				City.Click("Main Camera/Shortcut(Clone)/list/rows/0/icon");
