@@ -115,10 +115,9 @@ public class InstancesTests
 				City.RunUntilText("Model/ui_ChargeBefore(Clone)/label4", "ChargeBefore_4");
 				City.Click("Model/ui_ChargeBefore(Clone)/charge");
 				Until("Model/ui_appstore(Clone)/rmb6");
-				// the monster beaten and a miracle task finished, the next walk leaves onto the world map
+				// the monster beaten, a walk to the exit point leaves onto the world map (no finish message needed)
 				City.RunUntil(() => Application.loadedLevelName == "TaskInstance" && TaskInstanceUserMoveController.CheckMove(false));
 				city.Send("msg_taskinstance_monsters", "([ \"monster_info\": ([ 601002: ([ \"rno\": 601002, \"class_id\": 7101, \"name\": \"text_2802\", \"fighted\": 1, ]), ]), ])");
-				city.Send("msg_task_instance_finish", "([\"task_type\":\"miracle\",])");
 				City.Wait(0.5f);
 				City.Click("Map/格子/格子元素/601001/ground");
 				city.Received("CMD_LEAVE_INSTANCE");
