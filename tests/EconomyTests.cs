@@ -26,11 +26,14 @@ public class EconomyTests
 				City.RunUntil(() => City.Text(Money) == "[b6ff83]7000[-]" && GameObject.Find("boolDialog(Clone)") == null);
 				Assert.Contains("CMD_BUY_ITEM ([\"cookie\":1,\"type\":\"attrib\",\"index\":0,])", city.ServerLog);
 
-				// the activity goods: one bought takes its price and one of the five left
+				// the activity goods: a good's info names its item type; one bought takes its price and one
+				// of the five left
 				city.Send("msg_notify_activity_shop", "([\"activity_info\":([\"sale\":([\"start_time\":0,\"end_time\":0,]),]),])");
 				City.RunUntil(() => City.Shows(Shop + "按钮/活动按钮"));
 				City.Click(Shop + "按钮/活动按钮");
 				City.RunUntilText(Shop + "grid/item(Clone)#1/goods/amount", "[46bfb8]5");
+				City.Click(Shop + "grid/item(Clone)#1");
+				City.RunUntil(() => City.Text(Shop + "InfoPanel(Clone)/Text/Label").Replace("\n", "").StartsWith("PropertyDescM_26 [d9d9d9] text_19 text_38PropertyDescM_34"));
 				City.Click(Shop + "grid/item(Clone)#1/buy");
 				City.Confirm();
 				City.RunUntil(() => City.Text(Money) == "[b6ff83]5000[-]" && GameObject.Find("boolDialog(Clone)") == null);

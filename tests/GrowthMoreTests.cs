@@ -141,11 +141,18 @@ public class GrowthMoreTests
 				city.Send("msg_enter_room", "([ \"pos\": \"30-27-0\", \"direction\": 0, \"room\": ([ \"name\": \"city\", \"rid\": \"room980\", \"rno\": 980, \"objects\": ({ }), ]), ])");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Rob/2") != null);
 				Assert.Equal("Cid", City.Text(ui + "Rob/2/Name"));
+				Assert.False(City.Shows(ui + "Rob/1/Clicked"));
 				City.Click(ui + "Rob/2");
+				Assert.True(City.Shows(ui + "Rob/2/Clicked") && !City.Shows(ui + "Rob/1/Clicked"));
 				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_ROB_LINEAGE");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Rob/2/Killed") != null);
 				Assert.Equal("RobLineage_8 4", City.Text(ui + "Rob/times"));
+				// the combine tab's second devil blood, lineage 73, by its name
+				City.Click(ui + "Tabs/combine");
+				City.RunUntilText(ui + "Combine/page", "1/4");
+				City.Click(ui + "Combine/2");
+				City.RunUntil(() => City.Text(ui + "Panel/InfoPanel(Clone)/Text/Label").StartsWith("CombineLineage_1 [ffc75a] text_3121\n"));
 				Assert.Empty(city.Errors);
 			}
 		});

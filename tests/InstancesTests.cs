@@ -60,7 +60,15 @@ public class InstancesTests
 				Assert.Equal("[ffc75a]text_2204", City.Text(Panel + "Items/1/name"));
 				City.Click(Panel + "Options/Option(Clone)#1");
 				city.Received("CMD_FETCH_PET_DATA ([\"id\":5101,])");
-				Until(City.FullScreen + "HeroRecruitUI");
+				// Q2: the site's hero (ios_pet 5101, locked in the character's recruits) is subdued
+				string hero = City.FullScreen + "HeroRecruitUI/";
+				City.RunUntilText(hero + "InfoPanel(Clone)/Text/Label", "text_2628");
+				Assert.Equal("[d9d9d9]text_2625", City.Text(hero + "slot/name"));
+				City.Click(hero + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntilText("Model/boolDialog(Clone)/content", "RecruitedHeroUI_7 10 text_2625 [d9d9d9] [8e8e8e] RecruitedHeroUI_4");
+				City.Confirm();
+				city.Received("CMD_ACTIVATE_MOOR_PET ([\"pet_id\":5101,])");
+				City.RunUntilText(hero + "InfoPanel(Clone)/Text/Label", "text_2626");
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -160,10 +168,35 @@ public class InstancesTests
 				Tab("Hell", "HellMap/DemonCity");
 				Until(Demon + "page0/treasure");
 				Assert.Equal("[8e8e8e]text_2410", City.Text(Demon + "page0/2/name"));
+				Assert.Equal("1/3", City.Text(Demon + "page0/treasure/progress"));
 				City.Click(Demon + "page0/treasure/bg");
 				Message("DemonTreasureItem_2 text_2401");
 				City.Click(Demon + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_ENTER_TASK_INSTANCE ([\"type\":\"devil\",\"step\":2,])");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	// The floor's three stages cleared (their instance_final_bonus rows in ins_bonus), the treasure
+	// opens and enters its treasure_instance step.
+	[Fact]
+	public void TheDemonCityTreasureOpensOnceItsStagesAreCleared()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				const string Demon = City.FullScreen + "ui_DemonCity(Clone)/";
+				city.Send("msg_task_log_update", "([\"task_full_name\":\"devil\",\"owner\":\"" + ME.GetRid() + "\",\"data\":([\"rid\":\"t2\",\"step\":2,]),])");
+				city.Send("msg_notify_set_ins_bonus", "([\"id\":({29,30,}),\"status\":({3,3,}),])");
+				City.RunUntil(() => DemonCityM.MaxLayer == "text_2401" && ME.user.Query("ins_bonus").AsArray[29].AsInt == 3);
+				Tab("Hell", "HellMap/DemonCity");
+				Until(Demon + "page0/treasure");
+				Assert.Equal("3/3", City.Text(Demon + "page0/treasure/progress"));
+				City.Click(Demon + "page0/treasure/bg");
+				City.Click(Demon + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_ENTER_TASK_INSTANCE ([\"type\":\"treasure\",\"step\":3,])");
 				Assert.Empty(city.Errors);
 			}
 		});
