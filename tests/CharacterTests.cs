@@ -31,7 +31,7 @@ public class CharacterTests
 	}
 
 	// P1: the weapon goes to its slot, a sold item pays its price, the key can't be used on oneself,
-	// a soul stone decomposed leaves the stack.
+	// a soul stone decomposed leaves the stack, the key's three compose and leave the bag.
 	[Fact]
 	public void BaggageEquipsSellsAndUses()
 	{
@@ -53,6 +53,9 @@ public class CharacterTests
 				Button(Bag, 2);
 				Tap("Model/BuyInputDialog(Clone)/confirm");
 				City.RunUntilText(Bag + "/Bag/Grid/item(Clone)#2/amount", "*11");
+				Tap(Bag + "/Bag/Grid/item(Clone)#1");
+				Button(Bag, 2);
+				City.RunUntilText(Bag + "/Bag/Grid/item(Clone)#1/amount", "*11");
 				Assert.Empty(city.Errors);
 			}
 		});
@@ -90,8 +93,8 @@ public class CharacterTests
 		});
 	}
 
-	// P3: the weapon's remould button opens the blacksmith; each tab's action changes the weapon,
-	// a second gem is refused.
+	// P3: the weapon's remould button opens the blacksmith; each tab's action changes the weapon (a
+	// refine spends the degree, the next row wants more), a second gem is refused.
 	[Fact]
 	public void BlacksmithIdentifiesEnchantsRefinesAndSockets()
 	{
@@ -110,7 +113,8 @@ public class CharacterTests
 				City.RunUntil(() => ME.user.Query<int>("blacksmith_enchant/2") == 11);
 				Tap(Smith + "/CMenu/Tag3");
 				Tap(Smith + "/Panel/Refine/Grid/Row(Clone)/Button");
-				City.RunUntil(() => Rid.FindObjectByRid("i3001").Query<int>("refine_level") == 1);
+				City.RunUntilText(Smith + "/Panel/Refine/Grid/Row(Clone)/Desc", "[ffc75a]EquipRefineUI_3 10");
+				Assert.Equal("[8e8e8e]EquipRefineUI_4 20", City.Text(Smith + "/Panel/Refine/Grid/Row(Clone)#2/Desc"));
 				Tap(Smith + "/CMenu/Tag4");
 				Tap(Smith + "/Panel/Enchase_ixrinia/Mats/Grid/Row(Clone)/Item0");
 				Button(Smith + "/Panel", 1);

@@ -140,7 +140,8 @@ public class EventsTests
 			{
 				const string valentine = "([ \"task_name\": \"valentine\", \"start_time\": 1700000000, \"end_time\": {0}, \"extra_info\": ([ \"status\": 0, ]), ])";
 				city.Send("msg_notify_activity_time", string.Format(valentine, Far));
-				City.RunUntil(() => ActivityM.GetValentineStatus() == 0);
+				city.Send("msg_notify_activity_status", "([ \"task_name\": \"midautumn\", \"end_time\": " + Far + ", \"status\": ([ \"status\": 0, ]), ])");
+				City.RunUntil(() => ActivityM.GetValentineStatus() == 0 && ActivityM.GetMidAutumnStatus() == 0);
 				OpenHub();
 				// the spend rank: six packets, none earned (no claim); the one earned alone, claimed
 				City.Click(Hub + "Menu/RankReward");
@@ -165,6 +166,14 @@ public class EventsTests
 				City.RunUntilText(Hub + "ValentineActivity/Buy/Label", L.ValentineActivity_4);
 				Claim(Hub);
 				city.Received("CMD_FETCH_VALENTINE_BONUS ([\"step\":1,])");
+
+				// the mid-autumn pack bought
+				City.RunUntil(() => ActivityM.GetValentineStatus() == 2);
+				City.Click(Hub + "Menu/MidAutumnActivity");
+				City.Wait(1);
+				City.Click(Hub + "MidAutumnActivity/Buy");
+				City.Confirm();
+				City.RunUntilText(Hub + "MidAutumnActivity/Buy/Label", L.MidAutumnActivity_4);
 				Assert.Empty(city.Errors);
 			}
 		});

@@ -223,6 +223,17 @@ public class InstancesTests
 				City.Click(Jigsaw + "Panel/InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_DO_JIGSAW_BONUS ([\"suit_id\":1,])");
 				City.RunUntil(() => City.Text(Jigsaw + "info") == "JigsawUI_26 text_2701 [ffc75a] JigsawUI_27");
+
+				// the festival suit's (bit 9) chip picked lights in its own grid
+				city.Send("msg_notify_activity_time", "([\"task_name\":\"national_day@common_instance\",\"start_time\":1700000000,\"end_time\":1900000000,\"extra_info\":([]),])");
+				City.RunUntil(() => InstanceM.isFestivalActivity());
+				City.OpenWorldMap("Tabs/Activity");
+				Tab("Activity", "ActivityMap/Festival");
+				Until(Panel + "Festival/1");
+				City.Click(Panel + "Festival/1");
+				Until(Jigsaw + "Grid/Grid-2-2");
+				City.Click(Jigsaw + "btn1");
+				City.RunUntil(() => City.Find(Jigsaw + "Grid/Grid-0-2").GetComponent<UISprite>().spriteName == "3Light");
 				Assert.Empty(city.Errors);
 			}
 		});

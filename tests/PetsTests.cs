@@ -173,7 +173,7 @@ public class PetsTests
 
 	// Q4: MainMenu's 聚魂 asks for the evocation info and opens evocation; a summons of white souls
 	// shows the souls won, a batch of ten without the money gives the code's message, and the soul
-	// exchange sends its command.
+	// exchange changes the counts.
 	[Fact]
 	public void EvocationSummonsAndExchangesSouls()
 	{
@@ -201,6 +201,7 @@ public class PetsTests
 				City.Click(evo + "InfoPanel(Clone)/Buttons/Button1");
 				City.Click(evo + "convert/w2b1");
 				city.Received("CMD_SP_EXCHANGE ([\"attrib\":\"sp\",\"times\":1,])");
+				City.RunUntilText(evo + "convert/bsp", "[46bfb8]21");
 				Assert.Empty(city.Errors);
 			}
 		});

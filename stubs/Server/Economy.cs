@@ -1,7 +1,8 @@
 // Stand-in for the game's servers (account server, game server, server-list web host): the
-// purchases and exchanges of the shop, the bank and the VIP gifts, and the day's worships of the god
-// kingdom, whose answer follows the character's kept dbase (the money the client shows after a
-// purchase is what was taken here). The
+// purchases and exchanges of the shop, the bank and the VIP gifts, the souls exchanged (one for one:
+// the client's rates, COST, are placeholders 0), and the day's worships of the god kingdom, whose
+// answer follows the character's kept dbase (the money the client shows after a purchase is what
+// was taken here). The
 // goods and their prices are the lists the rules file answers (CMD_FETCH_SHOP_LIST,
 // CMD_GET_ONSELL_ACTIVITY_SHOP_ITEMS) and the VIP shop's rows of the config tables the client ships;
 // the bank's price and yield are the game's formulas. The answer is msg_object_updated with the
@@ -72,6 +73,13 @@ namespace Server
 						d.AsMapping["vip_shop_num"].AsBuffer = bought;
 						changed["vip_shop_num"] = d.AsMapping["vip_shop_num"];
 					}
+				}
+				break;
+			case "CMD_SP_EXCHANGE":
+				// souls of the colour given for as many of the next (sp to bsp, bsp to gsp), one for one
+				if (Pay(d, Operation.PackArgs(Text(args, "attrib"), Int(args, "times")), changed))
+				{
+					Add(d, Text(args, "attrib") == "sp" ? "bsp" : "gsp", Int(args, "times"), changed);
 				}
 				break;
 			case "CMD_BUY_VIGOR":

@@ -69,11 +69,25 @@ namespace Server
 			case "CMD_DECOMPOSE_SOUL_STONE":
 				TakeProperty(c, Text(args, "rid"), Int(args, "amount"), false);
 				break;
+			case "CMD_COMPOSE_FRUIT":
+				// Three of the stack, the fewest the baggage lets compose.
+				TakeProperty(c, Text(args, "fruit_rid"), 3, false);
+				break;
 			case "CMD_FETCH_VALENTINE_BONUS":
 				// The valentine pack bought (step 0) waits to be claimed (status 1); claimed (step 1)
 				// it is done (status 2). The event runs to a fixed end (2000000000).
 				Send(c, "gs", "msg_notify_activity_time", Operation.PackArgs("task_name", "valentine", "start_time", 1700000000,
 					"end_time", 2000000000, "extra_info", Operation.PackArgs("status", Int(args, "step") + 1)));
+				break;
+			case "CMD_FETCH_MIDAUTUMN_BONUS":
+				// Likewise the mid-autumn pack: bought (step 0) it waits to be claimed, claimed it is done.
+				Send(c, "gs", "msg_notify_activity_status", Operation.PackArgs("task_name", "midautumn", "end_time", 2000000000,
+					"status", Operation.PackArgs("status", Int(args, "step") + 1)));
+				break;
+			case "CMD_PICK_JIGSAW_CHIP":
+				// The third chip of the suit picked lights: the suit's chips start at its bit (jigsaw table).
+				Send(c, "gs", "MSG_JIGSAW_CHIP_UPDATE", Operation.PackArgs("sub_id", int.Parse(Row("jigsaw", Int(args, "suit_id").ToString())["bit"]) + 2,
+					"len", 1, "digical", 1));
 				break;
 			case "CMD_FETCH_DAILY_TASK_BONUS":
 				DailyTaskBonus(c, Text(args, "type") == "activity" ? "activity_bonus" : "bonus", Int(args, "id"));

@@ -2,12 +2,14 @@
 // character screens change. Of the objects a character carries (its "properties", Pets.cs; an item
 // that sells has its sell_price), selling (CMD_SELL_PROPERTY) adds the sell_price money times the
 // amount to the character's money, using (CMD_APPLY) takes one, decomposing stones
-// (CMD_DECOMPOSE_SOUL_STONE) the amount asked; what is left of the item stays, an item with none
+// (CMD_DECOMPOSE_SOUL_STONE) the amount asked, composing (CMD_COMPOSE_FRUIT) three (what it makes is
+// the game server's); what is left of the item stays, an item with none
 // left vanishes. Moves between positions are rules (rules.txt).
 // A totem goes a level up (CMD_UPGRADE_TOTEM), its bonus a step of ten (CMD_GET_TOTEM_BONUS), and a
 // gamble at the alchemy workshop (CMD_ENCHANT_GAMBLE) counts in enchant_gamble_time.
 // The blacksmith (CMD_BLACKSMITH_ACTION) changes the equipment it names: "identify" raises the
-// value of identified prop `times`, "refine" the refine_level by one, "enchant"/"enchase" add the
+// value of identified prop `times`, "refine" the refine_level by one and spends the blacksmith_degree
+// of the level reached (CALC_REFINE_BLACKSMITH_DEGREE of `times`), "enchant"/"enchase" add the
 // material ({ id, 1 }) to enchant_cost/enchase_cost and take one from the player's
 // blacksmith_enchant/blacksmith_enchase; "smelt_material" (composing, at the alchemy workshop or the
 // enchant tab) takes the cost_num of the material spent (the material of the next colour it makes
@@ -144,6 +146,9 @@ namespace Server
 			case "refine":
 				changed = "refine_level";
 				d[changed] = LPCValueFactory.Create(Int(item, changed) + 1);
+				Updated(c, Text(item, "rid"), changed, d[changed]);
+				changed = "blacksmith_degree";
+				d[changed] = LPCValueFactory.Create(Int(item, changed) - ScriptM.Formula<int>("CALC_REFINE_BLACKSMITH_DEGREE", Int(para, "times")));
 				break;
 			case "enchant":
 			case "enchase":
