@@ -137,6 +137,10 @@ public class InstancesTests
 				City.Click("Map/格子/格子元素/601001/ground");
 				city.Received("CMD_LEAVE_INSTANCE");
 				City.RunUntil(() => RoomM.IsWorldMap(AroundM.dbase.Query("current_room/rno", 0)));
+				// one combat a fight: the second walk's fight sent again by its stop handler starts none,
+				// and no loading screen stays
+				Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(city.ServerLog, "gs -> msg_start_combat").Count);
+				Assert.Null(GameObject.Find("/combatLoading(Clone)"));
 				Assert.Empty(city.Errors);
 			}
 		});

@@ -3,7 +3,8 @@
 // entries, each pointing at an account server of its own; the account server authenticates and
 // hands the client over to the game server; the game server logs it in, keeps its characters in memory and puts the
 // chosen one into the city. Every command received is logged with its payload; commands without
-// code here are answered from the rules file. It computes no game rules.
+// code here are answered from the rules file. It computes no game rules, but starts one combat for a
+// character at a time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,6 +49,8 @@ namespace Server
 			public LPCValue recruits;
 			public LPCValue tasks;
 			public LPCValue room;
+			// In a combat: msg_start_combat sent, msg_end_combat not yet.
+			public bool combat;
 		}
 
 		private Settings settings;
@@ -276,6 +279,9 @@ namespace Server
 		private bool Send(Connection c, string side, string msg, LPCValue para)
 		{
 			bool ok = c.Send(msg, para);
+			Character ch = Playing(c);
+			if (ok && ch != null && (msg == "msg_start_combat" || msg == "msg_end_combat"))
+				ch.combat = msg == "msg_start_combat";
 			Log("{0} -> {1} {2}{3}", side, msg, LPCSaveString.SaveToString(para), ok ? "" : "  (not sent: no id for it or connection closed)");
 			return ok;
 		}
@@ -321,7 +327,15 @@ namespace Server
 				if (ch != null)
 					args.AsMapping["me"] = LPCValueFactory.Create(ch.rid);
 			}
-			foreach (KeyValuePair<string, string> m in rules.Answer(cmd, args))
+			List<KeyValuePair<string, string>> answer = rules.Answer(cmd, args);
+			// A game server starts one combat for a character at a time: a command that would start
+			// another while one runs gets no answer.
+			if (ch != null && ch.combat && answer.Exists(delegate(KeyValuePair<string, string> m) { return m.Key == "msg_start_combat"; }))
+			{
+				Log("{0}: {1} is in a combat, {2} starts none", side, ch.rid, cmd);
+				return;
+			}
+			foreach (KeyValuePair<string, string> m in answer)
 			{
 				Send(c, side, m.Key, m.Value);
 			}
