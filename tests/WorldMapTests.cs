@@ -60,6 +60,22 @@ public class WorldMapTests
 				City.Click(Panel + "Pass");
 				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_FETCH_INSTANCE_GROUP_FINAL_BONUS ([\"group_name\":\"StormPlain\",\"step\":\"InstancePass_5\",])");
+
+				// the elite chapter finished: its stages' rows 15-18 and their box rows 38-41 at 3
+				city.Send("msg_object_updated", "([\"rid\":\"" + ME.GetRid() + "\",\"dbase\":([\"ins_bonus\":({0,3,3,3,3,3,3,3,0,0,0,0,0,0,3,3,3,3,0,0,0,0,0,0,0,0,0,3,3,3,3,3,3,3,0,0,0,3,3,3,3,}),\"elite_chapter\":([\"text_2115\":4,]),]),])");
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button0");
+				City.RunUntil(() => GameObject.Find("/" + City.WorldMap + "Tabs/Elite") != null);
+				City.Click(City.WorldMap + "Tabs/Elite");
+				City.RunUntil(() => GameObject.Find("/" + City.WorldMap + "EliteMap/StormPlainElite") != null);
+				City.Click(City.WorldMap + "EliteMap/StormPlainElite");
+				City.RunUntilText(Panel + "Pass/progress", "4/4");
+				City.Click(Panel + "Pass");
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button1");
+				city.Received("CMD_FETCH_INSTANCE_GROUP_FINAL_BONUS ([\"group_name\":\"StormPlainElite\",\"step\":\"InstancePass_5\",])");
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button0");
+				City.RunUntil(() => GameObject.Find("/" + City.WorldMap + "Tabs/Main") != null);
+				City.Click(City.WorldMap + "Tabs/Main");
+				OpenChapter();
 				City.Click(Panel + "Items/6/bg");
 				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_INSTANCE_MOP_UP ([\"instance_name\":\"WorldMapMoor_3\",])");
