@@ -24,7 +24,7 @@ public class GrowthTests
 				Assert.Equal("200", City.Text(ui + "InfoPanel(Clone)/Attribs/lineage_point/Num"));
 				City.Click(ui + "list/Item1");
 				City.RunUntil(() => City.Text(ui + "InfoPanel(Clone)/Text/Label").StartsWith("LineageUI_10 [ffc75a] text_2"));
-				// the second lineage's chart (its row names the shipped chart's icon), no star at level 0
+				// the second lineage's chart (its row names the shipped chart's icon), with no star lit
 				City.RunUntil(() => GameObject.Find("/" + ui + "stars/ui_Constellation_1(Clone)/Background") != null);
 				Assert.Null(GameObject.Find("/" + ui + "stars/ui_Constellation_1(Clone)/Stars/1"));
 				Assert.Empty(city.Errors);
