@@ -279,9 +279,12 @@ namespace Server
 		private bool Send(Connection c, string side, string msg, LPCValue para)
 		{
 			bool ok = c.Send(msg, para);
-			Character ch = Playing(c);
-			if (ok && ch != null && (msg == "msg_start_combat" || msg == "msg_end_combat"))
-				ch.combat = msg == "msg_start_combat";
+			if (ok && (msg == "msg_start_combat" || msg == "msg_end_combat"))
+			{
+				Character ch = Playing(c);
+				if (ch != null)
+					ch.combat = msg == "msg_start_combat";
+			}
 			Log("{0} -> {1} {2}{3}", side, msg, LPCSaveString.SaveToString(para), ok ? "" : "  (not sent: no id for it or connection closed)");
 			return ok;
 		}
