@@ -264,7 +264,7 @@ public class AbyssAdventure : MonoBehaviour
         //右箭头，查看副本数量改为查看已通关的副本数量，大于已通关副本数量就不让前往
         List<string> keyList = Logic.AbyssM.FightedLayers;
         int index = keyList.IndexOf(data.EnName);
-        if (index == keyList.Count - 1)
+        if (index < 0 || index == keyList.Count - 1)
         {
             return;
         }
