@@ -195,7 +195,7 @@ public class AllGroupPanel : MonoBehaviour
     {
         // A next page exists only while Count exceeds the slots already passed. With 8 groups on
         // page index 1, 8 <= 8, so the index stays put.
-        if (groupData.Count <= (pageIndex + 1) * PAGE_SIZE)
+        if (groupData == null || groupData.Count <= (pageIndex + 1) * PAGE_SIZE)
             return;
         ShowGroup(++pageIndex);
     
