@@ -71,6 +71,7 @@ public class AllGroupRecordItem : MonoBehaviour
         // item data = [is_self, time, my_name, target_name, state]
         if (data == null)
         {
+            this.data = null;
             icon.gameObject.SetActive(false);
             desc.text = string.Empty;
             online.text = string.Empty;
