@@ -129,7 +129,7 @@ public class AlliesGambleItem : MonoBehaviour
                 ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture("embattle_num"), delegate (Object texture) {
                     if (icon != null)
                     {
-                        icon.renderer.material.mainTexture = texture as Texture;
+                        icon.mainTexture = texture as Texture;
                     }
                 });
                 count.text = bonus.AsMapping["amount"].AsInt.ToString();
