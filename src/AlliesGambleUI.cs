@@ -273,8 +273,8 @@ public class AlliesGambleUI : MonoBehaviour
 
     private void OnStartGambleEventHandler(GameObject sender)
     {
-        // Stops a second request while the wheel is still animating; isRuning is set inside
-        // LoopCirle and cleared in OnLoopFinishEventHandler.
+        // Stops a second request while a spin is pending or animating; isRuning is set when the
+        // request is sent and cleared in OnLoopFinishEventHandler.
         if (isRuning) return;
 
         if (ME.user.dbase.Query<int>("gang_gamble") <= 0)
@@ -289,15 +289,20 @@ public class AlliesGambleUI : MonoBehaviour
         }
 
         descPanel.UpdateText(string.Empty);
+        isRuning = true;
         Logic.Operation.CmdGangGamble.Go();
     }
 
     private void OnResultComing(string cmd, LPCValue para)
     {
         curSelectedIndex = para.AsMapping["index"].AsInt;
-        // An index of -1 means there is no prize, so no animation runs and the start button stays
-        // unlocked.
-        if (curSelectedIndex == -1) return;
+        // An index of -1 means there is no prize, so no animation runs and the start button is
+        // unlocked again.
+        if (curSelectedIndex == -1)
+        {
+            isRuning = false;
+            return;
+        }
 
         Loop(curSelectedIndex);
     }
