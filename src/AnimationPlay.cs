@@ -140,7 +140,7 @@ public class AnimationPlay : MonoBehaviour
 		AnimationState ac = animation[info[info.Count - 1].name];
 		ac.time = ac.length;
 		
-		animation.Play(aniName);
+		animation.Play(ac.name);
 		return true;
 	}
 
