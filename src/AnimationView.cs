@@ -88,7 +88,7 @@ public class AnimationView : MonoBehaviour
 					yield return null;
 				}
 			}
-			if (!loop)
+			if (!loop || t > 0.0f)
 			{
 				break;
 			}
@@ -120,6 +120,10 @@ public class AnimationView : MonoBehaviour
 				{
 					yield return null;
 				}
+			}
+			if (t > 0.0f)
+			{
+				yield break;
 			}
 		}
 	}
