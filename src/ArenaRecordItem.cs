@@ -43,7 +43,8 @@ public class ArenaRecordItem : MonoBehaviour {
     int type = record.AsMapping["type"].AsInt;
     playerName = record.AsMapping["name"].AsString;
     // The sign of rank picks the format string below, but the absolute value is what gets printed.
-    int rank = Mathf.Abs(record.AsMapping["rank"].AsInt);
+    int rawRank = record.AsMapping["rank"].AsInt;
+    int rank = Mathf.Abs(rawRank);
     // If the time field is missing or not in yyyyMMddHHmmss form, the parse throws and the record
     // shows the current local time instead.
     DateTime time = DateTime.Now;
@@ -62,7 +63,7 @@ public class ArenaRecordItem : MonoBehaviour {
       case ARENA_RECORD_LOSE:
         // A positive rank and a zero or negative rank use different localized texts; ACV and PAS
         // records carry no rank at all.
-        if (rank > 0)
+        if (rawRank > 0)
         {
           recordStr = string.Format(L.ArenaRecordItem_1, playerName,
                                 rank, "[df624d]",
@@ -79,7 +80,7 @@ public class ArenaRecordItem : MonoBehaviour {
         revengeBtn.SetActive(true);
         break;
       case ARENA_RECORD_WIN:
-        if (rank > 0)
+        if (rawRank > 0)
         {
           recordStr = string.Format(L.ArenaRecordItem_3, playerName,
                                 rank, "[b6ff83]",
@@ -93,7 +94,7 @@ public class ArenaRecordItem : MonoBehaviour {
         }
         break;
       case ARENA_RECORD_REVENGED:
-        if (rank > 0)
+        if (rawRank > 0)
         {
           recordStr = string.Format(L.ArenaRecordItem_5, playerName,
                                 rank, "[df624d]",
