@@ -728,7 +728,7 @@ public class BaggageContainerUI : MonoBehaviour {
             MenuFactory.ShowBoolInputIntDialog(
                 string.Format(L.BaggageContainerUI_3 + "[ffc75a]",name),
                 (amount) => {
-                    DoSellItem();
+                    DoSellItem(amount);
                 }, null);
         } else {
             DoSellItem();
@@ -1129,6 +1129,7 @@ public class BaggageContainerUI : MonoBehaviour {
                        Operation.CmdComposeSoulStone.Go(strSelRID);
                    });
             }
+            return;
         }
 
         //快捷使用物品
