@@ -131,8 +131,12 @@ public class BaggageTotemContainer : MonoBehaviour
                 BaggageUI.instance.info.ClearButton(2);
             }
         }
-        // Requires _selected to be set. A slot must have been clicked before any trigger calls
-        // this.
+        // The description below requires _selected to be set. Until a slot has been clicked, it is
+        // skipped.
+        if (_selected == null)
+        {
+            return;
+        }
         List<string> desc = PropertyDescM.GetTotemDesc(Logic.EquipM.type2pos[_selected.name] as string);
         string bonusInfo = GetBonusDesc();
 
@@ -301,6 +305,7 @@ public class BaggageTotemContainer : MonoBehaviour
             }
             else
             {
+                btn.gameObject.SetActive(true);
                 btn.SetLevel(dataTotem.AsMapping[Logic.EquipM.type2pos[key] as string].AsInt);   
             }
         }
@@ -312,7 +317,7 @@ public class BaggageTotemContainer : MonoBehaviour
         // Clears the upgrade throttle once new totem data arrives.
         ti = 0;
         Redraw();
-        if (BaggageUI.instance != null)
+        if (BaggageUI.instance != null && _selected != null)
         {
             List<string> desc = PropertyDescM.GetTotemDesc(Logic.EquipM.type2pos[_selected.name] as string);
             string bonusInfo = GetBonusDesc();
@@ -324,7 +329,7 @@ public class BaggageTotemContainer : MonoBehaviour
         }
         SetBonusBtn(null, null);
 
-        if (Logic.BlackSmithUIM.isOpen)
+        if (Logic.BlackSmithUIM.isOpen && _selected != null)
         {
             string name = Logic.EquipM.GetEquipNameByPos((string)Logic.EquipM.type2pos[_selected.name]);
             // Uses the selected slot's level, so the dialog appears on any totem change while that
