@@ -155,9 +155,10 @@ public class BlackSmithUI : MonoBehaviour
     {
 		// Key must match the one registered in SetRid, or the trigger keeps calling into a
 		// destroyed screen.
-		if(GetEquipProp() != null)
+		Logic.Property ownProp = string.IsNullOrEmpty(_rid) ? null : Logic.Rid.FindObjectByRid(_rid);
+		if(ownProp != null)
 		{
-    		GetEquipProp().dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "BlackSmithUI");
+    		ownProp.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "BlackSmithUI");
 		}
     }
 
