@@ -96,7 +96,7 @@ public class BoolDialog : MonoBehaviour
             contentOb.GetComponent<UILabel>().text = data.AsMapping["content"].AsString;
             // Only leading newlines are stripped, so "\n\nHello" shows as "Hello". A missing tip
             // becomes an empty label.
-            tipOb.GetComponent<UILabel>().text = deleteHeadChar(data.AsMapping["tip"].AsString,'\n');
+            tipOb.GetComponent<UILabel>().text = deleteHeadChar(data.AsMapping["tip"] != null ? data.AsMapping["tip"].AsString : null,'\n');
 
             // Only an explicit doHide of 0 keeps the menu open after confirm. Cancel always hides
             // it.
