@@ -29,7 +29,7 @@ public class CSlider : MonoBehaviour
     BoxCollider mCol;
     Transform mTrans;
     /// <summary>
-    /// Starts at 1 so that Start assigning initialValue of 0 differs and triggers UpdateSlider to
+    /// Starts at 1; Start replaces it with the clamped initialValue and calls UpdateSlider to
     /// place the thumb.
     /// </summary>
     float mValue = 1f;
@@ -86,7 +86,7 @@ public class CSlider : MonoBehaviour
       {
         // initThumb must run before the value is set, since the thumb size is subtracted from
         // mScale first.
-        initBg(); initThumb(); sliderValue = initialValue;
+        initBg(); initThumb(); mValue = Mathf.Clamp01(initialValue); UpdateSlider();
       })); }
 
     /// <summary>
