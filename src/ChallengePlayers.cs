@@ -41,13 +41,13 @@ public class ChallengePlayers : MonoBehaviour
   public void UpdateDate() 
   {
     var targets = ME.user.Query("arena/targets").AsArray;
+    killAll = true;
     for (int i = 0; i < MAX_PLAYER_NUM; i++)
     {
       players[i].Rid = targets[i + level * MAX_PLAYER_NUM].AsString;
       players[i].IsKilled = ArenaM.CheckResult(players[i].Rid) == 1;
       
-      // killAll starts true and is never reset to true here, so once false it stays false for this
-      // component.
+      // killAll is reset to true on each call and cleared by any target not yet beaten.
       if (!players[i].IsKilled)
         killAll = false;
     }
