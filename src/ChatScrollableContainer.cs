@@ -145,7 +145,8 @@ public class ChatScrollableContainer
 
   protected Transform CreateFirstOne()
   {
-    ScrollableItem firstScrollableItem = GetScrollableItem( 0 );
+    int firstIndex = Mathf.Max( topIndex, 0 );
+    ScrollableItem firstScrollableItem = GetScrollableItem( firstIndex );
     if( firstScrollableItem == null )
     {
       return null;
@@ -154,14 +155,14 @@ public class ChatScrollableContainer
     GameObject obj = 
         GameObjectLoader.Instantiate( 
           ScrollItemPrefab, ScrollableParent );
-    obj.name = 0.ToString();
-    _transform_table.Add( obj.transform, 0 );
+    obj.name = firstIndex.ToString();
+    _transform_table.Add( obj.transform, firstIndex );
 
     firstScrollableItem.itemGameObject = obj;
     firstScrollableItem.Appear();
 
-    // Raises topIndex from -1 to 0 on the first built row.
-    topIndex++;
+    // Sets topIndex to the index of the first built row.
+    topIndex = firstIndex;
 
     return obj.transform;
   }
