@@ -77,9 +77,9 @@ public class CombatExpBonus : MonoBehaviour {
 		while (oLevel<nLevel)
 		{
 			if (Logic.PropertyM.IsUser(target))
-				addOn += Logic.ExpM.GetUserExp(oLevel);
+				addOn += Logic.ExpM.GetUserExp(oLevel+1);
 			else
-				addOn += Logic.ExpM.GetPetExp(oLevel);
+				addOn += Logic.ExpM.GetPetExp(oLevel+1);
 			oLevel ++;
 		}
 		return addOn+ndata["exp"].AsInt - odata["exp"].AsInt;
