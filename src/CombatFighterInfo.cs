@@ -18,9 +18,9 @@ public class CombatFighterInfo : MonoBehaviour
             // is still acted on.
             if (info == null)
                 return;
-            // Assigning the current rid again does nothing; the periodic refresh comes from
-            // Update.
-            if (targetRid != value)
+            // Assigning the current rid again does nothing while the panel is visible; the
+            // periodic refresh comes from Update.
+            if (targetRid != value || !info.activeInHierarchy)
             {
                 targetRid = value;
                 CombatFighterInfo self = info.GetComponent<CombatFighterInfo>();
