@@ -89,11 +89,11 @@ public class CombatLoader : MonoBehaviour {
 	
 	void OnDestroy()
 	{
-		// Cleanup is deferred through Scheduler, so instance is cleared after this frame rather
-		// than at once; a new loader's Awake in the same frame could be overwritten to null.
+		// instance is cleared only if no newer loader, whose Awake may run first, has taken its
+		// place.
 		Scheduler.Call(
 		delegate {
-		instance = null;
+		if(object.ReferenceEquals(instance, this)) instance = null;
 		SoundPlay.StopByType(sound, true);
 		// Restores normal time in case the battle sped it up.
 		Time.timeScale = 1f;			
