@@ -173,7 +173,8 @@ public static class CombatStatusM{
 
         // A requested animation the model lacks falls back to the model's default "die" animation.
         if (string.IsNullOrEmpty (defaultAni) || ap.Exist(defaultAni) == false) {
-            aniname = ModelM.GetModelInfo(model).Query<string>("die");
+            var modelInfo = ModelM.GetModelInfo(model);
+            aniname = modelInfo != null ? modelInfo.Query<string>("die") : string.Empty;
         } else {
             aniname = defaultAni;
         }
