@@ -19,6 +19,7 @@ public class CombineLineage : MonoBehaviour {
 	public UILabel pageLable;
 	public List<GameObject> items;
 	private GameObject selected;
+	private int selectedPage = 1;
 	private int lineageId;
 	public List<GameObject> chips;
 	public UITexture selectedIocn;
@@ -46,7 +47,10 @@ public class CombineLineage : MonoBehaviour {
 			};
 
 			for (int i = 0; i < items.Count; i++) {
-				items[i].GetComponent<CButton>().ClickHandler += SetSelected;
+				items[i].GetComponent<CButton>().ClickHandler += delegate(GameObject sender) {
+					selectedPage = page;
+					SetSelected(sender);
+				};
 			}
 
 			// A change in chip count or level re-reads the selected slot and redraws the page.
@@ -121,7 +125,7 @@ public class CombineLineage : MonoBehaviour {
 		}						
 		selected = sender;
 		// This converts the slot to a data index. With 4 items, slot 1 on page 2 gives 1 + 4 = 5.
-		int index=items.IndexOf(selected) + (page - 1) * items.Count;
+		int index=items.IndexOf(selected) + (selectedPage - 1) * items.Count;
 		int count=data.AsArray[index].AsMapping["count"].AsInt;
 		lineageId = data.AsArray[index].AsMapping["id"].AsInt;
 		LPCValue tmpVal = LineageChipM.GetLineageByID(lineageId);
