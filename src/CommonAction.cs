@@ -30,7 +30,7 @@ public class CommonAction : IAction
 
     public override void Play()
     {
-        if (source == null && effectIDs == null)
+        if (source == null)
         {
             state = PlayState.End;
             return;
