@@ -171,9 +171,12 @@ public class CrossWarTeam : MonoBehaviour
         });
 
         // 用于排兵布阵时交换切换对象的顺序
+        playerRid = LPCValueFactory.CreateArray();
+        playerRank = 4;
+        leaderIndex = 0;
         for (int i = 0; i < playerData.Count; i++)
         {
-            // Slots are reused when they exist and appended otherwise. The list never shrinks.
+            // Slots are reused when they exist and appended otherwise. The list is rebuilt on each redraw.
             if (playerRid.AsArray.Count <= i)
             {
                 playerRid.AsArray.Add(LPCValueFactory.Create(playerData[i].AsMapping["rid"].AsString));
