@@ -179,6 +179,7 @@ public class DemonCity : MonoBehaviour
         Scheduler.Call(delegate()
         {
             Logic.ME.user.dbase.RemoveTriggerField(GetInstanceID().ToString());
+            Logic.ME.user.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString());
             Logic.MsgM.RemoveDoneHook("MSG_TASK_LOG_UPDATE", gameObject.GetInstanceID().ToString());
         });
 	}
