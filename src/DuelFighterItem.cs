@@ -25,8 +25,8 @@ public class DuelFighterItem : MonoBehaviour
 
     public void SetFighter(Logic.LPC.LPCValue data)
     {
-        // Anything that is not a mapping clears and hides the slot. Later valid data fills it but
-        // does not reactivate it here.
+        // Anything that is not a mapping clears and hides the slot. Later valid data fills it and
+        // reactivates it here.
         if (data == null || !data.IsMapping)
         {
             name.text = string.Empty;
@@ -36,6 +36,7 @@ public class DuelFighterItem : MonoBehaviour
             gameObject.SetActive(false);
             return ;
         }
+        gameObject.SetActive(true);
         name.text = "[b6ff83]" + (data.AsMapping["name"].AsString);
         level.text = (data.AsMapping["level"].AsString);
         win.text = string.Format("[ffc75a]" + L.DuelFightUI_9, data.AsMapping["win"].AsInt, data.AsMapping["lose"].AsInt);
