@@ -594,10 +594,10 @@ public class EvocationNew : PetStore
             //转换两个特效发射位置
             for (int i = 0; i < 2; ++i)
             {
-                // The effect anchors are shown only when the convert panel is up, but a sphere is
+                // The effect anchors are shown only when the convert panel is hidden, and a sphere is
                 // created under each anchor that has no Animation, so one is not stacked every
                 // time this runs.
-                if (panelConvert.activeInHierarchy)
+                if (!panelConvert.activeInHierarchy)
                     ballEffPos[i].SetActive(true);
 
                 // This can run before the sphere download finishes, while ballEffs[0] is still
