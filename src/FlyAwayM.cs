@@ -125,6 +125,7 @@ public static class FlyAwayM
         if (ob == null) return playTime;
 
         AnimationPlay ap = ob.GetComponent<AnimationPlay>();
+        if (ap == null) return playTime;
         if (!ap.Exist(aniName)) return playTime;
         // A one-shot clip uses its own length; a looping or missing clip uses the configured time.
         if (!ap.IsLoop(aniName)) return ap.GetAniLen(aniName);
