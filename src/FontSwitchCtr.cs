@@ -35,11 +35,11 @@ public class FontSwitchCtr : MonoBehaviour {
             if (label == null)
                 continue;
 
-            // Only labels with no font or one of the two switchable fonts are changed; other fonts
+            // Only labels with no font or one of the switchable fonts are changed; other fonts
             // are kept.
             if (label.font == null)
                 label.font = App.uiFont;
-            else if (label.font.name.Equals("youyuan18") || label.font.name.Equals("font_dynamic"))
+            else if (label.font.name.Equals("youyuan18") || label.font.name.Equals("font_dynamic") || label.font.name.Equals("font_yahei"))
                 label.font = App.uiFont;
         }
     }
