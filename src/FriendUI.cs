@@ -97,7 +97,7 @@ public class FriendUI : MonoBehaviour
         {
             // result 0 and 1 pick different alert texts for reject and remove; for result 1 any
             // other operation gets a general alert.
-            if (para == null ||para.AsMapping["result"].AsInt == 0)
+            if (para != null && para.AsMapping["result"].AsInt == 0)
             {
                 if (para.AsMapping["oper"].AsString == "reject")
                 {
@@ -108,7 +108,7 @@ public class FriendUI : MonoBehaviour
                     App.alart.Show(L.FriendUI_2);
                 }
             }
-			if (para == null ||para.AsMapping["result"].AsInt == 1)
+			if (para != null && para.AsMapping["result"].AsInt == 1)
 			{
 				
 				if (para.AsMapping["oper"].AsString == "reject")
