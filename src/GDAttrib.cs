@@ -123,7 +123,9 @@ public class GDAttrib : MonoBehaviour
                 values[att] = GUI.TextField(new Rect(r.x + 120, r.y, 60, 20), values[att]);
             }
             else {
-                values[att] = GUI.TextField(new Rect(r.x + 120, r.y, 60, 20), value.ToString());
+                string text = GUI.TextField(new Rect(r.x + 120, r.y, 60, 20), value.ToString());
+                if (text != value.ToString())
+                    values[att] = text;
             }
             r.y += 25;
             j ++;
@@ -132,8 +134,8 @@ public class GDAttrib : MonoBehaviour
         if (GUI.Button(new Rect((windowW - 100) / 2, windowH - 40, 100, 35), "确定修改")) {
             foreach (string att in atts) {
                 int newValue;
-                // Non-numeric entries are skipped; every numeric field is sent, even if unchanged.
-                if (!int.TryParse(values[att], out newValue))
+                // Unedited and non-numeric entries are skipped.
+                if (!values.ContainsKey(att) || !int.TryParse(values[att], out newValue))
                     continue;
 
                 Communicate.Send2GS("CMD_ADMIN_MODIFY_ATTRIB", 
