@@ -143,12 +143,12 @@ public class GodKingdomSetSkill : MonoBehaviour
         else
         {
             int level = 0;
-            // godInfo can be null, and this line reads it without a null check.
-            if (godInfo.AsMapping["level"] != null)
+            // godInfo can be null, so it is checked before it is read.
+            if (godInfo != null && godInfo.AsMapping["level"] != null)
             {
                 level = godInfo.AsMapping["level"].AsInt;
             }
-            if (skillInfo != null && godInfo.AsMapping["rank"] != null)
+            if (skillInfo != null && godInfo != null && godInfo.AsMapping["rank"] != null)
             {
                 desc = ScriptM.Formula<string>("CALC_GOD_SKILL_SET_DESC", new object[] { type1, type2, type3, skillInfo.AsMapping["rule"], level, godInfo.AsMapping["rank"].AsString, MiracleM.GetFaithLv(19) });
             }
