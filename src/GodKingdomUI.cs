@@ -380,7 +380,7 @@ public class GodKingdomUI : MonoBehaviour
 	
 	void GodFireChange()
 	{
-		ShowDesc(GodKingdomItem.selectedItem.index);
+		ShowDesc(GodKingdomItem.selectedItem != null ? GodKingdomItem.selectedItem.index : 3);
 		SetButtonStatus();
 	}
 		
