@@ -29,7 +29,7 @@ public class GodSetSkillItem : MonoBehaviour
 		{
 			// Tier 2 and tier 3 entries stay locked while their tier's item is grayed. A tier's
 			// item is ungrayed by a selection in the tier before it.
-			if ((GrayCtr.IsGray(items[2]) && index > 30) || (GrayCtr.IsGray(items[1]) && index > 20))
+			if ((GrayCtr.IsGray(items[2]) && index >= 30) || (GrayCtr.IsGray(items[1]) && index >= 20))
 			{
 				return false;
 			}
