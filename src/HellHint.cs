@@ -45,6 +45,8 @@ public class HellHint : BaseHint
                 ForceUnactive(combatHint);
                 ForceUnactive(bonusHint);
                 SetHint(festivalHint);
+                curStatus = int.MinValue;
+                lastOb = null;
                 if (WorldMapControl.lastSelectedBtn != null && WorldMapControl.lastSelectedBtn.gameObject == gameObject)
                 {
                     ForceUnactive(eventHint);
@@ -74,6 +76,7 @@ public class HellHint : BaseHint
             }
 
             lastOb = gameObject;
+            ForceUnactive(festivalHint);
 
             // Separate passes over all values enforce the priority: a BONUS anywhere wins even if
             // a FIGHT entry comes first.
@@ -129,6 +132,7 @@ public class HellHint : BaseHint
             }
 
             curStatus = level;
+            ForceUnactive(festivalHint);
 
             if (level == (int)HintM.LEVEL.BONUS)
             {
@@ -171,6 +175,7 @@ public class HellHint : BaseHint
         ForceUnactive(combatHint);
         ForceUnactive(bonusHint);
         ForceUnactive(eventHint);
+        ForceUnactive(festivalHint);
     }
     public void ForceUnactive(GameObject target)
     {
