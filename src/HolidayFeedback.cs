@@ -40,6 +40,7 @@ public class HolidayFeedback : ActivityPanel {
 		  // re-checked.
 		  MsgM.RegisterDoneHook("msg_notify_activity_time", "feedback", delegate(string cmd, LPCValue para)
 		  {
+			  if (this == null) return;
 			  UpdateHint();
 			  UpdateRewardBtn();
 		  });
@@ -169,7 +170,7 @@ public class HolidayFeedback : ActivityPanel {
 		
 		// Any VIP level unlocks entry 0; VIP 0 or an index past the array unlocks nothing,
 		// including -1 when nothing is selected.
-		if (vipLv == 0 || id >= reward.AsArray.Count) return false;
+		if (vipLv == 0 || id < 0 || id >= reward.AsArray.Count) return false;
 		
 		if (id == 0) return true;
 		
