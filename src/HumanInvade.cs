@@ -164,8 +164,8 @@ public class HumanInvade : MonoBehaviour
             TimeSpan t1 = GameUtil.GetTimeSpan(ActivityM.humanInvadeStartTime);
             TimeSpan t2 = GameUtil.GetTimeSpan(ActivityM.humanInvadeEndTime);
             // The event counts as running when the start time is in the past and the end time is
-            // in the future. Only the Seconds part of each span is compared, not the whole span.
-            return t1.Seconds < 0 && t2.Seconds > 0;
+            // in the future. The whole span is compared.
+            return t1.TotalSeconds < 0 && t2.TotalSeconds > 0;
         }
     }
 
