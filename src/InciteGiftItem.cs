@@ -41,11 +41,13 @@ public partial class InciteGiftItem : MonoBehaviour
     public void SetData(LPCValue v)
     {
         data = v;
-        // A null entry marks a slot with no gift; it gets the locked frame and leaves the old
-        // count and icon unchanged.
+        // A null entry marks a slot with no gift; it gets the locked frame and shows no
+        // count or icon.
         if (data == null)
         {
             frame.spriteName = "方形锁70";
+            num.text = "";
+            icon.mainTexture = null;
             return;
         }
         frame.spriteName = "方形框70";
