@@ -129,9 +129,10 @@ public partial class InciteUI : MonoBehaviour
         
         for (int i = 0; i < giftItems.Count; ++i)
         {
-            // This adds a new InciteGiftItem to the slot on every call, so each selection stacks
-            // another component on it.
-            InciteGiftItem giftItem = giftItems[i].AddComponent<InciteGiftItem>();
+            // Each slot keeps a single InciteGiftItem, added the first time it is needed.
+            InciteGiftItem giftItem = giftItems[i].GetComponent<InciteGiftItem>();
+            if (giftItem == null)
+                giftItem = giftItems[i].AddComponent<InciteGiftItem>();
             if (i < gifts.AsArray.Count)
             {
                 giftItem.SetData(gifts.AsArray[i]);
@@ -145,7 +146,7 @@ public partial class InciteUI : MonoBehaviour
 
     public void ShowDesc()
     {
-        if (selectedGiftItem != null)
+        if (selectedGiftItem != null && selectedGiftItem.data != null)
         {
             QQVipUI.singleton.infoPanel.UpdateText(selectedGiftItem.data.AsMapping["desc"].AsString);
         }
