@@ -15,9 +15,8 @@ public class InputDialog : MonoBehaviour
     {
         if (ConfirmHandler != null)
 		{
-            // Passes the label text rather than the input value, so it is whatever the label
-            // currently displays.
-            ConfirmHandler(input.label.text);
+            // Passes the input value rather than the text the label currently displays.
+            ConfirmHandler(input.text);
         }
         Destroy(this.gameObject);
     }
