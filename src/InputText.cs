@@ -48,7 +48,12 @@ public class InputText
         {
             return null;
         }
-        // A long digit string can overflow Int32, and Convert then throws.
-        return Convert.ToInt32(dsText);
+        // A long digit string can overflow Int32; the previous value is kept then.
+        int parsed;
+        if (int.TryParse(dsText, out parsed))
+        {
+            return parsed;
+        }
+        return number;
     }
 }
