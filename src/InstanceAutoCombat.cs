@@ -329,7 +329,12 @@ public class InstanceAutoCombat : MonoBehaviour
                 }
             }
             // 走到目标房间
-            InstanceUserMoveController.MoveTo(targetRno, InstanceArrestPoint.GetPoints(targetRno)[0], false);
+            var arrestPoints = InstanceArrestPoint.GetPoints(targetRno);
+            if (arrestPoints == null)
+            {
+                continue;
+            }
+            InstanceUserMoveController.MoveTo(targetRno, arrestPoints[0], false);
             // The 0.5 s pause gives isMoving time to turn true before the wait loop polls it.
             yield return new WaitForMSeconds(500f);
 
