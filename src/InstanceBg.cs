@@ -31,14 +31,19 @@ public class InstanceBg : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         Scheduler.Call(() => {
+            if (mapCamera == null)
+            {
+                Init();
+                return;
+            }
             if (lastX == mapCamera.transform.position.x)
             {
                 return;
             }
             lastX = mapCamera.transform.position.x;
-            // k is the camera's offset relative to the midpoint of the limits, and the background
+            // k is the camera's offset from the midpoint of the limits relative to half their range, and the background
             // moves against it for parallax.
-            float k = (lastX - (xMax + xMin) / 2) / ((xMax + xMin) / 2);
+            float k = (lastX - (xMax + xMin) / 2) / ((xMax - xMin) / 2);
            
             float pos_move = this.renderer.bounds.extents.x - mapCamera.orthographicSize * 4 / 3;
             this.transform.localPosition = new Vector3(-k * pos_move, this.transform.localPosition.y, this.transform.localPosition.z);
