@@ -176,13 +176,13 @@ public class InstanceBridge : MonoBehaviour
     {
         List<InstanceBridge> rsList = new List<InstanceBridge>();
 
-        // Returns bridges into dstRno whose start room is ARRIVE. The scan stops at the first
-        // bridge whose end room is CLOSE, so the order of GetBridges affects the result.
+        // Returns bridges into dstRno whose start room is ARRIVE. Bridges whose end room is CLOSE
+        // are skipped.
         foreach (InstanceBridge tmp in InstanceMap.GetBridges())
         {
             if (InstanceMap.FindRoom(tmp.toRno).status == InstanceRoom.RoomStatus.CLOSE)
             {
-                return rsList;
+                continue;
             }
             if (tmp.toRno != dstRno)
             {
