@@ -57,13 +57,17 @@ public class InstanceExploreFlag : MonoBehaviour
 			transform.rotation = defaultRotation;
 			
 			float speed = 0.2f;
-			// Exact equality works because MoveTowards lands exactly on the target; target starts
-			// at zero, so the first frames head toward the origin until start or end is hit.
+			// Exact equality works because MoveTowards lands exactly on the target; when target is
+			// neither start nor end, the flag first heads toward start.
 			if (transform.localPosition == start)
 			{
 				target = end;
 			}
 			else if (transform.localPosition == end)
+			{
+				target = start;
+			}
+			else if (target != start && target != end)
 			{
 				target = start;
 			}
