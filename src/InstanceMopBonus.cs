@@ -92,9 +92,8 @@ public class InstanceMopBonus : MonoBehaviour {
 				// 奖励的晃动动画
 				
 				arrBonus.Add(g_bonus);
-				// arrDelayTime holds only four delays, so a fifth bonus makes this index go past
-				// the end of the list.
-				iTween.CallBackLater(g_bonus, iTween.Hash("time", arrDelayTime[j],"onComplete", "OnStartShow", "onCompleteTarget", this.gameObject, "onCompleteParams", g_bonus));
+				// arrDelayTime holds only four delays; a fifth or later bonus uses the last one.
+				iTween.CallBackLater(g_bonus, iTween.Hash("time", arrDelayTime[Mathf.Min(j, arrDelayTime.Count - 1)],"onComplete", "OnStartShow", "onCompleteTarget", this.gameObject, "onCompleteParams", g_bonus));
 			
 				
 			}
