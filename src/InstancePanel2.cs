@@ -354,9 +354,11 @@ public class InstancePanel2:MonoBehaviour
     void Init(string instance, Logic.InstanceM.InstanceType type)
     {
         instanceName = instance;        
-        // These names open on a later page, so the page arrows and the weekend chest ids (curPage
-        // based) match the stage shown.
-        if(instance == "SpringFestival2")
+        // These names fix the page they open on, so the page arrows and the weekend chest ids
+        // (curPage based) match the stage shown.
+        if(instance == "SpringFestival1" || instance == "Anniversary1" || instance == "Weekendday1")
+            curPage = 0;
+        else if(instance == "SpringFestival2")
             curPage = 1;
         else if(instance == "Anniversary2")
             curPage = 1;
@@ -597,9 +599,12 @@ public class InstancePanel2:MonoBehaviour
                 return;
 
             ++curPage;
-            // The festival's second page is always loaded as Anniversary2, whatever the festival
-            // type.
-            Init("Anniversary2", Logic.InstanceM.InstanceType.FestivalActivity);
+            // The festival's second page is SpringFestival2 for the spring festival, otherwise
+            // Anniversary2.
+            if (Logic.ActivityM.curFestivalType == Logic.ActivityM.FestivalType.SpringDay)
+                Init("SpringFestival2", Logic.InstanceM.InstanceType.FestivalActivity);
+            else
+                Init("Anniversary2", Logic.InstanceM.InstanceType.FestivalActivity);
         }
         else if (instanceType == Logic.InstanceM.InstanceType.WEEKEND)
         {
