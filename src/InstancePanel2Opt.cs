@@ -152,16 +152,17 @@ public class InstancePanel2Opt : MonoBehaviour {
 	/// them does not hide the highlight.
 	/// </summary>
 	void OnSelect(bool isSelected) {
-		if (UICamera.lastHit.collider.gameObject.transform.parent.gameObject == returnBtn ||
-		    UICamera.lastHit.collider.gameObject.transform.parent.gameObject == enterBtn) {
+		bool onOwnBtn = UICamera.lastHit.collider != null &&
+		    (UICamera.lastHit.collider.gameObject.transform.parent.gameObject == returnBtn ||
+		     UICamera.lastHit.collider.gameObject.transform.parent.gameObject == enterBtn);
+		if (onOwnBtn) {
 			mask.gameObject.SetActive(true);
 		} else {
 			mask.gameObject.SetActive (isSelected);
 		}
 
 		if (GetTreatureCount() >= treasureCount) {
-			if (UICamera.lastHit.collider.gameObject.transform.parent.gameObject == returnBtn ||
-			    UICamera.lastHit.collider.gameObject.transform.parent.gameObject == enterBtn
+			if (onOwnBtn
 			    || Logic.InstanceM.finishedTreatureChapterNames.Contains(InstancePanel2.instance.instanceName)) {
 				return;
 			}
