@@ -47,7 +47,7 @@ public class InstancePanel2Opt4 : MonoBehaviour
 	/// <summary>
 	/// Removes the listeners registered in Start with the same keys.
 	/// </summary>
-	void OnDestry()
+	void OnDestroy()
 	{
 		Scheduler.Call(() =>
 		{
