@@ -55,16 +55,18 @@ public class InstancePanel_Data {
 		}
 	}
 
+	private string enName;
+
 	/// <summary>
-	/// The name is kept in a static on InstanceMapRound, so every data object shares it and setting
-	/// one changes all.
+	/// The name is kept per data object; setting it also updates the static on InstanceMapRound.
 	/// </summary>
 	public string EnName {
 		get {
-			return InstanceMapRound.instance;
+			return enName;
 		}
 		
 		set {
+			enName = value;
 			InstanceMapRound.instance = value;
 		}
 	}
