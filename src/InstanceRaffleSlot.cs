@@ -296,7 +296,7 @@ public class InstanceRaffleSlot : MonoBehaviour
                         {
                             if (icon != null)
                             {
-                                icon.renderer.material.mainTexture = texture as Texture;
+                                icon.mainTexture = texture as Texture;
                             }
                         });
                         count.text = bonus.AsMapping["amount"].AsInt.ToString();
