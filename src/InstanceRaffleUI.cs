@@ -292,8 +292,11 @@ public class InstanceRaffleUI : MonoBehaviour
 		if(!isLoopFinish){
 			return ;
 		}
-		// Reads the sell price through lastSlot before the null check below, so lastSlot and its
-		// rid must already point to an existing property here.
+		// Reads the sell price through lastSlot, so nothing is done unless lastSlot and its rid
+		// point to an existing property.
+		if(InstanceRaffleSlot.lastSlot == null || Rid.FindObjectByRid(InstanceRaffleSlot.lastSlot.rid) == null){
+			return ;
+		}
 		int classID = Rid.FindObjectByRid(InstanceRaffleSlot.lastSlot.rid).GetClassID();
 		
 		Dbase baseData;
