@@ -420,7 +420,7 @@ public class InstanceRoom : MonoBehaviour
         gameObject.SetActive(false);
         if (effectOb != null)
         {
-            Destroy(effectOb);
+            effectOb.SetActive(false);
         }
         if (mask != null)
         {
@@ -732,7 +732,7 @@ public class InstanceRoom : MonoBehaviour
             {
                 if (effectOb != null)
                 {
-                    Destroy(effectOb);
+                    effectOb.SetActive(false);
                 }
             }
             else
