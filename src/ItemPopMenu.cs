@@ -52,9 +52,8 @@ public class ItemPopMenu : MonoBehaviour
                 sale.gameObject.SetActive(false);
             }
 
-            // Not chained with else, so a god or gem item still falls through to the book check
-            // below and its else branches.
-            if (PropertyM.IsGemEquip(itemOb))
+            // Chained with else, so a god or gem item keeps every button hidden.
+            else if (PropertyM.IsGemEquip(itemOb))
             {
                 background.gameObject.SetActive(false);
                 apply.gameObject.SetActive(false);
@@ -62,9 +61,9 @@ public class ItemPopMenu : MonoBehaviour
                 sale.gameObject.SetActive(false);
             }
 
-            // Only this if/else-if/else decides the final state; a god or gem item that is not a
-            // book ends up in the equipment or item branch.
-            if (PropertyM.IsBookEquip(itemOb))
+            // The book, equipment and item branches below apply only to items that are neither
+            // god nor gem items.
+            else if (PropertyM.IsBookEquip(itemOb))
             {
                 background.gameObject.SetActive(false);
                 apply.gameObject.SetActive(false);
