@@ -108,9 +108,13 @@ namespace Logic
         {
             get
             {
-                // There is no null check here, unlike CurrStep. This reads "step", the same field
+                // Returns 0 when there is no task info, like CurrStep. This reads "step", the same field
                 // FightedLayers uses as its cut-off, while CurrStep reads "cur_step".
                 LPCValue retMap = TaskM.GetTaskInfo(string.Format("{0}@{1}", "abyss_instance", ME.GetRid()));
+                if (retMap == null)
+                {
+                    return 0;
+                }
                 return retMap.AsMapping["step"].AsInt;
             }
         }
