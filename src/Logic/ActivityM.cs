@@ -966,9 +966,9 @@ namespace Logic
             // extra day is counted.
             if (index > 0)
             {
-                // Element 2 is read here without a Count check. An array with only two elements
+                // Element 2 is read only when present. An array with only two elements
                 // does not satisfy this condition.
-                if (inv.AsArray[2].AsInt == 3 || inv.AsArray[2].AsInt == index)
+                if (inv.AsArray.Count > 2 && (inv.AsArray[2].AsInt == 3 || inv.AsArray[2].AsInt == index))
                     return recoverTime.Days + 1;
             }
             return recoverTime.Days;
@@ -1577,7 +1577,7 @@ namespace Logic
         {
             LPCValue val = ME.user.Query("seven_days_bonus_data");
             int index = 0;
-            if (!val.IsUndefined && val.IsArray && val.AsArray.Count > 1)
+            if (val != null && !val.IsUndefined && val.IsArray && val.AsArray.Count > 1)
             {
                 index = val.AsArray[0].AsInt;
                 // On the current day index, the day shows only after the 05:00 reset has passed
