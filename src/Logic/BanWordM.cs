@@ -80,7 +80,7 @@ namespace Logic
             char[] banChars = ban.ToCharArray();
             foreach (var c in banChars)
             {
-                sb.Append(c);
+                sb.Append(Regex.Escape(c.ToString()));
                 sb.Append(@"[ \*]*");
             }
             string reg = sb.ToString();
