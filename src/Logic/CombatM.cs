@@ -585,7 +585,8 @@ namespace Logic
 			{
 				CombatM.EnableAutoCombat = true;
 			}
-			LPCValue lPCValue = args.AsMapping["extra_data"].AsMapping["enable_auto_combat"];
+			LPCValue extraData = args.AsMapping["extra_data"];
+			LPCValue lPCValue = (extraData != null && extraData.IsMapping) ? extraData.AsMapping["enable_auto_combat"] : null;
 			if (lPCValue != null && lPCValue.IsInt && lPCValue.AsInt == 0)
 			{
 				CombatM.EnableAutoCombat = false;
