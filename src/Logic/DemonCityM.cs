@@ -89,8 +89,8 @@ namespace Logic
         }
 
         /// <summary>
-        /// Returns 0 when there is no task info or no "cur_step" entry. The other accessors here do
-        /// not guard this way.
+        /// Returns 0 when there is no task info or no "cur_step" entry. MaxStep, FightedLayers and
+        /// GetCD do not guard this way.
         /// </summary>
         public static int CurrStep
         {
@@ -108,8 +108,11 @@ namespace Logic
             {
                 LPCValue inst_info = TaskM.GetTaskInfo("devil@" + ME.GetRid());
                 if (inst_info == null) return string.Empty;
+                if (inst_info.AsMapping["cur_step"] == null) return string.Empty;
                 int step = inst_info.AsMapping["cur_step"].AsInt;
-                return GetInstanceInfo(step).Query<string>("belong");
+                IRow row = GetInstanceInfo(step);
+                if (row == null) return string.Empty;
+                return row.Query<string>("belong");
             }
         }
         /// <summary>
@@ -128,7 +131,7 @@ namespace Logic
                 // The reached step is kept only if it is fightable and the mainline checkpoint is
                 // fully cleared. Otherwise the previous step's floor is shown, e.g. step 7 blocked
                 // gives the floor of step 6.
-                if (!DemonCityM.CanFight(step) || !DemonCityM.CanEnterNext(DemonCityM.FightedLayers.Count, mainline))
+                if (!DemonCityM.CanFight(step) || !DemonCityM.CanEnterNext(DemonCityM.FightedLayers == null ? 0 : DemonCityM.FightedLayers.Count, mainline))
                     step--;
                 string layer = GetInstanceInfo(step).Query<string>("belong");
                 // If the table has no floor name for the adjusted step, the current floor is used
