@@ -951,9 +951,9 @@ namespace Logic {
 		{
 			if (roomTypes.ContainsKey(rno))
 			{
-				// The scale is read from the low byte of the same stored value: 26 gives 26 % 256
-				// = 26.
-				return roomTypes[rno] % 256;
+				// The scale is read from the low two bits of the same stored value: 26 gives 26 & 3
+				// = 2.
+				return roomTypes[rno] & 3;
 			}
 			return INSTANCE_EVENT_SCALE_SMALL;
 		}
