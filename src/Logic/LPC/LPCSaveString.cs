@@ -36,9 +36,9 @@ namespace Logic.LPC {
 				szRet = ":";
 				byte[] buf = val.AsBuffer;
 				for (int i = 0; i < buf.Length; i++){
-					// Each byte is written in hex without padding: 0x0A gives "A", 0xFF gives
+					// Each byte is written as two hex digits: 0x0A gives "0A", 0xFF gives
 					// "FF".
-					szRet += String.Format("{0:X}", buf[i]);
+					szRet += String.Format("{0:X2}", buf[i]);
 				}
 				szRet += ":";
 				return szRet;
