@@ -197,7 +197,7 @@ public class AccountTests
 				City.RunUntil(() => Application.loadedLevelName == "CharCreate");
 				City.Wait(1);
 				UIInput name = City.Find("UIRoot/CharCreate/name").GetComponent<UIInput>();
-				Assert.Matches("^text_[eg]text_[fh]$", name.text);
+				Assert.Matches("^text_[egs]text_[fht]$", name.text);
 				string first = name.text;
 				for (int i = 0; i < 20 && name.text == first; i++)
 					City.Click("UIRoot/CharCreate/random");
@@ -205,7 +205,7 @@ public class AccountTests
 				City.Click("UIRoot/CharCreate/prof1/half");
 				Assert.Equal("PlayerStyle_1", City.Text("UIRoot/CharCreate/Panel/Title(Clone)/clue"));
 				Assert.StartsWith("[d9d9d9]text_4", City.Text("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Text/Label"));
-				Assert.Matches("^text_[ik]text_[jl]$", name.text);
+				Assert.Matches("^text_[iku]text_[jlv]$", name.text);
 				City.Click("UIRoot/CharCreate/prof4/half");
 				City.RunUntilText(City.Message, "CharCreate_4");
 

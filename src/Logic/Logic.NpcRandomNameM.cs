@@ -58,8 +58,8 @@ namespace Logic
 				return string.Empty;
 			}
 			Random random = new Random();
-			int num2 = random.Next(0, randomNames.Count - 1);
-			int num3 = random.Next(0, randomNames.Count - 1);
+			int num2 = random.Next(0, randomNames.Count);
+			int num3 = random.Next(0, randomNames.Count);
 			string text = string.Empty;
 			string text2 = string.Empty;
 			// Field 1 of one line is joined with field 2 of another. A line with fewer than three
