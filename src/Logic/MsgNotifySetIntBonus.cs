@@ -30,6 +30,7 @@ namespace Logic
                 for (int i = 0; i < para.AsMapping["id"].AsArray.Count; i++)
                 {
                     bonus = this.SetUserInsBonus(para.AsMapping["id"].AsArray[i], para.AsMapping["status"].AsArray[i]);
+                    ME.user.dbase.Set("ins_bonus", bonus);
                 }
                 ME.user.dbase.Set("ins_bonus", bonus);
             }
