@@ -242,9 +242,9 @@ namespace Logic
             skills.Sort((x, y) =>
             {
                 //群攻技在前
-                if (SkillM.IsSpecialSkill(x))
+                if (SkillM.IsSpecialSkill(x) && !SkillM.IsSpecialSkill(y))
                     return -1;
-                if (SkillM.IsSpecialSkill(y))
+                if (SkillM.IsSpecialSkill(y) && !SkillM.IsSpecialSkill(x))
                     return 1;
                 if (SkillM.IsActiveSkill(x) && !SkillM.IsActiveSkill(y))
                 {
@@ -561,7 +561,7 @@ namespace Logic
             // If no config row exists for the next rank, such as past the top level, the pet
             // cannot be evaluated.
             IRow row = GameConfig_pet_evaluate.instance.FindByKey("rank", curEvaluteLv+1);
-            if(row!=null)
+            if(row!=null && pet!=null)
             {
                 int needHighProp = row.Query<int>("high_property");
                 int needLowProp = row.Query<int>("low_property");
