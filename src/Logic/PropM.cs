@@ -436,12 +436,16 @@ namespace Logic
             Dictionary<string, object> para)
         {
             Property target = para["target"] as Property;
-            // Only writes into "improvement" are merged here. Results for a "temp_improvement/..."
-            // path are dropped, so ADD_TARGET/ADD_SOURCE and script results have no effect when a
-            // category type is given.
+            string field = para["field"] is LPCValue ? (para["field"] as LPCValue).AsString : para["field"] as string;
+            // Writes into "improvement" are merged directly. Results for a "temp_improvement/..."
+            // path are stored, as copies, under their prop type, for MergeProps to fold in later.
             if (path == "improvement")
             {
-                MergeWeightProps(target, path + "/" + (para["field"] as string), para["value"] as LPCValue);
+                MergeWeightProps(target, path + "/" + field, para["value"] as LPCValue);
+            }
+            else
+            {
+                MergeWeightProps(target, path + "/" + Convert.ToString(propType) + "/" + field, LPCValueFactory.Duplicate(para["value"] as LPCValue));
             }
 
         }
@@ -517,7 +521,7 @@ namespace Logic
                     {
                         if (who.QueryTemp("improvement/" + mergekey) == null)
                         {
-                            who.SetTemp("improvement/" + mergekey, v[Convert.ToString(PROP_TYPE_NO_MERGE)].AsMapping[mergekey]);
+                            who.SetTemp("improvement/" + mergekey, LPCValueFactory.Duplicate(v[Convert.ToString(PROP_TYPE_NO_MERGE)].AsMapping[mergekey]));
                         }
                         else
                         {
