@@ -115,6 +115,7 @@ namespace Logic
             }
 
             owner.dbase.Set("skills", skills);
+            owner.dbase.Set("skills_info", allSkillInfo);
         }
 
         public int GetFixedSkill(int skillId)
