@@ -1044,8 +1044,8 @@ namespace Logic
                 else
                 {
                     string skillName = info.Query("name", string.Empty);
-                    // fixedLevel indexes skillLevelDesc directly, so it must lie within 0..10.
-                    ret.Add(string.Format(L.SkillM_33, GetSkillColor(fixedLevel), skillName, skillLevelDesc[fixedLevel]));
+                    // A fixedLevel past the table (11, through the group bonus) shows the last entry.
+                    ret.Add(string.Format(L.SkillM_33, GetSkillColor(fixedLevel), skillName, skillLevelDesc[Mathf.Min(fixedLevel, skillLevelDesc.Length - 1)]));
                 }
 
                 ret.Add(string.Format(L.SkillM_34, "[d9d9d9]", GetAttribDesc(skillId)));
@@ -1065,7 +1065,7 @@ namespace Logic
                 else
                 {
                     string skillName = info.Query("name", string.Empty);
-                    ret.Add(string.Format(L.SkillM_37, GetSkillColor(fixedLevel), skillName, skillLevelDesc[fixedLevel]));
+                    ret.Add(string.Format(L.SkillM_37, GetSkillColor(fixedLevel), skillName, skillLevelDesc[Mathf.Min(fixedLevel, skillLevelDesc.Length - 1)]));
                 }
 
                 bool defendFlag = false;
@@ -1180,7 +1180,7 @@ namespace Logic
             // For any character other than the local player, only the name and current level are
             // shown, without learning requirements.
             if (ob.GetRid() != ME.GetRid()) {
-                return GetSkillColor(fixedLevel) + string.Format(L.SkillM_49, strSkillName, skillLevelDesc[fixedLevel]);
+                return GetSkillColor(fixedLevel) + string.Format(L.SkillM_49, strSkillName, skillLevelDesc[Mathf.Min(fixedLevel, skillLevelDesc.Length - 1)]);
             }
 
             // Requirements are for the next raw level, so they describe what the upgrade needs,
@@ -1218,7 +1218,7 @@ namespace Logic
 			}
             if (level < requireLevel && fixedLevel != 0)
             {
-                return string.Format(L.SkillM_52, GetSkillColor(fixedLevel), strSkillName, skillLevelDesc[fixedLevel],requireLevel);
+                return string.Format(L.SkillM_52, GetSkillColor(fixedLevel), strSkillName, skillLevelDesc[Mathf.Min(fixedLevel, skillLevelDesc.Length - 1)],requireLevel);
             }
             if (level >= requireLevel && building != string.Empty)
             {
@@ -1228,7 +1228,7 @@ namespace Logic
             {
                 return string.Format(L.SkillM_54, "[8e8e8e]", strSkillName);
             }
-            return string.Format(L.SkillM_55, GetSkillColor(fixedLevel), strSkillName, skillLevelDesc[fixedLevel]);
+            return string.Format(L.SkillM_55, GetSkillColor(fixedLevel), strSkillName, skillLevelDesc[Mathf.Min(fixedLevel, skillLevelDesc.Length - 1)]);
         }
 
 		/// <summary>  
