@@ -236,7 +236,7 @@ namespace Logic
         /// </summary>
         static object CheckProperties(Dbase rules, Property[] properties, int[] indexes)
         {
-            if (indexes == null)
+            if (indexes == null || properties == null)
             {
                 return CheckProperties(rules, properties);
             }
