@@ -168,19 +168,19 @@ public class LoopCirle : UnityEngine.MonoBehaviour
         int currentIndex;
         int lastIndex;
         
-        // currentCount is wrapped into 0..9. If it passes the target, 10 is added so the count
+        // currentCount is wrapped into 0..9. If it reaches or passes the target, 10 is added so the count
         // climbs forward around the wheel. For example, current 7 and target 3 become target 13,
         // which steps through 7,8,9,0,1,2 and lands on index 2.
         this.currentCount %= 10;
-        if (this.currentCount > this.totalCount)
+        if (this.currentCount >= this.totalCount)
         {
             this.totalCount += 10;
         }
 
         currentIndex = 0;
         lastIndex = -1;
-        // Each step lights one slot, unlights the previous one and waits 35 ms. If the count
-        // already equals the target, no step runs and currentIndex stays 0.
+        // Each step lights one slot, unlights the previous one and waits 35 ms. A count equal to
+        // the target runs a full lap of the wheel.
         while (this.currentCount != this.totalCount)
         {
             yield return new WaitForMSeconds(35);
