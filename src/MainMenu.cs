@@ -75,6 +75,7 @@ public class MainMenu : MonoBehaviour
     });
 
     bool canBeClicked = true;
+    bool dailyUnlocked, talenUnlocked, friendUnlocked;
 
     void Awake()
     {
@@ -104,6 +105,9 @@ public class MainMenu : MonoBehaviour
           }
 
           ArticulatedClickEvent();
+          dailyUnlocked = CheckActive("daily");
+          talenUnlocked = CheckActive("talen");
+          friendUnlocked = CheckActive("friend");
           // Data triggers are registered under the key "MainMenu", and OnDestroy removes them by
           // that same key.
           Logic.ME.user.dbase.RegisterTriggerField("MainMenu", new[] { "level", "talent", "talent_fast_times" },
@@ -398,24 +402,27 @@ public class MainMenu : MonoBehaviour
     {
         // Each newly unlocked button is shown and then the whole menu is expanded, so several
         // unlocks at once expand several times.
-        if (CheckActive("daily"))
+        if (!dailyUnlocked && CheckActive("daily"))
         {
+            dailyUnlocked = true;
             dailyBtn.gameObject.SetActive(true);
             ResetTopMenu();
             dailyBtn.GetComponent<MainMenuItem>().StartShow(false);
             ShowAll();
         }
 
-        if (CheckActive("talen"))
+        if (!talenUnlocked && CheckActive("talen"))
         {
+            talenUnlocked = true;
             talenBtn.gameObject.SetActive(true);
             ResetTopMenu();
             talenBtn.GetComponent<MainMenuItem>().StartShow(false);
             ShowAll();
         }
 
-        if (CheckActive("friend"))
+        if (!friendUnlocked && CheckActive("friend"))
         {
+            friendUnlocked = true;
             friendBtn.gameObject.SetActive(true);
             ResetTopMenu();
             friendBtn.GetComponent<MainMenuItem>().StartShow(false);
