@@ -40,6 +40,7 @@ public class MapBloodAni : MonoBehaviour {
 		MapFighterInfo mfi = MapFighterInfo.GetMapFighterInfo(actorType,position);
 		if (mfi==null || !mfi.gameObject.activeInHierarchy) return;
 		// Healing only sets the bar sprite for the new ratio and leaves it red, with no flashing.
+		mfi.GetComponent<MapBloodAni>().currHp = newHp;
 		int index = MapFighterInfo.GetTextureIndex((float)(newHp)/(float)(f.QueryAttrib("max_hp")));
 		if (index!=-1){
 			mfi.blood.spriteName = "w"+index;
