@@ -137,8 +137,8 @@ public class MenuFactory
 	
         dialog						= GameObjectLoader.Instantiate(template_dialog, GameObject.Find("Model").transform) as GameObject;
 
-        // showDialog is kept between calls, so a callback set by an earlier input dialog also runs
-        // for later dialogs.
+        // showDialog is set only while the ShowMenu call that asked for it runs, so it applies to
+        // that dialog alone.
         if (showDialog != null)             showDialog(dialog);
 		
 		// Only server menus get these handlers; client-built dialogs set their own right after
@@ -324,6 +324,7 @@ public class MenuFactory
         ME.dbase.Set("current_menu/parsed", menu);
 		
         ShowMenu();
+        showDialog = null;
 		
         return dialog;
     }
@@ -342,6 +343,7 @@ public class MenuFactory
         ME.dbase.Set("current_menu/parsed", menu);
 		
         ShowMenu();
+        showDialog = null;
 		
         return dialog;
 	}
