@@ -41,6 +41,9 @@ public class MessageM {
         }
         
         MessageDialog tDialog = dialog.GetComponent<MessageDialog>();
+        if (tDialog == null) {
+            return;
+        }
         
         // Only replaces the text while the shown message contains L.HumanInvade_0; any other
         // message is left alone.
@@ -119,8 +122,9 @@ public class MessageM {
 		}else{
 			MessageDialog mDialog = dialog.GetComponent<MessageDialog>();
 			
+			// An icon dialog is open: the queued texts wait, and closing it drops them.
 			if (mDialog == null) {
-				throw new System.Exception("missing component");
+				return;
 			}
 			
 			mDialog.contentOb.text = text;
