@@ -92,7 +92,8 @@ public class MiracleDeepFaithClue : MonoBehaviour
         else
         {
             //获得信仰度
-            bonus.refreshText("#3" + string.Format(L.MiracleDeepFaithClue_4, lv, curr*100/para.AsMapping["total_faith"].AsInt));
+            int total = para.AsMapping["total_faith"].AsInt;
+            bonus.refreshText("#3" + string.Format(L.MiracleDeepFaithClue_4, lv, total == 0 ? 0 : curr*100/total));
             //消耗信仰度
             cost.refreshText("#3" + string.Format(L.MiracleDeepFaithClue_5, para.AsMapping["faith"].AsInt));
         }
