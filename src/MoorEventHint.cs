@@ -10,7 +10,6 @@ public class MoorEventHint : BaseHint
     public GameObject eventHint;
     public GameObject combatHint;
     public GameObject bonusHint;
-    private GameObject lastOb;
 
     public override void InitOnAwake()
     {
@@ -30,15 +29,8 @@ public class MoorEventHint : BaseHint
             this.ForceUnactive(eventHint);
             this.ForceUnactive(combatHint);
             this.ForceUnactive(bonusHint);
-            // Cleared so the next refresh after deselection recomputes the dots.
-            lastOb = null;
             return;
         }
-        if (lastOb != null && lastOb == this.gameObject)
-        {
-            return;
-        }
-        lastOb = this.gameObject;
         foreach (List<int> list in HintM.hintsOnMoor.Values)
         {
             if (list.Contains((int)HintM.HintList.Bonus))
@@ -98,7 +90,8 @@ public class MoorEventHint : BaseHint
 
     public void SetHint(GameObject target)
     {
-        if (target == null)
+        // A dot already on keeps its effect, so the repeated refresh does not restart it.
+        if (target == null || target.activeSelf)
         {
             return;
         }
