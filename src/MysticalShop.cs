@@ -424,7 +424,7 @@ public class MysticalShop : MonoBehaviour
 		// The start offset is the sum of items consumed on earlier pages, as recorded in pageData.
 		for (int i = 0; i < curPage - 1; i++)
 		{
-			itemCount = itemCount + pageData[i];
+			itemCount = pageData[i];
 		}
 
 
@@ -795,8 +795,12 @@ public class MysticalShop : MonoBehaviour
 				}
 			}
 
-			// The label shows the rank of the first item on the page instead of a page number.
-			pageLabel.text = string.Format(L.MysticalItem_4, VipM.GetRankByLevel(MysticalShopM.GetVipShopItemNeedVip(items[(curPage - 1) * pageSize])));
+			// The label shows the rank of the first item on the page instead of a page number,
+			// which an empty page shows.
+			if ((curPage - 1) * pageSize < items.Count)
+				pageLabel.text = string.Format(L.MysticalItem_4, VipM.GetRankByLevel(MysticalShopM.GetVipShopItemNeedVip(items[(curPage - 1) * pageSize])));
+			else
+				pageLabel.text = string.Format("{0}/{1}", curPage, maxPage);
 
 			grid.Reposition();
 		});
