@@ -14,6 +14,7 @@ public class MysticalTitle : MonoBehaviour
 	void Start()
 	{
 		vipLevel.text = string.Empty;
+		UpdateData(null, null);
 		curActivityName = MysticalShopM.GetCurActivityName();
 	}
 
