@@ -19,9 +19,9 @@ public class NewCharReward : ActivityPanel
             UpdateLable();
             InitReward();
             InitImage();
-            // GetNewCharRewardStep is used directly as an index, so once every step has been
-            // claimed it can equal items.Count and go out of range.
-            ItemSelected(items[Logic.ActivityM.GetNewCharRewardStep()]);
+            // GetNewCharRewardStep is capped at the last item when used as an index, since once
+            // every step has been claimed it can equal items.Count.
+            ItemSelected(items[Mathf.Min(Logic.ActivityM.GetNewCharRewardStep(), items.Count - 1)]);
             UpdateItems();
 
             // The trigger key is this object's instance id, and OnDestroy removes it with that
