@@ -138,6 +138,7 @@ public class NewbieArrow : MonoBehaviour
 				btn.gameObject.layer = newLayer;
 				btn.ClickHandler += delegate(GameObject sender)
 				{
+					if (this == null) return;
 					if (onClickHandle != null)
 					{
 						onClickHandle(sender);
