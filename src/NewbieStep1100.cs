@@ -30,6 +30,12 @@ public class NewbieStep1100 : MonoBehaviour {
                 return;
             }
 
+            if (step == 1200)
+            {
+                DestroyObject(this);
+                return;
+            }
+
             Coroutine.DispatchService(_Play(), gameObject);
         });
     }
