@@ -348,6 +348,12 @@ public class NewbieStep1300 : MonoBehaviour
             go = GameObject.Find("/新界面/全屏界面挂载点/ui_InstancePanel2(Clone)/InfoPanel(Clone)/Panel/按钮(右->左)/2");
         }
         NewbieModel.HideModel(instance);
+        if (InstancePanel2.instance == null)
+        {
+            // 结束新手引导
+            Logic.Operation.CmdNewbieChangeState.Go(1400);
+            yield break;
+        }
         // Selecting entry 2 by code moves the panel to the next dungeon so its button can be
         // highlighted.
         InstancePanel2.instance.Selected = 2;
