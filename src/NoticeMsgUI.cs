@@ -30,6 +30,7 @@ public class NoticeMsgUI : MonoBehaviour
     /// </summary>
     static Vector3 curPos = Vector3.zero;
     public static NoticeMsgUI instance;
+    static bool mLoading = false;
 
     /// <summary>
     /// Scene events are hooked once per type, so the banner is hidden on unload and queued notices
@@ -96,17 +97,23 @@ public class NoticeMsgUI : MonoBehaviour
     public static void ShowPanel() {
         // The banner is only created after newbie step 380; before that, notices stay queued until
         // Recover runs again.
-        if (instance == null && NewBie.Step >= 380) {
+        if (instance == null && !mLoading && NewBie.Step >= 380) {
+            mLoading = true;
             ResourceCtr.DownLoad("prefabs/MainMenu/NoticeMsgUI", delegate(UnityEngine.Object prefab)
             {
+                mLoading = false;
                 GameObject obj = GameObject.Find("/新界面");
                 if (obj != null)
                 {
+                    // The new object's Awake sets instance (Scheduler.Call runs at once).
                     GameObjectLoader.InstantiateLayer(prefab as GameObject, obj.transform);
-                    // instance is expected to be set by the new object's Awake, which is scheduled
-                    // through Scheduler.Call.
-                    instance.gameObject.SetActive(true);
-                }                
+                }
+                // Without the parent no banner was made.
+                if (instance == null)
+                {
+                    return;
+                }
+                instance.gameObject.SetActive(true);
                 if (SceneM.CurrScene == "Combat")
                 {
                     instance.gameObject.transform.localPosition = new Vector3(0.5f, 50.5f,0);
@@ -173,7 +180,11 @@ public class NoticeMsgUI : MonoBehaviour
 
             yield return null;
         }
-        ShowInfo();
+        if (!IsPlaying)
+        {
+            IsPlaying = true;
+            ShowInfo();
+        }
     }
 
     /// <summary>
@@ -201,8 +212,12 @@ public class NoticeMsgUI : MonoBehaviour
 
             yield return null;
         }
-        // Both slide coroutines call ShowInfo, so two scroll passes can start together.
-        ShowInfo();
+        // Both slide coroutines reach this point; only the first one to finish starts the scroll.
+        if (!IsPlaying)
+        {
+            IsPlaying = true;
+            ShowInfo();
+        }
     }
 
     /// <summary>
