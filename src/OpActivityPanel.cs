@@ -211,9 +211,13 @@ public class OpActivityPanel : ActivityPanel
             Logic.LPC.LPCValue cond = GetData()[i].AsMapping["cond"];
             if (cond == null || !cond.IsArray || cond.AsArray.Count <= 0)
             {
-                // The first reward with no conditions ends the whole pass, so rewards after it get
-                // no description. GetRewardData then indexes itemsDesc past its end.
-                return;
+                // A reward with no conditions keeps an empty description, so later rewards stay
+                // aligned with their index in itemsDesc.
+                if (itemsDesc.Count <= i)
+                {
+                    itemsDesc.Add(string.Empty);
+                }
+                continue;
             }
             Logic.LPC.LPCArray progresses = LPCValueFactory.CreateArray().AsArray;
             // Falls back to empty progress, which reads as zero for every condition, when the rate
