@@ -29,6 +29,9 @@ public class PetGrowthUI : PetStore
     public CButton growthCBtn;
     public UILabel btnLabel1;
     public UILabel btnLabel2;
+
+    // Rid of the pet that currently holds this screen's growth trigger.
+    private string triggerRid;
     
 
     private Monster pet
@@ -132,10 +135,12 @@ public class PetGrowthUI : PetStore
     {        
         // Registers the trigger on the pet that is already selected.
         SetStore(PetStore.singleton.selectedRid);
-        if (pet != null)
+        Monster oldPet = string.IsNullOrEmpty(triggerRid) ? null : Rid.FindObjectByRid(triggerRid) as Monster;
+        if (oldPet != null)
         {
-            pet.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI");
+            oldPet.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI");
         }
+        triggerRid = PetStore.singleton.selectedRid;
         // Assumes a selected pet; when pet is null this call throws even though the line above
         // checks for null.
         pet.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI", new string[] { "growth_point" }, new Task((cmd, para) =>
@@ -151,9 +156,10 @@ public class PetGrowthUI : PetStore
     protected override void ClearOnDestroy()
     {
         ME.user.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI");
-        if (pet != null)
+        Monster oldPet = string.IsNullOrEmpty(triggerRid) ? null : Rid.FindObjectByRid(triggerRid) as Monster;
+        if (oldPet != null)
         {
-            pet.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI");
+            oldPet.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI");
         }
     }
 
