@@ -335,7 +335,7 @@ public class PetStoreItem : MonoBehaviour
         string temp = pos;
         ResourceCtr.DownLoad(TextureLoader.GetMonsterIconbyClassId(pet.GetClassID()), ob =>
         {
-            if (icon != null && pos == temp)
+            if (icon != null && this.pos == temp)
             {
                 icon.mainTexture = ob as Texture;
             }
