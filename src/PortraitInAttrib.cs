@@ -134,15 +134,18 @@ public class PortraitInAttrib : MonoBehaviour
 
         if (initBtn != null)
         {
-            initBtn.GetComponent<CButton>().ClickHandler += (GameObject sender) =>
-            {
-                OnClick();
-            };
+            initBtn.GetComponent<CButton>().ClickHandler -= OnInitBtnClick;
+            initBtn.GetComponent<CButton>().ClickHandler += OnInitBtnClick;
             initBtn.SetActive(isInit);
         }
 
         // Unlike the two buttons, TimeLabel is used without a null check.
         TimeLabel.gameObject.SetActive(!isInit);
 
+    }
+
+    private void OnInitBtnClick(GameObject sender)
+    {
+        OnClick();
     }
 }
