@@ -1610,7 +1610,7 @@ public class PropertyDescM
         }
         int partClass = DevilEquipM.GetDevilEquipMain(devilEquip.GetClassID());
         IRow xRow = DevilEquipM.GetDevilPartInfo(partClass);
-        if (devilSub.AsArray[baseIndex].AsInt > 0)
+        if (devilSub.AsArray[0].AsInt > 0)
             baseStr = color + L.PropertyDescM_118 + xRow.Query<string>("name") + devilSub.AsArray[0].AsInt.ToString() + L.PropertyDescM_119 + PropM.GetPropDesc(prop.AsArray[baseIndex].AsMapping["prop"]);
         else
             baseStr = "[8e8e8e]" + L.PropertyDescM_118 + xRow.Query<string>("name") + L.PropertyDescM_119 + PropM.GetPropDesc(prop.AsArray[baseIndex].AsMapping["prop"]);
