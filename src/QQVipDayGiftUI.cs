@@ -109,6 +109,8 @@ public partial class QQVipDayGiftUI : MonoBehaviour
 
     private void UpdateStatus()
     {
+        if (!gameObject.activeInHierarchy)
+            return;
         if (SelectedOb != null)
         {
             QQVipUI.singleton.infoPanel.UpdateText(SelectedOb.data.AsMapping["desc"].AsString);
