@@ -44,12 +44,13 @@ public class QueryControl : FriendBaseControl
             TotalNum =result.AsArray.Count;
             if (TotalNum == 0)
             {
+                HideItems();
                 FriendUI.descPanel.EnableButton(1, false);
             }
             else
             {
-                // Setting CurPage presumably refreshes the list; an empty result leaves the old
-                // page and only disables the add button.
+                // Setting CurPage presumably refreshes the list; an empty result hides the old
+                // entries and disables the add button.
                 CurPage = 1;
             }
             
@@ -65,6 +66,7 @@ public class QueryControl : FriendBaseControl
             if (para == null || para.AsMapping["detail"] == null)
             {
                 TotalNum = 0;
+                HideItems();
                 FriendUI.descPanel.EnableButton(1, false);
                 result = null;
             }
@@ -180,7 +182,7 @@ public class QueryControl : FriendBaseControl
             return;
 
         FriendQueryItem individualItem = null;
-        FriendQueryItem[] items = grid.GetComponentsInChildren<FriendQueryItem>();
+        FriendQueryItem[] items = grid.GetComponentsInChildren<FriendQueryItem>(true);
         for (int i = 0; i < items.Length; ++i)
         {
             Transform tempTransform = grid.transform.FindChild(i.ToString());
@@ -198,6 +200,7 @@ public class QueryControl : FriendBaseControl
                
                 if (finger < this.result.AsArray.Count)
                 {
+                    items[i].gameObject.SetActive(true);
                     items[i].Init(this.result.AsArray[finger]);
                 }
                 else
@@ -209,8 +212,15 @@ public class QueryControl : FriendBaseControl
 			else if (this.result.IsMapping)
 			{
 				// A single search result fills only the first slot.
-				items[i].Init (this.result);
-				break;
+				if (i == 0)
+				{
+					items[i].gameObject.SetActive(true);
+					items[i].Init (this.result);
+				}
+				else
+				{
+					items[i].gameObject.SetActive(false);
+				}
 			}
         }
 
@@ -242,6 +252,15 @@ public class QueryControl : FriendBaseControl
     private void OnClickEventHandler(FriendQueryItem sender)
     {
         FriendUI.descPanel.EnableButton(1, true);
+    }
+
+    private void HideItems()
+    {
+        FriendQueryItem[] items = grid.GetComponentsInChildren<FriendQueryItem>(true);
+        for (int i = 0; i < items.Length; ++i)
+        {
+            items[i].gameObject.SetActive(false);
+        }
     }
 
 }
