@@ -123,7 +123,7 @@ public class RankReward : ActivityPanel
         foreach (ActivityItem item in items)
         {
             // Pre-selects the first packet with remaining count, otherwise the first packet. With
-            // an empty reward list, items[0] throws.
+            // an empty reward list, nothing is selected.
             if (item.data.AsMapping["cnt"].AsInt > 0)
             {
                 ItemSelected(item);
@@ -131,7 +131,7 @@ public class RankReward : ActivityPanel
                 break;
             }
         }
-        if (!flag)
+        if (!flag && items.Count > 0)
         {
             ItemSelected(items[0]);
         }
