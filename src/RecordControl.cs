@@ -30,7 +30,7 @@ public class RecordControl : FriendBaseControl
             }
 
             // Only successful agree or reject results remove the selected entry from the cache.
-            if (para == null || para.AsMapping["result"].AsInt == 1)
+            if (para != null && para.AsMapping["result"].AsInt == 1)
             {
                 if (para.AsMapping["oper"].AsString == "agree")
                 {
