@@ -97,7 +97,7 @@ public class RecruitedPetSlot : MonoBehaviour
         ResourceCtr.DownLoad(TextureLoader.GetMonsterIconbyClassId(pet.PetClassID), delegate(Object texture)
         {
             // A late download is ignored when this slot now holds a pet of a different class.
-            if (texture == null || this.pet.PetClassID != pet.PetClassID || petIcon == null)
+            if (texture == null || this.pet == null || this.pet.PetClassID != pet.PetClassID || petIcon == null)
             {
                 return;
             }
