@@ -267,7 +267,7 @@ public class RegisterRewardUI : MonoBehaviour
 	{
 		string path = string.Empty;
 		Vector3 pos = new Vector3();
-		Quaternion rotation = new Quaternion(0f, 0f, 0f, 0f);
+		Quaternion rotation = Quaternion.identity;
 		Vector3 scale = new Vector3();
 		// Picks the teaser for the next milestone; each band has its own icon, labels and
 		// placement. E.g. signTime 10 falls in the "< 12" band.
