@@ -352,6 +352,9 @@ public class ReputationProgress : MonoBehaviour
 
 	public int interval;
 
+	private float baseWidth;
+	private bool baseWidthSet;
+
 	void Start()
 	{
 		Scheduler.Call(delegate () {
@@ -386,8 +389,12 @@ public class ReputationProgress : MonoBehaviour
 		exp.text = string.Format("{0}/{1}", reputation - le, re - le);
 
 		var scale = progressBar.transform.localScale;
+		if (!baseWidthSet) {
+			baseWidth = scale.x;
+			baseWidthSet = true;
+		}
 		// Width scales by progress in the band, capped at full; e.g. band 100-300 with 250 gives
 		// half of base width.
-		progressBar.transform.localScale = new Vector3(Mathf.Min(re - le, reputation - le) * scale.x / (re - le), scale.y, scale.z);
+		progressBar.transform.localScale = new Vector3(Mathf.Min(re - le, reputation - le) * baseWidth / (re - le), scale.y, scale.z);
 	}
 }
