@@ -86,7 +86,12 @@ public class FullScreenUICtr : MonoBehaviour
 			if(FullScreenHardPoint.instance == null)
 				return;
 			Coroutine.DispatchService(_Open(ob as GameObject, func));
-		}, (UnityEngine.Object ob) => {Debug.LogWarning(string.Format("界面{0}下载失败",path));}, ResourceCtr.PRIORITY.HIGHT);	
+		}, (UnityEngine.Object ob) => {
+			Debug.LogWarning(string.Format("界面{0}下载失败",path));
+			if(SceneM.currScene == "Instance")
+				InstanceAutoCombat.CheckAutoCombat();
+			InstanceTouchMove.StartListen();
+		}, ResourceCtr.PRIORITY.HIGHT);	
 	}
 	
 	static public void Close()
