@@ -178,7 +178,7 @@ public class RewardDialog : MonoBehaviour
 			return;
 		// Two entries are taken off the count to size the icon row, so with four entries the first
 		// icon uses firstPos[1], -45.
-		num -=2;
+		num = Mathf.Max(num - 2, 1);
 		
 		for(int i = 0; i < reward.AsArray.Count; i++)
 		{
