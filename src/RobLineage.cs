@@ -62,18 +62,20 @@ public class RobLineage : MonoBehaviour
 
     void InitPlayers()
     {
+        // Click handlers are attached only here, once at Start; RefreshPlayers just rebinds the
+        // data, so handlers are never added twice.
+        for (int i = 0; i < items.Count; i++)
+            items[i].GetComponent<CButton>().ClickHandler += SetSelected;
+
         LPCValue list = LineageChipM.GetRobTargetList();
         if (list == null || !list.IsArray)
             return; 
         
-        // Click handlers are attached only here, once at Start; RefreshPlayers just rebinds the
-        // data, so handlers are never added twice.
         for (int i = 0; i < list.AsArray.Count; i++)
         {
             LPCValue data = list.AsArray[i];
             items[i].SetActive(true);
             items[i].GetComponent<RobLineageItem>().SetData(data);
-            items[i].GetComponent<CButton>().ClickHandler += SetSelected;
         }
     }
 
@@ -185,6 +187,8 @@ public class RobLineage : MonoBehaviour
             }
             else
                 DevilBlood.singleton.infoPanel.ClearButtonCost(2);
+
+            SetSelected(selected);
         });
     }
 
