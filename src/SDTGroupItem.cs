@@ -360,9 +360,15 @@ public class SDTGroupItem : MonoBehaviour
                     }
 
                     // selectedRid is set before PlayerChanged and SelectRid.
-                    PlayerSelector.singleton.selectedRid = rid;
+                    if (PlayerSelector.singleton != null)
+                    {
+                        PlayerSelector.singleton.selectedRid = rid;
+                    }
                     SkillPanelController.singleton.PlayerChanged(rid);
-                    PlayerSelector.singleton.SelectRid(rid);
+                    if (PlayerSelector.singleton != null)
+                    {
+                        PlayerSelector.singleton.SelectRid(rid);
+                    }
                 }
 
             }
@@ -379,8 +385,8 @@ public class SDTGroupItem : MonoBehaviour
                            {
                                FunctionSelect.singleton.gameObject.SetActive(true);
                                PlayerSelector.singleton.Show();
-                               FullScreenHardPoint.Attack(prefab);
                            }
+                           FullScreenHardPoint.Attack(prefab);
                        });
     }
 
