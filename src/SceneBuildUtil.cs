@@ -326,10 +326,9 @@ public static class SceneBuildUtil
     /// </summary>
     public static void MarkDamageStatus(ref List<ActionNode> list)
     {
-        // A damage node in the last position gets no apply or clear lists. MarkFlyaway would then
-        // cast missing keys, so it relies on this pass having set them whenever a damage has later
-        // nodes.
-        for (int i = 0; i < list.Count - 1; ++i)
+        // Every damage node gets apply and clear lists, even in the last position. MarkFlyaway
+        // casts these keys, so it relies on this pass having set them for every damage.
+        for (int i = 0; i < list.Count; ++i)
         {
             //damage节点，只包含伤害信息
             ActionNode node = list[i];
