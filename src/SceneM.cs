@@ -255,6 +255,11 @@ public class SceneM : MonoBehaviour
     /// </summary>
     private void DelayLoad(object para, object[] list) {
         SceneNode node = para as SceneNode;
+        if (bLoading) {
+            // A load started in the meantime; this node waits for its turn in waitQ.
+            waitQ.Enqueue(node);
+            return;
+        }
         if (node.name == currScene) {
             if (waitQ.Count > 0) {
                 var timer = new Logic.Timer(null, 0, new Task(new Task.taskFunc(DelayLoad), waitQ.Dequeue()));
