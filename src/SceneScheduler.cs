@@ -222,8 +222,8 @@ public partial class Scene : MonoBehaviour {
 	private static Scene GetSpecialScene(Scene scene) {
 		List<Scene> list = new List<Scene>(sceneList.ToArray());
 		for (int i = list.IndexOf(scene); i < list.Count; i++) {
-			if (!IsExecuteOnly(scene)) {
-				return scene;
+			if (!IsExecuteOnly(list[i])) {
+				return list[i];
 			}
 		}
 		return null;
