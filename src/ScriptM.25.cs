@@ -635,7 +635,7 @@ public partial class ScriptM
 						}
 						else
 						{
-							exp += DailyTaskM.GetLineageBaseValue(miracle_instance.AsMapping["step"].AsInt)*2/3;
+							exp += DailyTaskM.GetMiracleBaseValue(miracle_instance.AsMapping["step"].AsInt)*2/3;
 						}
 
 						if (lineage_instance == null)
@@ -644,7 +644,7 @@ public partial class ScriptM
 						}
 						else
 						{
-							exp += DailyTaskM.GetMiracleBaseValue(lineage_instance.AsMapping["step"].AsInt)*2/3;
+							exp += DailyTaskM.GetLineageBaseValue(lineage_instance.AsMapping["step"].AsInt)*2/3;
 						}
 
 						return string.Format(L.CALC_DAILY_TASK_ACTIVITY_4, gold, exp);
@@ -708,7 +708,7 @@ public partial class ScriptM
 						}
 						else
 						{
-							exp += DailyTaskM.GetLineageBaseValue(miracle_instance.AsMapping["step"].AsInt)*2/3;
+							exp += DailyTaskM.GetMiracleBaseValue(miracle_instance.AsMapping["step"].AsInt)*2/3;
 						}
 
 						if (lineage_instance == null)
@@ -717,7 +717,7 @@ public partial class ScriptM
 						}
 						else
 						{
-							exp += DailyTaskM.GetMiracleBaseValue(lineage_instance.AsMapping["step"].AsInt)*2/3;
+							exp += DailyTaskM.GetLineageBaseValue(lineage_instance.AsMapping["step"].AsInt)*2/3;
 						}
 						
 						return string.Format(L.CALC_DAILY_TASK_ACTIVITY_10, gold, exp);
@@ -780,7 +780,7 @@ public partial class ScriptM
 						}
 						else
 						{
-							exp += DailyTaskM.GetLineageBaseValue(miracle_instance.AsMapping["step"].AsInt)*2/3;
+							exp += DailyTaskM.GetMiracleBaseValue(miracle_instance.AsMapping["step"].AsInt)*2/3;
 						}
 
 						if (lineage_instance == null)
@@ -789,7 +789,7 @@ public partial class ScriptM
 						}
 						else
 						{
-							exp += DailyTaskM.GetMiracleBaseValue(lineage_instance.AsMapping["step"].AsInt)*2/3;
+							exp += DailyTaskM.GetLineageBaseValue(lineage_instance.AsMapping["step"].AsInt)*2/3;
 						}
 						
 						return string.Format(L.CALC_DAILY_TASK_ACTIVITY_16, gold, exp);
