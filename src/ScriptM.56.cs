@@ -562,7 +562,7 @@ public partial class ScriptM
                 // Uses the same text and number formatting as the repeating entry on days 5, 10,
                 // 15, 20 and 25, with 5000 in place of 300.
                 desc = string.Format(L.CALC_REGISTER_REWARD_INFO_13, 5000);
-                item.AsMapping.Add("type", LPCValueFactory.Create("bsp"));
+                item.AsMapping.Add("type", LPCValueFactory.Create("rep"));
                 item.AsMapping.Add("icon", LPCValueFactory.Create("rep"));
                 item.AsMapping.Add("name", LPCValueFactory.Create(L.CALC_REGISTER_REWARD_INFO_56));
                 item.AsMapping.Add("desc", LPCValueFactory.Create(desc));
