@@ -635,7 +635,7 @@ public partial class ScriptM
         Dbase skill_dbase = SkillM.GetSkillInfo(skill_id);
 
         LPCValue select_num = skill_dbase.Query("select_num");
-        if (!select_num.IsArray)
+        if (select_num == null || !select_num.IsArray)
         {// 攻击范围为单体
             return 0;
         }
