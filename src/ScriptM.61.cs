@@ -609,7 +609,7 @@ public partial class ScriptM
 		// start is 90, so none of the first two conditions hold and start comes first.
 		if (level < mid)
 		{
-			if (start > end && start < mid)
+			if (start > end && start <= mid)
 			{
 				result.AsArray.Add(end3);
 				result.AsArray.Add(start3);
