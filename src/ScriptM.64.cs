@@ -515,7 +515,7 @@ public partial class ScriptM
         _element = LPCValueFactory.CreateMapping();
 
         str = L.CALC_VIP_GIFT_DESC_14;
-        _icon = LPCValueFactory.Create("40743");
+        _icon = LPCValueFactory.Create(40743);
         _desc = LPCValueFactory.Create(str);
         _element.AsMapping.Add("icon", _icon);
         _element.AsMapping.Add("desc", _desc);
