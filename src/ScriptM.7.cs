@@ -519,7 +519,7 @@ public partial class ScriptM
 			// covers that case.
 			value = (int)(1f * lp_cost * factor);
 		}
-		else if (cost.AsArray[0].AsInt == 1)
+		else if (cost.AsArray[0].AsInt == 2)
 			value = (int)(1f * Formula<int>("CALC_SKILL_LEVEL_STD_LP_COST", userlv) * factor);
 
 		// The cost is never below 1. This also holds when neither branch sets value.
