@@ -605,7 +605,7 @@ public partial class ScriptM
                 arr_mapping.AsArray.Add(LPCValueFactory.Create(v));
                 LPCValue mapping = LPCValueFactory.CreateMapping();
                 mapping.AsMapping.Add("prop", arr_mapping);
-                mapping.AsMapping.Add("level", LPCValueFactory.Create(5));
+                mapping.AsMapping.Add("level", LPCValueFactory.Create(10));
                 results.AsArray.Add(mapping);
             }
 
