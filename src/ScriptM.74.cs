@@ -291,7 +291,7 @@ public partial class ScriptM {
                 tmp.AsArray.Add(LPCValueFactory.Create(prop_value));
                 LPCValue prop = LPCValueFactory.CreateMapping();
                 prop.AsMapping.Add("prop", tmp);
-                prop.AsMapping.Add("level", LPCValueFactory.Create(5));
+                prop.AsMapping.Add("level", LPCValueFactory.Create(10));
                 result.AsArray.Add(prop);
             }
             // Tiers start every 10 levels. Level 0 to 9 gives an upcoming 10, and level 30 gives
