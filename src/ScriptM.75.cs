@@ -624,7 +624,7 @@ public partial class ScriptM
 		{
 			nextLevel = level;
 			LPCValue prop = LPCValueFactory.CreateArray();
-			prop.AsArray.Add(LPCValueFactory.Create(4701));
+			prop.AsArray.Add(LPCValueFactory.Create(4720));
 			prop.AsArray.Add(LPCValueFactory.Create(value));
 			prop.AsArray.Add(LPCValueFactory.Create(20801));
 			LPCValue entry = LPCValueFactory.CreateMapping();
