@@ -267,7 +267,7 @@ public partial class ScriptM
             lpcvs.AsArray.Add(lpcv);
         }
         display_level = 5 + (skill_level + 5) / 10 * 10;
-        need_point = (new int[] { 0, 200, 500, 1000, 0 })[(display_level + 5) / 10];
+        need_point = (new int[] { 0, 200, 300, 500, 0 })[(display_level + 5) / 10];
         // Unlike the tracks above, this preview does not compete for process_level. It is always
         // listed while the next unlock is at 25 or below. The same holds for the 10-level track
         // after it.
@@ -297,7 +297,7 @@ public partial class ScriptM
         }
         // Example: skill_level 15 gives 10 + 1*10 = 20, and index 2 gives a step of 1500.
         display_level = 10 + skill_level / 10 * 10;
-        need_point = (new int[] { 0, 1000, 1500, 4500, 0 })[display_level / 10];
+        need_point = (new int[] { 0, 1000, 1500, 2000, 0 })[display_level / 10];
         if (display_level <= 30)
         {
             LPCValue prop = LPCValueFactory.CreateArray();
