@@ -246,7 +246,7 @@ public partial class ScriptM {
 			levelDic.Add(level, map);
 		}
 		// Tiers of 10 starting at level 10, using plain division by 10. The row's level field is
-		// 5, not 10.
+		// 10, matching the first tier.
 		prop = (new int[]{0,400,1000,2000,0})[skill_level / 10];
 		if (prop > 0) {
 			arr = Logic.LPC.LPCValueFactory.CreateArray();
@@ -254,7 +254,7 @@ public partial class ScriptM {
 			arr.AsArray.Add(Logic.LPC.LPCValueFactory.Create(prop));
 			map = Logic.LPC.LPCValueFactory.CreateMapping();
 			map.AsMapping.Add("prop", arr);
-			map.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(5));
+			map.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
 			ret.AsArray.Add(map);
 		}
 		// For skill_level 0 to 9 this gives 10. For skill_level 30 it gives 40, which the cap
