@@ -263,7 +263,7 @@ public partial class ScriptM
     		e.AsArray.Add(LPCValueFactory.Create(bonus));
     		rule = LPCValueFactory.CreateMapping();
     		rule.AsMapping.Add("prop", e);
-    		rule.AsMapping.Add("level", LPCValueFactory.Create(5));
+    		rule.AsMapping.Add("level", LPCValueFactory.Create(10));
     		effectsArr.AsArray.Add(rule);
     	}
     	lv = 10 + (skill_level) / 10 * 10;
