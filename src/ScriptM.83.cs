@@ -684,8 +684,8 @@ public partial class ScriptM {
             skillPropsValue.Add(levelProp, data);
         }
 
-        // Index 0 covers levels 0..9, so the earned amount starts at level 10 while the row is
-        // labelled level 5. The preview below uses level 10 onward.
+        // Index 0 covers levels 0..9, so the earned amount starts at level 10, the level the row
+        // is labelled with. The preview below uses level 10 onward.
         i = new int[]{ 0, 300, 800, 1500, 0 }[skill_level / 10];
         if (i > 0)
         {
@@ -694,7 +694,7 @@ public partial class ScriptM {
             prop.AsArray.Add(LPCValueFactory.Create(i));
             data = LPCValueFactory.CreateMapping();
             data.AsMapping.Add("prop", prop);
-            data.AsMapping.Add("level", LPCValueFactory.Create(5));
+            data.AsMapping.Add("level", LPCValueFactory.Create(10));
             result.AsArray.Add(data);
         }
 
