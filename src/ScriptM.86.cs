@@ -537,7 +537,7 @@ public partial class ScriptM
 			LPCValue prop = LPCValueFactory.CreateArray();
 			prop.AsArray.Add(init);
 			prop.AsArray.Add(item);
-			init = LPCValueFactory.Create(5);
+			init = LPCValueFactory.Create(10);
 			LPCValue entry = LPCValueFactory.CreateMapping();
 			entry.AsMapping.Add("prop", prop);
 			entry.AsMapping.Add("level", init);
