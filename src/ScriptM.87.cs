@@ -467,7 +467,7 @@ public partial class ScriptM {
             entry.AsMapping.Add("prop", prop);
             // This entry's bonus first becomes nonzero at skill_level 10, since skill_level / 10
             // is 0 below that.
-            entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+            entry.AsMapping.Add("level", LPCValueFactory.Create(10));
             result.AsArray.Add(entry);
         }
         level = 10 + skill_level / 10 * 10;
