@@ -810,7 +810,7 @@ public partial class ScriptM
     // script_id = 11064
     private static object SCRIPT_11064(string desc_arg, LPCValue prop)
     {
-        int skillid = prop.AsArray[1].AsInt;
+        int skillid = prop.AsArray[2].AsInt;
         string skillname = SkillM.GetSkillInfo(skillid).Query("name", string.Empty);
         string str_exp = GameUtil.ConvertToCSFormat(desc_arg);
 
