@@ -225,9 +225,9 @@ public partial class ScriptM
 
 		float max_hp_block = 0.0f;
 		if(skill_id ==20550)max_hp_block = attack_rate * str*maxhp /100.0f + (int)(attack_rate_level_up * str *maxhp /100.0f) * skill_power * 0.01f;
-		if(skill_id ==20551)max_hp_block = attack_rate * str*maxhp /100.0f + (int)(attack_rate_level_up * _int *maxhp /100.0f) * skill_power * 0.01f;
-		if(skill_id ==20552)max_hp_block = attack_rate * str*maxhp /100.0f + (int)(attack_rate_level_up * dex *maxhp /100.0f) * skill_power * 0.01f;
-		if(skill_id ==20553)max_hp_block = attack_rate * str*maxhp /100.0f + (int)(attack_rate_level_up * vit *maxhp /100.0f) * skill_power * 0.01f;
+		if(skill_id ==20551)max_hp_block = attack_rate * _int*maxhp /100.0f + (int)(attack_rate_level_up * _int *maxhp /100.0f) * skill_power * 0.01f;
+		if(skill_id ==20552)max_hp_block = attack_rate * dex*maxhp /100.0f + (int)(attack_rate_level_up * dex *maxhp /100.0f) * skill_power * 0.01f;
+		if(skill_id ==20553)max_hp_block = attack_rate * vit*maxhp /100.0f + (int)(attack_rate_level_up * vit *maxhp /100.0f) * skill_power * 0.01f;
 
 		return string.Format(fmt, (int)max_hp_block);
 	}
