@@ -285,11 +285,13 @@ public abstract class SdkBase : MonoBehaviour
 			// the format, for example serverID_userId_guid.
 			string text = Guid.NewGuid().ToString();
 			text = text.Replace("-", string.Empty);
-			if (config["detail"] == "0")
+			Dictionary<string, string> cfg = config;
+			string detail = (cfg != null && cfg.ContainsKey("detail")) ? cfg["detail"] : null;
+			if (detail == "0")
 			{
 				return text;
 			}
-			if (config["detail"] == "1")
+			if (detail == "1")
 			{
 				return string.Concat(ME.serverID, "_", text);
 			}
