@@ -55,7 +55,7 @@ public class SellAndBuyInputIntDialog : MonoBehaviour{
 		contentTextOb = transform.FindChild("contentText").gameObject.GetComponent<StyledText>();
 		totalPriceOb = transform.FindChild("totalPrice").gameObject.GetComponent<StyledText>();
 		confirmButtonTextOb = confirmButton.transform.FindChild("text").gameObject.GetComponent<StyledText>();
-		cancelButtonTextOb = confirmButton.transform.FindChild("text").gameObject.GetComponent<StyledText>();
+		cancelButtonTextOb = cancelButton.transform.FindChild("text").gameObject.GetComponent<StyledText>();
 
 		// Cached so OnGUI can detect a resolution change and recompute the field rectangle.
 		screenWidth = Screen.width;
@@ -90,7 +90,8 @@ public class SellAndBuyInputIntDialog : MonoBehaviour{
 		number = InputText.GetInputNumber(textFieldRect, number, 10, intFieldStyle);
 		
 		if (!number.HasValue) {
-			totalPriceOb.refreshText("#1" + (0 * price).ToString() + "G");
+			if (price >= 0)
+				totalPriceOb.refreshText("#1" + (0 * price).ToString() + "G");
 			return;
 		}
 		
