@@ -19,6 +19,7 @@ public class Sequence : MonoBehaviour
     int state;
     Queue<IAction> queue = new Queue<IAction>();
     List<Sequence> nextSequences = new List<Sequence>();
+    bool msgExecuted;
 
 	public static Sequence New(int sequenceID)
 	{
@@ -84,6 +85,10 @@ public class Sequence : MonoBehaviour
 
     void ExecuteMsg()
     {
+        if (msgExecuted)
+            return;
+        msgExecuted = true;
+
         foreach (IAction a in queue)
             a.ExecuteMsg();
 
