@@ -397,6 +397,10 @@ public class SevenDaysTaskUI : MonoBehaviour
     private void ShowTaskTitle(int dayNum)
     {
         int i = -1;
+        foreach (SDTGroupItem groupItem in this.groupItems)
+        {
+            groupItem.gameObject.SetActive(false);
+        }
         foreach (IRow v in GameConfig_seven_days_task.instance.Values)
         {
             if (v.Query<int>("day") == dayNum + 1)
@@ -420,6 +424,7 @@ public class SevenDaysTaskUI : MonoBehaviour
                 else
                 {
                     item = this.groupItems[i];
+                    item.gameObject.SetActive(true);
                 }
                 item.SetData(v.Query<string>("name"), v.Query<int>("id"));
             }
@@ -427,8 +432,8 @@ public class SevenDaysTaskUI : MonoBehaviour
         // groupItems[0] exists only if some row matched this day; with no rows this index fails.
         if (SDTGroupItem.selectedItem == null)
         {
-            // Group items from a day with more rows are left as they were, because only the first
-            // i + 1 are filled.
+            // Group items from a day with more rows stay hidden, because only the first i + 1 are
+            // filled and shown.
             SDTGroupItem.selectedItem = this.groupItems[0];
             SDTGroupItem.selectedItem.SetSelected(true);
         }
