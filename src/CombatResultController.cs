@@ -110,7 +110,7 @@ public class CombatResultController : MonoBehaviour {
     /// <returns>经验奖励值</returns>
     static int GetExpBonus(LPCMapping odata, LPCMapping ndata) {
         // Treats exp as progress within the current level. For level 3, exp 80 ending at level 5,
-        // exp 20, the result is GetUserExp(3) + GetUserExp(4) + 20 - 80.
+        // exp 20, the result is GetUserExp(4) + GetUserExp(5) + 20 - 80.
         int nl = ndata["level"].AsInt;
         int ol = odata["level"].AsInt;
         // If the level fell, the loop never runs and only the exp difference is returned.
@@ -118,7 +118,7 @@ public class CombatResultController : MonoBehaviour {
 
         int ret = 0;
         for (; ol < nl; ol++) {
-            ret += ExpM.GetUserExp(ol);
+            ret += ExpM.GetUserExp(ol + 1);
         }
         return ret + ndata["exp"].AsInt - odata["exp"].AsInt;
     }
