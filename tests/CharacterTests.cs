@@ -31,7 +31,8 @@ public class CharacterTests
 	}
 
 	// P1: the weapon goes to its slot, a sold item pays its price, the key can't be used on oneself,
-	// a soul stone decomposed leaves the stack, the key's three compose and leave the bag.
+	// a soul stone decomposed leaves the stack, the key's three compose and leave the bag, the
+	// stones' use asks first and sends nothing.
 	[Fact]
 	public void BaggageEquipsSellsAndUses()
 	{
@@ -56,6 +57,10 @@ public class CharacterTests
 				Tap(Bag + "/Bag/Grid/item(Clone)#1");
 				Button(Bag, 2);
 				City.RunUntilText(Bag + "/Bag/Grid/item(Clone)#1/amount", "*11");
+				Tap(Bag + "/Bag/Grid/item(Clone)#1");
+				Button(Bag, 1);
+				City.RunUntil(() => City.Shows("Model/boolDialog(Clone)/content"));
+				Assert.DoesNotContain("gs <- CMD_APPLY", city.ServerLog);
 				Assert.Empty(city.Errors);
 			}
 		});
