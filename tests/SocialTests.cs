@@ -152,9 +152,10 @@ public class SocialTests
 	}
 
 	// G5: from the guild's activities, the shop sells its goods (the count follows gang_stall), the
-	// wheel refuses a donation above the money, takes one and spins to the server's slot, and the
-	// training camp shows the guild skills with the learn cost, refuses it above the guild money and
-	// learns the skill (its level follows camp_skills).
+	// wheel refuses a donation above the money, takes one and spins to the server's slot (a second
+	// tap before the result sends nothing), and the training camp shows the guild skills with the
+	// learn cost, refuses it above the guild money and learns the skill (its level follows
+	// camp_skills).
 	[Fact]
 	public void GuildShopWheelAndCampShowTheirResults()
 	{
@@ -177,7 +178,9 @@ public class SocialTests
 				City.Click("新界面/AlliesGambleUI(Clone)/normal");
 				City.RunUntil(() => ME.user.Query<int>("gang_gamble") == 1);
 				City.Click("新界面/AlliesGambleUI(Clone)/start");
+				City.Click("新界面/AlliesGambleUI(Clone)/start");
 				City.RunUntil(() => City.Shows("Model/rewardDialog(Clone)/rewardDialogPanel"));
+				Assert.Single(Regex.Matches(city.ServerLog, "gs <- CMD_GANG_GAMBLE"));
 				Assert.Equal("[ffc75a]text_32 +200000\n", City.Text("Model/rewardDialog(Clone)/rewardDialogPanel/detail"));
 				City.Click("新界面/AlliesGambleUI(Clone)/InfoPanel(Clone)/Buttons/Button0");
 				City.Click(Guild + "/activities/Buttons/训练营");
