@@ -66,8 +66,9 @@ public class CharacterTests
 		});
 	}
 
-	// P2: the weapon's totem goes up and its bonus is taken; the clothes' reaching 30 shows the icon
-	// dialog; the head's, at the player's level, can't go up.
+	// P2: a totem that arrives before a slot is clicked shows; the weapon's totem goes up and its
+	// bonus is taken; the clothes' reaching 30 shows the icon dialog; the head's, at the player's
+	// level, can't go up.
 	[Fact]
 	public void TotemUpgradesAndGivesItsBonus()
 	{
@@ -76,6 +77,8 @@ public class CharacterTests
 			using (City city = Open("UIRoot/界面/RightMenu/equip", Bag))
 			{
 				Tap(Bag + "/Equip/switch");
+				city.Send("msg_object_updated", "([ \"rid\": \"u100001\", \"dbase\": ([ \"totem\": ([ \"0-0-0\": 40, \"0-0-1\": 30, \"0-0-2\": 29, \"0-0-3\": 5, ]), ]), ])");
+				City.RunUntil(() => City.Shows(Bag + "/Equip/Totem/amulet"));
 				Tap(Bag + "/Equip/Totem/weapon");
 				Button(Bag, 1);
 				City.RunUntil(() => City.Text(Bag + "/Equip/Totem/weapon/level") == "[ffc75a]+41");
