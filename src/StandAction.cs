@@ -31,7 +31,7 @@ public class StandAction : IAction
 	
 	public override void Play()
 	{
-		if (source == null && effectIDs == null) {
+		if (source == null) {
 			state = STATE_END;
 			return;
 		}
