@@ -74,6 +74,33 @@ public class PvpTests
 		});
 	}
 
+	// V2: an opponent that one msg_duel_info leaves out shows again when a later one brings it back.
+	[Fact]
+	public void TheDuelTowerShowsAnOpponentAgainAfterAListWithoutIt()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				const string Fight = "新界面/ui_DuelFight(Clone)/Panel/";
+				const string Info = "([\"step\":1,\"bonused\":1,\"win\":3,\"lose\":1,\"targets\":({{{0}}}),])";
+				const string Bob = "([\"name\":\"Bob\",\"level\":28,\"win\":5,\"lose\":2,\"style\":4,]),";
+				const string Cid = "([\"name\":\"Cid\",\"level\":26,\"win\":2,\"lose\":4,\"style\":1,]),";
+				city.Send("msg_notify_activity_time", "([\"task_name\":\"weekend\"," + Times + "\"extra_info\":([]),])");
+				OpenMap("Activity");
+				City.Click(City.WorldMap + "ActivityMap/Duel");
+				City.RunUntilText("新界面/ui_DuelTowerUI(Clone)/Panel/title1", "[ffc75a]DuelTower_7");
+				City.Click("新界面/ui_DuelTowerUI(Clone)/Panel/join");
+				City.RunUntilText(Fight + "fighters/grid/item(Clone)#2/Name", "[b6ff83]Cid");
+				city.Send("msg_duel_info", string.Format(Info, Bob));
+				City.RunUntil(() => !City.Shows(Fight + "fighters/grid/item(Clone)#2"));
+				city.Send("msg_duel_info", string.Format(Info, Bob + Cid));
+				City.RunUntilText(Fight + "fighters/grid/item(Clone)#2/Name", "[b6ff83]Cid");
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
 	[Fact]
 	public void TheTournamentIsJoinedAndItsRoundWatchedWithTheStandings()
 	{
