@@ -111,6 +111,26 @@ public class WorldEventsTests
 		});
 	}
 
+	// V7: the fire lit from the view the screen opens on, before any item is picked, refreshes the
+	// screen.
+	[Fact]
+	public void TheGodKingdomFireLitBeforeAnItemIsPickedRefreshesTheScreen()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Goda", Char))
+			{
+				string ui = City.FullScreen + "ui_GodKingdomUI(Clone)/";
+				city.Send("MSG_NOTIFY_CAN_WORSHIP", "([\"can_worship\":1,])");
+				City.Click("新界面/ui_PhoneNpcButton(Clone)/神国");
+				City.RunUntil(() => GameObject.Find("/" + ui + "InfoPanel(Clone)/Buttons/Button1") != null);
+				Confirm(city, ui + "InfoPanel(Clone)/Buttons/Button1", "CMD_LIGHT_USER_GOD_FIRE");
+				City.RunUntil(() => ME.user.QueryAttrib("god_fire") == 1);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
 	// The rank button shows once the server has reported ranks (MSG_TOP_REFRESH) and the city is
 	// entered again; the attributes open over the right menu's FunctionSelect.
 	[Fact]
