@@ -212,7 +212,7 @@ public class ShortcutItem : MonoBehaviour
         if (!selected && selectedItem == this)
         {
             // Same rule as the baggage rows: a click on this slot's own menu keeps it selected.
-            if (UICamera.lastHit.collider.gameObject != menu)
+            if (UICamera.lastHit.collider == null || UICamera.lastHit.collider.gameObject != menu)
             {
                 selectedItem = null;
 
