@@ -88,7 +88,7 @@ public class ShortcutBaggageItem : MonoBehaviour
         {
             // Losing selection to a click on this row's own menu keeps the row selected, so the
             // menu button still receives its click.
-            if (UICamera.lastHit.collider.gameObject != menu)
+            if (UICamera.lastHit.collider == null || UICamera.lastHit.collider.gameObject != menu)
             {
                 selectedItem = null;
 
