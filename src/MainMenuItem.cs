@@ -141,7 +141,7 @@ public class MainMenuItem : UnityEngine.MonoBehaviour
                 gameObject.SetActive(false);
                 break;
             case "日常":
-                gameObject.SetActive(MainMenu.CheckActive("daily"));
+                gameObject.SetActive(MainMenu.CheckActive("daily") && Player.expand);
                 break;
             case "VIP":
                 // With daily hidden, VIP moves into the daily slot, for example to x 504 instead
@@ -168,7 +168,7 @@ public class MainMenuItem : UnityEngine.MonoBehaviour
             case "好友":
                 // Friends may be hidden by its own check yet is still repositioned, so it lands
                 // correctly if shown later.
-                gameObject.SetActive(MainMenu.CheckActive("friend"));
+                gameObject.SetActive(MainMenu.CheckActive("friend") && Player.expand);
 
                 if (!MainMenu.CheckActive("daily"))
                 {
