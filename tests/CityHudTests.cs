@@ -36,6 +36,26 @@ public class CityHudTests
 	}
 
 	[Fact]
+	public void AnUpdateKeepsTheMenuTheUserCollapsed()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Veteran", "new_char_veteran.txt"))
+			{
+				City.Click("UIRoot/界面/Player/ani/right/narrow");
+				City.RunUntil(() => GameObject.Find("/" + City.MainMenuPanel + "UpButtons/好友") == null);
+				city.Send("msg_object_updated", "([\"rid\":\"" + ME.GetRid() + "\",\"dbase\":([\"level\":31,]),])");
+				City.RunUntil(() => ME.user.QueryAttrib("level") == 31);
+				City.Wait(1);
+				Assert.False(Player.expand);
+				Assert.Null(GameObject.Find("/" + City.MainMenuPanel + "UpButtons/日常"));
+				Assert.Null(GameObject.Find("/" + City.MainMenuPanel + "UpButtons/好友"));
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
+	[Fact]
 	public void GatesAndPlayerBarFollowTheUser()
 	{
 		City.Isolated(() =>
