@@ -33,6 +33,15 @@ public class LpcTests
 	}
 
 	[Fact]
+	public void SavedBufferKeepsBytesBelow0x10()
+	{
+		LPCValue buf = new LPCValue();
+		buf.AsBuffer = new byte[] { 0xC0, 0x0A, 0x00 };
+		Assert.Equal(":C00A00:", LPCSaveString.SaveToString(buf));
+		Assert.Equal(buf.AsBuffer, LPCRestoreString.RestoreFromString(LPCSaveString.SaveToString(buf)).AsBuffer);
+	}
+
+	[Fact]
 	public void ReadsLiteralsOfCodeAndConfigCells()
 	{
 		// src/ScriptM.33.cs builds "({({7,6})})"; config cells are written by hand, with blanks
