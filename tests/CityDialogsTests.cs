@@ -71,8 +71,8 @@ public class CityDialogsTests
 		});
 	}
 
-	// G2: a system notice of priority 1 scrolls across the banner under /新界面, which goes once
-	// the notice has passed; another priority does not open it.
+	// G2: system notices of priority 1 scroll in turn, at the banner's speed, across one banner
+	// under /新界面, which goes once they have passed; another priority does not open it.
 	[Fact]
 	public void PriorityOneNoticeScrollsTheBanner()
 	{
@@ -84,11 +84,14 @@ public class CityDialogsTests
 				City.Wait(1);
 				Assert.Null(GameObject.Find("NoticeMsgUI(Clone)"));
 				city.Send("msg_admin_sys_affiche", "([ \"msg\": \"text_2\", \"priority\": 1, ])");
+				city.Send("msg_admin_sys_affiche", "([ \"msg\": \"text_3\", \"priority\": 1, ])");
 				City.RunUntilText("新界面/NoticeMsgUI(Clone)/cnt", "text_2");
+				Assert.Single(UnityEngine.Object.FindObjectsOfType<NoticeMsgUI>());
 				Transform cnt = GameObject.Find("/新界面/NoticeMsgUI(Clone)/cnt").transform;
 				float x = cnt.localPosition.x;
 				City.Wait(1);
-				Assert.True(cnt.localPosition.x < x);
+				Assert.InRange(x - cnt.localPosition.x, 1, 40);
+				City.RunUntilText("新界面/NoticeMsgUI(Clone)/cnt", "text_3");
 				City.RunUntil(() => GameObject.Find("NoticeMsgUI(Clone)") == null);
 				Assert.Empty(city.Errors);
 			}
