@@ -53,6 +53,7 @@ public class QQVipNewbeiUI : MonoBehaviour {
     }
 
     void UpdateStatus() {
+        if (!gameObject.activeInHierarchy) return;
         // Start loads data inside a scheduled call, so a hook or OnEnable can run before it
         // exists. The text update is skipped until then, while the button state is still
         // refreshed.
