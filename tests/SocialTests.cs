@@ -56,7 +56,7 @@ public class SocialTests
 
 	// G3: 好友 opens the friends with the server's list; a private line left empty gets the code's
 	// message; a removed friend leaves the page, which shows the rest, and an agreed request joins it
-	// (friends on line first); a name searched shows the player found, who is sent a request.
+	// (friends on line first); a name searched shows the player found alone, who is sent a request.
 	[Fact]
 	public void FriendListFollowsRemoveAndAgree()
 	{
@@ -89,6 +89,7 @@ public class SocialTests
 				City.RunUntil(() => !GrayCtr.IsGray(City.Find(Friends + "/Panel/strangers/search")));
 				City.Click(Friends + "/Panel/strangers/search");
 				City.RunUntilText(Friends + "/Panel/strangers/grid/0/name", "Hal");
+				Assert.False(City.Shows(Friends + "/Panel/strangers/grid/1"));
 				City.Click(Friends + "/Panel/strangers/grid/0");
 				City.Click(Friends + "/InfoPanel(Clone)/Buttons/Button1");
 				city.Received("CMD_FRIEND_SEND_REQUEST ([\"rid\":\"u200007\",])");
