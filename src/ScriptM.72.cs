@@ -243,8 +243,8 @@ public partial class ScriptM {
 			effect_level.Add(level);
 			upgrades.Add(level, v);
 		}
-		// Plain division, so this track starts earning at skill_level 10. Its earned entry still
-		// records level 5.
+		// Plain division, so this track starts earning at skill_level 10, the level its earned
+		// entry records.
 		prop_value = new int[] {0, 300, 800, 1800, 0}[skill_level/10];
 		if (prop_value > 0) {
 			prop = LPCValueFactory.CreateArray();
@@ -252,7 +252,7 @@ public partial class ScriptM {
 			prop.AsArray.Add(LPCValueFactory.Create(prop_value));
 			v = LPCValueFactory.CreateMapping();
 			v.AsMapping.Add("prop", prop);
-			v.AsMapping.Add("level", LPCValueFactory.Create(5));
+			v.AsMapping.Add("level", LPCValueFactory.Create(10));
 			r.AsArray.Add(v);
 		}
 		// The next step is the following multiple of 10: skill_level 0 to 9 gives 10 with
@@ -505,7 +505,7 @@ public partial class ScriptM {
 			prop.AsArray.Add(LPCValueFactory.Create(prop_value));
 			v = LPCValueFactory.CreateMapping();
 			v.AsMapping.Add("prop", prop);
-			v.AsMapping.Add("level", LPCValueFactory.Create(5));
+			v.AsMapping.Add("level", LPCValueFactory.Create(10));
 			r.AsArray.Add(v);
 		}
 		level = 10+(skill_level)/10*10;
