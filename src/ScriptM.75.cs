@@ -398,7 +398,7 @@ public partial class ScriptM
 			prop.AsArray.Add(LPCValueFactory.Create(value));
 			LPCValue entry = LPCValueFactory.CreateMapping();
 			entry.AsMapping.Add("prop", prop);
-			entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+			entry.AsMapping.Add("level", LPCValueFactory.Create(10));
 			result.AsArray.Add(entry);
 		}
 		// Always lands on the next multiple of 10: skill level 10 gives 20, and 30 gives 40, which
