@@ -292,7 +292,7 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             LPCValue lpcv = LPCValueFactory.CreateMapping();
             lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(5));
+            lpcv.AsMapping.Add("level", LPCValueFactory.Create(10));
             lpcvs.AsArray.Add(lpcv);
         }
         // Example: skill_level 15 gives 10 + 1*10 = 20, and index 2 gives a step of 1500.
