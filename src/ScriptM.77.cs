@@ -377,7 +377,7 @@ public partial class ScriptM
 
             LPCValue prop_value = LPCValueFactory.CreateMapping();
             prop_value.AsMapping.Add("prop", prop);
-            prop_value.AsMapping.Add("level", LPCValueFactory.Create(5));
+            prop_value.AsMapping.Add("level", LPCValueFactory.Create(10));
 
             result.AsArray.Add(prop_value);
         }
