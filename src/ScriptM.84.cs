@@ -606,7 +606,7 @@ public partial class ScriptM {
             temp1.AsArray.Add(LPCValueFactory.Create(value));
             temp2 = LPCValueFactory.CreateMapping();
             temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(5));
+            temp2.AsMapping.Add("level", LPCValueFactory.Create(10));
             result.AsArray.Add(temp2);
         }
 
