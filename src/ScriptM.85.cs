@@ -300,7 +300,7 @@ public partial class ScriptM {
 			effecttest.Add(templevel);
 			dic.Add(templevel, mapping);
 		}
-		// Its "level" tag is 5, though its thresholds fall at 10, 20, 30 and 40.
+		// Its "level" tag is 10, the first of its thresholds at 10, 20, 30 and 40.
 		tempprop = new int[] { 0, 200, 500, 1000, 1750, 0 }[skill_level / 10];
 		if (tempprop > 0)
 		{
@@ -309,7 +309,7 @@ public partial class ScriptM {
 			array.AsArray.Add(LPCValueFactory.Create(tempprop));
 			mapping = LPCValueFactory.CreateMapping();
 			mapping.AsMapping.Add("prop", array);
-			mapping.AsMapping.Add("level", LPCValueFactory.Create(5));
+			mapping.AsMapping.Add("level", LPCValueFactory.Create(10));
 			ret.AsArray.Add(mapping);
 		}
 		// Example: level 23 gives 10 + 20 = 30, and index 3 gives a step of 500. Level 40 gives
