@@ -39,6 +39,15 @@ public class ScriptMTests
 	}
 
 	[Fact]
+	public void AttackRangeOfSkillWithoutSelectNumIsSingleTarget()
+	{
+		// Skill 11 ships with an empty select_num: range 0, one target.
+		UnityEngine.Host.Reset();
+		UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("etc/GameConfig") as UnityEngine.GameObject);
+		Assert.Equal(0, ScriptM.Formula<int>("CALC_SKILL_ATTACK_RANGE", 11, 1));
+	}
+
+	[Fact]
 	public void InvokeRunsScriptByNumberAndShortcutsSmallNumbers()
 	{
 		Assert.Equal(30, ScriptM.Invoke(4043, 20001, LPCValueFactory.Create(30)));
