@@ -16,8 +16,6 @@ public class HellHint : BaseHint
 
     int curStatus;
 
-    GameObject lastOb;
-
     public override void InitOnAwake()
     {
         base.InitOnAwake();
@@ -46,7 +44,6 @@ public class HellHint : BaseHint
                 ForceUnactive(bonusHint);
                 SetHint(festivalHint);
                 curStatus = int.MinValue;
-                lastOb = null;
                 if (WorldMapControl.lastSelectedBtn != null && WorldMapControl.lastSelectedBtn.gameObject == gameObject)
                 {
                     ForceUnactive(eventHint);
@@ -64,18 +61,9 @@ public class HellHint : BaseHint
                 ForceUnactive(eventHint);
                 ForceUnactive(combatHint);
                 ForceUnactive(bonusHint);
-                lastOb = null;
                 return;
             }
 
-            // Once evaluated, an unnamed button stops refreshing until it is selected, which
-            // resets lastOb.
-            if (null != lastOb && lastOb == gameObject)
-            {
-                return;
-            }
-
-            lastOb = gameObject;
             ForceUnactive(festivalHint);
 
             // Separate passes over all values enforce the priority: a BONUS anywhere wins even if
