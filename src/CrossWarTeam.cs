@@ -176,15 +176,8 @@ public class CrossWarTeam : MonoBehaviour
         leaderIndex = 0;
         for (int i = 0; i < playerData.Count; i++)
         {
-            // Slots are reused when they exist and appended otherwise. The list is rebuilt on each redraw.
-            if (playerRid.AsArray.Count <= i)
-            {
-                playerRid.AsArray.Add(LPCValueFactory.Create(playerData[i].AsMapping["rid"].AsString));
-            }
-            else
-            {
-                playerRid.AsArray.Set(i, LPCValueFactory.Create(playerData[i].AsMapping["rid"].AsString));
-            }
+            // The list is rebuilt on each redraw, a rid a member in the sorted order.
+            playerRid.AsArray.Add(LPCValueFactory.Create(playerData[i].AsMapping["rid"].AsString));
 
             // 比较队长的优先级
             if (playerData[i].AsMapping["online"].AsInt == 1 && playerRank >= playerData[i].AsMapping["rank"].AsInt)
