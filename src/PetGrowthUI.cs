@@ -135,14 +135,9 @@ public class PetGrowthUI : PetStore
     {        
         // Registers the trigger on the pet that is already selected.
         SetStore(PetStore.singleton.selectedRid);
-        Monster oldPet = string.IsNullOrEmpty(triggerRid) ? null : Rid.FindObjectByRid(triggerRid) as Monster;
-        if (oldPet != null)
-        {
-            oldPet.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI");
-        }
+        RemovePetTrigger();
         triggerRid = PetStore.singleton.selectedRid;
-        // Assumes a selected pet; when pet is null this call throws even though the line above
-        // checks for null.
+        // Assumes a selected pet; when pet is null this call throws.
         pet.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI", new string[] { "growth_point" }, new Task((cmd, para) =>
         {
             if (growthBtn.activeInHierarchy)
@@ -156,6 +151,12 @@ public class PetGrowthUI : PetStore
     protected override void ClearOnDestroy()
     {
         ME.user.dbase.RemoveTriggerField(gameObject.GetInstanceID().ToString() + "PetGrowthUI");
+        RemovePetTrigger();
+    }
+
+    // Removes the growth trigger from the pet that holds it, if that pet is still there.
+    private void RemovePetTrigger()
+    {
         Monster oldPet = string.IsNullOrEmpty(triggerRid) ? null : Rid.FindObjectByRid(triggerRid) as Monster;
         if (oldPet != null)
         {
