@@ -41,8 +41,8 @@ public class InstanceBg : MonoBehaviour {
                 return;
             }
             lastX = mapCamera.transform.position.x;
-            // k is the camera's offset from the midpoint of the limits relative to half their range, and the background
-            // moves against it for parallax.
+            // k is the camera's offset from the midpoint of the limits relative to half their
+            // range, and the background moves against it for parallax.
             float k = (lastX - (xMax + xMin) / 2) / ((xMax - xMin) / 2);
            
             float pos_move = this.renderer.bounds.extents.x - mapCamera.orthographicSize * 4 / 3;
