@@ -356,9 +356,9 @@ public class SkillBookExpand : MonoBehaviour {
         {
             foreach (IRow row in rows)
             {
-                // A config row belongs to the layer when floor + 1 equals actualLayer. So floor
-                // item 0 takes rows with floor 1.
-                if (row.Query<int>("floor") + 1 == this.actualLayer)
+                // A config row belongs to the layer when floor equals actualLayer. So floor
+                // item 0 takes rows with floor 2.
+                if (row.Query<int>("floor") == this.actualLayer)
                 {
                     selectReward.Add(row);
                     skillIds.Add(row.Query<int>("skill_id"));
@@ -829,7 +829,7 @@ public class SkillBookShopItem : MonoBehaviour
         {
             // data is read when the download completes. A slot reassigned to another icon
             // meanwhile keeps its own texture.
-            if (icon != null && data.Query<int>("icon") == iconID)
+            if (icon != null && data != null && data.Query<int>("icon") == iconID)
                 icon.mainTexture = ob as Texture;
         }, ResourceCtr.PRIORITY.NORMAL);
     }
