@@ -187,6 +187,7 @@ public class SkillBtnHint : MonoBehaviour {
         }
         else
         {
+            isShow = false;
             hint.SetActive(false);
         }
     }
