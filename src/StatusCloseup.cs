@@ -16,7 +16,12 @@ public class StatusCloseup : MonoBehaviour
     /// Set when the object is created, so GetCurrAmount treats an instance as recent during its
     /// first 0.4 s.
     /// </summary>
-    private float showTime = Time.time;
+    private float showTime;
+
+    void Awake()
+    {
+        showTime = Time.time;
+    }
 
     static public bool IsPlaying
     {
@@ -154,11 +159,11 @@ public class StatusCloseup : MonoBehaviour
         int index = 1;
         while (Time.time - now < stopTime2)
         {
-            // With fewer than two textures the pop-up ends here without fading out or being
-            // destroyed; with exactly two it shows the second and stops the same way.
-            if (textures.Count < 2) { yield break; }
+            // With fewer than two textures the pop-up holds its frame until stopTime2 has passed;
+            // with exactly two it shows the second and holds it the same way.
+            if (textures.Count < 2) { yield return null; continue; }
             GetComponent<UITexture>().mainTexture = textures[index];
-            if (textures.Count < 3) { yield break; }
+            if (textures.Count < 3) { yield return null; continue; }
             // Alternates frames 2 and 3 every delta seconds until stopTime2 has passed.
             if (index == 1) { index = 2; } else { index = 1; }
             yield return new WaitForMSeconds(delta * 1000);
