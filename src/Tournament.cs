@@ -245,9 +245,9 @@ public class Tournament : MonoBehaviour {
 	void JoinBtnClicked (GameObject sender)
 	{
 
-		// This mirrors the InitBtn conditions except for the GetIsInTime case. A click in any
+		// This mirrors the InitBtn conditions. A click in any
 		// other state does nothing.
-		if(Logic.TournamentM.GetStep() >= 0 && !Logic.TournamentM.IsAplly())
+		if((Logic.TournamentM.GetStep() >= 0 || Logic.TournamentM.GetIsInTime()) && !Logic.TournamentM.IsAplly())
 		{
 			// Old tournament messages are cleared before applying, so the match log starts empty.
 			Logic.TournamentM.tournamentMsg.Clear();
