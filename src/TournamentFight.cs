@@ -417,8 +417,8 @@ public class TournamentFight : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This reuses the 2 * PLAYER_NUM objects that InitPlayers created, so it must run only after
-	/// InitPlayers has filled the list.
+	/// This reuses the 2 * PLAYER_NUM objects that InitPlayers created. If the list is still empty,
+	/// it calls InitPlayers to create them.
 	/// </summary>
 	public void UpdatePlayers()
 	{
@@ -426,6 +426,12 @@ public class TournamentFight : MonoBehaviour {
 		
 		if(value == null)
 		{
+			return;
+		}
+
+		if(players.Count == 0)
+		{
+			InitPlayers();
 			return;
 		}
 		
