@@ -24,6 +24,7 @@ public class TournamentPlayer : MonoBehaviour
     Texture emptyIcon;
     UISprite damaged;
     Vector3 scale;
+    int iconRequest;
 
     void Awake()
     {
@@ -55,6 +56,7 @@ public class TournamentPlayer : MonoBehaviour
 			rankLabel.text = string.Empty;
 			scoreLabel.text = string.Empty;
             chopLabel.text = string.Empty;
+            iconRequest++;
             icon.mainTexture	= emptyIcon;
             killed.SetActive(false);
             GrayCtr.StopGray(icon.gameObject);
@@ -190,12 +192,13 @@ public class TournamentPlayer : MonoBehaviour
 				path = TextureLoader.GetPlayerPortraitIcon(info.AsMapping["portrait_id"].AsString);
 			}
 		}
+		int request = ++iconRequest;
 		ResourceCtr.DownLoad
 		(	path,
 		 	delegate(UnityEngine.Object texture)
 			{
                 // may be called after this has been destroyed
-				if (icon != null)
+				if (icon != null && request == iconRequest)
 					icon.mainTexture = texture as Texture;
 			}
 		);
