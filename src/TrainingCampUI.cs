@@ -92,6 +92,9 @@ public class TrainingCampUI : MonoBehaviour {
 		if (backGround != null) {
 			backGround.gameObject.SetActive(false);
 			ResourceCtr.DownLoad("Textures/monsterHalfIcon/monsterhalficon_" + backGroundId, delegate(UnityEngine.Object ob) {
+				if (backGround == null)
+					return;
+
 				backGround.mainTexture = ob as Texture;
 				backGround.gameObject.SetActive(true);
 			});
