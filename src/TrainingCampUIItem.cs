@@ -125,7 +125,7 @@ public class TrainingCampUIItem : MonoBehaviour {
 			}
                 } catch {
             // A non-numeric label logs the error and keeps userLevel at 1.
-            Debug.LogError("强转报错：" + GroupInfo.singleton.levelLabel.text);
+            Debug.LogError("强转报错：" + (GroupInfo.singleton.levelLabel != null ? GroupInfo.singleton.levelLabel.text : "null"));
 		}
 		return ScriptM.Formula<bool>("CAN_STUDY_CAMP_SKILL", new object[3] { userLevel, skillId, SkillLevel });
 	}
