@@ -77,7 +77,7 @@ public class TypeChatDialog : MonoBehaviour {
 				"世界-跨服频道",
 				"聊天-跨服频道"
 			};
-			if(curTypeIndex == -1)
+			if(curTypeIndex == -1 || curTypeIndex >= typeSprite.Count)
 				curTypeIndex = 1;
 		}
 		// Cycles through the channels, wrapping back to index 0 after the last one.
