@@ -286,7 +286,10 @@ public class UserLoader : MonoBehaviour
             return CharModel.FindModel(rid).gameObject;
         }
 
-        GameObject user = UserGO.Create(rid, transform, prefab, -1, -1).gameObject;
+        var created = UserGO.Create(rid, transform, prefab, -1, -1);
+        if (created == null)
+            return null;
+        GameObject user = created.gameObject;
         user.transform.rotation = Quaternion.Euler(rotation);
         (user.GetComponentInChildren<UserGO>()).transform.localEulerAngles = new Vector3( 0, Random.Range( 0, 360 ), 0);
         return user;
