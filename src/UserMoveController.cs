@@ -71,7 +71,7 @@ public class UserMoveController : MonoBehaviour
 		Coroutine.DispatchService( ShowMoveEffect(to), gameObject );
 
         // A second click on the current destination only plays the click effect again.
-        if (dst == to)
+        if (dst == to && path.Count > 0)
         {
             return;
         }
@@ -103,8 +103,16 @@ public class UserMoveController : MonoBehaviour
 	{
 		Coroutine.DispatchService( ShowMoveEffect(to), gameObject );
 		
-		if (dst == to)
+		if (dst == to && path.Count > 0)
 		{
+			if (!isMove2Exit && Terrain.WorldToTerrainPos(transform.position).Equals(to))
+			{
+				EnterWorldMap();
+			}
+			else
+			{
+				isMove2Exit = true;
+			}
 			return;
 		}
 		
