@@ -43,6 +43,7 @@ public class ValueLarger : MonoBehaviour
                 GetComponent<UILabel>().text = string.Format("[5ed8ff]{0}[-]", (int)point);
                 yield return null;
             }
+            GetComponent<UILabel>().text = string.Format("[5ed8ff]{0}[-]", Mathf.RoundToInt(Start + step * timeValue));
         }
         finally
         {
