@@ -47,7 +47,7 @@ public class VellaNo : MonoBehaviour
 
     public static void Reconnect()
     {
-        if (string.IsNullOrEmpty(account) || string.IsNullOrEmpty(password))
+        if (!fbLogin && (string.IsNullOrEmpty(account) || string.IsNullOrEmpty(password)))
         {
             return;
         }
