@@ -150,8 +150,12 @@ public class VipTitle : MonoBehaviour
 
     if(fakeVipLevelByDistruder > 0)
     {
-        // Reads the bonus without a null check, unlike the guarded reads above.
-        int temp1 = Logic.ME.user.dbase.Query("improvement/bind_gem_return").AsInt;
+        // Reads the bonus, treating a missing field as zero like the reads above.
+        int temp1 = 0;
+        if(Logic.ME.user.dbase.Query("improvement/bind_gem_return") != null)
+        {
+          temp1 = Logic.ME.user.dbase.Query("improvement/bind_gem_return").AsInt;
+        }
         VipLevel.text = string.Format(L.VipTitle_5, temp1 / 10, lastWeekVipLevel.HasValue ? lastWeekVipLevel.Value : 0);
     }else{
         VipLevel.text = string.Format(L.VipTitle_6, vipLevel, lastWeekVipLevel.HasValue ? lastWeekVipLevel.Value : 0);
