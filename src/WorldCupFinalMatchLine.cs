@@ -24,6 +24,7 @@ public class WorldCupFinalMatchLine : MonoBehaviour
     {
         if (team1 == -1 || team2 == -1)
         {
+            resultID = -1;
             point.spriteName = "维护";
             leftLine.SetActive(false);
             rightLine.SetActive(false);
