@@ -154,7 +154,7 @@ public class WorldCupRecord : MonoBehaviour
         {
             // The page offset is pageIndex * 4, so page 2 (index 1) shows matches 4 to 7.
             int index = i + pageIndex * MAX_ROW;
-            if(index < WorldCupM.worldCupRecord.AsArray.Count)
+            if(WorldCupM.worldCupRecord != null && index < WorldCupM.worldCupRecord.AsArray.Count)
             {
                 recordItems[i].GetComponent<WorldCupRecordItem>().SetData(WorldCupM.worldCupRecord.AsArray[index]);
             }
