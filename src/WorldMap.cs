@@ -122,7 +122,10 @@ public class WorldMap : MonoBehaviour
 		{
 			return -1;
 		}
-		newChapter = Logic.InstanceM.chapterEnList[Logic.InstanceM.chapterCnList.IndexOf(newChapter)];
+		int chapterIndex = Logic.InstanceM.chapterCnList.IndexOf(newChapter);
+		if(chapterIndex < 0)
+			return -1;
+		newChapter = Logic.InstanceM.chapterEnList[chapterIndex];
 		System.Collections.Generic.List<WorldMapItem> list = mapItemlist.itemList.FindAll(delegate(WorldMapItem c) {
 			return c.instanceName == newChapter;
 		});
