@@ -150,7 +150,7 @@ public class WorldMapHint : BaseHint {
 
         foreach (List<int> listTemp in HintM.hintsOnMainline.Values)
         {
-            if (listTemp.Contains(2))
+            if (listTemp.Contains(1))
             {
                 ForceUnactive(eventHint);
                 ForceUnactive(bonusHint);
