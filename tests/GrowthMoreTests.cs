@@ -66,6 +66,11 @@ public class GrowthMoreTests
 				City.Click(ui + "Lottery/money");
 				City.RunUntil(() => GameObject.Find("/" + ui + "Lottery/book2/Level") != null);
 				City.Click(ui + "Tabs/expand");
+				// library floor item n takes the ios_skill_books rows of floor n + 2 (item 1 has none)
+				Assert.Equal(0, City.Find(ui + "Expand/books/0").GetComponent<SkillBookExpandItem>().skillId);
+				City.Click(ui + "Expand/floors/0");
+				Assert.Equal(21, City.Find(ui + "Expand/books/0").GetComponent<SkillBookExpandItem>().skillId);
+				City.Click(ui + "Expand/floors/1");
 				City.Click(ui + "Expand/Panel/InfoPanel(Clone)/Buttons/Button1");
 				City.Confirm();
 				City.RunUntil(() => City.Find(ui + "Expand/floors/1/Icon").GetComponent<UISprite>().spriteName == "tower");
