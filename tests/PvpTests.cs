@@ -116,6 +116,12 @@ public class PvpTests
 				City.Click(Ui + "join");
 				city.Received("CMD_APPLY_TOURNAMENT ([\"is_auto\":0,])");
 				City.RunUntilText(Ui + "join/Label", "Tournament_11");
+				// Before the first step (no step yet) but in the event's time window, Join is offered and applies.
+				city.Send("msg_notify_activity_time", "([\"task_name\":\"tournament\"," + Times + "\"extra_info\":([\"apply\":0,\"pre_apply\":0,\"type\":0,\"fetch_version\":\"pre_apply\",\"fetched\":0,]),])");
+				City.RunUntilText(Ui + "join/Label", "Tournament_9");
+				City.Click(Ui + "join");
+				City.RunUntil(() => System.Text.RegularExpressions.Regex.Matches(city.ServerLog, "gs <- CMD_APPLY_TOURNAMENT").Count == 2);
+				City.RunUntilText(Ui + "join/Label", "Tournament_11");
 
 				string me = "([\"rid\":\"" + ME.GetRid() + "\",\"name\":\"Amy\",\"level\":30,\"style\":4,\"ranking\":3,\"won_count\":1,\"lost_count\":0,\"chop_count\":1,\"remain_hp_per\":80,\"combat_result\":1,\"burst\":0,\"burst_count\":0,\"pray_count\":0,])";
 				string bob = "([\"rid\":\"u300006\",\"name\":\"Bob\",\"level\":28,\"style\":4,\"ranking\":5,\"won_count\":0,\"lost_count\":1,\"chop_count\":0,\"remain_hp_per\":100,\"combat_result\":0,\"burst\":0,])";
