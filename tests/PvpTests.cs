@@ -136,6 +136,15 @@ public class PvpTests
 				City.Click(Fight + "InfoPanel(Clone)/Buttons/Button0");
 				city.Received("CMD_CHANGE_TOURNAMENT_FOCUS_STATUS ([\"focus\":0,])");
 				City.RunUntil(() => Application.loadedLevelName == "Pathing" && GameObject.Find("/新界面/主界面") != null);
+				// The round's screen opened before its pairs came shows them when they come.
+				city.Send("msg_notify_activity_time", "([\"task_name\":\"tournament\"," + Times + "\"extra_info\":([\"step\":1,\"apply\":1,\"pre_apply\":1,\"type\":0,\"fetch_version\":\"pre_apply\",\"fetched\":0,\"next_step_start_time\":2000000000,]),])");
+				City.RunUntil(() => City.Shows("新界面/ui_PhoneNpcButton(Clone)/暗黑武道会"));
+				City.Click("新界面/ui_PhoneNpcButton(Clone)/暗黑武道会");
+				City.RunUntilText(Ui + "join/Label", "Tournament_10");
+				City.Click(Ui + "join");
+				City.RunUntil(() => City.Shows(Fight + "report"));
+				city.Send("msg_notify_activity_time", "([\"task_name\":\"tournament\"," + Times + "\"extra_info\":([\"step\":1,\"apply\":1,\"pre_apply\":1,\"type\":0,\"fetch_version\":\"pre_apply\",\"fetched\":0,\"next_step_start_time\":2000000000,\"pair_info\":({({" + me + "," + bob + ",}),}),]),])");
+				City.RunUntilText(Fight + "side2/player(Clone)#1/Name", "[b6ff83]Bob");
 				Assert.Empty(city.Errors);
 			}
 		});
