@@ -169,6 +169,17 @@ public class PvpTests
 				city.Received("CMD_CROSS_ARRANGE_TEAM ([\"arrange\":({\"u300006\",\"" + ME.GetRid() + "\",}),])");
 				City.Click(War + "Menu/Match");
 				City.RunUntilText(War + "Match/Group/grid/1/NameLabel", "text_2152");
+				// the chat opens on the team channel in a team, and on the chat channel in none (as after
+				// a join that brings no team; the stand-in's join always brings one)
+				const string Chat = "Model/TypeChatDialog(Clone)/";
+				City.Click(War + "InfoPanel(Clone)/Buttons/Button1");
+				Assert.Equal("队伍-跨服频道", City.Find(Chat + "type").GetComponent<UISprite>().spriteName);
+				City.Click(Chat + "cancel");
+				City.RunUntil(() => !City.Shows(Chat + "type"));
+				CrossWar.inTeam = false;
+				City.Click(War + "InfoPanel(Clone)/Buttons/Button1");
+				Assert.Equal("聊天-跨服频道", City.Find(Chat + "type").GetComponent<UISprite>().spriteName);
+				City.Click(Chat + "cancel");
 				City.Click(War + "InfoPanel(Clone)/Buttons/Button0");
 				city.Received("CMD_CROSS_CLOSE_SCENE");
 				City.RunUntil(() => Application.loadedLevelName == "Pathing");
