@@ -106,6 +106,9 @@ public class EconomyTests
 				City.RunUntilText("Model/rewardDialog(Clone)/rewardDialogPanel/detail", "[ffc75a]text_33 +1000\n");
 				city.Received("CMD_RETURN_CHARGE_PROFIT");
 				City.RunUntil(() => GrayCtr.IsGray(City.Find(vip + "InfoPanel(Clone)/Buttons/Button3")));
+				// with no global bonus stored, the header and the rebate read it as 0
+				city.Send("msg_object_updated", "([\"rid\":\"u100001\",\"dbase\":([\"charge_vip\":([\"level\":3,\"sum_score\":20000,\"bonus\":1,\"sum_return\":1000,]),\"improvement\":0,]),])");
+				City.RunUntilText(vip + "VipPanel/title/level", "VipTitle_5 0 2");
 				Assert.Empty(city.Errors);
 			}
 		});
