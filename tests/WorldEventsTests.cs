@@ -37,6 +37,15 @@ public class WorldEventsTests
 			using (City city = City.Enter("Cuby", Char))
 			{
 				string ui = City.FullScreen + "ui_WorldCupUI(Clone)/";
+				string fight = "新界面/ui_WorldCupFightUI(Clone)/";
+				// the fight screen opened before the schedule has come: the results tab shows no row
+				WorldCupFightUI.Show();
+				City.RunUntil(() => GameObject.Find("/" + fight + "Menus/1") != null);
+				City.Click(fight + "Menus/1");
+				City.RunUntilText(fight + "Record/page", "WorldCupRecord_3 1 1");
+				Assert.Null(GameObject.Find("/" + fight + "Record/0"));
+				GameObject.Destroy(City.Find(fight));
+				City.RunUntil(() => GameObject.Find("/" + fight) == null);
 				city.Send("MSG_WORLD_CUP_BONUS_INFO", "([\"bonus_info\":([\"money\":5000,\"world_cup_chip\":3,]),])");
 				OpenActivity(city, "world_cup", "WorldCup");
 				City.RunUntilText(ui + "title2", "[df624d]WorldCup_5");
@@ -46,7 +55,6 @@ public class WorldEventsTests
 				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
 				city.Received("CMD_GET_WORLD_CUP_BONUS");
 				City.Click(ui + "join");
-				string fight = "新界面/ui_WorldCupFightUI(Clone)/";
 				City.RunUntil(() => GameObject.Find("/" + fight + "Group/grid/1") != null);
 				Assert.Equal("[ffc75a]text_3502", City.Text(fight + "Group/grid/1/NameLabel"));
 				City.Click(fight + "Group/grid/0");
