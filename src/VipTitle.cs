@@ -151,11 +151,7 @@ public class VipTitle : MonoBehaviour
     if(fakeVipLevelByDistruder > 0)
     {
         // Reads the bonus, treating a missing field as zero like the reads above.
-        int temp1 = 0;
-        if(Logic.ME.user.dbase.Query("improvement/bind_gem_return") != null)
-        {
-          temp1 = Logic.ME.user.dbase.Query("improvement/bind_gem_return").AsInt;
-        }
+        int temp1 = Logic.ME.user.dbase.Query<int>("improvement/bind_gem_return");
         VipLevel.text = string.Format(L.VipTitle_5, temp1 / 10, lastWeekVipLevel.HasValue ? lastWeekVipLevel.Value : 0);
     }else{
         VipLevel.text = string.Format(L.VipTitle_6, vipLevel, lastWeekVipLevel.HasValue ? lastWeekVipLevel.Value : 0);

@@ -292,7 +292,7 @@ public class VipUI : MonoBehaviour
 
   private int CanReturnBonus()
   {
-    int ratio = ME.user.dbase.Query("improvement/bind_gem_return")!= null ? ME.user.dbase.Query("improvement/bind_gem_return").AsInt : 0;
+    int ratio = ME.user.dbase.Query<int>("improvement/bind_gem_return");
     int allCharge = ME.user.dbase.Query("charge_vip/sum_score").AsInt;
 
     // The ratio is in thousandths: 50 on 20000 spent gives 1000, minus what was already returned.
