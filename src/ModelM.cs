@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The character and monster models: layers of a model and its effects, and which of a model's
-/// body parts show. ModelM.2.cs holds the lookups in the model tables.
+/// body parts show. ModelM.Tables.cs holds the lookups in the model tables.
 /// </summary>
 public static partial class ModelM
 {
