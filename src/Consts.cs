@@ -284,7 +284,7 @@ namespace Logic
 {
     /// <summary>
     /// Prop ids of the player's attributes (first entry of a "prop" array). ADDITIONAL_HIT is 639,
-    /// the id the other skill books give with a skill (ScriptM.12); the other ids are placeholders.
+    /// the id the other skill books give with a skill (the CALC_BOOK_*_PROP formulas); the other ids are placeholders.
     /// </summary>
     public enum PLAYER_ATTRIB
     {

@@ -44,7 +44,7 @@ public class LpcTests
 	[Fact]
 	public void ReadsLiteralsOfCodeAndConfigCells()
 	{
-		// src/ScriptM.33.cs builds "({({7,6})})"; config cells are written by hand, with blanks
+		// CALC_DUYANBAOJUN_FAITH_PROP builds "({({7,6})})"; config cells are written by hand, with blanks
 		// and without the last comma.
 		LPCValue v = LPCRestoreString.RestoreFromString("({({7,6})})");
 		Assert.Equal(6, v.AsArray[0].AsArray[1].AsInt);

@@ -6,7 +6,7 @@ namespace Logic
     /// <summary>
     /// The server's aliases (named constants) by name: the constants of ColorLPC, ContainerConfig
     /// and ObjectType, the equipment types of EquipM, and the skill effect types of the skill
-    /// table (1 active, 2 passive, as ScriptM.102 reads effect_type).
+    /// table (1 active, 2 passive, as ScriptM.SKILL_LEVEL_FIX reads effect_type).
     /// </summary>
     public class AliasM
     {

@@ -8,7 +8,7 @@ namespace Logic
     /// one or more carry positions ("0-0-n") of the wearer's baggage. The hero's slots are fixed;
     /// a pet's slot i takes the i-th type of its pet_equip_type row (PetM.GetPetEquip). Type 21
     /// (jewellery) and the level-less types 23, 42, 43 and 50 are the numbers the callers name
-    /// (ScriptM.102, BaggageItem); AliasM knows each type under its alias.
+    /// (ScriptM.SCRIPT_9037 and SCRIPT_9144, BaggageItem); AliasM knows each type under its alias.
     /// </summary>
     public class EquipM
     {
