@@ -25,13 +25,13 @@ public partial class ScriptM
 		});
 		// Entries may be stored as int or float, so each is read through IsInt and cast to float.
 		// The first entry is a flat base, and the second scales with power_co as a percentage.
-		float f = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		// The template is converted to C# format syntax before string.Format. A placeholder index
 		// beyond the supplied arguments throws FormatException.
 		string format = GameUtil.ConvertToCSFormat(value);
-		return string.Format(format, attackRange, skillPower, f + scaledArg1);
+		return string.Format(format, attackRange, skillPower, arg0 + scaledArg1);
 	}
 
 	private static object SCRIPT_1120(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
@@ -46,11 +46,11 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float f = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
-		return string.Format(format, attackRange, f + scaledArg1);
+		return string.Format(format, attackRange, arg0 + scaledArg1);
 	}
 
 	private static object SCRIPT_1121(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
@@ -173,14 +173,14 @@ public partial class ScriptM
 		LPCValue descArg = skill_desc_dbase.Query("desc_arg");
 		// Entries 0 and 2 are flat bases paired with the scaled entries 1 and 3. Entry 4 is shown
 		// as stored.
-		float f = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
-		float f2 = (float)(descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat);
+		float arg2 = (float)(descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat);
 		float scaledArg3 = (float)((descArg.AsArray[3].IsInt ? descArg.AsArray[3].AsInt : descArg.AsArray[3].AsFloat) * powerCo) * 0.01f;
 		float arg4 = (float)(descArg.AsArray[4].IsInt ? descArg.AsArray[4].AsInt : descArg.AsArray[4].AsFloat);
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
-		return string.Format(format, f + scaledArg1, f2 + scaledArg3, arg4);
+		return string.Format(format, arg0 + scaledArg1, arg2 + scaledArg3, arg4);
 	}
 
 	private static object SCRIPT_1125(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
@@ -195,9 +195,9 @@ public partial class ScriptM
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float firstPair = f + f2 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
@@ -231,9 +231,9 @@ public partial class ScriptM
 		string value = skill_desc_dbase.Query("fixed_desc").AsString;
 		string format = GameUtil.ConvertToCSFormat(value);
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float firstPair = f + f2 * (float)powerCo * 0.01f;
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		// The int cast truncates, so 12.9 displays as 12.
 		return string.Format(format, (int)firstPair);
 	}
@@ -247,12 +247,12 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float firstPair = f + f2 * (float)powerCo * 0.01f;
-		float secondPair = f3 + f4 * (float)powerCo * 0.01f;
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
+		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
 		return string.Format(format, damageFixPercent, firstPair, secondPair);
@@ -267,15 +267,15 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float f5 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
-		float f6 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
-		float firstPair = f + f2 * (float)powerCo * 0.01f;
-		float secondPair = f3 + f4 * (float)powerCo * 0.01f;
-		float thirdPair = f5 + f6 * (float)powerCo * 0.01f;
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg4 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
+		float arg5 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
+		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
+		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
+		float thirdPair = arg4 + arg5 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
 		return string.Format(format, new object[]
@@ -292,9 +292,9 @@ public partial class ScriptM
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
 		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float firstPair = f + f2 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
@@ -317,12 +317,12 @@ public partial class ScriptM
 			skill_level
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float firstPair = f + f2 * (float)powerCo * 0.01f;
-		float secondPair = f3 + f4 * (float)powerCo * 0.01f;
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
+		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
 		return string.Format(format, new object[]
@@ -345,8 +345,8 @@ public partial class ScriptM
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
 		if (descArg.Count == 2)
 		{
-			float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-			float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+			float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+			float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
 			// rank is passed to CALC_USER_LEVEL_BY_SKILL here, whereas SCRIPT_1121 and SCRIPT_1122
 			// always pass 1.
 			int rank = skill_dbase.Query("rank").AsInt;
@@ -355,10 +355,10 @@ public partial class ScriptM
 				skill_level,
 				rank
 			});
-			// The base plus the scaled part is a fraction of max HP. Example: f = 0.1, f2 = 0.05,
+			// The base plus the scaled part is a fraction of max HP. Example: arg0 = 0.1, arg1 = 0.05,
 			// power_co 200 gives (0.1 + 0.1) * maxHp, so 0.2 * 5000 = 1000. The int cast drops any
 			// fraction.
-			float hpAmount = (f + f2 * (float)powerCo * 0.01f) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+			float hpAmount = (arg0 + arg1 * (float)powerCo * 0.01f) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 			{
 				userLevel
 			});
@@ -366,21 +366,21 @@ public partial class ScriptM
 		}
 		if (descArg.Count == 4)
 		{
-			float f3 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-			float f4 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-			float f5 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-			float f6 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+			float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+			float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+			float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+			float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
 			int rank = skill_dbase.Query("rank").AsInt;
 			int userLevel = ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", new object[]
 			{
 				skill_level,
 				rank
 			});
-			float hpAmount = (f3 + f4 * (float)powerCo * 0.01f) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+			float hpAmount = (arg0 + arg1 * (float)powerCo * 0.01f) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 			{
 				userLevel
 			});
-			float secondPair = f5 + f6 * (float)powerCo * 0.01f;
+			float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 			return string.Format(format, (int)hpAmount, secondPair);
 		}
 		return value;
@@ -393,11 +393,11 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float f = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
-		return string.Format(format, f + scaledArg1);
+		return string.Format(format, arg0 + scaledArg1);
 	}
 
 	private static object SCRIPT_1134(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
@@ -407,13 +407,13 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float f = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
-		float f2 = (float)(descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat);
+		float arg2 = (float)(descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat);
 		float scaledArg3 = (float)((descArg.AsArray[3].IsInt ? descArg.AsArray[3].AsInt : descArg.AsArray[3].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
-		return string.Format(format, f + scaledArg1, f2 + scaledArg3);
+		return string.Format(format, arg0 + scaledArg1, arg2 + scaledArg3);
 	}
 
 	private static object SCRIPT_1135(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
@@ -429,7 +429,7 @@ public partial class ScriptM
 			skill_level
 		});
 		float hpAmount = 0f;
-		float f = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
@@ -459,7 +459,7 @@ public partial class ScriptM
 				hpAmount2,
 				hpAmount3,
 				hpAmount4,
-				f + scaledArg1
+				arg0 + scaledArg1
 			});
 		}
 		if (skill_id == 20016)
@@ -476,7 +476,7 @@ public partial class ScriptM
 				hpAmount4
 			});
 		}
-		return string.Format(format, hpAmount, f + scaledArg1);
+		return string.Format(format, hpAmount, arg0 + scaledArg1);
 	}
 
 	private static object SCRIPT_1136(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
@@ -496,9 +496,9 @@ public partial class ScriptM
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float firstPair = f + f2 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
@@ -516,18 +516,18 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float f5 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
-		float f6 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
-		float f7 = (float)(descArg[6].IsInt ? descArg[6].AsInt : descArg[6].AsFloat);
-		float firstPair = f + f2 * (float)powerCo * 0.01f;
-		float secondPair = f3 + f4 * (float)powerCo * 0.01f;
-		float thirdPair = f5 + f6 * (float)powerCo * 0.01f;
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg4 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
+		float arg5 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
+		float arg6 = (float)(descArg[6].IsInt ? descArg[6].AsInt : descArg[6].AsFloat);
+		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
+		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
+		float thirdPair = arg4 + arg5 * (float)powerCo * 0.01f;
 		// The seventh entry is passed through unchanged and does not scale with skill level.
-		float lastArg = f7;
+		float lastArg = arg6;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
 		return string.Format(format, new object[]
@@ -550,14 +550,14 @@ public partial class ScriptM
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		// Both entries scale with power_co and neither has a flat base, so (f + f2) * power_co /
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		// Both entries scale with power_co and neither has a flat base, so (arg0 + arg1) * power_co /
 		// 100. Example: (10 + 20) * 50 / 100 = 15.
-		float firstPair = f * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float firstPair = arg0 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
-		}) * 0.01f + f2 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		}) * 0.01f + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
@@ -576,20 +576,20 @@ public partial class ScriptM
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float firstPair = f + f2 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
-		// Unlike firstPair above, both f3 and f4 scale with power_co here; neither is used as a flat
+		// Unlike firstPair above, both arg2 and arg3 scale with power_co here; neither is used as a flat
 		// base.
-		float secondPair = f3 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float secondPair = arg2 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
-		}) * 0.01f + f4 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		}) * 0.01f + arg3 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
@@ -613,20 +613,20 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float f5 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
-		float f6 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
-		float firstPair = f + f2 * (float)powerCo * 0.01f;
-		float secondPair = f3 + f4 * (float)powerCo * 0.01f;
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg4 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
+		float arg5 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
+		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
+		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		// The last pair has both entries scaled by power_co, while the earlier pairs use base +
 		// scale.
-		float thirdPair = f5 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float thirdPair = arg4 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
-		}) * 0.01f + f6 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		}) * 0.01f + arg5 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
@@ -654,12 +654,12 @@ public partial class ScriptM
 		// Example: 1.0 * 100 + 0.5 * 100 * 80 * 0.01 = 140.
 		float totalFixPercent = damageFixPercent + scaledFixPercent;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f2 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f3 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f4 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f5 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float firstPair = f2 + f3 * (float)powerCo * 0.01f;
-		float secondPair = f4 + f5 * (float)powerCo * 0.01f;
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
+		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
 		return string.Format(format, totalFixPercent, firstPair, secondPair);
@@ -672,21 +672,21 @@ public partial class ScriptM
 			skill_level
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
 		int rank = skill_dbase.Query("rank").AsInt;
 		int userLevel = ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", new object[]
 		{
 			skill_level,
 			rank
 		});
-		float hpAmount = (f + f2 * (float)powerCo * 0.01f) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		float hpAmount = (arg0 + arg1 * (float)powerCo * 0.01f) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			userLevel
 		});
-		float secondPair = f3 + f4 * (float)powerCo * 0.01f;
+		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc").AsString;
 		string format = GameUtil.ConvertToCSFormat(value);
 		// Both values are truncated to int for display.
@@ -700,19 +700,19 @@ public partial class ScriptM
 			skill_level
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float f = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float f2 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float f3 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float f4 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
+		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
+		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
 		string attribName = descArg[4].AsString;
 		// The attribute value is read from the caster, so the text depends on who as well as on
 		// the skill level.
 		float attribValue = who.QueryAttrib(attribName);
-		float hpAmount = f * attribValue / f2 * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		float hpAmount = arg0 * attribValue / arg1 * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			who.QueryAttrib("level")
 		}) * (float)powerCo / 100f;
-		float secondPair = f3 + f4 * (float)powerCo / 100f;
+		float secondPair = arg2 + arg3 * (float)powerCo / 100f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
 		return string.Format(format, (int)hpAmount, (int)secondPair);
