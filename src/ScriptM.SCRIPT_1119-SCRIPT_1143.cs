@@ -23,9 +23,9 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		// Entries may be stored as int or float, so each is read through IsInt and cast to float.
+		// Entries may be stored as int or float, so each is read through IsInt as a float.
 		// The first entry is a flat base, and the second scales with power_co as a percentage.
-		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat;
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		// The template is converted to C# format syntax before string.Format. A placeholder index
@@ -46,7 +46,7 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat;
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
@@ -74,7 +74,7 @@ public partial class ScriptM
 		// above.
 		if (skill_id == 35303)
 		{
-			scaledArg1 = (float)((int)((float)(descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+			scaledArg1 = (float)((int)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 			{
 				userLevel
 			})));
@@ -110,7 +110,7 @@ public partial class ScriptM
 		// This is the same override as in SCRIPT_1121 for skill 35303; the two must stay in step.
 		if (skill_id == 35303)
 		{
-			scaledArg1 = (float)((int)((float)(descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+			scaledArg1 = (float)((int)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * (float)ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 			{
 				userLevel
 			})));
@@ -148,9 +148,9 @@ public partial class ScriptM
 		float scaledArg0 = (float)((descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat) * powerCo) * 0.01f;
 		// Odd-indexed entries are flat bases and even-indexed ones from index 2 are scaled. The
 		// pairs are summed in the format arguments, while index 0 stands alone as a scaled value.
-		float arg1 = (float)(descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat);
+		float arg1 = descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat;
 		float scaledArg2 = (float)((descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat) * powerCo) * 0.01f;
-		float arg3 = (float)(descArg.AsArray[3].IsInt ? descArg.AsArray[3].AsInt : descArg.AsArray[3].AsFloat);
+		float arg3 = descArg.AsArray[3].IsInt ? descArg.AsArray[3].AsInt : descArg.AsArray[3].AsFloat;
 		float scaledArg4 = (float)((descArg.AsArray[4].IsInt ? descArg.AsArray[4].AsInt : descArg.AsArray[4].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
@@ -173,11 +173,11 @@ public partial class ScriptM
 		LPCValue descArg = skill_desc_dbase.Query("desc_arg");
 		// Entries 0 and 2 are flat bases paired with the scaled entries 1 and 3. Entry 4 is shown
 		// as stored.
-		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat;
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
-		float arg2 = (float)(descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat);
+		float arg2 = descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat;
 		float scaledArg3 = (float)((descArg.AsArray[3].IsInt ? descArg.AsArray[3].AsInt : descArg.AsArray[3].AsFloat) * powerCo) * 0.01f;
-		float arg4 = (float)(descArg.AsArray[4].IsInt ? descArg.AsArray[4].AsInt : descArg.AsArray[4].AsFloat);
+		float arg4 = descArg.AsArray[4].IsInt ? descArg.AsArray[4].AsInt : descArg.AsArray[4].AsFloat;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
 		return string.Format(format, arg0 + scaledArg1, arg2 + scaledArg3, arg4);
@@ -188,15 +188,15 @@ public partial class ScriptM
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
 		// The damage-fix coefficient is stored as a fraction and shown as a percentage. For
 		// example, 1.5 displays as 150.
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		int skillPower = ScriptM.Formula<int>("CALC_SKILL_POWER", new object[]
 		{
 			skill_level,
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
 		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
@@ -209,7 +209,7 @@ public partial class ScriptM
 	private static object SCRIPT_1126(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		int skillPower = ScriptM.Formula<int>("CALC_SKILL_POWER", new object[]
 		{
 			skill_level,
@@ -231,8 +231,8 @@ public partial class ScriptM
 		string value = skill_desc_dbase.Query("fixed_desc").AsString;
 		string format = GameUtil.ConvertToCSFormat(value);
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
 		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		// The int cast truncates, so 12.9 displays as 12.
 		return string.Format(format, (int)firstPair);
@@ -241,16 +241,16 @@ public partial class ScriptM
 	private static object SCRIPT_1128(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
 		int powerCo = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		});
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
 		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
@@ -261,18 +261,18 @@ public partial class ScriptM
 	private static object SCRIPT_1129(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
 		int powerCo = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		});
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float arg4 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
-		float arg5 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
+		float arg4 = descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat;
+		float arg5 = descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat;
 		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		float thirdPair = arg4 + arg5 * (float)powerCo * 0.01f;
@@ -290,10 +290,10 @@ public partial class ScriptM
 	private static object SCRIPT_1130(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
 		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
@@ -306,7 +306,7 @@ public partial class ScriptM
 	private static object SCRIPT_1131(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		int skillPower = ScriptM.Formula<int>("CALC_SKILL_POWER", new object[]
 		{
 			skill_level,
@@ -317,10 +317,10 @@ public partial class ScriptM
 			skill_level
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
 		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
@@ -345,8 +345,8 @@ public partial class ScriptM
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
 		if (descArg.Count == 2)
 		{
-			float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-			float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+			float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+			float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
 			// rank is passed to CALC_USER_LEVEL_BY_SKILL here, whereas SCRIPT_1121 and SCRIPT_1122
 			// always pass 1.
 			int rank = skill_dbase.Query("rank").AsInt;
@@ -366,10 +366,10 @@ public partial class ScriptM
 		}
 		if (descArg.Count == 4)
 		{
-			float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-			float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-			float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-			float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+			float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+			float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+			float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+			float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
 			int rank = skill_dbase.Query("rank").AsInt;
 			int userLevel = ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", new object[]
 			{
@@ -393,7 +393,7 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat;
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
@@ -407,9 +407,9 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat;
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
-		float arg2 = (float)(descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat);
+		float arg2 = descArg.AsArray[2].IsInt ? descArg.AsArray[2].AsInt : descArg.AsArray[2].AsFloat;
 		float scaledArg3 = (float)((descArg.AsArray[3].IsInt ? descArg.AsArray[3].AsInt : descArg.AsArray[3].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
@@ -429,7 +429,7 @@ public partial class ScriptM
 			skill_level
 		});
 		float hpAmount = 0f;
-		float arg0 = (float)(descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat);
+		float arg0 = descArg.AsArray[0].IsInt ? descArg.AsArray[0].AsInt : descArg.AsArray[0].AsFloat;
 		float scaledArg1 = (float)((descArg.AsArray[1].IsInt ? descArg.AsArray[1].AsInt : descArg.AsArray[1].AsFloat) * powerCo) * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
 		string format = GameUtil.ConvertToCSFormat(value);
@@ -482,11 +482,11 @@ public partial class ScriptM
 	private static object SCRIPT_1136(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		// The second coefficient is a percentage scaled by power_co and added to the first.
 		// Example: 0.2 * 100 * 150 * 0.01 = 30, giving a total of 150 + 30 when the first
 		// coefficient is 1.5.
-		float scaledFixPercent = (float)(damageFixCo[1].IsInt ? damageFixCo[1].AsInt : damageFixCo[1].AsFloat) * 100f * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
+		float scaledFixPercent = (damageFixCo[1].IsInt ? damageFixCo[1].AsInt : damageFixCo[1].AsFloat) * 100f * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		}) * 0.01f;
@@ -496,8 +496,8 @@ public partial class ScriptM
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
 		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
@@ -510,19 +510,19 @@ public partial class ScriptM
 	private static object SCRIPT_1137(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
 		int powerCo = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		});
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float arg4 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
-		float arg5 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
-		float arg6 = (float)(descArg[6].IsInt ? descArg[6].AsInt : descArg[6].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
+		float arg4 = descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat;
+		float arg5 = descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat;
+		float arg6 = descArg[6].IsInt ? descArg[6].AsInt : descArg[6].AsFloat;
 		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		float thirdPair = arg4 + arg5 * (float)powerCo * 0.01f;
@@ -543,15 +543,15 @@ public partial class ScriptM
 	private static object SCRIPT_1138(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		int skillPower = ScriptM.Formula<int>("CALC_SKILL_POWER", new object[]
 		{
 			skill_level,
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
 		// Both entries scale with power_co and neither has a flat base, so (arg0 + arg1) * power_co /
 		// 100. Example: (10 + 20) * 50 / 100 = 15.
 		float firstPair = arg0 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
@@ -569,17 +569,17 @@ public partial class ScriptM
 	private static object SCRIPT_1139(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		int skillPower = ScriptM.Formula<int>("CALC_SKILL_POWER", new object[]
 		{
 			skill_level,
 			damageFixCo
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
 		float firstPair = arg0 + arg1 * (float)ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
@@ -607,18 +607,18 @@ public partial class ScriptM
 	private static object SCRIPT_1140(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray damageFixCo = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
 		int powerCo = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", new object[]
 		{
 			skill_level
 		});
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
-		float arg4 = (float)(descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat);
-		float arg5 = (float)(descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
+		float arg4 = descArg[4].IsInt ? descArg[4].AsInt : descArg[4].AsFloat;
+		float arg5 = descArg[5].IsInt ? descArg[5].AsInt : descArg[5].AsFloat;
 		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		// The last pair has both entries scaled by power_co, while the earlier pairs use base +
@@ -648,16 +648,16 @@ public partial class ScriptM
 		{
 			skill_level
 		});
-		float damageFixPercent = (float)(damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
-		float scaledFixPercent = (float)(damageFixCo[1].IsInt ? damageFixCo[1].AsInt : damageFixCo[1].AsFloat) * 100f * (float)powerCo * 0.01f;
+		float damageFixPercent = (damageFixCo[0].IsInt ? damageFixCo[0].AsInt : damageFixCo[0].AsFloat) * 100f;
+		float scaledFixPercent = (damageFixCo[1].IsInt ? damageFixCo[1].AsInt : damageFixCo[1].AsFloat) * 100f * (float)powerCo * 0.01f;
 		// The displayed percentage combines the base coefficient with its power_co-scaled bonus.
 		// Example: 1.0 * 100 + 0.5 * 100 * 80 * 0.01 = 140.
 		float totalFixPercent = damageFixPercent + scaledFixPercent;
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
 		float firstPair = arg0 + arg1 * (float)powerCo * 0.01f;
 		float secondPair = arg2 + arg3 * (float)powerCo * 0.01f;
 		string value = skill_desc_dbase.Query("fixed_desc", string.Empty);
@@ -672,10 +672,10 @@ public partial class ScriptM
 			skill_level
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
 		int rank = skill_dbase.Query("rank").AsInt;
 		int userLevel = ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", new object[]
 		{
@@ -700,10 +700,10 @@ public partial class ScriptM
 			skill_level
 		});
 		LPCArray descArg = skill_desc_dbase.Query("desc_arg").AsArray;
-		float arg0 = (float)(descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat);
-		float arg1 = (float)(descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat);
-		float arg2 = (float)(descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat);
-		float arg3 = (float)(descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat);
+		float arg0 = descArg[0].IsInt ? descArg[0].AsInt : descArg[0].AsFloat;
+		float arg1 = descArg[1].IsInt ? descArg[1].AsInt : descArg[1].AsFloat;
+		float arg2 = descArg[2].IsInt ? descArg[2].AsInt : descArg[2].AsFloat;
+		float arg3 = descArg[3].IsInt ? descArg[3].AsInt : descArg[3].AsFloat;
 		string attribName = descArg[4].AsString;
 		// The attribute value is read from the caster, so the text depends on who as well as on
 		// the skill level.
