@@ -5,7 +5,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// The account side (jobs A1-A4, O1) through the program's own screens against the server stand-in:
+// The account side through the program's own screens against the server stand-in:
 // the loading screens and the city's pack, the terms, registering, the server pick, the remembered
 // login, reconnecting, the channel sign-ins, character creation and the system menu.
 public class AccountTests
@@ -29,7 +29,7 @@ public class AccountTests
 		City.Click("UIRoot/CharCreate/Panel/InfoPanel(Clone)/Buttons/Button1");
 	}
 
-	// A1: the city's pack comes from config.txt's bundle address while the download screen shows,
+	// The city's pack comes from config.txt's bundle address while the download screen shows,
 	// its name plate bundle is what the city then shows; the loading screen plays between the
 	// scenes and both go once the city is there.
 	[Fact]
@@ -52,7 +52,7 @@ public class AccountTests
 		});
 	}
 
-	// A1: a pack the web host does not serve shows the download's error and quits.
+	// A pack the web host does not serve shows the download's error and quits.
 	[Fact]
 	public void MissingPackShowsTheErrorAndQuits()
 	{
@@ -67,7 +67,7 @@ public class AccountTests
 		});
 	}
 
-	// A2: the terms close with both boxes ticked; another server is picked; a name taken is refused
+	// The terms close with both boxes ticked; another server is picked; a name taken is refused
 	// with the web host's message, a new one registers and logs in at the server picked; the account
 	// and password are kept for the next login screen, and unticking forgets the password.
 	[Fact]
@@ -117,7 +117,7 @@ public class AccountTests
 		});
 	}
 
-	// A2: a dropped session goes back to the Login scene, where ReconnectCtr logs in again and the
+	// A dropped session goes back to the Login scene, where ReconnectCtr logs in again and the
 	// city returns; the system menu logs in again (CMD_RELOGIN) and logs out (back to Login).
 	[Fact]
 	public void ReconnectReloginAndLogout()
@@ -147,7 +147,7 @@ public class AccountTests
 		});
 	}
 
-	// A3: the Facebook button shows the code's message and the stand-in never signs in; in a channel
+	// The Facebook button shows the code's message and the stand-in never signs in; in a channel
 	// build (is3rd=1 in config3rd.ini) Login3rdUI replaces LoginUI and its start button asks the
 	// channel, which gives no token, so nothing reaches the account server.
 	[Fact]
@@ -184,7 +184,7 @@ public class AccountTests
 		});
 	}
 
-	// A4: the name comes from the name table and changes with the class; each class shows its
+	// The name comes from the name table and changes with the class; each class shows its
 	// style, the fifth is refused; an empty name and a name taken give the code's messages.
 	[Fact]
 	public void CharacterCreationClassesRandomNamesAndRefusals()
@@ -221,7 +221,7 @@ public class AccountTests
 		});
 	}
 
-	// O1: the system menu's sound switch keeps its state, the resolution picker sets the window,
+	// The system menu's sound switch keeps its state, the resolution picker sets the window,
 	// clearing the cache stays grey, and the shortcut panel lists the veteran's two active skills and
 	// puts an order into the bar and sends it.
 	[Fact]

@@ -2,7 +2,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// The character screens (P1-P6), each opened by its button from the city with the character of
+// The character screens, each opened by its button from the city with the character of
 // stubs/Server/new_char_character.txt (items, totems, materials, skills).
 public class CharacterTests
 {
@@ -30,7 +30,7 @@ public class CharacterTests
 		Tap(screen + "/InfoPanel(Clone)/Buttons/Button" + index);
 	}
 
-	// P1: the weapon goes to its slot, a sold item pays its price, the key can't be used on oneself,
+	// The weapon goes to its slot, a sold item pays its price, the key can't be used on oneself,
 	// a soul stone decomposed leaves the stack, the key's three compose and leave the bag, the
 	// stones' use asks first and sends nothing.
 	[Fact]
@@ -66,7 +66,7 @@ public class CharacterTests
 		});
 	}
 
-	// P2: a totem that arrives before a slot is clicked shows; the weapon's totem goes up and its
+	// A totem that arrives before a slot is clicked shows; the weapon's totem goes up and its
 	// bonus is taken; the clothes' reaching 30 shows the icon dialog; the head's, at the player's
 	// level, can't go up.
 	[Fact]
@@ -101,7 +101,7 @@ public class CharacterTests
 		});
 	}
 
-	// P3: the weapon's remould button opens the blacksmith; each tab's action changes the weapon (a
+	// The weapon's remould button opens the blacksmith; each tab's action changes the weapon (a
 	// refine spends the degree, the next row wants more), a second gem is refused.
 	[Fact]
 	public void BlacksmithIdentifiesEnchantsRefinesAndSockets()
@@ -135,7 +135,7 @@ public class CharacterTests
 		});
 	}
 
-	// P4: the alchemy NPC button shows the materials, fewer than ten don't compose, ten composed are
+	// The alchemy NPC button shows the materials, fewer than ten don't compose, ten composed are
 	// spent; a box bought shows what it held, a gamble is sent.
 	[Fact]
 	public void AlchemyWorkshopShowsTheMaterials()
@@ -166,7 +166,7 @@ public class CharacterTests
 		});
 	}
 
-	// P5: the attributes show the character's values; a portrait too dear asks for a top-up, one
+	// The attributes show the character's values; a portrait too dear asks for a top-up, one
 	// bought becomes the player's.
 	[Fact]
 	public void AttributesAndPortraitShop()
@@ -190,7 +190,7 @@ public class CharacterTests
 		});
 	}
 
-	// P6: a skill point learns a level, a degrade gives it back (the icon's level follows), none
+	// A skill point learns a level, a degrade gives it back (the icon's level follows), none
 	// left gives the message; the pet's skill goes a level up with its upgrade card.
 	[Fact]
 	public void SkillsLearnAndDegrade()

@@ -10,7 +10,7 @@ using Xunit;
 
 // Test helper: the program as the start program runs it, against the server stand-in on free
 // loopback ports. Enter() goes from the Splash scene through the login and character creation into
-// the city, where each job's test starts; the server's log and the client's errors are kept.
+// the city, where each screen's test starts; the server's log and the client's errors are kept.
 // A test that runs the program does so inside Isolated(), in a process of its own, as the program
 // runs once a process: the game's statics (managers, events, tables) begin afresh each time.
 internal sealed class City : IDisposable

@@ -1,14 +1,14 @@
 using UnityEngine;
 using Xunit;
 
-// The city's server-driven dialogs (A7), message boxes and reward pop-ups (X3) and the notice
-// banner (G2), each opened by a line the server sends, as in the city of the start program.
+// The city's server-driven dialogs, message boxes and reward pop-ups and the notice
+// banner, each opened by a line the server sends, as in the city of the start program.
 public class CityDialogsTests
 {
 	const string Dialog = "Model/dialog(Clone)";
 	const string BoolDialog = "Model/boolDialog(Clone)";
 
-	// A7: a menu opens the talk dialog with its items and a click sends the item; a confirm menu
+	// A menu opens the talk dialog with its items and a click sends the item; a confirm menu
 	// opens the yes/no dialog, whose cancel sends the second item; a sure_flag menu is answered yes
 	// at once; msg_menu_closed closes the dialog.
 	[Fact]
@@ -42,7 +42,7 @@ public class CityDialogsTests
 		});
 	}
 
-	// X3: the server's message boxes show their text and a click closes the box; a reward result
+	// The server's message boxes show their text and a click closes the box; a reward result
 	// shows an item a reward with the rewards' names, and OK closes it.
 	[Fact]
 	public void ServerMessagesShowTheMessageBoxAndTheRewardPopUp()
@@ -71,7 +71,7 @@ public class CityDialogsTests
 		});
 	}
 
-	// G2: system notices of priority 1 scroll in turn, at the banner's speed, across one banner
+	// System notices of priority 1 scroll in turn, at the banner's speed, across one banner
 	// under /新界面, which goes once they have passed; another priority does not open it.
 	[Fact]
 	public void PriorityOneNoticeScrollsTheBanner()
@@ -98,7 +98,7 @@ public class CityDialogsTests
 		});
 	}
 
-	// G2: with a local announcement (StreamingAssets/Announcement.txt), the pop-up opens after the
+	// With a local announcement (StreamingAssets/Announcement.txt), the pop-up opens after the
 	// login under the root Model with an item an element, and its button closes it.
 	[Fact]
 	public void LocalAnnouncementShowsAfterLoginAndCloses()

@@ -3,7 +3,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// Job A6, the city's main HUD: the MainMenu, the NPC buttons and RightMenu open their screens in the
+// The city's main HUD: the MainMenu, the NPC buttons and RightMenu open their screens in the
 // layer the code reads; the MainMenu's gates and the Player bar follow the user.
 public class CityHudTests
 {

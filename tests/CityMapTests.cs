@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// A5, the city map: other characters and the room's NPCs that the server sends appear in the city
+// The city map: other characters and the room's NPCs that the server sends appear in the city
 // (UserLoader, NpcLoader), and a character or an NPC goes when the server says so.
 public class CityMapTests
 {

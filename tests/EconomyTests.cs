@@ -3,7 +3,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// Jobs S1-S4, the economy: the shop's purchases and the bank's exchange change the money the server
+// The economy: the shop's purchases and the bank's exchange change the money the server
 // answers, the VIP gift and rebate are claimed once, a top-up from its screen ends unpaid.
 public class EconomyTests
 {

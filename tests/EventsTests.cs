@@ -3,7 +3,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// Jobs E1-E7, the events: the activities screen and its tabs, sign-in and the online reward, the
+// The events: the activities screen and its tabs, sign-in and the online reward, the
 // top-up and spending tabs, operator events, phone binding and review, seven-day and daily tasks;
 // each from its MainMenu button, with the character of new_char_events.txt.
 public class EventsTests
@@ -33,7 +33,7 @@ public class EventsTests
 		City.Click(screen + "InfoPanel(Clone)/Buttons/Button1");
 	}
 
-	// A screen of another job, opened through the path the code names.
+	// A screen that another test covers, opened through the path the code names.
 	static void Stub(string bundle)
 	{
 		File.WriteAllText(Path.Combine(Application.streamingAssetsPath, bundle + ".assetbundle"), "{ \"name\": \"" + bundle + "\", \"layer\": \"newUI\" }");

@@ -3,8 +3,8 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// Jobs C1, C2, C3, the fight: the server's messages play it in the Combat scene (C1), the player
-// gives the commands of a round (C2), and its gains show back in the room it started from (C3).
+// The fight: the server's messages play it in the Combat scene, the player
+// gives the commands of a round, and its gains show back in the room it started from.
 // The fight is the server stand-in's (rules.txt): two rounds, the player and a pet against two
 // monsters.
 public class FightTests

@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs P7, P9, P10 (talent farm), P11, character growth, with the character of
+// Character growth (the skill library and book levels, devil blood and devil equipment, the talent
+// farm, the miracle), with the character of
 // stubs/Server/new_char_growth2.txt: each screen opens through the call of its button with the rows
 // and the character's data, and its action goes to the server, whose answer shows.
 public class GrowthMoreTests

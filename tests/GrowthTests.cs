@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs P8, P10, P12, character growth, with the growth character (stubs/Server/new_char_growth.txt):
+// Character growth (lineage, talents, reputation), with the growth character (stubs/Server/new_char_growth.txt):
 // each screen opens from its city button with the rows and the character's data, and its action
 // goes to the server, whose answer shows.
 public class GrowthTests

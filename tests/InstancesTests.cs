@@ -2,7 +2,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// I4-I9: the moor, the task instances, the abyss tower, the demon city, the weekend and festival
+// The moor, the task instances, the abyss tower, the demon city, the weekend and festival
 // instances and the jigsaw, from the world map of the city's door, with a level-60 character whose
 // moor's first site is open (new_char_instances.txt).
 public class InstancesTests
@@ -60,7 +60,7 @@ public class InstancesTests
 				Assert.Equal("[ffc75a]text_2204", City.Text(Panel + "Items/1/name"));
 				City.Click(Panel + "Options/Option(Clone)#1");
 				city.Received("CMD_FETCH_PET_DATA ([\"id\":5101,])");
-				// Q2: the site's hero (ios_pet 5101, locked in the character's recruits) is subdued
+				// The site's hero (ios_pet 5101, locked in the character's recruits) is subdued
 				string hero = City.FullScreen + "HeroRecruitUI/";
 				City.RunUntilText(hero + "InfoPanel(Clone)/Text/Label", "text_2628");
 				Assert.Equal("[d9d9d9]text_2625", City.Text(hero + "slot/name"));
@@ -118,7 +118,7 @@ public class InstancesTests
 				City.RunUntil(() => TaskInstanceUserMoveController.CheckMove(false));
 				City.Click("Map/格子/格子元素/601002/ground");
 				city.Received("CMD_TASKINSTANCE_FIGHT ([\"rno\":601002,])");
-				// S4: a lost treasure fight of AmazonCanyon offers the first top-up, whose button opens the top-up
+				// A lost treasure fight of AmazonCanyon offers the first top-up, whose button opens the top-up
 				city.Send("msg_treasure_combat_faild", "([\"chapter_name\":\"AmazonCanyon\",])");
 				City.RunUntilText("Model/ui_ChargeBefore(Clone)/label4", "ChargeBefore_4");
 				City.Click("Model/ui_ChargeBefore(Clone)/charge");

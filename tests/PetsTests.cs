@@ -2,7 +2,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// The pets (Q1-Q4), run from the city with the character of stubs/Server/new_char_pets.txt: two
+// The pets, run from the city with the character of stubs/Server/new_char_pets.txt: two
 // pets (pet1 in the formation), the tavern's pets 6101 and 6102, its elite 6104 (with a bloodline)
 // and 6105, the locked hero 6103 and an extra skill book.
 public class PetsTests
@@ -21,7 +21,7 @@ public class PetsTests
 		City.RunUntil(() => GameObject.Find("boolDialog(Clone)") == null);
 	}
 
-	// Q1: RightMenu's formation button opens the pet store; a pet out of the full formation fights
+	// RightMenu's formation button opens the pet store; a pet out of the full formation fights
 	// in place of pet1, and the fighter dragged onto an empty pet slot rests there (CmdEmbattle 0
 	// and CmdSwitchProperty); the fighting slots and the PlayerSelector follow the formation.
 	[Fact]
@@ -50,7 +50,7 @@ public class PetsTests
 		});
 	}
 
-	// Q2: MainMenu's 招募 opens the tavern with its pets; recruiting one marks it and the pet joins
+	// MainMenu's 招募 opens the tavern with its pets; recruiting one marks it and the pet joins
 	// the baggage; the elite pet's bloodline is extracted for its blue souls. The wilderness hero
 	// (RecruitedHeroUI.Show, as its site's button calls it) is unlocked, and recruiting it without
 	// the soul points it costs gives the code's message.
@@ -94,7 +94,7 @@ public class PetsTests
 		});
 	}
 
-	// Q3: evocation's sacrifice button opens pet training; growth (the demon city's extras button on
+	// Evocation's sacrifice button opens pet training; growth (the demon city's extras button on
 	// its sublime floor) sublimes a pet; evaluation (the skill panel's button of the pet's evaluation
 	// icon) raises a pet's rank, visits the oracle once a day and gives it a gem gift; the extra
 	// skills (the bag's skill book used on a fighting pet, refused while the pet is blue) put the
@@ -171,7 +171,7 @@ public class PetsTests
 		});
 	}
 
-	// Q4: MainMenu's 聚魂 asks for the evocation info and opens evocation; a summons of white souls
+	// MainMenu's 聚魂 asks for the evocation info and opens evocation; a summons of white souls
 	// shows the souls won, a batch of ten without the money gives the code's message, and the soul
 	// exchange changes the counts.
 	[Fact]

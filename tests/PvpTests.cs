@@ -2,7 +2,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// V1-V4: the arena, the duel tower, the tournament and the cross-server war, each from its button in
+// The arena, the duel tower, the tournament and the cross-server war, each from its button in
 // the city, with the character of new_char_pvp.txt (level 30 with its arena records); their
 // statuses load the Arena scene's screens (TournamentScene), and leaving takes the player back.
 public class PvpTests
@@ -74,7 +74,7 @@ public class PvpTests
 		});
 	}
 
-	// V2: an opponent that one msg_duel_info leaves out shows again when a later one brings it back.
+	// An opponent that one msg_duel_info leaves out shows again when a later one brings it back.
 	[Fact]
 	public void TheDuelTowerShowsAnOpponentAgainAfterAListWithoutIt()
 	{

@@ -3,9 +3,9 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// The social jobs from the city (the character of stubs/Server/new_char_social.txt): chat (G1),
-// friends (G3), the guild (G4), its shop, donation wheel and training camp (G5), its invasion
-// event (G6).
+// The social screens from the city (the character of stubs/Server/new_char_social.txt): chat,
+// friends, the guild, its shop, donation wheel and training camp, its invasion
+// event.
 public class SocialTests
 {
 	const string Char = "new_char_social.txt";
@@ -24,7 +24,7 @@ public class SocialTests
 		City.RunUntil(() => GroupM.IsInGroup() && GroupM.GetGroupLevel() == 1);
 	}
 
-	// G1: the chat bar opens the full chat with the server's lines; a typed line goes out and comes
+	// The chat bar opens the full chat with the server's lines; a typed line goes out and comes
 	// back with its speaker, a blank one is not sent, a second one within 10 s gets the code's
 	// notice; the speaker's name link asks for its tag and opens InfoDialog.
 	[Fact]
@@ -54,7 +54,7 @@ public class SocialTests
 		});
 	}
 
-	// G3: 好友 opens the friends with the server's list; a private line left empty gets the code's
+	// 好友 opens the friends with the server's list; a private line left empty gets the code's
 	// message; a removed friend leaves the page, which shows the rest, and an agreed request joins it
 	// (friends on line first); a name searched shows the player found alone, who is sent a request.
 	[Fact]
@@ -98,7 +98,7 @@ public class SocialTests
 		});
 	}
 
-	// G4: the guild button opens the guild list (the other tabs wait for a guild), whose guild is
+	// The guild button opens the guild list (the other tabs wait for a guild), whose guild is
 	// asked to join; an empty name gets the code's message; a created guild shows its level and
 	// members; a join request accepted leaves the requests and joins the members, a member removed
 	// leaves them; disbanding the guild returns to the list.
@@ -152,7 +152,7 @@ public class SocialTests
 		});
 	}
 
-	// G5: from the guild's activities, the shop sells its goods (the count follows gang_stall), the
+	// From the guild's activities, the shop sells its goods (the count follows gang_stall), the
 	// wheel refuses a donation above the money, takes one and spins to the server's slot (a second
 	// tap before the result sends nothing), and the training camp shows the guild skills with the
 	// learn cost, refuses it above the guild money and learns the skill (its level follows
@@ -200,7 +200,7 @@ public class SocialTests
 		});
 	}
 
-	// G6: while the invasion runs, its entry opens HumanInvade with the guilds' ranking; a stage
+	// While the invasion runs, its entry opens HumanInvade with the guilds' ranking; a stage
 	// resisted today is refused with the code's message, another is resisted and the score follows.
 	[Fact]
 	public void InvasionStageIsResistedAndTheScoreFollows()

@@ -2,8 +2,8 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// The formulas the screens ask ScriptM for (F1), the GM and debug windows (D1), the combat preview
-// scene (D2) and the [ExecuteInEditMode] components under the frame loop (D3).
+// The formulas the screens ask ScriptM for, the GM and debug windows, the combat preview
+// scene and the [ExecuteInEditMode] components under the frame loop.
 public class ToolsTests
 {
 	const string Sacrifice = City.FullScreen + "ui_PetSacrificeUI(Clone)/";
@@ -17,7 +17,7 @@ public class ToolsTests
 		City.Wait(0.1f);
 	}
 
-	// F1: pet training (the pets character, from 聚魂) asks the upgrade formulas once both slots
+	// Pet training (the pets character, from 聚魂) asks the upgrade formulas once both slots
 	// hold a pet: the fighter shows its gains, the cost shows free, and the upgrade is sent; the
 	// fighter then shows its new growth.
 	[Fact]
@@ -47,7 +47,7 @@ public class ToolsTests
 		});
 	}
 
-	// F1: the rules taken from the formulas beside them: a camp skill's first level at its own
+	// The rules taken from the formulas beside them: a camp skill's first level at its own
 	// alliance level (the price tier of CALC_CAMP_SKILL_COST) and level n+1 at n+1, the library
 	// floors by SkillShopM.needLevel, a skill level's user level by CALC_SKILL_REQUIRE_USER_LEVEL's
 	// rule.
@@ -67,7 +67,7 @@ public class ToolsTests
 		Assert.Equal(57, ScriptM.Formula<int>("CALC_USER_LEVEL_BY_SKILL", 20, 5));
 	}
 
-	// D1: a GM account's character (privilege 100 from msg_grant_cmd_list) gets the GM button; its
+	// A GM account's character (privilege 100 from msg_grant_cmd_list) gets the GM button; its
 	// window forbids the typed player to speak. DebugWindow, its flag set, draws its button and its
 	// commands (clearing the baggage).
 	[Fact]
@@ -93,7 +93,7 @@ public class ToolsTests
 		});
 	}
 
-	// D3: the [ExecuteInEditMode] parts of a scene run under the frame loop as in the player: a room
+	// The [ExecuteInEditMode] parts of a scene run under the frame loop as in the player: a room
 	// of the Instance scene's stage map (InstanceRoom) keeps the bounds its file saved, as its editor
 	// pass (the bounds of its textures, none here) is for the editor only.
 	[Fact]
@@ -116,7 +116,7 @@ public class ToolsTests
 		});
 	}
 
-	// D2: the combat preview scene (as --scene CombatView starts it) puts the fighters of
+	// The combat preview scene (as --scene CombatView starts it) puts the fighters of
 	// combatview.txt on the fake battlefield, and its toolbar's 播放 plays the round's skill between
 	// them: the first defender's damage number shows, the second dodges.
 	[Fact]

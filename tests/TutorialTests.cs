@@ -4,7 +4,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// Jobs O2-O5, X1, X2: the tutorial from creation to its city guide, the QQ membership screen, the ad
+// The tutorial from creation to its city guide, the QQ membership screen, the ad
 // and analytics stand-ins, the links that reach Application.OpenURL, the auction and mail data.
 public class TutorialTests
 {
@@ -15,7 +15,7 @@ public class TutorialTests
 		return "([ \"task_full_name\": \"newbie\", \"owner\": \"" + ME.GetRid() + "\", \"data\": ([ \"rid\": \"newbie\", \"state\": " + state + ", ]), ])";
 	}
 
-	// O2: a new character below step 30 plays the opening in the Newbie scene, each page clicked on,
+	// A new character below step 30 plays the opening in the Newbie scene, each page clicked on,
 	// the server moving the step to 20 and 30 and the first fight asked for; at step 1000 in the
 	// city the menus show and the guide's arrow points at the world map, whose click is recorded.
 	[Fact]
@@ -52,7 +52,7 @@ public class TutorialTests
 		});
 	}
 
-	// O3: the QQ membership screen, which only MainMenu's QQVip item opens (MainMenuItem keeps that
+	// The QQ membership screen, which only MainMenu's QQVip item opens (MainMenuItem keeps that
 	// item hidden, so the test makes the item's call): the server's membership shows on the open and
 	// renew buttons, the newcomer gift is claimed once and greys, opening the membership page needs
 	// the QQ application, which the stand-in has not.
@@ -83,7 +83,7 @@ public class TutorialTests
 		});
 	}
 
-	// O4: the ad and analytics calls of the login, the creation and the server's ad event reach
+	// The ad and analytics calls of the login, the creation and the server's ad event reach
 	// stand-ins that record nothing: the event's handler runs without a fault.
 	[Fact]
 	public void ServersAdEventReachesItsHandler()
@@ -101,7 +101,7 @@ public class TutorialTests
 		});
 	}
 
-	// O5: an announcement's image link and the full chat's forum button reach Application.OpenURL,
+	// An announcement's image link and the full chat's forum button reach Application.OpenURL,
 	// which only logs the address; WebUrlM reads the page parameters given to it (here none hides
 	// the forum, armorgames does).
 	[Fact]
@@ -133,7 +133,7 @@ public class TutorialTests
 		});
 	}
 
-	// X1: the server's auction lines for the query the code made (its cookie) fill AuctionM.
+	// The server's auction lines for the query the code made (its cookie) fill AuctionM.
 	[Fact]
 	public void AuctionLinesFillAuctionData()
 	{
@@ -157,7 +157,7 @@ public class TutorialTests
 		});
 	}
 
-	// X2: the server's mail lines fill ExpressM: the counts, then each mail of the list.
+	// The server's mail lines fill ExpressM: the counts, then each mail of the list.
 	[Fact]
 	public void ExpressLinesFillMailData()
 	{

@@ -2,8 +2,8 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// Jobs V5, V6 (the world map's activity tab: world cup, world boss), V7 (the NPC button 神国) and V8
-// (the NPC button 排行榜), with the world-events character (stubs/Server/new_char_worldevents.txt).
+// The world map's activity tab (world cup, world boss), the NPC button 神国 and
+// the NPC button 排行榜, with the world-events character (stubs/Server/new_char_worldevents.txt).
 public class WorldEventsTests
 {
 	const string Char = "new_char_worldevents.txt";
@@ -49,7 +49,7 @@ public class WorldEventsTests
 				city.Send("MSG_WORLD_CUP_BONUS_INFO", "([\"bonus_info\":([\"money\":5000,\"world_cup_chip\":3,]),])");
 				OpenActivity(city, "world_cup", "WorldCup");
 				City.RunUntilText(ui + "title2", "[df624d]WorldCup_5");
-				// I9: the jigsaw button lists the world cup's two suits
+				// The jigsaw button lists the world cup's two suits
 				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button1");
 				City.RunUntilText("Model/ui_JigsawActivityDialog(Clone)/panel/item(Clone)#2/Name", "text_2704");
 				City.Click(ui + "Panel/InfoPanel(Clone)/Buttons/Button2");
@@ -119,7 +119,7 @@ public class WorldEventsTests
 		});
 	}
 
-	// V7: the fire lit from the view the screen opens on, before any item is picked, refreshes the
+	// The fire lit from the view the screen opens on, before any item is picked, refreshes the
 	// screen.
 	[Fact]
 	public void TheGodKingdomFireLitBeforeAnItemIsPickedRefreshesTheScreen()

@@ -2,7 +2,7 @@ using Logic;
 using UnityEngine;
 using Xunit;
 
-// A8, I1, I2, I3: the world map from the city's door, a chapter's stages, the instance map and the
+// The world map from the city's door, a chapter's stages, the instance map and the
 // report with its raffle, with a character past the main line's first chapter (new_char_worldmap.txt).
 public class WorldMapTests
 {
@@ -113,7 +113,7 @@ public class WorldMapTests
 				City.RunUntil(() => InstanceM.IsOpen(101003) && !walk.isMoving);
 				City.Click("Map/格子/格子元素/101003/ground");
 				city.Received("CMD_PREPARE_FIGHT_BOSS");
-				// the boss fight (C1) plays and ends back in the instance
+				// the boss fight plays and ends back in the instance
 				City.RunUntil(() => city.ServerLog.Contains("gs <- CMD_END_RESPONSE") && SceneM.CurrScene == "Instance" && InstanceUserMoveController.CheckMove(false));
 
 				City.Click("Map/格子/格子元素/101001/ground");
