@@ -22,8 +22,7 @@ namespace UnityEngine
 				go = comp.gameObject;
 			if (go is null)
 			{
-				Object copy = (Object)CopyAsset(original);
-				return copy;
+				return CopyAsset(original);
 			}
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(go, map);
