@@ -351,14 +351,14 @@ namespace UnityEngine
 
 		public bool Raycast(Ray ray, out float enter)
 		{
-			float a = Vector3.Dot(ray.direction, m_Normal);
-			float num = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
-			if (Mathf.Approximately(a, 0f))
+			float facing = Vector3.Dot(ray.direction, m_Normal);
+			float offset = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
+			if (Mathf.Approximately(facing, 0f))
 			{
 				enter = 0f;
 				return false;
 			}
-			enter = num / a;
+			enter = offset / facing;
 			return enter > 0f;
 		}
 	}
