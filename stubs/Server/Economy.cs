@@ -62,11 +62,11 @@ namespace Server
 					if (row != null && Pay(d, Operation.PackArgs("gem", int.Parse(Row("gem_cost_config", row["cost"])["num"])), changed))
 					{
 						int record = int.Parse(row["record_id"]);
-						LPCValue num = d.AsMapping["vip_shop_num"];
-						byte[] bought = new byte[Math.Max(record, num != null && num.IsBuffer ? num.AsBuffer.Length : 0)];
-						if (num != null && num.IsBuffer)
+						LPCValue boughtBefore = d.AsMapping["vip_shop_num"];
+						byte[] bought = new byte[Math.Max(record, boughtBefore != null && boughtBefore.IsBuffer ? boughtBefore.AsBuffer.Length : 0)];
+						if (boughtBefore != null && boughtBefore.IsBuffer)
 						{
-							num.AsBuffer.CopyTo(bought, 0);
+							boughtBefore.AsBuffer.CopyTo(bought, 0);
 						}
 						bought[record - 1]++;
 						d.AsMapping["vip_shop_num"] = new LPCValue();
