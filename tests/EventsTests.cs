@@ -40,7 +40,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E1_ActivityTabsFollowTheScheduleAndQuickItemsOpenTheirTab()
+	public void ActivityTabsFollowTheScheduleAndQuickItemsOpenTheirTab()
 	{
 		City.Isolated(() =>
 		{
@@ -71,7 +71,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E2_SignInOnlineRewardAndOneKeyClaim()
+	public void SignInOnlineRewardAndOneKeyClaim()
 	{
 		City.Isolated(() =>
 		{
@@ -106,7 +106,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E3_CrystalGiftIsClaimedAndInvestingAsksForACharge()
+	public void CrystalGiftIsClaimedAndInvestingAsksForACharge()
 	{
 		City.Isolated(() =>
 		{
@@ -132,7 +132,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E3_SpendRankAndValentinePacksAreClaimed()
+	public void SpendRankAndValentinePacksAreClaimed()
 	{
 		City.Isolated(() =>
 		{
@@ -180,7 +180,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E4_AnOperatorEventGetsItsTabAndItsRewardUntilItEnds()
+	public void AnOperatorEventGetsItsTabAndItsRewardUntilItEnds()
 	{
 		City.Isolated(() =>
 		{
@@ -209,7 +209,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E5_PhoneBindingAndReviewRunToTheirCommands()
+	public void PhoneBindingAndReviewRunToTheirCommands()
 	{
 		City.Isolated(() =>
 		{
@@ -240,7 +240,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E6_SevenDayTaskJumpsAndTheFinishedDayIsClaimed()
+	public void SevenDayTaskJumpsAndTheFinishedDayIsClaimed()
 	{
 		City.Isolated(() =>
 		{
@@ -269,7 +269,7 @@ public class EventsTests
 	}
 
 	[Fact]
-	public void E7_DailyTaskAndPointsAreClaimedAndATaskGoesToItsScreen()
+	public void DailyTaskAndPointsAreClaimedAndATaskGoesToItsScreen()
 	{
 		City.Isolated(() =>
 		{
