@@ -121,10 +121,10 @@ public class ChatScrollableContainer
 
   public GameObject InstantiateScrollableItemGameObject( Vector3 pos )
   {
-    GameObject obj = GameObjectLoader.Instantiate( 
+    GameObject itemObject = GameObjectLoader.Instantiate( 
       ScrollItemPrefab, ScrollableParent );
-    obj.transform.position = pos;
-    return obj;
+    itemObject.transform.position = pos;
+    return itemObject;
   }
 
   public virtual ScrollableItem CreateScrollableItem()
@@ -152,19 +152,19 @@ public class ChatScrollableContainer
       return null;
     }
 
-    GameObject obj = 
+    GameObject itemObject = 
         GameObjectLoader.Instantiate( 
           ScrollItemPrefab, ScrollableParent );
-    obj.name = firstIndex.ToString();
-    _transform_table.Add( obj.transform, firstIndex );
+    itemObject.name = firstIndex.ToString();
+    _transform_table.Add( itemObject.transform, firstIndex );
 
-    firstScrollableItem.itemGameObject = obj;
+    firstScrollableItem.itemGameObject = itemObject;
     firstScrollableItem.Appear();
 
     // Sets topIndex to the index of the first built row.
     topIndex = firstIndex;
 
-    return obj.transform;
+    return itemObject.transform;
   }
 
   protected Transform CreateAtBottom( Transform current_bottom )
@@ -195,16 +195,16 @@ public class ChatScrollableContainer
       current_bottom.position.y,
       current_bottom.position.z + _z_offset 
       );
-    GameObject obj = InstantiateScrollableItemGameObject( pos );
-    obj.name = nextScrollableItem.index.ToString();
+    GameObject itemObject = InstantiateScrollableItemGameObject( pos );
+    itemObject.name = nextScrollableItem.index.ToString();
 
-    _transform_table.Add( obj.transform, 
+    _transform_table.Add( itemObject.transform, 
                           nextScrollableItem.index );
 
-    nextScrollableItem.itemGameObject = obj;
+    nextScrollableItem.itemGameObject = itemObject;
     nextScrollableItem.Appear();
 
-    return obj.transform;
+    return itemObject.transform;
   }
 
   private void ShowAtTop( Transform current_top )
@@ -283,16 +283,16 @@ public class ChatScrollableContainer
       @bottom.position.y,
       @bottom.position.z + _z_offset 
       );
-    GameObject obj = InstantiateScrollableItemGameObject( pos );
-    obj.name = item.index.ToString();
+    GameObject itemObject = InstantiateScrollableItemGameObject( pos );
+    itemObject.name = item.index.ToString();
 
-    _transform_table.Add( obj.transform, item.index );
+    _transform_table.Add( itemObject.transform, item.index );
 
-    item.itemGameObject = obj;
+    item.itemGameObject = itemObject;
 
-    CDrag ct = obj.GetComponent<CDrag>();
+    CDrag ct = itemObject.GetComponent<CDrag>();
     if ( ct == null )
-        ct = obj.AddComponent<CDrag>();
+        ct = itemObject.AddComponent<CDrag>();
 
     ct.DragHandler += _ai_ob.scrollableOb.DragHandler;
     ct.DragEndHandler += _ai_ob.scrollableOb.DragEndHandler;
