@@ -476,12 +476,12 @@ public class BaggageEquipContainer : MonoBehaviour
             string type = (pos2type.ContainsKey(pos) ? pos2type[pos].ToString() : pos);
             if (playerEquipContainer == null)
                 return;
-            GameObject obj = U3DUtil.FindChild(
+            GameObject slotObject = U3DUtil.FindChild(
                 playerEquipContainer,
                 type);
             BaggageEquipItem item = null;
-            if (obj != null)
-                item = obj.GetComponent<BaggageEquipItem>();
+            if (slotObject != null)
+                item = slotObject.GetComponent<BaggageEquipItem>();
             if (item != null)
                 selected = item;
         }
@@ -561,11 +561,11 @@ public class BaggageEquipContainer : MonoBehaviour
                     }
                 }
             
-            Property obj = owner.baggage.GetCarryByPos(type2pos[s] as string);
+            Property prop = owner.baggage.GetCarryByPos(type2pos[s] as string);
 
             // If the slot emptied while it was selected, clear the selection so the panel no
             // longer shows a removed item.
-            if (obj == null)
+            if (prop == null)
             {
                 if (selected != null && selected.name == btn.name && selected.rid == btn.rid)
                     selected = null;
@@ -574,7 +574,7 @@ public class BaggageEquipContainer : MonoBehaviour
             }
             else
             {
-                btn.rid = obj.GetRid();
+                btn.rid = prop.GetRid();
                 btn.Lock = false;
             
              }
@@ -606,7 +606,7 @@ public class BaggageEquipContainer : MonoBehaviour
 
         // The number of pet slots unlocked, taken in petEquipPos order. Slot "0-0-15" also unlocks
         // for players above level 58.
-        int num = ScriptM.Formula<int>("CALC_PET_EQUIP_POS_NUM", pet);
+        int unlockedCount = ScriptM.Formula<int>("CALC_PET_EQUIP_POS_NUM", pet);
 
         for (int i = 0; i < EquipM.petEquipPos.Length; ++i)
         {
@@ -614,11 +614,11 @@ public class BaggageEquipContainer : MonoBehaviour
             // Stops the whole pass if any slot object or its component is missing, which can
             // happen while the UI is being torn down.
             if (petEquipContainer == null || U3DUtil.FindChild(petEquipContainer, s) == null) return;
-            GameObject obj = U3DUtil.FindChild(petEquipContainer, s);
-            if (obj == null || obj.GetComponent<BaggageEquipItem>() == null)
+            GameObject slotObject = U3DUtil.FindChild(petEquipContainer, s);
+            if (slotObject == null || slotObject.GetComponent<BaggageEquipItem>() == null)
                 return;
-            BaggageEquipItem btn = obj.GetComponent<BaggageEquipItem>();
-            if (i < num)
+            BaggageEquipItem btn = slotObject.GetComponent<BaggageEquipItem>();
+            if (i < unlockedCount)
                 btn.Lock = false;
             else if (s == "0-0-15" && ME.user.QueryAttrib("level")> 58)
                 btn.Lock = false;
@@ -917,8 +917,8 @@ public class BaggageEquipContainer : MonoBehaviour
                 {
                     return;
                 }
-                GameObject obj = GameObjectLoader.InstantiateLayer(prefab as GameObject, root.transform);
-                obj.GetComponent<DevilEquip>().SetDevilEquip(_selected.rid);
+                GameObject devilEquipObject = GameObjectLoader.InstantiateLayer(prefab as GameObject, root.transform);
+                devilEquipObject.GetComponent<DevilEquip>().SetDevilEquip(_selected.rid);
             });
         }
     }
