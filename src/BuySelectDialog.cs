@@ -119,7 +119,7 @@ public class BuySelectDialog : MonoBehaviour
 
     LPCValue GetData()
     {
-        LPCValue array = LPCValueFactory.CreateArray();
+        LPCValue packs = LPCValueFactory.CreateArray();
 
         LPCValue map1 = LPCValueFactory.CreateMapping();
         string str1 = string.Empty;
@@ -133,7 +133,7 @@ public class BuySelectDialog : MonoBehaviour
         map1.AsMapping.Add("num", LPCValueFactory.Create(10));
         map1.AsMapping.Add("desc", LPCValueFactory.Create(str1));
 
-        array.AsArray.Add(map1);
+        packs.AsArray.Add(map1);
 
         string str2 = string.Empty;
 		str2 += L.BuySelectDialog_2;
@@ -145,7 +145,7 @@ public class BuySelectDialog : MonoBehaviour
         map2.AsMapping.Add("num", LPCValueFactory.Create(100));
         map2.AsMapping.Add("desc", LPCValueFactory.Create(str2));
 
-        array.AsArray.Add(map2);
+        packs.AsArray.Add(map2);
 
         string str3 = string.Empty;
 		str3 += L.BuySelectDialog_2;
@@ -157,9 +157,9 @@ public class BuySelectDialog : MonoBehaviour
         map3.AsMapping.Add("num", LPCValueFactory.Create(500));
         map3.AsMapping.Add("desc", LPCValueFactory.Create(str3));
 
-        array.AsArray.Add(map3);
+        packs.AsArray.Add(map3);
 
-        return array;
+        return packs;
     }
 
     void OkBtnDo(GameObject sender)
