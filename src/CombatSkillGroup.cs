@@ -95,7 +95,7 @@ public class CombatSkillGroup : MonoBehaviour {
 		Logic.Property character = Logic.CombatM.GetInputFor();
 		if(character == null) return;
 
-		int num = 0;
+		int slotIndex = 0;
 		List<int> skills = Logic.SkillM.GetActivateSkills(character);
 		List<int> skillList = new List<int>();
 		foreach(int i in skills)
@@ -133,19 +133,19 @@ public class CombatSkillGroup : MonoBehaviour {
 		{
 			string rid = character.GetRid();
 			// Slots are reused between turns, so the old selection mask is cleared first.
-			slotList[num].selectedMask.gameObject.SetActive(false);
-			slotList[num].Init(i, rid);
+			slotList[slotIndex].selectedMask.gameObject.SetActive(false);
+			slotList[slotIndex].Init(i, rid);
 			// With no skill used last round, only the physical group selects its first slot by
 			// default. The magic group leaves its slots unselected.
-			if(Logic.CombatM.lastRoundSkill == -1 && type == GroupType.IsPhyx && num == 0)
+			if(Logic.CombatM.lastRoundSkill == -1 && type == GroupType.IsPhyx && slotIndex == 0)
 			{
-				slotList[num].OnClickEventHandler(slotList[num].gameObject);
+				slotList[slotIndex].OnClickEventHandler(slotList[slotIndex].gameObject);
 			}
 			if(i == Logic.CombatM.lastRoundSkill)
 			{
-				slotList[num].OnClickEventHandler(slotList[num].gameObject);
+				slotList[slotIndex].OnClickEventHandler(slotList[slotIndex].gameObject);
 			}
-			num++;
+			slotIndex++;
 		}
 	}
 	/// <summary>
