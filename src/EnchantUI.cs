@@ -94,14 +94,14 @@ public class EnchantUI : MonoBehaviour
             if (i <= items.Count / 4 - 1)
                 continue;
 
-            var obj = GameObjectLoader.InstantiateLayer(Item, grid.transform);
-            obj.name = i.ToString();
-            obj.SetActive(true);
+            var row = GameObjectLoader.InstantiateLayer(Item, grid.transform);
+            row.name = i.ToString();
+            row.SetActive(true);
 
-            items.Add(obj.FindChild("Item0"));
-            items.Add(obj.FindChild("Item1"));
-            items.Add(obj.FindChild("Item2"));
-            items.Add(obj.FindChild("Item3"));
+            items.Add(row.FindChild("Item0"));
+            items.Add(row.FindChild("Item1"));
+            items.Add(row.FindChild("Item2"));
+            items.Add(row.FindChild("Item3"));
         }
 
         grid.Reposition();
