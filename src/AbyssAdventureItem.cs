@@ -257,15 +257,15 @@ public class AbyssAdventureItem : MonoBehaviour
                 //添加奖励按钮
                 if (data.CanRecvBouns())
                 {
-                    int num = data.CanRecvBonusNum();
+                    int bonusCount = data.CanRecvBonusNum();
                     // The button variant is clamped to the last entry, e.g. 5 claimable bonuses
-                    // with 3 buttons uses btBonusList[2]. Indexing num - 1 requires num to be at
+                    // with 3 buttons uses btBonusList[2]. Indexing bonusCount - 1 requires bonusCount to be at
                     // least 1.
-                    if (num > AbyssAdventure.instance.btBonusList.Count)
+                    if (bonusCount > AbyssAdventure.instance.btBonusList.Count)
                     {
-                        num = AbyssAdventure.instance.btBonusList.Count;
+                        bonusCount = AbyssAdventure.instance.btBonusList.Count;
                     }
-                    bonusBtn = AbyssAdventure.instance.info.AddButton(AbyssAdventure.instance.btBonusList[num - 1], (index) =>
+                    bonusBtn = AbyssAdventure.instance.info.AddButton(AbyssAdventure.instance.btBonusList[bonusCount - 1], (index) =>
                     {
                         OnBonus();
 
