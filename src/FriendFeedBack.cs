@@ -58,8 +58,8 @@ public class FriendFeedBack : MonoBehaviour
             }
             foreach (GameObject go in Items)
             {
-                GameObject obj = U3DUtil.FindChild(go, "Texture");
-                UITexture tex = obj.GetComponent<UITexture>();
+                GameObject textureObject = U3DUtil.FindChild(go, "Texture");
+                UITexture tex = textureObject.GetComponent<UITexture>();
                 if (reward.AsArray[Items.IndexOf(go)].AsMapping["textrue"].AsString == "money")
                 {
                     tex.mainTexture = money;
@@ -71,8 +71,8 @@ public class FriendFeedBack : MonoBehaviour
             }
             foreach (GameObject go in Items)
             {
-                GameObject obj = U3DUtil.FindChild(go, "Icon");
-                UITexture tex = obj.GetComponent<UITexture>();
+                GameObject iconObject = U3DUtil.FindChild(go, "Icon");
+                UITexture tex = iconObject.GetComponent<UITexture>();
                 ResourceCtr.DownLoad(
                     "Textures/FriendFeedBack/",
                     reward.AsArray[Items.IndexOf(go)].AsMapping["icon"].AsString,
@@ -93,8 +93,8 @@ public class FriendFeedBack : MonoBehaviour
         selected = sender;
         foreach (GameObject go in Items)
         {
-            GameObject obj = U3DUtil.FindChild(go, "Mask");
-            obj.SetActive(go == selected);
+            GameObject mask = U3DUtil.FindChild(go, "Mask");
+            mask.SetActive(go == selected);
         }
         desc.text = reward.AsArray[Items.IndexOf(selected)].AsMapping["desc"].AsString;
     }
