@@ -528,11 +528,11 @@ public class FighterController : MonoBehaviour {
     void Update(){
         Scheduler.Call(delegate{
             // The marker is shown only on the current selection, and only while selecting.
-            GameObject obj = U3DUtil.FindChild(gameObject, "selectedEffect");
+            GameObject selectedEffect = U3DUtil.FindChild(gameObject, "selectedEffect");
             if(currState == STATE.SELECT_TARGET && currSelected == this){
-                obj.SetActive(true);
+                selectedEffect.SetActive(true);
             }else{
-                obj.SetActive(false);
+                selectedEffect.SetActive(false);
             }
         });
     }
