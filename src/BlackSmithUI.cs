@@ -430,17 +430,17 @@ public class BlackSmithUI : MonoBehaviour
     {
         GameObject sprite = U3DUtil.FindChildDeep(ob, "DegreeSprite");
         UILabel label = U3DUtil.FindChildDeep(ob, "RemouldProgress").GetComponent<UILabel>();
-        int num = GetEquipDegreeCost();
-        if (num > 0)
+        int degree = GetEquipDegreeCost();
+        if (degree > 0)
         {
             sprite.SetActive(true);
             string color = "";
             // Example: 45 maps to the second colour band (30 to 59), shown as "45%".
-            if (num < 30) color = "[d9d9d9]";
-            else if (num >= 30 && num < 60) color = "[46bfb8]";
-            else if (num >= 60 && num < 90) color = "[ffc75a]";
+            if (degree < 30) color = "[d9d9d9]";
+            else if (degree >= 30 && degree < 60) color = "[46bfb8]";
+            else if (degree >= 60 && degree < 90) color = "[ffc75a]";
             else color = "[e4751b]";
-            label.text = string.Format("{0}{1}%", color, num);
+            label.text = string.Format("{0}{1}%", color, degree);
         }
         else
         {
