@@ -777,9 +777,9 @@ public class EquipIdentify : MonoBehaviour
         // to that count and relies on this list never shrinking.
         for (int i = 0; i < MAX_IDENTIFY_NUM; i++)
         {
-            GameObject obj = GameObjectLoader.InstantiateLayer(itemPrefab, grid.transform);
-            obj.SetActive(true);
-            EquipIdentifyItem item = obj.AddComponent<EquipIdentifyItem>();
+            GameObject itemObject = GameObjectLoader.InstantiateLayer(itemPrefab, grid.transform);
+            itemObject.SetActive(true);
+            EquipIdentifyItem item = itemObject.AddComponent<EquipIdentifyItem>();
 
             items.Add(item);
         }
