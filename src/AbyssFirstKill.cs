@@ -35,15 +35,15 @@ public class AbyssFirstKill : ActivityPanel
             this.InitReward();
             this.InitImage();
             this.UpdateItems();
-            int num = 0;
+            int killCount = 0;
             foreach (LPCValue lpcValue in ActivityM.abyssFirstKillInfo.AsArray.Values)
             {
                 // Counts entries whose second element is this player's rid, which is the number
                 // shown in the label.
                 if (lpcValue != null && lpcValue.IsArray && lpcValue.AsArray[1].AsString == ME.GetRid())
-                    ++num;
+                    ++killCount;
             }
-            this.label.text = string.Format(L.AbyssFirstKill_1, (object) "[df624d]", (object) num);
+            this.label.text = string.Format(L.AbyssFirstKill_1, "[df624d]", killCount);
             // Triggers and hooks are keyed by instance id so OnDestroy can remove exactly these
             // ones.
             ME.user.dbase.RegisterTriggerField(this.gameObject.GetInstanceID().ToString(), new string[1]
@@ -89,15 +89,15 @@ public class AbyssFirstKill : ActivityPanel
         {
             LPCValue lpcValue = this.reward.AsArray[index];
             this.items[index].data = lpcValue;
-            int asInt1 = lpcValue.AsMapping["min"].AsInt;
-            int asInt2 = lpcValue.AsMapping["max"].AsInt;
-            bool flag = false;
-            for (int tollgateId = asInt1; tollgateId <= asInt2; ++tollgateId)
+            int minTollgateId = lpcValue.AsMapping["min"].AsInt;
+            int maxTollgateId = lpcValue.AsMapping["max"].AsInt;
+            bool hasClaimable = false;
+            for (int tollgateId = minTollgateId; tollgateId <= maxTollgateId; ++tollgateId)
             {
                 if (ActivityM.CanGetAbyssFirstKillBonus(tollgateId) && !ActivityM.IsGetAbyssFirstKillBonus(tollgateId))
                 {
                     EffectHintTool.Get(this.items[index].gameObject).AttachEffectAsScale("EffectPrefabs/ef_ui_008_2", this.items[index].transform, new Vector3(0.5f, 0.5f, 0.5f));
-                    flag = true;
+                    hasClaimable = true;
                     // The first tier with a claimable stage becomes the default selection only
                     // when nothing is selected yet.
                     if ((UnityEngine.Object) this.selectedItem == (UnityEngine.Object) null)
@@ -105,7 +105,7 @@ public class AbyssFirstKill : ActivityPanel
                     break;
                 }
             }
-            if (!flag)
+            if (!hasClaimable)
                 EffectHintTool.Get(this.items[index].gameObject).DetachEffect();
         }
         // The last tier is marked completed from its min stage alone; other tiers never get
@@ -124,9 +124,9 @@ public class AbyssFirstKill : ActivityPanel
     protected override void UpdateRewardBtn()
     {
         LPCValue lpcValue = this.items[this.selectedID].data;
-        int asInt1 = lpcValue.AsMapping["min"].AsInt;
-        int asInt2 = lpcValue.AsMapping["max"].AsInt;
-        for (int tollgateId = asInt1; tollgateId <= asInt2; ++tollgateId)
+        int minTollgateId = lpcValue.AsMapping["min"].AsInt;
+        int maxTollgateId = lpcValue.AsMapping["max"].AsInt;
+        for (int tollgateId = minTollgateId; tollgateId <= maxTollgateId; ++tollgateId)
         {
             if (ActivityM.CanGetAbyssFirstKillBonus(tollgateId) && !ActivityM.IsGetAbyssFirstKillBonus(tollgateId))
             {
@@ -146,11 +146,11 @@ public class AbyssFirstKill : ActivityPanel
     {
         NewBie.RecordNewbieOp("GetActivityReward", "AbyssFirstKill");
         LPCValue lpcValue = this.items[this.selectedID].data;
-        int asInt1 = lpcValue.AsMapping["min"].AsInt;
-        int asInt2 = lpcValue.AsMapping["max"].AsInt;
+        int minTollgateId = lpcValue.AsMapping["min"].AsInt;
+        int maxTollgateId = lpcValue.AsMapping["max"].AsInt;
         // Only the first claimable stage is sent per click; the bonus trigger then refreshes the
         // panel for the next one.
-        for (int tollgateId = asInt1; tollgateId <= asInt2; ++tollgateId)
+        for (int tollgateId = minTollgateId; tollgateId <= maxTollgateId; ++tollgateId)
         {
             if (ActivityM.CanGetAbyssFirstKillBonus(tollgateId) && !ActivityM.IsGetAbyssFirstKillBonus(tollgateId))
             {
