@@ -89,18 +89,18 @@ public class AbyssAdventure : MonoBehaviour
             instance = this;
 
             ////背景
-            GameObject obj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-            GameObjectLoader.InstantiateLayer(obj, transform);
+            GameObject prefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+            GameObjectLoader.InstantiateLayer(prefab, transform);
             ////panel
-            obj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject go = GameObjectLoader.InstantiateLayer(obj, transform);
+            prefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
+            GameObject go = GameObjectLoader.InstantiateLayer(prefab, transform);
             this.info = go.GetComponent<ScrollInfoPanel>();
             this.info.AddAttribInfo("money", iconMoney);
             this.info.AddAttribInfo("gem", iconVigor);
             AddCloseButton();
             ////title
-            obj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Title");
-            go = GameObjectLoader.InstantiateLayer(obj, transform);
+            prefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Title");
+            go = GameObjectLoader.InstantiateLayer(prefab, transform);
             this.title = go.GetComponent<CommonTitle>();
 
             // Keyed by this object's instance ID so OnDestroy can remove exactly this
