@@ -36,7 +36,7 @@ public class EnemyTeam : MonoBehaviour {
 			// Example: with distance 20, the third head sits 40 units left.
 			countLabel.text = 	string.Empty;
 
-			GameObject head = (GameObject)GameObjectLoader.InstantiateLayer (headPrefab, gameObject.transform);
+			GameObject head = GameObjectLoader.InstantiateLayer (headPrefab, gameObject.transform);
 			head.SetActive (true);
 			Vector3 s = head.transform.localPosition;
 			head.transform.localPosition = new Vector3 (s.x - i * distance, s.y, s.z + i * depth);
@@ -63,7 +63,7 @@ public class EnemyTeam : MonoBehaviour {
 			break;
 		}
 	
-		GameObject head = (GameObject)GameObjectLoader.InstantiateLayer (headPrefab, gameObject.transform);
+		GameObject head = GameObjectLoader.InstantiateLayer (headPrefab, gameObject.transform);
 		head.SetActive (true);
 		SetTexture (classId, head);
 		SetCount (count);
@@ -72,7 +72,7 @@ public class EnemyTeam : MonoBehaviour {
 	public void FillTheTeam (int classid, int count)
 	{
 		
-		GameObject head = (GameObject)GameObjectLoader.InstantiateLayer (headPrefab, gameObject.transform);
+		GameObject head = GameObjectLoader.InstantiateLayer (headPrefab, gameObject.transform);
 		head.SetActive (true);
 		SetTexture (classid, head);
 		SetCount (count);
