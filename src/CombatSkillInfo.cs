@@ -166,15 +166,15 @@ public class CombatSkillInfo : MonoBehaviour
 	/// </summary>
 	private static int GetCurrAmount(GameObject parent)
 	{
-		int num = 0;
+		int recentCount = 0;
 		foreach (Transform transform in parent.transform)
 		{
-			CombatSkillInfo component = transform.GetComponent<CombatSkillInfo>();
-			if (Time.time - component.showTime < 0.1f)
+			CombatSkillInfo info = transform.GetComponent<CombatSkillInfo>();
+			if (Time.time - info.showTime < 0.1f)
 			{
-				num++;
+				recentCount++;
 			}
 		}
-		return num;
+		return recentCount;
 	}
 }
