@@ -215,7 +215,7 @@ public class AlliesGambleUI : MonoBehaviour
         var gem = Logic.ME.user.QueryGem() + Logic.ME.user.QueryAttrib("gang_gem");
         var money = Logic.ME.user.QueryAttrib("money");
 
-        bool flag = true;
+        bool canDonate = true;
         // A cost type other than "money" or "gem" passes with no check.
         string costType = descValue.AsArray[level].AsMapping["cost_type"].AsString;
 
@@ -226,7 +226,7 @@ public class AlliesGambleUI : MonoBehaviour
             if(costValue > money)
             {
                 App.alart.Show(L.AlliesGambleUI_3);
-                flag = false;
+                canDonate = false;
             }
         }
 
@@ -236,10 +236,10 @@ public class AlliesGambleUI : MonoBehaviour
             if (costValue > gem)
             {
                 App.alart.Show(L.AlliesGambleUI_4);
-                flag = false;
+                canDonate = false;
             }
         }
-        return flag;
+        return canDonate;
     }
 
     private void OnDonateOverEventHandler(object para, object[] list)
