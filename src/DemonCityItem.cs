@@ -255,14 +255,14 @@ public class DemonCityItem : MonoBehaviour
 
                 if (data.CanRecvBouns())
                 {
-                    int num = data.CanRecvBonusNum();
+                    int bonusCount = data.CanRecvBonusNum();
                     // Picks the button variant for the pending count, capped at the list size. For
                     // example, 5 pending rewards with 3 variants uses btBonusList[2].
-                    if (num > DemonCity.instance.btBonusList.Count)
+                    if (bonusCount > DemonCity.instance.btBonusList.Count)
                     {
-                        num = DemonCity.instance.btBonusList.Count;
+                        bonusCount = DemonCity.instance.btBonusList.Count;
                     }
-                    bonusBtn = DemonCity.instance.info.AddButton(DemonCity.instance.btBonusList[num - 1], delegate(int index)
+                    bonusBtn = DemonCity.instance.info.AddButton(DemonCity.instance.btBonusList[bonusCount - 1], delegate(int index)
                     {
                         OnBonus();
                         BtnEffectHint btHint = BtnEffectHint.Get(bonusBtn.transform.FindChild("icon").gameObject);
