@@ -74,11 +74,11 @@ public static class AuctionM
         if (cookie != _cookie)
             return;
 
-        foreach (object obj in info.Keys)
+        foreach (object key in info.Keys)
         {
-            if (obj is string)
+            if (key is string)
             {
-                Dbase.ExpressSet(obj as string, goodsDbase, info.GetValue(obj as string));
+                Dbase.ExpressSet(key as string, goodsDbase, info.GetValue(key as string));
             }
         }
 
