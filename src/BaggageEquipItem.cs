@@ -168,10 +168,10 @@ public class BaggageEquipItem:MonoBehaviour
 
                 int k = -1;
                 Logic.Property pro = Logic.Rid.FindObjectByRid(BaggageUI.player);
-                // The pet has only num positions unlocked. A slot whose index in petEquipPos is
-                // num or above is refused. A name not found in the list leaves k at -1, which
+                // The pet has only unlockedCount positions unlocked. A slot whose index in petEquipPos is
+                // unlockedCount or above is refused. A name not found in the list leaves k at -1, which
                 // passes.
-                int num = ScriptM.Formula<int>("CALC_PET_EQUIP_POS_NUM", new object[] { pro });
+                int unlockedCount = ScriptM.Formula<int>("CALC_PET_EQUIP_POS_NUM", new object[] { pro });
                 for (int j = 0; j < EquipM.petEquipPos.Length; j++)
                 {
                     if (destpos == EquipM.petEquipPos[j])
@@ -181,7 +181,7 @@ public class BaggageEquipItem:MonoBehaviour
                     }
                 }
 
-                if (k >= num)
+                if (k >= unlockedCount)
                 {
                     App.alart.Show(L.BaggageEquipItem_3);
                     return;
