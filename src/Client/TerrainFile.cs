@@ -18,10 +18,10 @@ namespace Client
 
 		public void LoadTerrainFile(string filePath, bool useReal)
 		{
-			// If the resource is missing or is not a TextAsset, array is null and reading bytes
+			// If the resource is missing or is not a TextAsset, asset is null and reading bytes
 			// throws.
-			TextAsset array = Resources.Load(filePath) as TextAsset;
-			byte[] buf = array.bytes;
+			TextAsset asset = Resources.Load(filePath) as TextAsset;
+			byte[] buf = asset.bytes;
 			int offset = 0;
 
 			// The tag is read in machine byte order, while the header ints below are converted
