@@ -182,12 +182,12 @@ public class CombatView_Config
 			if(info.ContainsKey("joint") && info.ContainsKey("sources")) {
 				ActionFactory.StartScene();
 
-				LPC.LPCValue array = LPC.LPCValueFactory.CreateArray();
+				LPC.LPCValue sourceRids = LPC.LPCValueFactory.CreateArray();
 				foreach(string str in (info["sources"] as List<string>) ) {
-					array.AsArray.Add(LPC.LPCValueFactory.Create(str));
+					sourceRids.AsArray.Add(LPC.LPCValueFactory.Create(str));
 				}
 				ActionFactory.AddAction("joint_count", 
-				                    	Operation.PackArgs(new object[]{"actor_type", 1, "source_rids", array}));
+				                    	Operation.PackArgs(new object[]{"actor_type", 1, "source_rids", sourceRids}));
 			}
 
 			// Non-joint actions each start their own scene; joint ones start one while adding the
