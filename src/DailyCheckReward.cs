@@ -182,7 +182,7 @@ public class DailyCheckReward : ActivityPanel {
 		int bonus = ME.user.QueryAttrib("sign_in_bonus");
 
 		int step = 0;
-		int num = 0;
+		int hintCount = 0;
 
 		// Counts one for a pending sign-in plus one per claimable step, e.g. unsigned with steps 3
 		// and 5 claimable gives 3.
@@ -190,7 +190,7 @@ public class DailyCheckReward : ActivityPanel {
 		{
 			if (IsChecked() == false)
 			{
-				num++;
+				hintCount++;
 			}
 
 			for(int i = 0; i < reward.AsArray.Count; i++)
@@ -199,12 +199,12 @@ public class DailyCheckReward : ActivityPanel {
 				
 				if (step <= sign_in && step > bonus )
 				{
-					num++;
+					hintCount++;
 				}
 			}
 		}
 
-		UpdateMenuHint(num);
+		UpdateMenuHint(hintCount);
 	}
 	
 	protected override void ItemSelected(ActivityItem item)
