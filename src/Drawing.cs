@@ -56,21 +56,21 @@ public class Drawing
 		{
 			lineTex = new Texture2D(1, 1);
 		}
-		Color color2 = GUI.color;
+		Color savedColor = GUI.color;
 		GUI.color = color;
 		// Vector3.Angle is unsigned, from 0 to 180, so the sign is set from the y order. For
 		// example, from (0,10) to (10,0) the angle is 45 and becomes -45.
-		float num = Vector3.Angle(pointB - pointA, Vector2.right);
+		float angle = Vector3.Angle(pointB - pointA, Vector2.right);
 		if (pointA.y > pointB.y)
 		{
-			num = 0f - num;
+			angle = 0f - angle;
 		}
 		// The 1x1 quad is stretched to the line's length and width before it is rotated about
 		// pointA.
 		GUIUtility.ScaleAroundPivot(new Vector2((pointB - pointA).magnitude, width), new Vector2(pointA.x, pointA.y + 0.5f));
-		GUIUtility.RotateAroundPivot(num, pointA);
+		GUIUtility.RotateAroundPivot(angle, pointA);
 		GUI.DrawTexture(new Rect(pointA.x, pointA.y, 1f, 1f), lineTex);
 		GUI.matrix = matrix;
-		GUI.color = color2;
+		GUI.color = savedColor;
 	}
 }
