@@ -64,10 +64,10 @@ public class DuelFighter : MonoBehaviour
             }
             else
             {
-                GameObject obj = GameObjectLoader.InstantiateLayer(itemPrefab, grid.transform);
-                obj.SetActive(true);
-                ds = obj.AddComponent<DuelFighterItem>();
-                items.Add(obj);
+                GameObject itemObject = GameObjectLoader.InstantiateLayer(itemPrefab, grid.transform);
+                itemObject.SetActive(true);
+                ds = itemObject.AddComponent<DuelFighterItem>();
+                items.Add(itemObject);
             }
             // fighter is null past the end of the target list, which hides that slot.
             ds.SetFighter(fighter);
