@@ -120,9 +120,9 @@ public static class ActionFactory
 
 	        foreach (Dictionary<string, object> node in data)
 	        {
-				var obj = SceneBuildUtil.BuildNode(node);
-				if(obj != null)
-					nodes.Add(obj);
+				var actionNode = SceneBuildUtil.BuildNode(node);
+				if(actionNode != null)
+					nodes.Add(actionNode);
 			}
 			
 			//预处理
