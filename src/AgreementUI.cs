@@ -62,20 +62,20 @@ public class AgreementUI : MonoBehaviour
                                okLabel.text = L.AgreementUI_6;
                                cancelLabel.text = L.AgreementUI_7;
 
-                               var list = new List<string>();
+                               var useLines = new List<string>();
                                // Each file line becomes one entry in its scrolling list.
                                foreach (var l in FileUtil2.ReadLines(FileUtil2.StreamingAssetsPath + "/useAgreement.txt"))
                                {
-                                   list.Add(l);
+                                   useLines.Add(l);
                                }
-                               agreement1.UpdateText(list);
+                               agreement1.UpdateText(useLines);
 
-                               var list2 = new List<string>();
+                               var secrecyLines = new List<string>();
                                foreach (var l in FileUtil2.ReadLines(FileUtil2.StreamingAssetsPath + "/secrecyAgreement.txt"))
                                {
-                                   list2.Add(l);
+                                   secrecyLines.Add(l);
                                }
-                               agreement2.UpdateText(list2);
+                               agreement2.UpdateText(secrecyLines);
                            });
     }
 
