@@ -246,19 +246,19 @@ public class AlliesGambleItem : MonoBehaviour
 
             // 名字
             string name = row.Query<string>("name");
-            int num = 0;
+            int ownedCount = 0;
             LPCValue mapping = ME.user.Query("miracle_chip", true);
 
             // The owned count is keyed by the id as a string and stays 0 when the player holds
             // none.
             if (mapping != null && mapping.IsMapping && mapping.AsMapping.Count > 0 && mapping.AsMapping.ContainsKey(chip.ToString()))
             {
-                num = mapping.AsMapping[chip.ToString()].AsInt;
+                ownedCount = mapping.AsMapping[chip.ToString()].AsInt;
             }
 
             // Shown as owned/required. For example, 3 owned against an active_request of 10 gives
             // "3/10".
-            string desc1 = string.Format("{0}/{1}", num, row.Query<int>("active_request"));
+            string desc1 = string.Format("{0}/{1}", ownedCount, row.Query<int>("active_request"));
 
             desc.Add("[ffc75a]" + name + L.AlliesGambleItem_1);
             desc.Add(string.Format(L.AlliesGambleItem_2, "[ffc75a]", desc1));
