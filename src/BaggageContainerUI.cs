@@ -146,7 +146,7 @@ public class BaggageContainerUI : MonoBehaviour {
                 if (PropertyM.IsDevilEquip(proSel) && ME.user.QueryAttrib("level") >= 58) {
                     LPCValue subl = proSel.Query<LPCValue>("devil_sub");//装备操作条
                     int max_lvl = proSel.Query<int>("max_level", false);//装备升级条
-                    int num = proSel.Query<int>("sub_num");
+                    int subNum = proSel.Query<int>("sub_num");
                     // 10000 is a starting value, so the loop keeps the lowest of the first sub_num
                     // entries of devil_sub. For example, [3, 2, 5] with sub_num 3 gives 2. With no
                     // devil_sub the level counts as 1. With sub_num 0 it stays 10000, and the
@@ -155,7 +155,7 @@ public class BaggageContainerUI : MonoBehaviour {
                     if (subl == null) {
                         book_level = 1;
                     } else {
-                        for (int i = 0; i < num; i++) {
+                        for (int i = 0; i < subNum; i++) {
                             if (subl.AsArray[i].AsInt < book_level) {
                                 book_level = subl.AsArray[i].AsInt;
                             }
