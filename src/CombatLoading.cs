@@ -25,9 +25,9 @@ public class CombatLoading : MonoBehaviour, ILoading
 		}
 		
 		Texture background = BattleField.background; ;
-		foreach (GameObject obj in planeObs)
+		foreach (GameObject plane in planeObs)
 		{
-			obj.renderer.material.mainTexture = background;
+			plane.renderer.material.mainTexture = background;
 		}
 		
 		Vector3 scale = this.transform.localScale;
