@@ -133,8 +133,8 @@ public class CombateSkillUI : MonoBehaviour
 		// Without an owner rid the previous description stays.
 		if(slot != null && !string.IsNullOrEmpty(slot.rid))
 		{
-			Logic.Char obj = Rid.FindObjectByRid(slot.rid) as Logic.Char;
-			this.infoPanel.UpdateText( SkillM.GetSkillDesc(obj, slot.skillID) );
+			Logic.Char owner = Rid.FindObjectByRid(slot.rid) as Logic.Char;
+			this.infoPanel.UpdateText( SkillM.GetSkillDesc(owner, slot.skillID) );
 		}
 	} 
 }
