@@ -21,7 +21,7 @@ public class CombaterLv : MonoBehaviour
 
 	private void GetFighterLv(object para, object[] list)
 	{
-		int num = ME.user.Query<int>("level");
-		this.label.text = num.ToString();
+		int level = ME.user.Query<int>("level");
+		this.label.text = level.ToString();
 	}
 }
