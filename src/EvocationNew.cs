@@ -230,8 +230,8 @@ public class EvocationNew : PetStore
         FullScreenUICtr.Open(path, delegate(GameObject prefab)
         {
             var parent = FullScreenHardPoint.instance.gameObject;
-            GameObject obj = GameObjectLoader.InstantiateLayer(prefab, parent.transform);
-            var sec = obj.GetComponent<PetSacrificeUI>();
+            GameObject sacrificeObject = GameObjectLoader.InstantiateLayer(prefab, parent.transform);
+            var sec = sacrificeObject.GetComponent<PetSacrificeUI>();
             // startFrom is set on the new sacrifice screen as soon as it is created.
             sec.startFrom = 1;
         });
