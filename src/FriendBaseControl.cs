@@ -106,8 +106,8 @@ public class FriendBaseControl : MonoBehaviour
         {
             return 0;
         }
-        int num = TotalNum - (page - 1) * PageSize;
-        return Mathf.Clamp(num, 0, PageSize);
+        int count = TotalNum - (page - 1) * PageSize;
+        return Mathf.Clamp(count, 0, PageSize);
     }
 
     public void InitArrow()
