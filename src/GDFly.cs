@@ -40,7 +40,7 @@ public class GDFly : MonoBehaviour
             // An in-room move uses the room number read from the current room data, falling back
             // to 0 when there is none.
             Communicate.Send2GS("CMD_ADMIN_TRANSFER", Operation.PackArgs("source", ME.user.domain.GetDomainAddress(),
-        			                                                               "target", AroundM.dbase.Query("current_room/rno", (int)0),
+        			                                                               "target", AroundM.dbase.Query("current_room/rno", 0),
         			                                                               "pos", targetPos,
         			                                                               "direction", 0));
         }
