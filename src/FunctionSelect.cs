@@ -105,7 +105,7 @@ public class FunctionSelect : MonoBehaviour
 			ResourceCtr.DownLoad("prefabs/pathing/RightMenu", delegate(Object prefab) {
 				GameObject gob = GameObject.Find("界面（上层）/Anchor/Panel");
 				if(gob == null){return;}
-				GameObject obj = GameObjectLoader.Instantiate (prefab as GameObject, gob.transform);
+				GameObjectLoader.Instantiate (prefab as GameObject, gob.transform);
 				if(sender != null)
 				{
 					Open(sender);
