@@ -45,36 +45,36 @@ public class CombatSkillInfo : MonoBehaviour
 		int currAmount2 = CombatSkillInfo.GetCurrAmount(GameObject.Find("新界面/技能名字/anchor/2"));
 		int currAmount3 = CombatSkillInfo.GetCurrAmount(GameObject.Find("新界面/技能名字/anchor/3"));
 		float delay = 0f;
-		GameObject gameObject;
+		GameObject slot;
 		// With no recent banners, the first slot without children is used, falling back to slot 3
 		// even if it is occupied.
 		if (currAmount == 0 && currAmount2 == 0 && currAmount3 == 0)
 		{
-			gameObject = GameObject.Find("新界面/技能名字/anchor/1");
-			if (gameObject.transform.childCount > 0)
+			slot = GameObject.Find("新界面/技能名字/anchor/1");
+			if (slot.transform.childCount > 0)
 			{
-				gameObject = GameObject.Find("新界面/技能名字/anchor/2");
-				if (gameObject.transform.childCount > 0)
+				slot = GameObject.Find("新界面/技能名字/anchor/2");
+				if (slot.transform.childCount > 0)
 				{
-					gameObject = GameObject.Find("新界面/技能名字/anchor/3");
+					slot = GameObject.Find("新界面/技能名字/anchor/3");
 				}
 			}
 		}
 		else if (currAmount > currAmount2 && currAmount3 >= currAmount2)
 		{
-			gameObject = GameObject.Find("新界面/技能名字/anchor/2");
+			slot = GameObject.Find("新界面/技能名字/anchor/2");
 			// Each recent banner adds 0.4 s of delay; e.g. counts 2, 1, 1 give 0.4 * 4 = 1.6 s
 			// before this one appears.
 			delay = 0.4f * (float)(currAmount + currAmount2 + currAmount3);
 		}
 		else if (currAmount2 >= currAmount3 && currAmount > currAmount3)
 		{
-			gameObject = GameObject.Find("新界面/技能名字/anchor/3");
+			slot = GameObject.Find("新界面/技能名字/anchor/3");
 			delay = 0.4f * (float)(currAmount + currAmount2 + currAmount3);
 		}
 		else
 		{
-			gameObject = GameObject.Find("新界面/技能名字/anchor/1");
+			slot = GameObject.Find("新界面/技能名字/anchor/1");
 			delay = 0.4f * (float)(currAmount + currAmount2 + currAmount3);
 		}
 		// name_delay is in milliseconds; 300 adds 0.3 s.
@@ -82,32 +82,32 @@ public class CombatSkillInfo : MonoBehaviour
 		ResourceCtr.DownLoad("prefabs/combat/ui/combat_skillInfo", delegate(UnityEngine.Object prefab)
 		{
 			// The slot may have been destroyed while the prefab was loading.
-			if (gameObject == null)
+			if (slot == null)
 			{
 				return;
 			}
-			GameObject gameObject2 = GameObjectLoader.InstantiateLayer(prefab as GameObject, gameObject.transform);
-			CombatSkillInfo component = gameObject2.GetComponent<CombatSkillInfo>();
-			component.Redraw(text, actorType, delay);
+			GameObject infoObject = GameObjectLoader.InstantiateLayer(prefab as GameObject, slot.transform);
+			CombatSkillInfo info = infoObject.GetComponent<CombatSkillInfo>();
+			info.Redraw(text, actorType, delay);
 			// Style precedence: lineage ("xuetong" non-zero) wins over a non-empty "miracle",
 			// which wins over the normal style.
 			if (row.Query<int>("xuetong") != 0)
 			{
-				component.icon.spriteName = "lineage";
-				component.icon.MakePixelPerfect();
-				component.background.spriteName = "skill_lineage";
+				info.icon.spriteName = "lineage";
+				info.icon.MakePixelPerfect();
+				info.background.spriteName = "skill_lineage";
 			}
 			else if (row.Query<string>("miracle").Length > 0)
 			{
-				component.icon.spriteName = "deity";
-				component.icon.MakePixelPerfect();
-				component.background.spriteName = "skill_miracle";
+				info.icon.spriteName = "deity";
+				info.icon.MakePixelPerfect();
+				info.background.spriteName = "skill_miracle";
 			}
 			else
 			{
-				component.icon.spriteName = "color";
-				component.icon.MakePixelPerfect();
-				component.background.spriteName = "skill_normal";
+				info.icon.spriteName = "color";
+				info.icon.MakePixelPerfect();
+				info.background.spriteName = "skill_normal";
 			}
 		});
 	}
