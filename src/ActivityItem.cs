@@ -19,11 +19,11 @@ public class ActivityItem : MonoBehaviour
     public void SetItem(LPCValue v)
     {
         this.data = v;
-        string asString = this.data.AsMapping["icon"].AsString;
+        string iconName = this.data.AsMapping["icon"].AsString;
         // Data is stored before this return, so tiles without an icon still work for selection.
         if ((UnityEngine.Object) this.icon == (UnityEngine.Object) null)
             return;
-        string url = TextureLoader.GetItemIconTexture(asString);
+        string url = TextureLoader.GetItemIconTexture(iconName);
         this.icon.gameObject.SetActive(false);
         // For "pet" entries, "icon" is read as a monster class id instead of an item icon name.
         if (this.data.AsMapping["type"] != null && this.data.AsMapping["type"].IsString && this.data.AsMapping["type"].AsString == "pet")
