@@ -68,12 +68,12 @@ public class ActivityPanel : MonoBehaviour
         for (int index = 0; index < this.reward.AsArray.Count; ++index)
         {
             LPCValue lpcValue = this.reward.AsArray[index];
-            GameObject gameObject = GameObjectLoader.InstantiateLayer(this.itemPrefab, this.grid.transform);
-            gameObject.SetActive(true);
-            ActivityItem component = gameObject.GetComponent<ActivityItem>();
-            component.SetItem(lpcValue);
-            component.itemSelected += new ActivityItem.ItemSelected(this.ItemSelected);
-            this.items.Add(component);
+            GameObject itemObject = GameObjectLoader.InstantiateLayer(this.itemPrefab, this.grid.transform);
+            itemObject.SetActive(true);
+            ActivityItem item = itemObject.GetComponent<ActivityItem>();
+            item.SetItem(lpcValue);
+            item.itemSelected += new ActivityItem.ItemSelected(this.ItemSelected);
+            this.items.Add(item);
         }
         this.grid.Reposition();
     }
