@@ -62,19 +62,19 @@ public class ComboUI : MonoBehaviour
 				Coroutine.DispatchService(this._ShowNumber(), base.gameObject, null, string.Empty);
 			}
 		}
-		GameObject gameObject = U3DUtil.FindChild(base.gameObject, "total");
+		GameObject totalObject = U3DUtil.FindChild(base.gameObject, "total");
 		// point -1 means there is no damage total; it is hidden and _PointAni is not started.
 		if (point == -1)
 		{
-			gameObject.SetActive(false);
+			totalObject.SetActive(false);
 			return;
 		}
 		this.harmPoint = point;
 		// The label shows half of point at first; _PointAni later counts it from point/2 up to
 		// point.
 		U3DUtil.FindChild(base.gameObject, "total/number").GetComponent<UILabel>().text = string.Format("[5ed8ff]{0}[-]", point / 2);
-		gameObject.SetActive(true);
-		gameObject.SetActive(true);
+		totalObject.SetActive(true);
+		totalObject.SetActive(true);
 		Coroutine.DispatchService(this._PointAni(), base.gameObject, null, string.Empty);
 	}
 
@@ -98,11 +98,11 @@ public class ComboUI : MonoBehaviour
 				sc.play();
 			}
 			NGUI_Fade fade = null;
-			foreach (NGUI_Fade fade2 in ob.GetComponents<NGUI_Fade>())
+			foreach (NGUI_Fade candidate in ob.GetComponents<NGUI_Fade>())
 			{
-				if (fade2.flag == "in")
+				if (candidate.flag == "in")
 				{
-					fade = fade2;
+					fade = candidate;
 					break;
 				}
 			}
