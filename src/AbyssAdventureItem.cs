@@ -66,10 +66,10 @@ public class AbyssAdventureItem : MonoBehaviour
             // no item is enterable, nothing is selected.
             for (int i = AbyssAdventure.instance.items.Count - 1; i >= 0; i--)
             {
-                AbyssAdventureItem tmp = AbyssAdventure.instance.items[i].GetComponent<AbyssAdventureItem>();
-                if (tmp.data.EnterEnable)
+                AbyssAdventureItem adventureItem = AbyssAdventure.instance.items[i].GetComponent<AbyssAdventureItem>();
+                if (adventureItem.data.EnterEnable)
                 {
-                    AbyssAdventure.instance.Selected = tmp.data.index;
+                    AbyssAdventure.instance.Selected = adventureItem.data.index;
                     break;
                 }
             }
