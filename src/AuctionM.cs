@@ -98,14 +98,14 @@ public static class AuctionM
             foreach (LPCValue node in properties.AsArray.Values)
             {
                 LPCMapping mapping = node.AsMapping;
-                LPCValue temp = mapping.GetValue("rid");
+                LPCValue ridValue = mapping.GetValue("rid");
                 String domain_address = mapping.GetValue("domain_address").AsString;
                 String goodsRid;
 
-                if (temp == null)
+                if (ridValue == null)
                     goodsRid = DomainAddress.GetRidByDomainAddress(domain_address);
                 else
-                    goodsRid = temp.AsString;
+                    goodsRid = ridValue.AsString;
 
                 // Contained items get "temp_" ids and addresses so they do not collide with real
                 // objects of the same id.
