@@ -283,9 +283,9 @@ public class BaggageEquipItem:MonoBehaviour
 
         dragItem.canDrag = true;
 
-        // The icon loads asynchronously. temp captures the rid at request time, so a late texture
+        // The icon loads asynchronously. requestedRid captures the rid at request time, so a late texture
         // is dropped if the slot has since been given another item.
-        string temp = rid;
+        string requestedRid = rid;
         int classID = 0;
 
         // The class id is tried in order: the object's own, then the class_id attribute, then
@@ -305,7 +305,7 @@ public class BaggageEquipItem:MonoBehaviour
 
         ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(classID), delegate(UnityEngine.Object texture)
         {
-            if (iconOb != null && rid == temp)
+            if (iconOb != null && rid == requestedRid)
             {
                 iconOb.mainTexture = texture as Texture;
             }

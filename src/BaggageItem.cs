@@ -245,7 +245,7 @@ public class BaggageItem:MonoBehaviour
         else
         {
             int classID = item.GetClassID();
-            string temp = rid;
+            string requestedRid = rid;
 
             //技能书和功法 图片显示
             if (classID == 54507)
@@ -283,7 +283,7 @@ public class BaggageItem:MonoBehaviour
                 // requested.
                 ResourceCtr.DownLoad(texName, delegate(UnityEngine.Object texture)
                 {
-                    if (iconOb != null && rid == temp)
+                    if (iconOb != null && rid == requestedRid)
                     {
                         iconOb.mainTexture = texture as Texture;
                     }
@@ -298,7 +298,7 @@ public class BaggageItem:MonoBehaviour
                 }
                 ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(SkillM.GetExSkillIcon(exSkillId).ToString()), delegate(UnityEngine.Object texture)
                 {
-                    if (iconOb != null && rid == temp)
+                    if (iconOb != null && rid == requestedRid)
                     {
                         iconOb.mainTexture = texture as Texture;
                     }
@@ -308,7 +308,7 @@ public class BaggageItem:MonoBehaviour
             {
                 ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(classID), delegate(UnityEngine.Object texture)
                 {
-                    if (iconOb != null && rid == temp)
+                    if (iconOb != null && rid == requestedRid)
                     {
                         iconOb.mainTexture = texture as Texture;
                     }
