@@ -401,8 +401,8 @@ public class BattleField
     private static void OnCrossCombatEnd(string cmd, LPCValue para)
     {
         MsgM.Execute(cmd, para);
-        GameObject temp = new GameObject(cmd);
-        temp.AddComponent<CrossCombatEndCtr>();
+        GameObject ctrObject = new GameObject(cmd);
+        ctrObject.AddComponent<CrossCombatEndCtr>();
     }
 
     private static void OnCombatRound(string cmd, LPCValue para)
@@ -473,15 +473,15 @@ public class BattleField
     private static void OnMsgRequestStartResponse(string cmd, LPCValue args)
     {
         MsgM.Execute(cmd, args);
-        GameObject temp = new GameObject(cmd);
-        temp.AddComponent<RequestStartCombatCtr>();
+        GameObject ctrObject = new GameObject(cmd);
+        ctrObject.AddComponent<RequestStartCombatCtr>();
     }
 
     private static void OnMsgRequestEndResponse(string cmd, LPCValue args)
     {
         MsgM.Execute(cmd, args);
-        GameObject temp = new GameObject(cmd);
-        temp.AddComponent<ReqeustEndCombatCtr>();
+        GameObject ctrObject = new GameObject(cmd);
+        ctrObject.AddComponent<ReqeustEndCombatCtr>();
     }
 
     private static void OnMsgCombatToBeEnd(string cmd, LPCValue args)
