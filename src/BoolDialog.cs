@@ -170,13 +170,13 @@ public class BoolDialog : MonoBehaviour
             confirmButton.AddComponent<ButtonClickEffect>();
             cancelButton.AddComponent<ButtonClickEffect>();
 
-            CButton temp = confirmButton.GetComponent<CButton>();
+            CButton button = confirmButton.GetComponent<CButton>();
 
-            temp.ClickHandler += ConfirmClickHandler;
+            button.ClickHandler += ConfirmClickHandler;
 
-            temp = cancelButton.GetComponent<CButton>();
+            button = cancelButton.GetComponent<CButton>();
 
-            temp.ClickHandler += CancelClickHandler;
+            button.ClickHandler += CancelClickHandler;
 
             // This is unsubscribed in OnDestroy, so a destroyed dialog is not called on
             // disconnect.
