@@ -141,12 +141,12 @@ public class CombatFighterInfo : MonoBehaviour
                     if (mapp.ContainsKey(stat.AsInt) && mapp[stat.AsInt].AsMapping != null &&
                         mapp[stat.AsInt].AsMapping.ContainsKey("all_resist_down"))
                     {
-                        int tmp = mapp[stat.AsInt].AsMapping["all_resist_down"].AsInt;
-                        tmp = (int)(tmp * 0.1f);
-                        fire -= tmp;
-                        dark -= tmp;
-                        ice -= tmp;
-                        light -= tmp;
+                        int resistDown = mapp[stat.AsInt].AsMapping["all_resist_down"].AsInt;
+                        resistDown = (int)(resistDown * 0.1f);
+                        fire -= resistDown;
+                        dark -= resistDown;
+                        ice -= resistDown;
+                        light -= resistDown;
                     }
                 }
             }
