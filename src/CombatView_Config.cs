@@ -114,27 +114,27 @@ public class CombatView_Config
 					round.Add( action );
 					
 					//发起技能的战斗人物的rid
-					string tmp = line.Trim();
+					string rest = line.Trim();
 					// The first run of digits, '|' or '_' is taken as the attacker rid, then the
 					// effect id from the first "(n)". Each remaining target is "rid(from->to)"
 					// joined by '+'; the trailing ')' is cut off.
-					Match m = Regex.Match(tmp, "[0-9|_]+");
+					Match m = Regex.Match(rest, "[0-9|_]+");
 					List<string> attacker = new List<string>();
 					attacker.Add( m.ToString() );
 					action["attacker"] = attacker;
-					tmp = tmp.Replace(m.ToString(), String.Empty);
+					rest = rest.Replace(m.ToString(), String.Empty);
 					
 					//技能的ID
-					m = Regex.Match(tmp, "[^(]+\\(([0-9]+)");
+					m = Regex.Match(rest, "[^(]+\\(([0-9]+)");
 					action["effectID"] = Convert.ToInt32(m.Groups[1].ToString());
-					tmp = tmp.Replace(m.ToString(), String.Empty);
+					rest = rest.Replace(m.ToString(), String.Empty);
 					
 					//攻击的目标有哪些
-					m = Regex.Match(tmp, "[^0-9]+");
-					tmp = tmp.Replace(m.ToString(), String.Empty);
+					m = Regex.Match(rest, "[^0-9]+");
+					rest = rest.Replace(m.ToString(), String.Empty);
 					List<Dictionary<string, object>> damages = new List<Dictionary<string,object>>();
 					List<string> targets = new List<string>();
-					foreach(string targetInfo in GameUtil.Explode(tmp, "+")) {
+					foreach(string targetInfo in GameUtil.Explode(rest, "+")) {
 						string[] arr = GameUtil.Explode(targetInfo, "(");
 						string rid = arr[0].Trim();
 						targets.Add(rid);
