@@ -49,20 +49,20 @@ public class CommonBuilder : ISceneBuild
 	{
 		// Each target gets its own sequence, holding its nodes in input order, pushed under an
 		// empty root.
-		Dictionary<string, List<ActionNode>> tmp = new Dictionary<string, List<ActionNode>>();
+		Dictionary<string, List<ActionNode>> nodesByTarget = new Dictionary<string, List<ActionNode>>();
 		foreach (ActionNode node in data)
 		{
-			if (!tmp.ContainsKey(node.target))
+			if (!nodesByTarget.ContainsKey(node.target))
 			{
-				tmp[node.target] = new List<ActionNode>();
+				nodesByTarget[node.target] = new List<ActionNode>();
 			}
-			tmp[node.target].Add(node);
+			nodesByTarget[node.target].Add(node);
 		}
 		
 		Sequence root = Sequence.New(0);
-		foreach (string t in tmp.Keys)
+		foreach (string t in nodesByTarget.Keys)
 		{
-			List<ActionNode> nodes = tmp[t];
+			List<ActionNode> nodes = nodesByTarget[t];
 			root.PushNext(SceneBuildUtil.BuildSequence(ref nodes, false));
 		}
 		
