@@ -36,9 +36,9 @@ public class CrossWar : MonoBehaviour {
 			// selectIndex is static and survives reloads, so it is cleared to -1 first. Otherwise
 			// MenuClicked would return early on the same index, or hide a panel that was never
 			// shown.
-			var tmp = selectIndex;
+			var savedIndex = selectIndex;
 			selectIndex = -1;
-			MenuClicked(menuBtns[tmp]);
+			MenuClicked(menuBtns[savedIndex]);
 			if(isFighting) {
 				crossFightingPanel.SetActive(true);
 			}
