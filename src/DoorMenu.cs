@@ -14,7 +14,7 @@ public class DoorMenu : MonoBehaviour
 {
 	public CButton door, worldBig;
 	public UILabel instanceName;
-    string temp;
+    string instanceKey;
     public GameObject zheZhao;
 
 	private void Awake()
@@ -238,7 +238,7 @@ public class DoorMenu : MonoBehaviour
                 if (null != mapData)
                 {
                     string mapName = mapData.AsMapping["name"].AsString;
-                    temp = string.Empty;
+                    instanceKey = string.Empty;
                     string instanceTitle = string.Empty;
                     // Linear scan for the first config row whose instance matches the status map
                     // name. Game mode 5 takes its key from instance_en, others from worldmap. Only
@@ -250,23 +250,23 @@ public class DoorMenu : MonoBehaviour
                         {
                             if (row.Query<int>("game_mode") == 5)
                             {
-                                // temp is kept in a field because OnTeleport reads it to check the
+                                // instanceKey is kept in a field because OnTeleport reads it to check the
                                 // weekend-activity gate.
-                                temp = row.Query<string>("instance_en").Split('_')[0];
+                                instanceKey = row.Query<string>("instance_en").Split('_')[0];
                             }
                             else
                             {
-                                temp = row.Query<string>("worldmap").Split('_')[0];
+                                instanceKey = row.Query<string>("worldmap").Split('_')[0];
                             }
                             instanceTitle = row.Query<string>("title");
                             break;
                         }
                     }
                     // If no row matched, the label keeps its previous text.
-                    if (temp != string.Empty)
+                    if (instanceKey != string.Empty)
                     {
 
-                        IRow rowData = GameConfig_instance_name.instance.FindByKey("en", temp);
+                        IRow rowData = GameConfig_instance_name.instance.FindByKey("en", instanceKey);
                         instanceName.text = "[b6ff83]" + rowData.Query<string>("cn") + "\n[d9d9d9]" + instanceTitle;
                     }
                 }
@@ -423,7 +423,7 @@ public class DoorMenu : MonoBehaviour
         {
             // Weekend areas can be entered only while the weekend activity is enabled. Otherwise a
             // message is shown and nothing happens.
-            if (temp == "Weekendday1" || temp == "Weekendday2" || temp == "Weekendday3" || temp == "Weekendday4")
+            if (instanceKey == "Weekendday1" || instanceKey == "Weekendday2" || instanceKey == "Weekendday3" || instanceKey == "Weekendday4")
             {
                 if (!ActivitySceneM.weekendEnable)
                 {
