@@ -244,20 +244,20 @@ public class EnchantUI : MonoBehaviour
     //---校验有没有附魔装备的位置
     public bool ValidateDegree()
     {
-        // temp ends as the index of the last threshold in totem2pos that the degree reaches, or -1
+        // degreeOpen ends as the index of the last threshold in totem2pos that the degree reaches, or -1
         // if it reaches none.
-        int temp = -1;
+        int degreeOpen = -1;
         for (int i = 0; i < BlackSmithUIM.totem2pos.Count; i++)
         {
             if (BlackSmithUI.singleton.GetEquipDegree() < BlackSmithUIM.totem2pos[i])
                 break;
 
-            temp = i;
+            degreeOpen = i;
         }
 
         LPCValue enchantCosts = BlackSmithUI.singleton.GetEquipProp().Query("enchant_cost");
-        // The slot is treated as taken when enchant_cost already has more entries than temp.
-        if (enchantCosts != null && enchantCosts.IsArray && enchantCosts.AsArray.Count > temp)
+        // The slot is treated as taken when enchant_cost already has more entries than degreeOpen.
+        if (enchantCosts != null && enchantCosts.IsArray && enchantCosts.AsArray.Count > degreeOpen)
         {
             // Once the top threshold is reached, no further slot can be unlocked, so the
             // equipment-type hint is left out.
