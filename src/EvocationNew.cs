@@ -545,20 +545,20 @@ public class EvocationNew : PetStore
         int iBagBindGem = Logic.ME.user.QueryGem();
         string strColor = "[ffc75a]";
 
-        UILabel[] Labels = U3DUtil.GetComponentsInChildren<UILabel>(objTemp);
-        foreach (UILabel temp in Labels)
+        UILabel[] labels = U3DUtil.GetComponentsInChildren<UILabel>(objTemp);
+        foreach (UILabel label in labels)
         {
-            if (temp.name == "Lab_BagMoney")
+            if (label.name == "Lab_BagMoney")
             {
-                temp.text = strColor + iBagMoney;
+                label.text = strColor + iBagMoney;
             }
-            else if (temp.name == "Lab_BagGem")
+            else if (label.name == "Lab_BagGem")
             {
-                temp.text = strColor + iBagGem;
+                label.text = strColor + iBagGem;
             }
-            else if (temp.name == "Lab_BagBindGem")
+            else if (label.name == "Lab_BagBindGem")
             {
-                temp.text = strColor + iBagBindGem;
+                label.text = strColor + iBagBindGem;
             }
         }
     }
