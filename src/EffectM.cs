@@ -179,13 +179,13 @@ public static class EffectM
             {
                 return null;
             }
-            Vector3 vector = FighterController.FindController(receiver).boneEffect;
+            Vector3 bonePos = FighterController.FindController(receiver).boneEffect;
             // A new node is created on each call and parented to the fighter.
             GameObject gxs = new GameObject("effect_bone");
             gxs.transform.parent = FighterController.FindController(receiver).transform;
             ModelM.SetGameObjectLayer(gxs, FighterController.FindController(receiver).gameObject.layer);
             // boneEffect is written as a world position, while rotation and scale are local.
-            gxs.transform.position = vector;
+            gxs.transform.position = bonePos;
             gxs.transform.localRotation = Quaternion.Euler(Vector3.zero);
             gxs.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             gxs.AddComponent<BoneEffectBodyCtr>();
@@ -236,11 +236,11 @@ public static class EffectM
         case "shouc": 
             return U3DUtil.FindChild(FighterController.FindController(receiver).gameObject, "shouc");
         case "bone":
-            Vector3 vector = FighterController.FindController(receiver).boneEffect;
+            Vector3 bonePos = FighterController.FindController(receiver).boneEffect;
             GameObject gxs = new GameObject("effect_bone");
             gxs.transform.parent = FighterController.FindController(receiver).transform;
             ModelM.SetGameObjectLayer(gxs, FighterController.FindController(receiver).gameObject.layer);
-            gxs.transform.position = vector;
+            gxs.transform.position = bonePos;
             gxs.transform.localRotation = Quaternion.Euler(Vector3.zero);
             gxs.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             gxs.AddComponent<BoneEffectBodyCtr>();
