@@ -104,13 +104,13 @@ public class CombatView_Play : MonoBehaviour {
                 continue;
 
             //清除状态
-            foreach (LPCValue i2 in fighter.status.GetAllStatus().AsArray.Values) {
+            foreach (LPCValue statusId in fighter.status.GetAllStatus().AsArray.Values) {
                 //不去掉培养师
-                if (i2.AsInt == 11) continue;
+                if (statusId.AsInt == 11) continue;
                 // Status 11 is kept because CreateFighter gives every simulated fighter that
                 // status; everything else is removed and its display refreshed to zero.
-                CombatView_Config.ClearStatus(fighter.GetRid(), i2.AsInt);
-                CombatStatusM.Refresh(fighter.GetRid(), 0, i2.AsInt);
+                CombatView_Config.ClearStatus(fighter.GetRid(), statusId.AsInt);
+                CombatStatusM.Refresh(fighter.GetRid(), 0, statusId.AsInt);
             }
             CombatUtil.ResetTexture(fighter);            
             // Clears the death flag so fighters killed in the previous run stand again.
@@ -123,12 +123,12 @@ public class CombatView_Play : MonoBehaviour {
                 continue;
 
             //清除状态
-            foreach (LPCValue i2 in fighter.status.GetAllStatus().AsArray.Values) {
+            foreach (LPCValue statusId in fighter.status.GetAllStatus().AsArray.Values) {
                 //不去掉培养师
-                if (i2.AsInt == 11) continue;
+                if (statusId.AsInt == 11) continue;
 
-                CombatView_Config.ClearStatus(fighter.GetRid(), i2.AsInt);
-                CombatStatusM.Refresh(fighter.GetRid(), 0, i2.AsInt);
+                CombatView_Config.ClearStatus(fighter.GetRid(), statusId.AsInt);
+                CombatStatusM.Refresh(fighter.GetRid(), 0, statusId.AsInt);
             }
             CombatUtil.ResetTexture(fighter);
             fighter.dbase.Set("action/die", 0);
