@@ -40,7 +40,7 @@ public class ActivityItem : MonoBehaviour
         if (!this.data.AsMapping.ContainsKey("color") || !((UnityEngine.Object) this.frame != (UnityEngine.Object) null))
             return;
         this.frame.gameObject.SetActive(true);
-        this.frame.spriteName = string.Format("图标（{0}）", (object) this.data.AsMapping["color"].AsString);
+        this.frame.spriteName = string.Format("图标（{0}）", this.data.AsMapping["color"].AsString);
     }
 
     private void OnClick()
