@@ -49,7 +49,7 @@ public class ActivityMenuIcon : MonoBehaviour
         WWW www = new WWW(url);
         // Polls once per frame until the download finishes.
         while (www != null && !www.isDone)
-            yield return (object) null;
+            yield return null;
         if ((Object) this.texIcon != (Object) null)
         {
             if (string.IsNullOrEmpty(www.error) && (Object) www.texture != (Object) null)
