@@ -34,8 +34,8 @@ namespace Client
 			TPoint delta = new TPoint(extentX / (float)_bitmap.Width, extentZ / (float)_bitmap.Height);
 			// Min takes +extentX and max takes -extentX, so S.x is negative: grid x grows toward
 			// smaller world x. S.y is positive.
-			TPoint terrainMin = new TPoint(center.x + extentX - (float)delta.x, center.z - extentZ + (float)delta.y);
-			TPoint terrainMax = new TPoint(center.x - extentX + (float)delta.x, center.z + extentZ - (float)delta.y);
+			TPoint terrainMin = new TPoint(center.x + extentX - delta.x, center.z - extentZ + delta.y);
+			TPoint terrainMax = new TPoint(center.x - extentX + delta.x, center.z + extentZ - delta.y);
 
 			O.x = terrainMin.x;
 			S.x = (terrainMax.x - terrainMin.x) / (float)_bitmap.Width;
