@@ -68,7 +68,7 @@ public class EnchaseItem : MonoBehaviour
 
             //---判断镶嵌位置
             Property ep = BlackSmithUI.singleton.GetEquipProp();
-            string part = EquipM.SelectEquipPos((int)ep.Query<int>("equip_type"), ME.user.GetRid());
+            string part = EquipM.SelectEquipPos(ep.Query<int>("equip_type"), ME.user.GetRid());
             // Grays out gems that cannot go on the current equipment's part, using the same test
             // as DoEnchase.
             if (BlackSmithUIM.GetEnchasePos(propId).IsArray

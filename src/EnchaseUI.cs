@@ -128,7 +128,7 @@ public class EnchaseUI : MonoBehaviour
             return;
         }
         //---校验镶嵌宝石是否可以镶嵌的位置
-        string part = EquipM.SelectEquipPos((int)BlackSmithUI.singleton.GetEquipProp().Query<int>("equip_type"), ME.user.GetRid());//界面选择的位置
+        string part = EquipM.SelectEquipPos(BlackSmithUI.singleton.GetEquipProp().Query<int>("equip_type"), ME.user.GetRid());//界面选择的位置
 
         // A gem with no position array is allowed on any part; otherwise the equipment's part must
         // be in that array.
