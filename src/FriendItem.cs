@@ -86,7 +86,7 @@ public class FriendItem : MonoBehaviour
             // 75.
             if (itemValue.AsMapping["challenge_times"].AsInt != 0)
             {
-                win_per = (int)(itemValue.AsMapping["win_times"].AsInt * 100 / itemValue.AsMapping["challenge_times"].AsInt);
+                win_per = itemValue.AsMapping["win_times"].AsInt * 100 / itemValue.AsMapping["challenge_times"].AsInt;
             }
             //描述
             List<string> description = new List<string>();
