@@ -74,7 +74,7 @@ public class FullLoadingUI : MonoBehaviour
             totalBytes = ZipBundleCtr.totalBytes;
             // Avoids division by zero before the total size is known.
             if (totalBytes == 0) totalBytes = 1;
-            downloadedBytes = (int)ZipBundleCtr.downloadedBytes;
+            downloadedBytes = ZipBundleCtr.downloadedBytes;
             
             if (ZipBundleCtr.status == ZipBundleCtr.STATUS.解压中)
             {
