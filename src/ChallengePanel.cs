@@ -59,34 +59,34 @@ public class ChallengePanel : MonoBehaviour {
 		// tier's killAll is false and gets a note when it is not opened.
 		List<string> list = new List<string>();
 		list.Add(L.ChallengePanel_1);
-		string c1 = string.Empty, c2 = string.Empty;
+		string greyColor = string.Empty, closedNote = string.Empty;
 		if (!playerList[2].killAll) {
-			c1 = "[8e8e8e]";
+			greyColor = "[8e8e8e]";
 		}
 		if (!playerList[2].opened) {
-			c2 = L.ChallengePanel_2;
+			closedNote = L.ChallengePanel_2;
 		}
-		list.Add(string.Format(L.ChallengePanel_3, "[d9d9d9]", c1, c2));
+		list.Add(string.Format(L.ChallengePanel_3, "[d9d9d9]", greyColor, closedNote));
 		
-		c1 = string.Empty;
-		c2 = string.Empty;
+		greyColor = string.Empty;
+		closedNote = string.Empty;
 		if (!playerList[1].killAll) {
-			c1 = "[8e8e8e]";
+			greyColor = "[8e8e8e]";
 		}
 		if (!playerList[1].opened) {
-			c2 = L.ChallengePanel_4;
+			closedNote = L.ChallengePanel_4;
 		}
-		list.Add(string.Format(L.ChallengePanel_5, "[46bfb8]", c1, c2));
+		list.Add(string.Format(L.ChallengePanel_5, "[46bfb8]", greyColor, closedNote));
 		
-		c1 = string.Empty;
-		c2 = string.Empty;
+		greyColor = string.Empty;
+		closedNote = string.Empty;
 		if (!playerList[0].killAll) {
-			c1 = "[8e8e8e]";
+			greyColor = "[8e8e8e]";
 		}
 		if (!playerList[0].opened) {
-			c2 = L.ChallengePanel_6;
+			closedNote = L.ChallengePanel_6;
 		}
-		list.Add(string.Format(L.ChallengePanel_7, "[ffc75a]", c1, c2));
+		list.Add(string.Format(L.ChallengePanel_7, "[ffc75a]", greyColor, closedNote));
 		
 		Arena.singleton.infoPanel.UpdateText(list);
 	}
