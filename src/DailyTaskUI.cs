@@ -123,16 +123,16 @@ public class DailyTaskUI : MonoBehaviour {
 		// After a refresh, the first claimable activity is preferred. If there is none, the
 		// current one is reselected.
 		if (rewardType == 2 && selectedActivity != 0) {
-			bool b = false;
+			bool foundClaimable = false;
 			foreach (DailyTaskDetailItem item in activityList) {
 				if (item.id != 0 && DailyTaskM.IsActivityEnough(item.id) && !DailyTaskM.IsActivityBonusFetched(item.id)) {
 					item.SetSelected(true);
-					b = true;
+					foundClaimable = true;
 					break;
 				}
 			}
 
-			if (!b) {
+			if (!foundClaimable) {
 				// This assumes activity ids match list positions starting at 1. For example, id 3
 				// maps to activityList[2].
 				activityList[selectedActivity - 1].SetSelected(true);
