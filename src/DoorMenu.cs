@@ -134,9 +134,9 @@ public class DoorMenu : MonoBehaviour
 			{
 				// Pet rarity gives the NGUI color code that wraps the pet name in the message.
 				int color = PetRecruitM.GetPetRecruitType(petID);
-				string c = ColorLPC.GetNGUIColor(color);
-				string n = PetRecruitM.GetPetRecruitName(PetRecruitM.GetClassID(petID));
-				App.alart.Show(string.Format(L.DoorMenu_4, AbyssM.GetInstanceInfo(AbyssM.CurrStep).Query<string>("name"), c, n));
+				string colorCode = ColorLPC.GetNGUIColor(color);
+				string petName = PetRecruitM.GetPetRecruitName(PetRecruitM.GetClassID(petID));
+				App.alart.Show(string.Format(L.DoorMenu_4, AbyssM.GetInstanceInfo(AbyssM.CurrStep).Query<string>("name"), colorCode, petName));
 				while (MessageDialog.instance == null)
 				{
 					yield return null;
