@@ -243,7 +243,7 @@ public class EquipEnchantUI : MonoBehaviour
     private void PropInit()
     {
         BlackSmithUI.singleton.SetDegree(equipItem);
-        LPC.LPCValue lpcValue = BlackSmithUI.singleton.GetEquipProp().Query("enchant_cost");
+        LPC.LPCValue enchantCosts = BlackSmithUI.singleton.GetEquipProp().Query("enchant_cost");
         int degreeOpen = -1;
         for (int i = 0; i < BlackSmithUIM.totem2pos.Count; i++)
         {
@@ -261,13 +261,13 @@ public class EquipEnchantUI : MonoBehaviour
 
             // Slots past the end of enchant_cost, or all slots when it is absent or not an array,
             // are shown empty, still open or locked by degree.
-            if (null == lpcValue || !lpcValue.IsArray || lpcValue.AsArray.Count <= i)
+            if (null == enchantCosts || !enchantCosts.IsArray || enchantCosts.AsArray.Count <= i)
             {
                 item.SetData(null, i <= degreeOpen);
             }
             else
             {
-                item.SetData(lpcValue.AsArray[i], i <= degreeOpen);
+                item.SetData(enchantCosts.AsArray[i], i <= degreeOpen);
             }
         }
     }
@@ -598,8 +598,8 @@ public class EquipEnchaseUI : MonoBehaviour
     private void PropInit()
     {
         BlackSmithUI.singleton.SetDegree(equipItem);
-        LPC.LPCValue lpcValue = BlackSmithUI.singleton.GetEquipProp().Query("enchase_cost");
-        if (null == lpcValue || !lpcValue.IsArray || lpcValue.AsArray.Count <= 0)
+        LPC.LPCValue enchaseCosts = BlackSmithUI.singleton.GetEquipProp().Query("enchase_cost");
+        if (null == enchaseCosts || !enchaseCosts.IsArray || enchaseCosts.AsArray.Count <= 0)
         {
             // The gem slot counts as open for any degree of zero or more.
             this.SetData(this.enchaseItem, null, BlackSmithUI.singleton.GetEquipProp().Query<int>("blacksmith_degree") >= 0);
@@ -607,7 +607,7 @@ public class EquipEnchaseUI : MonoBehaviour
         else
         {
             // Only the first enchase entry is shown, since there is a single gem slot.
-            this.SetData(this.enchaseItem, lpcValue.AsArray[0], BlackSmithUI.singleton.GetEquipProp().Query<int>("blacksmith_degree") >= 0);
+            this.SetData(this.enchaseItem, enchaseCosts.AsArray[0], BlackSmithUI.singleton.GetEquipProp().Query<int>("blacksmith_degree") >= 0);
         }
     }
 
@@ -832,7 +832,7 @@ public class EquipIdentify : MonoBehaviour
     {
         // Reads the nested "identified" entry under prop_ex; the trigger above watches prop_ex as
         // a whole, so any change to it refreshes all slots.
-        LPC.LPCValue lpcValue = BlackSmithUI.singleton.GetEquipProp().Query("prop_ex/identified");
+        LPC.LPCValue identified = BlackSmithUI.singleton.GetEquipProp().Query("prop_ex/identified");
         for (int i = 0; i < MAX_IDENTIFY_NUM; i++)
         {
             EquipIdentifyItem item = items[i];
@@ -840,9 +840,9 @@ public class EquipIdentify : MonoBehaviour
             LPC.LPCValue v = null;
             // Slots beyond the identified array get null, so all five items are always refreshed
             // and the empty ones are cleared rather than keeping old data.
-            if(null != lpcValue && lpcValue.IsArray && lpcValue.AsArray.Count > i)
+            if(null != identified && identified.IsArray && identified.AsArray.Count > i)
             {
-                v = lpcValue.AsArray[i];
+                v = identified.AsArray[i];
             }
             item.SetData(BlackSmithUI.singleton.rid, i, v);
         }
