@@ -36,11 +36,11 @@ public class AbyssFirstKill : ActivityPanel
             this.InitImage();
             this.UpdateItems();
             int killCount = 0;
-            foreach (LPCValue lpcValue in ActivityM.abyssFirstKillInfo.AsArray.Values)
+            foreach (LPCValue killEntry in ActivityM.abyssFirstKillInfo.AsArray.Values)
             {
                 // Counts entries whose second element is this player's rid, which is the number
                 // shown in the label.
-                if (lpcValue != null && lpcValue.IsArray && lpcValue.AsArray[1].AsString == ME.GetRid())
+                if (killEntry != null && killEntry.IsArray && killEntry.AsArray[1].AsString == ME.GetRid())
                     ++killCount;
             }
             this.label.text = string.Format(L.AbyssFirstKill_1, "[df624d]", killCount);
@@ -87,10 +87,10 @@ public class AbyssFirstKill : ActivityPanel
         // from the same data in InitReward.
         for (int index = 0; index < this.reward.AsArray.Count; ++index)
         {
-            LPCValue lpcValue = this.reward.AsArray[index];
-            this.items[index].data = lpcValue;
-            int minTollgateId = lpcValue.AsMapping["min"].AsInt;
-            int maxTollgateId = lpcValue.AsMapping["max"].AsInt;
+            LPCValue tier = this.reward.AsArray[index];
+            this.items[index].data = tier;
+            int minTollgateId = tier.AsMapping["min"].AsInt;
+            int maxTollgateId = tier.AsMapping["max"].AsInt;
             bool hasClaimable = false;
             for (int tollgateId = minTollgateId; tollgateId <= maxTollgateId; ++tollgateId)
             {
@@ -123,9 +123,9 @@ public class AbyssFirstKill : ActivityPanel
     /// </summary>
     protected override void UpdateRewardBtn()
     {
-        LPCValue lpcValue = this.items[this.selectedID].data;
-        int minTollgateId = lpcValue.AsMapping["min"].AsInt;
-        int maxTollgateId = lpcValue.AsMapping["max"].AsInt;
+        LPCValue tier = this.items[this.selectedID].data;
+        int minTollgateId = tier.AsMapping["min"].AsInt;
+        int maxTollgateId = tier.AsMapping["max"].AsInt;
         for (int tollgateId = minTollgateId; tollgateId <= maxTollgateId; ++tollgateId)
         {
             if (ActivityM.CanGetAbyssFirstKillBonus(tollgateId) && !ActivityM.IsGetAbyssFirstKillBonus(tollgateId))
@@ -145,9 +145,9 @@ public class AbyssFirstKill : ActivityPanel
     protected override void GetReward()
     {
         NewBie.RecordNewbieOp("GetActivityReward", "AbyssFirstKill");
-        LPCValue lpcValue = this.items[this.selectedID].data;
-        int minTollgateId = lpcValue.AsMapping["min"].AsInt;
-        int maxTollgateId = lpcValue.AsMapping["max"].AsInt;
+        LPCValue tier = this.items[this.selectedID].data;
+        int minTollgateId = tier.AsMapping["min"].AsInt;
+        int maxTollgateId = tier.AsMapping["max"].AsInt;
         // Only the first claimable stage is sent per click; the bonus trigger then refreshes the
         // panel for the next one.
         for (int tollgateId = minTollgateId; tollgateId <= maxTollgateId; ++tollgateId)
