@@ -67,11 +67,11 @@ public class ActivityPanel : MonoBehaviour
             return;
         for (int index = 0; index < this.reward.AsArray.Count; ++index)
         {
-            LPCValue lpcValue = this.reward.AsArray[index];
+            LPCValue rewardEntry = this.reward.AsArray[index];
             GameObject itemObject = GameObjectLoader.InstantiateLayer(this.itemPrefab, this.grid.transform);
             itemObject.SetActive(true);
             ActivityItem item = itemObject.GetComponent<ActivityItem>();
-            item.SetItem(lpcValue);
+            item.SetItem(rewardEntry);
             item.itemSelected += new ActivityItem.ItemSelected(this.ItemSelected);
             this.items.Add(item);
         }
