@@ -165,15 +165,15 @@ public class FriendControl : FriendBaseControl
             // A 14-digit stamp, year first, parsed back by FriendUI.GetHMS.
             string now = string.Format("{0:yyyyMMddHHmmss}", System.DateTime.Now);
             // The header line is the colour tag, then the sender name, then the time.
-            List<string> str = new List<string> { string.Format("{2}{0} {1}", ME.user.GetName(), FriendUI.GetHMS(now), "[b6ff83]") };
+            List<string> messageLines = new List<string> { string.Format("{2}{0} {1}", ME.user.GetName(), FriendUI.GetHMS(now), "[b6ff83]") };
             string[] lines = content.Split('\n');
             for (int i = 0; i < lines.Length; i++)
             {
                 // Each message line is indented seven spaces. The line text sits between the name
                 // colour and the body colour tag.
-                str.Add(string.Format("       {0}{2}{1}", "[b6ff83]", "[d9d9d9]", lines[i]));
+                messageLines.Add(string.Format("       {0}{2}{1}", "[b6ff83]", "[d9d9d9]", lines[i]));
             }
-            FriendUI.descPanel.AddString(str);
+            FriendUI.descPanel.AddString(messageLines);
             if (FriendItem.lastItem != null && !string.IsNullOrEmpty(FriendItem.lastItem.rid))
             {
                 Operation.CmdFriendSendMessage.Do(FriendItem.lastItem.rid, content);
@@ -224,8 +224,8 @@ public class FriendControl : FriendBaseControl
     private void OnDeleteEventHandler(int index)
     {
         // Format arguments: friend name, highlight colour, body colour.
-        string str = string.Format(L.FriendControl_10, FriendItem.lastItem.itemValue.AsMapping["name"].AsString, "[ffc75a]", "[d9d9d9]"); ;
-        MenuFactory.ShowBoolDialog(str, "", delegate(GameObject dialog)
+        string prompt = string.Format(L.FriendControl_10, FriendItem.lastItem.itemValue.AsMapping["name"].AsString, "[ffc75a]", "[d9d9d9]"); ;
+        MenuFactory.ShowBoolDialog(prompt, "", delegate(GameObject dialog)
         {
             Operation.CmdFriendRemove.Do(FriendItem.lastItem.rid);
             // The row is hidden at once. The list is then fetched again, and the notify handler
@@ -286,13 +286,13 @@ public class FriendControl : FriendBaseControl
                 {
                     color = "[ffc75a]";
                 }
-                List<string> str = new List<string> { string.Format("{2}{0} {1}", v.AsMapping["from"].AsString, FriendUI.GetHMS(v.AsMapping["time"].AsString), color) };
+                List<string> messageLines = new List<string> { string.Format("{2}{0} {1}", v.AsMapping["from"].AsString, FriendUI.GetHMS(v.AsMapping["time"].AsString), color) };
                 string[] lines = v.AsMapping["stanza"].AsString.Split('\n');
                 for (int i = 0; i < lines.Length; i++)
                 {
-                    str.Add(string.Format("       {0}{2}{1}", color, "[d9d9d9]", lines[i]));
+                    messageLines.Add(string.Format("       {0}{2}{1}", color, "[d9d9d9]", lines[i]));
                 }
-                FriendUI.descPanel.AddString(str);
+                FriendUI.descPanel.AddString(messageLines);
             }
         }
     }
@@ -374,13 +374,13 @@ public class FriendControl : FriendBaseControl
                 {
                     color = "[ffc75a]";
                 }
-                List<string> str = new List<string> { string.Format("{2}{0} {1}", v.AsMapping["from"].AsString, FriendUI.GetHMS(v.AsMapping["time"].AsString), color) };
+                List<string> messageLines = new List<string> { string.Format("{2}{0} {1}", v.AsMapping["from"].AsString, FriendUI.GetHMS(v.AsMapping["time"].AsString), color) };
                 string[] lines = v.AsMapping["stanza"].AsString.Split('\n');
                 for (int i = 0; i < lines.Length; i++)
                 {
-                    str.Add(string.Format("       {0}{2}{1}", color, "[d9d9d9]", lines[i]));
+                    messageLines.Add(string.Format("       {0}{2}{1}", color, "[d9d9d9]", lines[i]));
                 }
-                FriendUI.descPanel.AddString(str);
+                FriendUI.descPanel.AddString(messageLines);
             }
         }
     }
@@ -390,21 +390,21 @@ public class FriendControl : FriendBaseControl
     /// </summary>
     private List<string> ChatContent(int privilege, string from, string time, string content, string color)
     {
-        List<string> str = new List<string>();
+        List<string> messageLines = new List<string>();
         if (privilege <= 0)
         {
-            str.Add(string.Format("{2}{0} {1}", from, FriendUI.GetHMS(time), color));
+            messageLines.Add(string.Format("{2}{0} {1}", from, FriendUI.GetHMS(time), color));
         }
         else
         {
-            str.Add(string.Format("{2}{0} {1}", "【GM】" + from, FriendUI.GetHMS(time), color));
+            messageLines.Add(string.Format("{2}{0} {1}", "【GM】" + from, FriendUI.GetHMS(time), color));
         }
         string[] lines = content.Split('\n');
         for (int i = 0; i < lines.Length; i++)
         {
-            str.Add(string.Format("       {0}{2}{1}", color, "[d9d9d9]", lines[i]));
+            messageLines.Add(string.Format("       {0}{2}{1}", color, "[d9d9d9]", lines[i]));
         }
-        return str;
+        return messageLines;
     }
 
     private void UpdateFriendList(int page)
