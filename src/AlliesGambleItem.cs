@@ -232,14 +232,14 @@ public class AlliesGambleItem : MonoBehaviour
         if (rep.AsMapping["type"] == null)
             return null;
 
-        string str = rep.AsMapping["type"].AsString;
+        string rewardType = rep.AsMapping["type"].AsString;
 
         // Relic fragments are encoded in the type as "miracle_chip/<id>". For example,
         // "miracle_chip/12" gives chip 12. This throws if the text after the slash is missing or
         // not a number.
-        if (str.Contains("miracle_chip"))
+        if (rewardType.Contains("miracle_chip"))
         {
-            string[] arr = str.Split('/');
+            string[] arr = rewardType.Split('/');
             int chip = int.Parse(arr[1]);
 
             IRow row = MiracleM.GetOneGodData(chip);
@@ -266,7 +266,7 @@ public class AlliesGambleItem : MonoBehaviour
             return desc;
         }
 
-        if (str.Equals("item"))
+        if (rewardType.Equals("item"))
         {
             int classId = rep.AsMapping["class_id"].AsInt;
             desc.AddRange(PropertyDescM.GetItemDesc(classId));
@@ -274,7 +274,7 @@ public class AlliesGambleItem : MonoBehaviour
         else
         {
             // Currency-like types such as money or gem are described by their type name alone.
-            desc.AddRange(MysticalShopM.GetPropDesc(str));
+            desc.AddRange(MysticalShopM.GetPropDesc(rewardType));
         }
 
         return desc;
