@@ -72,22 +72,22 @@ public class DuelInfo : MonoBehaviour
     {
         // Recomputed every frame. For example, 3725 s left shows as 01:02:05.
         int second = DuelM.endTime - Communicate.ServerTime;
-        string str = string.Empty;
+        string timeFormat = string.Empty;
         if (second > 0)
         {
-            str = L.DuelInfo_6;
+            timeFormat = L.DuelInfo_6;
             // Swaps ASCII colons for full-width ones in the localized format.
-            str = (str.Replace(":", "："));
-            timeLabel.text = string.Format("[b6ff83]" + str,
+            timeFormat = (timeFormat.Replace(":", "："));
+            timeLabel.text = string.Format("[b6ff83]" + timeFormat,
                             (second / 3600).ToString("D2"),
                             (second % 3600 / 60).ToString("D2"),
                             (second % 3600 % 60).ToString("D2"));
         }
         else
         {
-            str = L.DuelInfo_7;
-            str = (str.Replace(":", "："));
-            timeLabel.text = string.Format("[b6ff83]" + str);
+            timeFormat = L.DuelInfo_7;
+            timeFormat = (timeFormat.Replace(":", "："));
+            timeLabel.text = string.Format("[b6ff83]" + timeFormat);
         }
     }
 
