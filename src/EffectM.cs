@@ -289,10 +289,10 @@ public static class EffectM
 
         foreach (IRow effect in effects)
         {
-            string str = effect.Query<string>("action");
+            string actionName = effect.Query<string>("action");
             foreach (IAction aa in seq)
             {
-                if (aa.GetName() != str)
+                if (aa.GetName() != actionName)
                 {
                     continue;
                 }
