@@ -94,16 +94,16 @@ public class CombineLineage : MonoBehaviour {
 		string camp = SkillM.GetSkillColor(LineageM.GetLineageRarity(lineageId) - 1);
 		int i = 0;
 		foreach (LPCValue val in prop.AsArray.Values) {
-			string str = string.Empty;
+			string propLine = string.Empty;
 			// The last property uses the campIndex color on a new line instead of the
 			// CombineLineage_5 template.
 			if (i == prop.AsArray.Count - 1) {
-				str = string.Format("\n{0}{1}",SkillM.GetSkillColor(campIndex),PropM.GetPropDesc(val.AsMapping["prop"]));
+				propLine = string.Format("\n{0}{1}",SkillM.GetSkillColor(campIndex),PropM.GetPropDesc(val.AsMapping["prop"]));
 			} else {
-				str = string.Format(L.CombineLineage_5, camp, PropM.GetPropDesc(val.AsMapping["prop"]));
+				propLine = string.Format(L.CombineLineage_5, camp, PropM.GetPropDesc(val.AsMapping["prop"]));
 			}
-			if (str != string.Empty) {
-				desc.Add(str);
+			if (propLine != string.Empty) {
+				desc.Add(propLine);
 			}
 			i++;
 		}
