@@ -317,7 +317,7 @@ public class FighterController : MonoBehaviour {
         gameObject.SetActive(false);
         CharModel.Destroy(rid);
         // Only actor type 1 has an hp bar under the main camera.
-        if(fighter.Query<int>("actor_type") == 1){
+        if(fighter.Query<int>("actor_type") == (int)ActorType.USER){
             GameObject hp = U3DUtil.FindChild(Camera.main.gameObject, "hpBar" + rid);
             if(hp != null){
                 Destroy(hp);
