@@ -1416,7 +1416,7 @@ public class BaggageContainerUI : MonoBehaviour {
         // button added while an item is selected. Color 193 is refused with a message instead of
         // opening the blacksmith panel.
         if (string.IsNullOrEmpty(this._selected.rid) || (pro =  Rid.FindObjectByRid(this._selected.rid)) == null) return;
-        if (pro.Query<int>("color") == 193) {
+        if (pro.Query<int>("color") == ColorLPC.NC_WHITE) {
             App.alart.Show(L.BaggageEquipContainer_6);
             return;
         }

@@ -895,7 +895,7 @@ public class BaggageEquipContainer : MonoBehaviour
         if (string.IsNullOrEmpty(_selected.rid) || (prop = Rid.FindObjectByRid(_selected.rid)) == null)
             return;
 
-        if (prop.Query<int>("color") == 193)
+        if (prop.Query<int>("color") == ColorLPC.NC_WHITE)
         {
             App.alart.Show(L.BaggageEquipContainer_6);
             return;
