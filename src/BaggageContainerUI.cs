@@ -414,7 +414,7 @@ public class BaggageContainerUI : MonoBehaviour {
 
         //排序 (默认从大到小，需要新加的按规则添加至列表内)
         var typeSort = new List<int> { 50, 23, 8, 5, 6, 1, 37, 13, 38, 14, 21, 11, 9, 41, 16, 49, 48 };
-        var colorSort = new List<int> { 193, 194, 195, 197, 196 };
+        var colorSort = new List<int> { ColorLPC.NC_WHITE, ColorLPC.NC_BLUE, ColorLPC.NC_GOLD, ColorLPC.NC_DARKGOLDENROD, ColorLPC.NC_GREEN };
         // Equipment order: position in typeSort (checked only when both types are listed), then
         // higher level_request, then higher index in colorSort, then higher ksort, then lower
         // class_id. A color missing from colorSort has index -1 and sorts after all listed colors.
@@ -905,12 +905,12 @@ public class BaggageContainerUI : MonoBehaviour {
 
 				// Pets of color 197 skip the style check. Other pets need the skill's attribute to
 				// be the one named by BaggageContainerUI_9, or to contain the pet's style name.
-				if (petColor != 197 && !attribDesc.Equals(L.BaggageContainerUI_9) && 
+				if (petColor != ColorLPC.NC_DARKGOLDENROD && !attribDesc.Equals(L.BaggageContainerUI_9) && 
                         !attribDesc.Contains(MonsterStyle.GetStyleCN(monsterStyle)))  {
 						App.alart.Show(string.Format(L.BaggageContainerUI_11, name, attribDesc));
                     return;
                 }
-                if (petColor == 197 && !attribDesc.Equals(L.BaggageItem_1)) {
+                if (petColor == ColorLPC.NC_DARKGOLDENROD && !attribDesc.Equals(L.BaggageItem_1)) {
                     //彩绘兽只有一个外来属性, 已经学习两种技能
                     LPCMapping skills = ob.skill.GetAllSkills();
                     if (skills == null) {
@@ -1002,10 +1002,10 @@ public class BaggageContainerUI : MonoBehaviour {
             // needs 0, class 52329 needs 1.
             int color = 0;
             switch (ob.Query<int>("color")) {
-                case 194:
+                case ColorLPC.NC_BLUE:
                     color = 1;
                     break;
-                case 195:
+                case ColorLPC.NC_GOLD:
                     color = 2;
                     break;
             }

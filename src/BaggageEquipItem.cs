@@ -313,17 +313,17 @@ public class BaggageEquipItem:MonoBehaviour
 
         switch (item.Query<int>("color"))
         {
-            case 194:
+            case ColorLPC.NC_BLUE:
                 colorOb.spriteName = "图标（蓝）";
                 break;
-            case 197:
+            case ColorLPC.NC_DARKGOLDENROD:
                 colorOb.spriteName = "图标（暗金）";
                 break;
-            case 195:
-            case 206:
+            case ColorLPC.NC_GOLD:
+            case ColorLPC.NC_NGOLD:
                 colorOb.spriteName = "图标（黄）";
                 break;
-            case 196:
+            case ColorLPC.NC_GREEN:
                 colorOb.spriteName = "图标（绿）";
                 break;
             default:

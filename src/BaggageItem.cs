@@ -401,20 +401,20 @@ public class BaggageItem:MonoBehaviour
 
         switch (item.Query<int>("color"))
         {
-            case 194:
+            case ColorLPC.NC_BLUE:
                 colorOb.gameObject.SetActive(true);
                 colorOb.spriteName = "图标（蓝）";
                 break;
-            case 197:
+            case ColorLPC.NC_DARKGOLDENROD:
                 colorOb.gameObject.SetActive(true);
                 colorOb.spriteName = "图标（暗金）";
                 break;
-            case 195:
-            case 206:
+            case ColorLPC.NC_GOLD:
+            case ColorLPC.NC_NGOLD:
                 colorOb.gameObject.SetActive(true);
                 colorOb.spriteName = "图标（黄）";
                 break;
-            case 196:
+            case ColorLPC.NC_GREEN:
                 colorOb.gameObject.SetActive(true);
                 colorOb.spriteName = "图标（绿）";
                 break;

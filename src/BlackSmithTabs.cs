@@ -216,20 +216,20 @@ public class EquipEnchantUI : MonoBehaviour
         // Maps the equipment color code to a frame sprite; codes not listed hide the frame.
         switch (p.Query<int>("color"))
         {
-            case 194:
+            case ColorLPC.NC_BLUE:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（蓝）";
                 break;
-            case 197:
+            case ColorLPC.NC_DARKGOLDENROD:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（暗金）";
                 break;
-            case 195:
-            case 206:
+            case ColorLPC.NC_GOLD:
+            case ColorLPC.NC_NGOLD:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（黄）";
                 break;
-            case 196:
+            case ColorLPC.NC_GREEN:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（绿）";
                 break;
@@ -565,20 +565,20 @@ public class EquipEnchaseUI : MonoBehaviour
         });
         switch (p.Query<int>("color"))
         {
-            case 194:
+            case ColorLPC.NC_BLUE:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（蓝）";
                 break;
-            case 197:
+            case ColorLPC.NC_DARKGOLDENROD:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（暗金）";
                 break;
-            case 195:
-            case 206:
+            case ColorLPC.NC_GOLD:
+            case ColorLPC.NC_NGOLD:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（黄）";
                 break;
-            case 196:
+            case ColorLPC.NC_GREEN:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（绿）";
                 break;
@@ -805,19 +805,19 @@ public class EquipIdentify : MonoBehaviour
         // Code 206 is not mapped here, unlike the other panels, so it hides the frame on this tab.
         switch (BlackSmithUI.singleton.GetEquipProp().Query<int>("color"))
         {
-            case 194:
+            case ColorLPC.NC_BLUE:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（蓝）";
                 break;
-            case 197:
+            case ColorLPC.NC_DARKGOLDENROD:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（暗金）";
                 break;
-            case 195:
+            case ColorLPC.NC_GOLD:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（黄）";
                 break;
-            case 196:
+            case ColorLPC.NC_GREEN:
                 sprite.gameObject.SetActive(true);
                 sprite.spriteName = "图标（绿）";
                 break;

@@ -97,7 +97,7 @@ public class CombatFighterInfo : MonoBehaviour
         if (PropertyM.IsUser(ch))
         {
             // The user's own fighter always uses color 195, whatever its stored color.
-            color = 195;
+            color = ColorLPC.NC_GOLD;
         }
         info += ColorLPC.GetNGUIColor(color) + ch.GetName();
         info += L.CombatFighterInfo_5;
