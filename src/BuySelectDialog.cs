@@ -67,8 +67,8 @@ public class BuySelectDialog : MonoBehaviour
 
 		        foreach (GameObject ob in Items)
 		        {
-		            GameObject ob1 = U3DUtil.FindChild(ob, "Texture");
-		            UITexture tex = ob1.GetComponent<UITexture>();
+		            GameObject textureObject = U3DUtil.FindChild(ob, "Texture");
+		            UITexture tex = textureObject.GetComponent<UITexture>();
 
 		            if (reward.AsArray[Items.IndexOf(ob)].AsMapping["textrue"].AsString == "money")
 		            {
@@ -82,8 +82,8 @@ public class BuySelectDialog : MonoBehaviour
 
 		        foreach (GameObject ob in Items)
 		        {
-		            GameObject ob1 = U3DUtil.FindChild(ob, "Icon");
-		            UITexture tex = ob1.GetComponent<UITexture>();
+		            GameObject iconObject = U3DUtil.FindChild(ob, "Icon");
+		            UITexture tex = iconObject.GetComponent<UITexture>();
 		            ResourceCtr.DownLoad("Textures/BlackSmith/", reward.AsArray[Items.IndexOf(ob)].AsMapping["icon"].AsString,
 		                                 (UnityEngine.Object o) =>
 		                                 {
