@@ -75,10 +75,10 @@ public class DuelTop : MonoBehaviour
             GameObject item = items[i];
             if (i > 0 && p != null)
             {
-                Logic.LPC.LPCValue p1 = info.AsArray[i - 1];
-                if (p1.AsMapping["step"].AsInt != p.AsMapping["step"].AsInt
-                    || p1.AsMapping["win"].AsInt != p.AsMapping["win"].AsInt
-                    || p1.AsMapping["lose"].AsInt != p.AsMapping["lose"].AsInt)
+                Logic.LPC.LPCValue previous = info.AsArray[i - 1];
+                if (previous.AsMapping["step"].AsInt != p.AsMapping["step"].AsInt
+                    || previous.AsMapping["win"].AsInt != p.AsMapping["win"].AsInt
+                    || previous.AsMapping["lose"].AsInt != p.AsMapping["lose"].AsInt)
                 {
                     rank += numerator;
                     numerator = 1;
