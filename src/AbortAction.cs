@@ -11,8 +11,7 @@ public class AbortAction : IAction
 
     public static AbortAction New()
     {
-        AbortAction act = new AbortAction();
-        return act;
+        return new AbortAction();
     }
 
     /// <summary>

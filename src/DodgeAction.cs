@@ -17,8 +17,7 @@ public class DodgeAction : IAction
 
 	public static DodgeAction New()
 	{
-		DodgeAction act = new DodgeAction();
-		return act;
+		return new DodgeAction();
 	}
 
 	public override void Play()
