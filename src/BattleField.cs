@@ -307,8 +307,7 @@ public class BattleField
     public static LPCValue GetFighterInfo(string type, Property fighter)
     {
         string key = string.Format("{0}/{1}", type, fighter.GetRid());
-        LPCValue info = dbase.Query(key);
-        return info;
+        return dbase.Query(key);
     }
 
     public static void SetPropertyBonus(LPCValue list)
