@@ -258,10 +258,10 @@ public class AlliesGambleItem : MonoBehaviour
 
             // Shown as owned/required. For example, 3 owned against an active_request of 10 gives
             // "3/10".
-            string desc1 = string.Format("{0}/{1}", ownedCount, row.Query<int>("active_request"));
+            string progress = string.Format("{0}/{1}", ownedCount, row.Query<int>("active_request"));
 
             desc.Add("[ffc75a]" + name + L.AlliesGambleItem_1);
-            desc.Add(string.Format(L.AlliesGambleItem_2, "[ffc75a]", desc1));
+            desc.Add(string.Format(L.AlliesGambleItem_2, "[ffc75a]", progress));
 
             return desc;
         }
