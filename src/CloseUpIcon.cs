@@ -80,15 +80,15 @@ public class CloseUpIcon : MonoBehaviour
         // Flips the background every backgroundTime seconds; it runs on this object, so it ends
         // when the object is deactivated in finally.
         Coroutine.DispatchService(_ChangeBackground(), gameObject);
-        MoveLine ml2 = null;
+        MoveLine move = null;
         foreach (MoveLine m in icon.GetComponents<MoveLine>()) 
         {
             if (m.flag != "in") { continue; }
-            ml2 = m; break;
+            move = m; break;
         }
-        ml2.Play();
+        move.Play();
 
-        while (!ml2.isEnd) { yield return null; }
+        while (!move.isEnd) { yield return null; }
 
         foreach (MoveLine m in icon.GetComponents<MoveLine>())
         {
@@ -101,10 +101,10 @@ public class CloseUpIcon : MonoBehaviour
         foreach (MoveLine m in icon.GetComponents<MoveLine>()) 
         {
             if (m.flag != "out") { continue; }
-            ml2 = m; break;
+            move = m; break;
         }
-        ml2.Play();
-        while (!ml2.isEnd) { yield return null; }
+        move.Play();
+        while (!move.isEnd) { yield return null; }
 
         foreach (NGUI_Fade f in background.GetComponents<NGUI_Fade>()) 
         {
