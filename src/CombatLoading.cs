@@ -89,9 +89,9 @@ public class CombatLoading : MonoBehaviour, ILoading
 				transform.localScale = new Vector3((width / ((height / 768.0f) * 1024)), 1, 1);
 			} else {
 				float scale = (width * 768 / height) / 1024;
-				Vector3 v3 = Vector3.one * scale;
-				v3.y = v3.y / scale;
-				transform.localScale = v3;	
+				Vector3 newScale = Vector3.one * scale;
+				newScale.y = newScale.y / scale;
+				transform.localScale = newScale;	
 			}
 
 		});
