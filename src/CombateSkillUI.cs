@@ -22,13 +22,13 @@ public class CombateSkillUI : MonoBehaviour
 			CombateSkillUI.instance = this;
 
 			GameObject goInfoPanel = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-			GameObject goG1 = GameObjectLoader.InstantiateLayer(goInfoPanel, this.transform);
-			this.infoPanel = goG1.GetComponent<ScrollInfoPanel>();
+			GameObject go = GameObjectLoader.InstantiateLayer(goInfoPanel, this.transform);
+			this.infoPanel = go.GetComponent<ScrollInfoPanel>();
 			
 			GameObject goTitle = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Title");
-			goG1 = GameObjectLoader.InstantiateLayer(goTitle, this.transform.FindChild("CombatSkillPanel"));
+			go = GameObjectLoader.InstantiateLayer(goTitle, this.transform.FindChild("CombatSkillPanel"));
 
-			CommonTitle title = goG1.GetComponent<CommonTitle>();
+			CommonTitle title = go.GetComponent<CommonTitle>();
 			title.SetTitle(titleIcon, L.CombateSkillUI_1, L.CombateSkillUI_2);			
 			
 			this.infoPanel.AddButton(
