@@ -265,7 +265,7 @@ public class ChatScrollableContainer
   public ScrollableItem InsertItem()
   {
     // Needs an item at bottomIndex with a spawned object; on an empty list this throws.
-    var @bottom = GetScrollableItem( bottomIndex )
+    var bottom = GetScrollableItem( bottomIndex )
                         .itemGameObject.transform;
     var item = CreateScrollableItem();
     if( item == null )
@@ -273,15 +273,15 @@ public class ChatScrollableContainer
       return null;
     }
 
-    if( !U3DUtil.IsVisible( @bottom.gameObject ) )
+    if( !U3DUtil.IsVisible( bottom.gameObject ) )
     {
-      @bottom = @bottom.FindChild( @bottom.gameObject.GetInstanceID() + "yOb" );
+      bottom = bottom.FindChild( bottom.gameObject.GetInstanceID() + "yOb" );
     }
 
     var pos = new Vector3( 
-      @bottom.position.x,
-      @bottom.position.y,
-      @bottom.position.z + _z_offset 
+      bottom.position.x,
+      bottom.position.y,
+      bottom.position.z + _z_offset 
       );
     GameObject itemObject = InstantiateScrollableItemGameObject( pos );
     itemObject.name = item.index.ToString();
