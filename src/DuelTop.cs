@@ -63,7 +63,7 @@ public class DuelTop : MonoBehaviour
         // Standard competition ranking: equal step, win and lose share a rank and the next
         // distinct entry skips ahead. For example, the ranks might run 1, 2, 2, 4.
         int rank = 0;
-        int numerator = 1;
+        int tiedCount = 1;
         for (int i = 0; i < 10; ++i)
         {
             Logic.LPC.LPCValue p = null;
@@ -80,18 +80,18 @@ public class DuelTop : MonoBehaviour
                     || previous.AsMapping["win"].AsInt != p.AsMapping["win"].AsInt
                     || previous.AsMapping["lose"].AsInt != p.AsMapping["lose"].AsInt)
                 {
-                    rank += numerator;
-                    numerator = 1;
+                    rank += tiedCount;
+                    tiedCount = 1;
                 }
                 else
                 {
-                    numerator++;
+                    tiedCount++;
                 }
             }
             else 
             {
-                rank += numerator;
-                numerator = 1;
+                rank += tiedCount;
+                tiedCount = 1;
             }
             item.GetComponent<DuelTopItem>().SetData(p, rank);
         }
