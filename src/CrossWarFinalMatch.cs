@@ -197,7 +197,7 @@ public class CrossWarFinalMatch : MonoBehaviour
         }
         // The table and row are captured now; the price shown and charged only change when
         // InitButtons runs again.
-        LPCValue lv = CrossWarM.GetBetOnDesc();
+        LPCValue betTable = CrossWarM.GetBetOnDesc();
 
         CrossWar.singleton.InfoPanel.AddButton(this.gameTex, delegate(int index)
         {
@@ -207,17 +207,17 @@ public class CrossWarFinalMatch : MonoBehaviour
             }
             MenuFactory.ShowBoolDialog(
                 string.Format(L.CrossWarFinalMatch_5,
-                    lv.AsArray[rest].AsMapping["gem"].AsInt,
+                    betTable.AsArray[rest].AsMapping["gem"].AsInt,
                     CrossWarM.GetServerName(FinalMatchServer.selectedItem.serverName),
                     "[b6ff83]",
-                    lv.AsArray[rest].AsMapping["money"].AsInt,
-                    lv.AsArray[rest].AsMapping["other"].AsInt
+                    betTable.AsArray[rest].AsMapping["money"].AsInt,
+                    betTable.AsArray[rest].AsMapping["other"].AsInt
                 ), string.Empty,
                 delegate(GameObject dialog)
                 {
                     // Gems are checked against the same row the dialog showed; too few opens
                     // recharge instead of sending the bet.
-                    if (ME.user.QueryAttrib("gem") < lv.AsArray[rest].AsMapping["gem"].AsInt)
+                    if (ME.user.QueryAttrib("gem") < betTable.AsArray[rest].AsMapping["gem"].AsInt)
                     {
                         MenuFactory.ShowRechargeDialog();
                         return;
@@ -227,7 +227,7 @@ public class CrossWarFinalMatch : MonoBehaviour
                     CrossWar.singleton.InfoPanel.EnableButton(index, false, true);
                 });
         });
-        CrossWar.singleton.InfoPanel.SetButtonCost(btnSum - 1, lv.AsArray[rest].AsMapping["gem"].AsInt, gemTex);
+        CrossWar.singleton.InfoPanel.SetButtonCost(btnSum - 1, betTable.AsArray[rest].AsMapping["gem"].AsInt, gemTex);
 
 
         // Both buttons start disabled until EnableButtons is called.
