@@ -198,17 +198,17 @@ public class CrossWarGroup : MonoBehaviour
 
     private void UpdateGroup()
     {
-        LPCValue lv = CrossWarM.GetCrossGroup();
+        LPCValue groups = CrossWarM.GetCrossGroup();
 
         // With no mapping the rows keep what they showed.
-        if (lv == null || !lv.IsMapping)
+        if (groups == null || !groups.IsMapping)
         {
             return;
         }
 
         List<string> nameList = new List<string>();
 
-        foreach (string name in lv.AsMapping.Keys)
+        foreach (string name in groups.AsMapping.Keys)
         {
             nameList.Add(name);
         }
@@ -262,7 +262,7 @@ public class CrossWarGroup : MonoBehaviour
             // and clears five.
             if (index < nameList.Count)
             {
-                item.SetData(nameList[index], lv.AsMapping[nameList[index]]);
+                item.SetData(nameList[index], groups.AsMapping[nameList[index]]);
             }
             else
             {
