@@ -46,8 +46,8 @@ public class SkillBookExpand : MonoBehaviour {
         {
             singleton = this;
             GameObject oriInfoObj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject obj = GameObjectLoader.InstantiateLayer(oriInfoObj, transform.FindChild("Panel"));
-            this.infoPanel = obj.GetComponent<ScrollInfoPanel>();
+            GameObject infoObj = GameObjectLoader.InstantiateLayer(oriInfoObj, transform.FindChild("Panel"));
+            this.infoPanel = infoObj.GetComponent<ScrollInfoPanel>();
             if (rewardItem != null && rewardItem.GetComponent<CButton>() != null)
             {
                 rewardItem.GetComponent<CButton>().ClickHandler += GetLayerReward;
@@ -111,19 +111,19 @@ public class SkillBookExpand : MonoBehaviour {
     {
         for (int i = 0; i < 4; i++)
         {
-            GameObject obj = GameObjectLoader.InstantiateLayer(bookItem, bookGrid.transform);
-            obj.SetActive(true);
-            obj.name = i.ToString();
-            skillItems.Add(obj.AddComponent<SkillBookExpandItem>());
+            GameObject bookObj = GameObjectLoader.InstantiateLayer(bookItem, bookGrid.transform);
+            bookObj.SetActive(true);
+            bookObj.name = i.ToString();
+            skillItems.Add(bookObj.AddComponent<SkillBookExpandItem>());
         }
         bookGrid.Reposition();
         
         for (int i = 0; i < 6; i++)
         {
-            GameObject obj = GameObjectLoader.InstantiateLayer(floorItem, floorGrid.transform);
-            obj.SetActive(true);
-            obj.name = i.ToString();
-            floorItems.Add(obj.AddComponent<SkillBookFloorItem>());
+            GameObject floorObj = GameObjectLoader.InstantiateLayer(floorItem, floorGrid.transform);
+            floorObj.SetActive(true);
+            floorObj.name = i.ToString();
+            floorItems.Add(floorObj.AddComponent<SkillBookFloorItem>());
         }
         floorGrid.Reposition();
         UpdateItems();
@@ -639,8 +639,8 @@ public class SkillBookShop : MonoBehaviour
         {
             singleton = this;
             GameObject oriInfoObj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject obj = GameObjectLoader.InstantiateLayer(oriInfoObj, transform.FindChild("Panel"));
-            this.infoPanel = obj.GetComponent<ScrollInfoPanel>();
+            GameObject infoObj = GameObjectLoader.InstantiateLayer(oriInfoObj, transform.FindChild("Panel"));
+            this.infoPanel = infoObj.GetComponent<ScrollInfoPanel>();
 
             infoPanel.AddButton(returnBtn, delegate (int index)
             {
@@ -659,10 +659,10 @@ public class SkillBookShop : MonoBehaviour
 
             for (int i = 0; i < PAGE_SIZE; i++)
             {
-                GameObject obj1 = GameObjectLoader.InstantiateLayer(bookItem, grid.transform);
-                obj1.SetActive(true);
-                obj1.name = i.ToString();
-                skillItems.Add(obj1.AddComponent<SkillBookShopItem>());
+                GameObject bookObj = GameObjectLoader.InstantiateLayer(bookItem, grid.transform);
+                bookObj.SetActive(true);
+                bookObj.name = i.ToString();
+                skillItems.Add(bookObj.AddComponent<SkillBookShopItem>());
             }
             grid.Reposition();
            
