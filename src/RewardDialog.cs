@@ -171,14 +171,14 @@ public class RewardDialog : MonoBehaviour
 	public void SetEvocationNewReward(LPCValue reward)
 	{
 		Vector3 itemPos = item.transform.localPosition;
-		int num = reward.AsArray.Count;
+		int iconCount = reward.AsArray.Count;
 		
 		bonusValue=reward;
-		if(num <= 0)
+		if(iconCount <= 0)
 			return;
 		// Two entries are taken off the count to size the icon row, so with four entries the first
 		// icon uses firstPos[1], -45.
-		num = Mathf.Max(num - 2, 1);
+		iconCount = Mathf.Max(iconCount - 2, 1);
 		
 		for(int i = 0; i < reward.AsArray.Count; i++)
 		{
@@ -200,7 +200,7 @@ public class RewardDialog : MonoBehaviour
 			{
 				GameObject rItem = GameObjectLoader.InstantiateLayer(item, panel);
 				rItem.SetActive(true);
-				rItem.transform.localPosition = new Vector3(firstPos[num-1]+90*i, itemPos.y, itemPos.z);
+				rItem.transform.localPosition = new Vector3(firstPos[iconCount-1]+90*i, itemPos.y, itemPos.z);
 				rItem.GetComponent<RewardItem>().SetItem(bonus);
 
 				// A pet entry overwrites the title with its recommendation text.
@@ -210,14 +210,14 @@ public class RewardDialog : MonoBehaviour
 			{
 				GameObject rItem = GameObjectLoader.InstantiateLayer(item, panel);
 				rItem.SetActive(true);
-				rItem.transform.localPosition = new Vector3(firstPos[num-1]+90*i, itemPos.y, itemPos.z);
+				rItem.transform.localPosition = new Vector3(firstPos[iconCount-1]+90*i, itemPos.y, itemPos.z);
 				rItem.GetComponent<RewardItem>().SetItem(bonus);
 			}
 			else
 			{
 				GameObject rItem = GameObjectLoader.InstantiateLayer(item, panel);
 				rItem.SetActive(true);
-				rItem.transform.localPosition = new Vector3(firstPos[num-1]+90*i, itemPos.y, itemPos.z);
+				rItem.transform.localPosition = new Vector3(firstPos[iconCount-1]+90*i, itemPos.y, itemPos.z);
 				rItem.GetComponent<RewardItem>().SetItem(bonus);
 				
 				string name = RewardM.GetTargetName(type);
@@ -259,8 +259,8 @@ public class RewardDialog : MonoBehaviour
 	public void SetEnchaseReward(LPCValue reward)
 	{
 		bonusValue=reward;
-		int num = reward.AsArray.Count;
-		if(num <= 0)
+		int rewardCount = reward.AsArray.Count;
+		if(rewardCount <= 0)
 			return;
 		
 		// Every enchase entry is placed at x 0 and its text appended to desc.
@@ -293,15 +293,15 @@ public class RewardDialog : MonoBehaviour
 		Vector3 itemPos = item.transform.localPosition;
 		
 		bonusValue=reward;
-		int num = reward.AsArray.Count;
-		if(num <= 0)
+		int iconCount = reward.AsArray.Count;
+		if(iconCount <= 0)
 			return;
 		
 		//最后一个reward应该是标题
-		LPCValue lastReward = reward.AsArray[num-1];
+		LPCValue lastReward = reward.AsArray[iconCount-1];
 		if(lastReward.AsMapping["bonus_type"].AsString == "title")
 		{
-			num --;
+			iconCount --;
 		}
 		
 		string iniItemDescInfo = string.Empty;
@@ -321,9 +321,9 @@ public class RewardDialog : MonoBehaviour
 			
 			GameObject rItem = GameObjectLoader.InstantiateLayer(item, panel);
 			rItem.SetActive(true);
-			// Position uses num, the icon count, as the firstPos index, so one to four icons use
+			// Position uses iconCount as the firstPos index, so one to four icons use
 			// the table.
-			rItem.transform.localPosition = new Vector3(firstPos[num-1]+90*i, itemPos.y, itemPos.z);
+			rItem.transform.localPosition = new Vector3(firstPos[iconCount-1]+90*i, itemPos.y, itemPos.z);
 			rItem.GetComponent<RewardItem>().SetItem(lastReward);
 			
 			if(type == "item" || type == "devil")
@@ -527,9 +527,9 @@ public class RewardDialog : MonoBehaviour
 	public bool ContainReward(string rewardName)
 	{
 		//是否包含指定奖励
-		int num=bonusValue.AsArray.Count;
+		int rewardCount=bonusValue.AsArray.Count;
 		LPCValue rewardTypeItem=null;
-		for(int i= 0;i<num;i++)
+		for(int i= 0;i<rewardCount;i++)
 		{
 			rewardTypeItem=bonusValue.AsArray[i];
 			// Needs bonusValue set by one of the Set methods first.
