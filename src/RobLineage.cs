@@ -419,12 +419,12 @@ public class DevilEquip : MonoBehaviour
         GameObjectLoader.InstantiateLayer(background, transform.FindChild("Panel"));
 
         GameObject panel = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-        GameObject obj = GameObjectLoader.InstantiateLayer(panel, transform);
-        infoPanel = obj.GetComponent<ScrollInfoPanel>();
+        GameObject layerObj = GameObjectLoader.InstantiateLayer(panel, transform);
+        infoPanel = layerObj.GetComponent<ScrollInfoPanel>();
 
         GameObject titlePopup = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Title");
-        obj = GameObjectLoader.InstantiateLayer(titlePopup, transform);
-        title = obj.GetComponent<CommonTitle>();
+        layerObj = GameObjectLoader.InstantiateLayer(titlePopup, transform);
+        title = layerObj.GetComponent<CommonTitle>();
         title.SetTitle(titleIcon, L.DevilEquip_1, string.Empty);
 
         infoPanel.AddAttribInfo("devil_metal", devilMetalTex);
@@ -458,8 +458,8 @@ public class DevilEquip : MonoBehaviour
 
         title.ChangeClue(prop.GetName());
 
-        int num = DevilEquipM.GetDevilEquipPartNum(prop.GetClassID());
-        InitPart(num);
+        int partCount = DevilEquipM.GetDevilEquipPartNum(prop.GetClassID());
+        InitPart(partCount);
 
         UpdateEquip();
 
@@ -513,25 +513,25 @@ public class DevilEquip : MonoBehaviour
         }
     }
 
-    void InitPart(int num)
+    void InitPart(int partCount)
     {
         items = new List<DevilEquipItem>();
 
         // The main part is always at index 0, so UpgradePart can treat index > 0 as a sub part.
         items.Add(mainItem.AddComponent<DevilEquipItem>());
-        GameObject ob = null;
-        if (num == 6)
-            ob = equip6;
-        else if (num == 7)
-            ob = equip7;
-        else if (num == 8)
-            ob = equip8;
+        GameObject layoutObj = null;
+        if (partCount == 6)
+            layoutObj = equip6;
+        else if (partCount == 7)
+            layoutObj = equip7;
+        else if (partCount == 8)
+            layoutObj = equip8;
 
-        // Only counts of 6, 7 or 8 pick a layout; any other value leaves ob null.
-        ob.SetActive(true);
-        for (int i = 1; i <= num; i++)
+        // Only counts of 6, 7 or 8 pick a layout; any other value leaves layoutObj null.
+        layoutObj.SetActive(true);
+        for (int i = 1; i <= partCount; i++)
         {
-            GameObject item = U3DUtil.FindChild(ob, "Part" + i);
+            GameObject item = U3DUtil.FindChild(layoutObj, "Part" + i);
             items.Add(item.AddComponent<DevilEquipItem>());
         }
     }
