@@ -175,7 +175,7 @@ public class SysCompensationReward : ActivityPanel
             LPCValue reward = LPCValueFactory.CreateMapping();
             string strIcon = key;
             string strDesc = string.Empty;
-            int num = 0;
+            int amount = 0;
             // The default colour is used unless a blacksmith entry replaces it with the colour of
             // its enchant or enchase.
             string strColor = "[ffc75a]";
@@ -191,7 +191,7 @@ public class SysCompensationReward : ActivityPanel
             else if (key == "lineage_chip")
             {
                 LPCValue chipValue = bonus.AsMapping[key];
-                // A lineage chip needs both ids. If either is missing, desc stays empty and num
+                // A lineage chip needs both ids. If either is missing, desc stays empty and amount
                 // stays 0.
                 if (chipValue != null && chipValue.IsMapping && chipValue.AsMapping["lineage_id"] != null && chipValue.AsMapping["chip_id"] != null)
                 {
@@ -202,11 +202,11 @@ public class SysCompensationReward : ActivityPanel
                     // weighted entry.
                     if (allUserType == 1 && chipValue.AsMapping["amount"] != null)
                     {
-                        num = chipValue.AsMapping["amount"].AsInt;
+                        amount = chipValue.AsMapping["amount"].AsInt;
                     }
                     else
                     {
-                        num = ActivityM.CalCompensationcAmount(chipValue);
+                        amount = ActivityM.CalCompensationcAmount(chipValue);
                     }
                 }
             }
@@ -224,7 +224,7 @@ public class SysCompensationReward : ActivityPanel
                     }
                     if (blacksmith.AsMapping["basic_amount"] != null)
                     {
-                        num = blacksmith.AsMapping["basic_amount"].AsInt;
+                        amount = blacksmith.AsMapping["basic_amount"].AsInt;
                     }
                 }
             }
@@ -242,7 +242,7 @@ public class SysCompensationReward : ActivityPanel
                     }
                     if (blacksmith.AsMapping["basic_amount"] != null)
                     {
-                        num = blacksmith.AsMapping["basic_amount"].AsInt;
+                        amount = blacksmith.AsMapping["basic_amount"].AsInt;
                     }
                 }
             }
@@ -271,21 +271,21 @@ public class SysCompensationReward : ActivityPanel
                     strDesc = ScriptM.Formula<string>("CALC_SYS_COMPENSATION_REWARD_DESC", key);
                 }
                 // In type 1 the value is a plain int. Otherwise only a mapping value gives an
-                // amount, and any other value leaves num at 0.
+                // amount, and any other value leaves amount at 0.
                 if (allUserType == 1)
                 {
-                    num = bonus.AsMapping[key].AsInt;
+                    amount = bonus.AsMapping[key].AsInt;
                 }
                 else if (bonus.AsMapping[key].IsMapping)
                 {
-                    num = ActivityM.CalCompensationcAmount(bonus.AsMapping[key]);
+                    amount = ActivityM.CalCompensationcAmount(bonus.AsMapping[key]);
                 }
             }
 
             reward.AsMapping.Add("type", LPCValueFactory.Create("item"));
             reward.AsMapping.Add("icon", LPCValueFactory.Create(strIcon));
 
-            reward.AsMapping.Add("desc", LPCValueFactory.Create(string.Format(L.SysCompensationReward_2, strDesc, num, strColor)));
+            reward.AsMapping.Add("desc", LPCValueFactory.Create(string.Format(L.SysCompensationReward_2, strDesc, amount, strColor)));
             rewards.AsArray.Add(reward);
         }
         return rewards.AsArray;
