@@ -33,10 +33,10 @@ public class VipBtnHint : MonoBehaviour {
 		if (Logic.VipM.GetUserVipLevel() < 15)
 		{
 			// One gift per VIP level, e.g. level 8 with 5 gifts taken gives 8 - 5 = 3.
-			int num= Logic.VipM.GetUserVipLevel() - Logic.VipM.GetUserGiftNum();
-			if (num > 0) {
+			int giftCount= Logic.VipM.GetUserVipLevel() - Logic.VipM.GetUserGiftNum();
+			if (giftCount > 0) {
                 isShow = true;
-                numLabel.text = num.ToString ();
+                numLabel.text = giftCount.ToString ();
 			} else {
                 isShow = false;
                 hint.SetActive (false);
@@ -46,21 +46,21 @@ public class VipBtnHint : MonoBehaviour {
 		{
 			// At level 15 and up, unclaimed level gifts plus platinum bonuses, one per 10000 of
 			// VIP cost above the bonus mark.
-			int num1 = 15 - Logic.VipM.GetUserGiftNum();
-			int num2 = Logic.VipM.GetUserPlatinumBonus();
-			if (num2 == 0)
+			int levelGifts = 15 - Logic.VipM.GetUserGiftNum();
+			int platinum = Logic.VipM.GetUserPlatinumBonus();
+			if (platinum == 0)
 			{
 				// A bonus of 0 falls back to the level-15 score as the starting mark.
-				num2 = Logic.VipM.GetSumScoreByLevel(15);
+				platinum = Logic.VipM.GetSumScoreByLevel(15);
 			}
 
-			int num3 = Logic.VipM.GetUserVipCost() - num2;
+			int costAboveMark = Logic.VipM.GetUserVipCost() - platinum;
 			// Integer division drops any remainder, e.g. 25000 / 10000 gives 2.
-			num2 = Logic.VipM.EnablePlatinum ? num3 / 10000 : 0;
-			int num4 = num2 + num1;
-			if (num4 > 0) {
+			platinum = Logic.VipM.EnablePlatinum ? costAboveMark / 10000 : 0;
+			int giftCount = platinum + levelGifts;
+			if (giftCount > 0) {
                 isShow = true;
-                numLabel.text = num4.ToString ();
+                numLabel.text = giftCount.ToString ();
 			} else {
                 isShow = false;
                 hint.SetActive(false);
