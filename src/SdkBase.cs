@@ -192,26 +192,26 @@ public abstract class SdkBase : MonoBehaviour
 	public virtual void OnLoginResult(string r)
 	{
 		Debug.LogWarning("登录完成");
-		string[] array = GameUtil.Explode(r, "&");
-		foreach (string text in array)
+		string[] pairs = GameUtil.Explode(r, "&");
+		foreach (string pair in pairs)
 		{
-			int num = text.IndexOf("=");
-			string text2 = text.Substring(0, num);
+			int eqIndex = pair.IndexOf("=");
+			string key = pair.Substring(0, eqIndex);
 			// The value is everything after the first "=", so it may itself contain "=".
-			string value = text.Substring(num + 1);
-			if (text2 == "uid")
+			string value = pair.Substring(eqIndex + 1);
+			if (key == "uid")
 			{
 				userId = value;
 			}
-			if (text2 == "token")
+			if (key == "token")
 			{
 				token = value;
 			}
-			if (text2 == "nick")
+			if (key == "nick")
 			{
 				account = value;
 			}
-			loginInfos[text2] = value;
+			loginInfos[key] = value;
 		}
 	}
 
