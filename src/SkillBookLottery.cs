@@ -31,8 +31,8 @@ public class SkillBookLottery : MonoBehaviour
         Scheduler.Call(delegate()
         {
             singleton = this;
-            GameObject obj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject go = GameObjectLoader.InstantiateLayer(obj, base.transform.FindChild("Panel"));
+            GameObject infoPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
+            GameObject go = GameObjectLoader.InstantiateLayer(infoPrefab, base.transform.FindChild("Panel"));
             this.infoPanel = go.GetComponent<ScrollInfoPanel>();
 
             this.infoPanel.AddAttribInfo("money", this.moneyIcon);
@@ -210,30 +210,30 @@ public class SkillBookLottery : MonoBehaviour
     /// </summary>
     private void GetAllBook()
     {
-        int num = ContainerM.GetFreePosCount(ME.user, 1);
-        int num2 = 0;
-        foreach (GameObject current in SkillBookLottery.singleton.books)
+        int freeSlots = ContainerM.GetFreePosCount(ME.user, 1);
+        int bookCount = 0;
+        foreach (GameObject bookObj in SkillBookLottery.singleton.books)
         {
-            if (current != null)
+            if (bookObj != null)
             {
-                SkillBookLotteryItem component = current.GetComponent<SkillBookLotteryItem>();
-                if (component != null && component.skillID != 0)
+                SkillBookLotteryItem bookItem = bookObj.GetComponent<SkillBookLotteryItem>();
+                if (bookItem != null && bookItem.skillID != 0)
                 {
-                    num2++;
+                    bookCount++;
                 }
             }
         }
-        if (num2 == 0)
+        if (bookCount == 0)
         {
             App.alart.Show(L.SkillBookLottery_5);
             return;
         }
-        if (num == 0)
+        if (freeSlots == 0)
         {
             App.alart.Show(L.SkillBookLottery_6);
             return;
         }
-        if (num < num2)
+        if (freeSlots < bookCount)
         {
             App.alart.Show(L.SkillBookLottery_7);
             return;
