@@ -80,19 +80,19 @@ public class ScrollableUI
 		for (int i = 0; i < count; ++i)
 		{
 			ScrollableItem item = scrollableItems[i];
-			GameObject obj = GameObjectLoader.Instantiate(itemPrefab, parent);
+			GameObject rowObj = GameObjectLoader.Instantiate(itemPrefab, parent);
 			if (i == 0)
 			{
-				pos = obj.transform.position;
+				pos = rowObj.transform.position;
 			}
 			else
 			{
 				pos.z += zOffset;
-				obj.transform.position = pos;
+				rowObj.transform.position = pos;
 			}
-			obj.name = item.index.ToString();
-			rows[obj.transform] = item;
-			item.itemGameObject = obj;
+			rowObj.name = item.index.ToString();
+			rows[rowObj.transform] = item;
+			item.itemGameObject = rowObj;
 			item.Appear();
 		}
 		aiOb.scrollableOb.bounds = GetBounds();

@@ -385,9 +385,9 @@ public class TournamentFight : MonoBehaviour {
 				para = value.AsArray[i];
 			}
 
-			GameObject obj = GameObjectLoader.InstantiateLayer(player1, player1.transform.parent);
-			obj.SetActive(true);
-			TournamentPlayer player = obj.AddComponent<TournamentPlayer>();
+			GameObject playerObj = GameObjectLoader.InstantiateLayer(player1, player1.transform.parent);
+			playerObj.SetActive(true);
+			TournamentPlayer player = playerObj.AddComponent<TournamentPlayer>();
 			if(para != null && para.IsArray && para.AsArray.Count > 0)
 			{
 				player.SetData(para.AsArray[0]);
@@ -398,9 +398,9 @@ public class TournamentFight : MonoBehaviour {
 			}
 			players.Add(player);
 			
-			obj = GameObjectLoader.InstantiateLayer(player2, player2.transform.parent);
-			obj.SetActive(true);
-			player = obj.AddComponent<TournamentPlayer>();
+			playerObj = GameObjectLoader.InstantiateLayer(player2, player2.transform.parent);
+			playerObj.SetActive(true);
+			player = playerObj.AddComponent<TournamentPlayer>();
 			if(para != null && para.IsArray && para.AsArray.Count > 1)
 			{
 				player.SetData(para.AsArray[1]);
