@@ -65,19 +65,19 @@ public class RaffleSettingItem : UnityEngine.MonoBehaviour
             return;
         }
 
-        int num = 0;
+        int cost = 0;
         string text = L.RaffleSettingItem_3;
-        LPCValue lpcvalue = ScriptM.Formula<LPCValue>("CALC_INSTANCE_GAMBEL_COST", new object[]
+        LPCValue costInfo = ScriptM.Formula<LPCValue>("CALC_INSTANCE_GAMBEL_COST", new object[]
         {
             gambelTimes
         });
-        if (lpcvalue != null)
+        if (costInfo != null)
         {
-            num = lpcvalue.AsMapping["cost"].AsInt;
-            text = lpcvalue.AsMapping["tag"].AsString;
+            cost = costInfo.AsMapping["cost"].AsInt;
+            text = costInfo.AsMapping["tag"].AsString;
         }
 
-        this.content.text = string.Format(L.RaffleSettingItem_4, gambelTimes, num, text);
+        this.content.text = string.Format(L.RaffleSettingItem_4, gambelTimes, cost, text);
     }
 
     public void SetGo(bool isSelected)
@@ -88,12 +88,12 @@ public class RaffleSettingItem : UnityEngine.MonoBehaviour
     private int GetGambelTimes(string key)
     {
         int result = 0;
-        string[] array = key.Split(new char[]
+        string[] parts = key.Split(new char[]
         {
             '_'
         });
         // A segment that does not parse yields 0, which gives the first label.
-        int.TryParse(array[1], out result);
+        int.TryParse(parts[1], out result);
         return result;
     }
 

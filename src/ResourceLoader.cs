@@ -11,21 +11,21 @@ public class ResourceLoader <RT, T> where RT : UnityEngine.Object where T : IRes
     public static RT RawObject (string name) {
         T parser = new T();
         string path = parser.Parse (name);
-        RT obj = UnityEngine.Resources.Load (path, typeof (RT)) as RT;
-        if (obj == null) {
+        RT asset = UnityEngine.Resources.Load (path, typeof (RT)) as RT;
+        if (asset == null) {
             App.log.Error ("ResourceLoader.cs", "资源{0}不存在，无法载入。", path);
         }
-        return obj;
+        return asset;
     }
 
     /// <summary>
     /// Returns n separate clones of the same loaded resource.
     /// </summary>
     public static RT[] Instantiate (string name, int n) {
-        RT obj = RawObject (name);
+        RT asset = RawObject (name);
         List<RT> ret = new List<RT> ();
         for (int i = 0; i < n; ++i) {
-            ret.Add (UnityEngine.Object.Instantiate (obj) as RT);
+            ret.Add (UnityEngine.Object.Instantiate (asset) as RT);
         }
         return ret.ToArray ();
     }

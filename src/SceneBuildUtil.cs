@@ -551,7 +551,7 @@ public static class SceneBuildUtil
             Char character = CombatM.GetFighter(node.target) as Char;
             if (character == null) continue;
             if (character.Query("enter_effect") == null) continue;
-            string flag = character.Query("enter_effect").AsString;
+            string enterEffect = character.Query("enter_effect").AsString;
             for (int j = i - 1; j >= 0; --j)
             {
                 ActionNode lastNode = list[j];
@@ -563,7 +563,7 @@ public static class SceneBuildUtil
                 }
                 Char lastCharacter = lastNode.target != null ? CombatM.GetFighter(lastNode.target) as Char : null;
                 if (lastCharacter == null || lastCharacter.Query("enter_effect") == null
-                || flag != lastCharacter.Query("enter_effect").AsString)
+                || enterEffect != lastCharacter.Query("enter_effect").AsString)
                 {
                     break;
                 }
