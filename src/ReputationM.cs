@@ -144,11 +144,11 @@ public class Reputation : MonoBehaviour
 			EffectHintTool.Get(upgradeBtn).DetachEffect();
 		}
 
-		var array = Logic.ReputationM.GetReputationData();
+		var reputationData = Logic.ReputationM.GetReputationData();
 		// Index 0 of the data array is skipped, so items[0] is level 1, matching the indexing used
 		// above.
-		for (var i = 1; i < array.Length; ++i) {
-			var data = array[i];
+		for (var i = 1; i < reputationData.Length; ++i) {
+			var data = reputationData[i];
 
 			var item = reputationItem;
 			var go = GameObjectLoader.InstantiateLayer(item, grid.transform);

@@ -130,10 +130,10 @@ public class ResourceCtr : MonoBehaviour
         // queues. Without it, queued requests would never start.
         if (GameObject.Find("ResourceDownload") == null)
         {
-            GameObject obj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/ResourceDownload");
-            GameObject obj2 = GameObject.Instantiate(obj) as GameObject;
-            obj2.name = "ResourceDownload";
-            GameObject.DontDestroyOnLoad(obj2);
+            GameObject prefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/ResourceDownload");
+            GameObject downloader = GameObject.Instantiate(prefab) as GameObject;
+            downloader.name = "ResourceDownload";
+            GameObject.DontDestroyOnLoad(downloader);
         }
         // A cache hit returns here, so fail is never called on this path and no node is queued.
         if (PhoneCache.CheckCache(Path.GetFileNameWithoutExtension(fullPath), f))

@@ -244,8 +244,8 @@ public class SDTGroupItem : MonoBehaviour
                 }
 
                 // 打开UI，并挂到P挂架上
-                GameObject obj = GameObjectLoader.Instantiate(prefab, fsHardPoint.transform);
-                if (obj != null)
+                GameObject panelObj = GameObjectLoader.Instantiate(prefab, fsHardPoint.transform);
+                if (panelObj != null)
                 {
                     // Tasks 11 and 17 open the recruit screen on its ECS tab.
                     if (taskId == 11 || taskId == 17)
@@ -265,7 +265,7 @@ public class SDTGroupItem : MonoBehaviour
                         {
                             PlayerSelector.singleton.Show();
 
-                            FunctionSelect.CurrPanel = obj;
+                            FunctionSelect.CurrPanel = panelObj;
                             // Tasks 13, 14 and 23 store the opened panel and path so the function
                             // menu returns to it.
                             FunctionSelect.selectedPath = path; // 需要记忆最后窗口

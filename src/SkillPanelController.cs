@@ -324,10 +324,10 @@ public class SkillPanelController : MonoBehaviour
 		if(infoPanel == null)
 			return;
 		InitPetBtn();
-		var obj = Rid.FindObjectByRid(selectedRid) as Property;
-		if(obj == null)
+		var pet = Rid.FindObjectByRid(selectedRid) as Property;
+		if(pet == null)
 			return;
-		var level = obj.GetSkill(skillId);
+		var level = pet.GetSkill(skillId);
 		// The upgrade button depends on the item cost at the pet's current skill level; a cost of
 		// zero disables it.
 		if(SkillM.GetUpgradeSkillItem(level) > 0)

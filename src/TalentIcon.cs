@@ -115,9 +115,9 @@ public class TalentIcon : MonoBehaviour {
 
     //显示炼金动画
     IEnumerator PlayLevelUp() {
-        GameObject obj = GameObjectLoader.InstantiateLayer(TalentUI.singleton.LevelUp, transform);
-        obj.SetActive(true);
-        HUDHint ht = HUDHint.Get(obj);
+        GameObject levelUpObj = GameObjectLoader.InstantiateLayer(TalentUI.singleton.LevelUp, transform);
+        levelUpObj.SetActive(true);
+        HUDHint ht = HUDHint.Get(levelUpObj);
         ht.distance = 30;
         ht.speed = 1;
         ht.MoveUpAndScale();

@@ -68,10 +68,10 @@ public class TextureScaleFade : MonoBehaviour
 		
 		// The name "<background name>(fadeClone)" is both the clone's object name and the
 		// coroutine id, so all uses must stay identical.
-		GameObject obj = U3DUtil.FindChild(gameObject.transform.parent.gameObject, string.Format("{0}(fadeClone)", background.name));
-		if (obj != null) {
+		GameObject fadeClone = U3DUtil.FindChild(gameObject.transform.parent.gameObject, string.Format("{0}(fadeClone)", background.name));
+		if (fadeClone != null) {
 			Coroutine.Stop(string.Format("{0}(fadeClone)", background.name));
-			U3DUtil.DelayDestroy(obj);
+			U3DUtil.DelayDestroy(fadeClone);
 		}
 	}
     #endregion

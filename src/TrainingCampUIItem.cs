@@ -100,10 +100,10 @@ public class TrainingCampUIItem : MonoBehaviour {
 	//根据玩家的条件判断是否可以学习
 	private void showLearnBtn() {
 			if(selectedItem != null) {
-				bool flag = CanStudy(selectedItem.skillId, selectedItem.level);
+				bool canStudy = CanStudy(selectedItem.skillId, selectedItem.level);
 				ScrollInfoPanel infoPanel = TrainingCampUI.singleton.infoPanel;
 				//根据条件判断按钮是否可以点击
-				infoPanel.EnableButton(1, flag);
+				infoPanel.EnableButton(1, canStudy);
 				//获取升级扣费
 				int val = ScriptM.Formula<int>("CALC_CAMP_SKILL_COST", new object[2] {selectedItem.skillId, selectedItem.level});
                 TrainingCampUI.singleton.infoPanel.SetButtonCost(1, val, TrainingCampUI.singleton.gangMoneyIcon);
@@ -137,8 +137,8 @@ public class TrainingCampUIItem : MonoBehaviour {
 			return;
 		}
 		//未选中灰度显示
-		bool flag = CanStudy(skillId, skillLevel);
-		if (flag) {
+		bool canStudy = CanStudy(skillId, skillLevel);
+		if (canStudy) {
 			GrayCtr.StopGray(gameObject);
 		} else {
 			GrayCtr.StartGray(gameObject);

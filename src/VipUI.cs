@@ -47,8 +47,8 @@ public class VipUI : MonoBehaviour
         singleton = this;
 
         GameObject infoPanelPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-        var obj = GameObjectLoader.InstantiateLayer(infoPanelPrefab, this.transform);
-        infoPanel = obj.GetComponent<ScrollInfoPanel>();
+        var infoObj = GameObjectLoader.InstantiateLayer(infoPanelPrefab, this.transform);
+        infoPanel = infoObj.GetComponent<ScrollInfoPanel>();
         GameObject myCardPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
         GameObjectLoader.InstantiateLayer(myCardPrefab, this.transform.FindChild("VipPanel"));
 

@@ -82,10 +82,10 @@ public class WeekRebate : ActivityPanel
     public override void UpdateHint()
     {
         // Counts of zero or less both show 0.
-        int num = ActivityM.GetWeekRebateCount();
-        if (num > 0)
+        int rebateCount = ActivityM.GetWeekRebateCount();
+        if (rebateCount > 0)
         {
-            UpdateMenuHint(num);
+            UpdateMenuHint(rebateCount);
         }
         else
             UpdateMenuHint(0);
