@@ -102,11 +102,11 @@ public class NoticeMsgUI : MonoBehaviour
             ResourceCtr.DownLoad("prefabs/MainMenu/NoticeMsgUI", delegate(UnityEngine.Object prefab)
             {
                 mLoading = false;
-                GameObject obj = GameObject.Find("/新界面");
-                if (obj != null)
+                GameObject uiRoot = GameObject.Find("/新界面");
+                if (uiRoot != null)
                 {
                     // The new object's Awake sets instance (Scheduler.Call runs at once).
-                    GameObjectLoader.InstantiateLayer(prefab as GameObject, obj.transform);
+                    GameObjectLoader.InstantiateLayer(prefab as GameObject, uiRoot.transform);
                 }
                 // Without the parent no banner was made.
                 if (instance == null)

@@ -128,10 +128,10 @@ public class PlayerSelector : MonoBehaviour
         {
             return;
         }
-        PlayerSelectorIcon obj = sender.GetComponent<PlayerSelectorIcon>();
-        if(obj != null && obj.rid != string.Empty)
+        PlayerSelectorIcon icon = sender.GetComponent<PlayerSelectorIcon>();
+        if(icon != null && icon.rid != string.Empty)
         {
-            SelectRid(obj.rid);
+            SelectRid(icon.rid);
         }
     }
 

@@ -700,8 +700,8 @@ public class PropertyDescM
         if (iClassId == 52294) // 扩展背包钥匙
         {
             List<string> desc = PropertyDescM.GetSpecialDesc(52329, false);
-            int num = BaggageUI.instance.bc.getItemNumber(iClassId);
-            descList.Add("\n" + desc[0] + L.PropertyDescM_104 + num.ToString() + L.PropertyDescM_105);
+            int keyCount = BaggageUI.instance.bc.getItemNumber(iClassId);
+            descList.Add("\n" + desc[0] + L.PropertyDescM_104 + keyCount.ToString() + L.PropertyDescM_105);
             for (int i = 1; i < desc.Count; i++)
             {
                 descList.Add(desc[i]);

@@ -119,7 +119,7 @@ public class RankReward : ActivityPanel
     {
         InitReward();
         UpdateItems();
-        bool flag = false;
+        bool selected = false;
         foreach (ActivityItem item in items)
         {
             // Pre-selects the first packet with remaining count, otherwise the first packet. With
@@ -127,11 +127,11 @@ public class RankReward : ActivityPanel
             if (item.data.AsMapping["cnt"].AsInt > 0)
             {
                 ItemSelected(item);
-                flag = true;
+                selected = true;
                 break;
             }
         }
-        if (!flag && items.Count > 0)
+        if (!selected && items.Count > 0)
         {
             ItemSelected(items[0]);
         }

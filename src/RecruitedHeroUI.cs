@@ -76,8 +76,8 @@ public class RecruitedHeroUI: RecruitedPetUI
             FullScreenUICtr.Open("prefabs/newPetRecruit/HeroRecruitUI", (FullScreenUICtr.OpenFunc)delegate(UnityEngine.GameObject prefab)
             {
                 GameObject _FullScreenHardPoint = FullScreenHardPoint.instance.gameObject;
-                GameObject obj = GameObjectLoader.Instantiate(prefab, _FullScreenHardPoint.transform);
-                obj.name = "HeroRecruitUI";
+                GameObject heroRecruitUI = GameObjectLoader.Instantiate(prefab, _FullScreenHardPoint.transform);
+                heroRecruitUI.name = "HeroRecruitUI";
                 RecruitedHeroUI.Show(petID, isLock);
             });
             return;

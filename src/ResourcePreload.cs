@@ -17,8 +17,7 @@ public class ResourcePreload : MonoBehaviour
 	private IEnumerator Start()
 	{
 		yield return new WaitForSeconds(1f);
-		string[] array = resources;
-		foreach (string path in array)
+		foreach (string path in resources)
 		{
 			if (!string.IsNullOrEmpty(path))
 			{

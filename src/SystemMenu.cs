@@ -64,8 +64,8 @@ public class SystemMenu : MonoBehaviour {
 
           ResourceCtr.DownLoad("prefabs/SystemMenu/ui_ResolutionSettings", delegate(Object prefab) {
               // The settings window is placed under the object named "Model".
-              GameObject obj = GameObject.Find("Model");
-              _DPISettings = GameObjectLoader.Instantiate(prefab as GameObject, obj.transform);
+              GameObject model = GameObject.Find("Model");
+              _DPISettings = GameObjectLoader.Instantiate(prefab as GameObject, model.transform);
               ResolutionSettings rs = _DPISettings.GetComponent<ResolutionSettings>();
               if (rs == null) {
                   throw (new System.Exception("missing component"));

@@ -42,8 +42,8 @@ public class TrainingCampUI : MonoBehaviour {
 		Scheduler.Call(delegate() {
 			InitLoad();
 
-			GameObject obj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-			GameObject panel = GameObjectLoader.InstantiateLayer(obj, transform);
+			GameObject infoPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
+			GameObject panel = GameObjectLoader.InstantiateLayer(infoPrefab, transform);
 			infoPanel = panel.GetComponent<ScrollInfoPanel>();
 			infoPanel.AddAttribInfo("gang_money", gangMoneyIcon);
 			infoPanel.AddAttribInfo("gem", gemIcon);
