@@ -132,8 +132,8 @@ public class RankBaggageEquipContainer : MonoBehaviour
 
             foreach (var item in type2pos.Keys)
             {
-                CButton current = U3DUtil.FindChild(playerEquipContainer, item.ToLower()).GetComponent<CButton>();
-                current.ClickHandler += (GameObject sender) =>
+                CButton slotButton = U3DUtil.FindChild(playerEquipContainer, item.ToLower()).GetComponent<CButton>();
+                slotButton.ClickHandler += (GameObject sender) =>
                 {
                     BaggageEquipItem equipItem = sender.GetComponent<BaggageEquipItem>();
                     // Empty or locked slots ignore clicks, so selected only ever holds a filled,
@@ -149,8 +149,8 @@ public class RankBaggageEquipContainer : MonoBehaviour
 
             foreach (var item in EquipM.petEquipPos)
             {
-                CButton current = U3DUtil.FindChild(petEquipContainer, item).GetComponent<CButton>();
-                current.ClickHandler += (GameObject sender) =>
+                CButton slotButton = U3DUtil.FindChild(petEquipContainer, item).GetComponent<CButton>();
+                slotButton.ClickHandler += (GameObject sender) =>
                 {
                     BaggageEquipItem equipItem = sender.GetComponent<BaggageEquipItem>();
                     if (string.IsNullOrEmpty(equipItem.rid) || equipItem.Lock)
@@ -310,8 +310,8 @@ public class RankBaggageEquipContainer : MonoBehaviour
             BaggageEquipItem owner = U3DUtil.FindChild(playerEquipContainer, poistion).GetComponent<BaggageEquipItem>();
             owner.Lock = false;
 
-            Logic.LPC.LPCValue current = GetEquipByPos(type2pos[poistion] as string);
-            if (current == null)
+            Logic.LPC.LPCValue equip = GetEquipByPos(type2pos[poistion] as string);
+            if (equip == null)
             {
                 // Clears the selection when its slot has become empty, so no stale description
                 // stays highlighted.
@@ -324,7 +324,7 @@ public class RankBaggageEquipContainer : MonoBehaviour
             }
             else
             {
-                owner.Redraw(current);
+                owner.Redraw(equip);
                 owner.Lock = false;
             }
         }
@@ -397,8 +397,8 @@ public class RankBaggageEquipContainer : MonoBehaviour
                 continue;
             }
 
-            Logic.LPC.LPCValue current = GetEquipByPos(poistion);
-            if (current == null)
+            Logic.LPC.LPCValue equip = GetEquipByPos(poistion);
+            if (equip == null)
             {
                 if (selected != null && selected.name == child.name && selected.rid == child.rid)
                 {
@@ -409,7 +409,7 @@ public class RankBaggageEquipContainer : MonoBehaviour
             }
             else
             {
-                child.Redraw(current);
+                child.Redraw(equip);
                 child.Lock = false;
             }
         }
@@ -419,8 +419,8 @@ public class RankBaggageEquipContainer : MonoBehaviour
         {
             bookContainer.Lock = false;
 
-            Logic.LPC.LPCValue current = GetEquipByPos(EquipM.bookEquipPos);
-            if (current == null)
+            Logic.LPC.LPCValue equip = GetEquipByPos(EquipM.bookEquipPos);
+            if (equip == null)
             {
                 if (selected != null && selected.name == bookContainer.name && selected.rid == bookContainer.rid)
                 {
@@ -431,7 +431,7 @@ public class RankBaggageEquipContainer : MonoBehaviour
             }
             else
             {
-                bookContainer.Redraw(current);
+                bookContainer.Redraw(equip);
                 bookContainer.Lock = false;
             }
         }
@@ -442,8 +442,8 @@ public class RankBaggageEquipContainer : MonoBehaviour
             bookContainer.gameObject.SetActive(true);
             bookContainer.Lock = false;
 
-            Logic.LPC.LPCValue current = GetEquipByPos(EquipM.devilEquipPos);
-            if (current == null)
+            Logic.LPC.LPCValue equip = GetEquipByPos(EquipM.devilEquipPos);
+            if (equip == null)
             {
                 if (selected != null && selected.name == bookContainer.name && selected.rid == bookContainer.rid)
                 {
@@ -454,7 +454,7 @@ public class RankBaggageEquipContainer : MonoBehaviour
             }
             else
             {
-                bookContainer.Redraw(current);
+                bookContainer.Redraw(equip);
                 bookContainer.Lock = false;
             }
         }

@@ -57,8 +57,8 @@ public class RankBaggageTotemContainer : MonoBehaviour
         {
             foreach (var item in EquipM.type2pos.Keys)
             {
-                CButton current = U3DUtil.FindChild(gameObject, item).GetComponent<CButton>();
-                current.ClickHandler += (GameObject sender) =>
+                CButton slotButton = U3DUtil.FindChild(gameObject, item).GetComponent<CButton>();
+                slotButton.ClickHandler += (GameObject sender) =>
                 {
                     // Button names are type2pos keys, so the sender name gives the position.
                     pos = EquipM.type2pos[sender.name] as string;
