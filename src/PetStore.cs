@@ -71,13 +71,13 @@ public class PetStore : MonoBehaviour
     {
         PetStore.singleton = this;
         // 加载宠物详细信息面板
-        GameObject ob = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-        GameObject gop = GameObjectLoader.InstantiateLayer(ob, this.transform);
+        GameObject infoPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
+        GameObject gop = GameObjectLoader.InstantiateLayer(infoPrefab, this.transform);
         infoPanel = gop.GetComponent<ScrollInfoPanel>();
 
         // 加载固定显示的背景
-        GameObject ob2 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-        GameObjectLoader.InstantiateLayer(ob2, this.transform.FindChild("Panel"));
+        GameObject bgPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+        GameObjectLoader.InstantiateLayer(bgPrefab, this.transform.FindChild("Panel"));
 
         // 打开界面时关闭选择玩家列表
         PlayerSelector.singleton.Hide();

@@ -441,28 +441,28 @@ public class PropertyDescM
             titlelist.Add(growthExpend.ToString());
             return titlelist;
         }
-        string str2 = SkillM.GetAttribDesc(skillId);
+        string attribDesc = SkillM.GetAttribDesc(skillId);
         // The item type is shown when the skill has no attribute or the attribute is the
         // placeholder text.
-        if (string.IsNullOrEmpty(str2) || str2.Equals(L.PropertyDescM_11))
+        if (string.IsNullOrEmpty(attribDesc) || attribDesc.Equals(L.PropertyDescM_11))
         {
-            str2 = dTable["item_type"];
+            attribDesc = dTable["item_type"];
         }
         else
         {
-            str2 = string.Format(L.PropertyDescM_12, str2);
+            attribDesc = string.Format(L.PropertyDescM_12, attribDesc);
         }
         if (!string.IsNullOrEmpty(nameDesc))
         {
-            titlelist.Add(string.Format(L.PropertyDescM_13, color, nameDesc, str2));
+            titlelist.Add(string.Format(L.PropertyDescM_13, color, nameDesc, attribDesc));
         }
         else if (isVipShop)
         {
-            titlelist.Add(string.Format(L.PropertyDescM_14, "[8e8e8e]", skillName, dTable["name"], strRank, str2, L.CALC_VIP_SHOP_GOODS_DESC_203));
+            titlelist.Add(string.Format(L.PropertyDescM_14, "[8e8e8e]", skillName, dTable["name"], strRank, attribDesc, L.CALC_VIP_SHOP_GOODS_DESC_203));
         }
         else
         {
-            titlelist.Add(string.Format(L.PropertyDescM_14, color, skillName, dTable["name"], strRank, str2, string.Empty));
+            titlelist.Add(string.Format(L.PropertyDescM_14, color, skillName, dTable["name"], strRank, attribDesc, string.Empty));
         }
         titlelist.Add(string.Format(L.PropertyDescM_15, "[d9d9d9]", skilllevel, skillName));
         // The growth cost is shown only when the selected character is not the user.

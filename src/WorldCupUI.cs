@@ -34,8 +34,8 @@ public class WorldCupUI : MonoBehaviour
 			var ob = GameObjectLoader.InstantiateLayer(panelOb, transform.FindChild("Panel"));
 			infoPanel = ob.GetComponent<ScrollInfoPanel>();
 			
-			var ob1 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-			var bgOb = GameObjectLoader.InstantiateLayer(ob1, transform.FindChild("Panel"));
+			var bgPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+			var bgOb = GameObjectLoader.InstantiateLayer(bgPrefab, transform.FindChild("Panel"));
 
 			infoPanel.ClearButton();
 			infoPanel.AddButton(returnBtn, OnReturnClick);
