@@ -97,10 +97,10 @@ public class VipTitle : MonoBehaviour
       if(nextVipLevel > 10)
       {
         //全局增幅
-        int temp2 = 0;
+        int gemReturn = 0;
         if(ME.user.dbase.Query("improvement/bind_gem_return") != null)
         {
-          temp2 = ME.user.dbase.Query("improvement/bind_gem_return").AsInt;
+          gemReturn = ME.user.dbase.Query("improvement/bind_gem_return").AsInt;
         }
         //vip等级增幅
         LPCValue vipLevelBuffValue = Logic.VipM.GetVipPrivilegeByRank(nextVipLevel);
@@ -109,9 +109,9 @@ public class VipTitle : MonoBehaviour
         {
           vipValue = vipLevelBuffValue.AsArray[2].AsArray[1].AsInt;
         }
-        temp2 += vipValue;
+        gemReturn += vipValue;
         //结果
-        this.nextVipLevel.text = string.Format(L.VipTitle_2, temp2 / 10);
+        this.nextVipLevel.text = string.Format(L.VipTitle_2, gemReturn / 10);
       }else{
         this.nextVipLevel.text = string.Format(L.VipTitle_7, nextVipLevel);
       }
@@ -151,8 +151,8 @@ public class VipTitle : MonoBehaviour
     if(fakeVipLevelByDistruder > 0)
     {
         // Reads the bonus, treating a missing field as zero like the reads above.
-        int temp1 = Logic.ME.user.dbase.Query<int>("improvement/bind_gem_return");
-        VipLevel.text = string.Format(L.VipTitle_5, temp1 / 10, lastWeekVipLevel.HasValue ? lastWeekVipLevel.Value : 0);
+        int gemReturn = Logic.ME.user.dbase.Query<int>("improvement/bind_gem_return");
+        VipLevel.text = string.Format(L.VipTitle_5, gemReturn / 10, lastWeekVipLevel.HasValue ? lastWeekVipLevel.Value : 0);
     }else{
         VipLevel.text = string.Format(L.VipTitle_6, vipLevel, lastWeekVipLevel.HasValue ? lastWeekVipLevel.Value : 0);
     }

@@ -261,22 +261,22 @@ public class VipUI : MonoBehaviour
         infoPanel.AddButton(chargeProfigIcon, delegate(int index)
           {
             LPCValue arr = LPCValueFactory.CreateArray();
-            LPCValue mapping = LPCValueFactory.CreateMapping();
-            LPCValue mapping2 = LPCValueFactory.CreateMapping();
+            LPCValue gemEntry = LPCValueFactory.CreateMapping();
+            LPCValue titleEntry = LPCValueFactory.CreateMapping();
 
             LPCValue title = LPCValueFactory.Create(L.VipUI_1);
             LPCValue gem = LPCValueFactory.Create(CanReturnBonus());
             LPCValue type_gem = LPCValueFactory.Create("gem");
             LPCValue type_title = LPCValueFactory.Create("title");
             
-            mapping.AsMapping.Add("bonus_type",type_gem);
-            mapping.AsMapping.Add("amount", gem);
+            gemEntry.AsMapping.Add("bonus_type",type_gem);
+            gemEntry.AsMapping.Add("amount", gem);
 
-            mapping2.AsMapping.Add("bonus_type",type_title);
-            mapping2.AsMapping.Add("content", title);
+            titleEntry.AsMapping.Add("bonus_type",type_title);
+            titleEntry.AsMapping.Add("content", title);
 
-            arr.AsArray.Add(mapping);
-            arr.AsArray.Add(mapping2);
+            arr.AsArray.Add(gemEntry);
+            arr.AsArray.Add(titleEntry);
 
             RewardDialog.ShowReward(arr);
 
