@@ -122,20 +122,20 @@ public class OpActivityPanel : ActivityPanel
 
     void UpdateTime()
     {
-        System.TimeSpan tmp = Logic.GameUtil.GetTimeSpan(Logic.ActivityM.OpActivitysTime.AsMapping[activityID].AsArray[1].AsInt);
+        System.TimeSpan timeLeft = Logic.GameUtil.GetTimeSpan(Logic.ActivityM.OpActivitysTime.AsMapping[activityID].AsArray[1].AsInt);
         // When one day or more remains, the first field shows total hours. For example, 1 day and
         // 3 hours left displays as "27".
-        if (tmp.Days >= 1)
+        if (timeLeft.Days >= 1)
         {
-            label3.text = string.Format("[ffc75a]" + L.OpActivityPanel_91, (int)tmp.TotalHours, tmp.Minutes.ToString("D2"), tmp.Seconds.ToString("D2"));
+            label3.text = string.Format("[ffc75a]" + L.OpActivityPanel_91, (int)timeLeft.TotalHours, timeLeft.Minutes.ToString("D2"), timeLeft.Seconds.ToString("D2"));
         }
-        else if (tmp.Hours >= 1)
+        else if (timeLeft.Hours >= 1)
         {
-            label3.text = string.Format("[ffc75a]" + L.OpActivityPanel_91, tmp.Hours.ToString("D2"), tmp.Minutes.ToString("D2"), tmp.Seconds.ToString("D2"));
+            label3.text = string.Format("[ffc75a]" + L.OpActivityPanel_91, timeLeft.Hours.ToString("D2"), timeLeft.Minutes.ToString("D2"), timeLeft.Seconds.ToString("D2"));
         }
-        else if (tmp.Seconds >= 0)
+        else if (timeLeft.Seconds >= 0)
         {
-            label3.text = string.Format("[ffc75a]" + L.OpActivityPanel_91, tmp.Hours.ToString("D2"), tmp.Minutes.ToString("D2"), tmp.Seconds.ToString("D2"));
+            label3.text = string.Format("[ffc75a]" + L.OpActivityPanel_91, timeLeft.Hours.ToString("D2"), timeLeft.Minutes.ToString("D2"), timeLeft.Seconds.ToString("D2"));
         }
         else
         {

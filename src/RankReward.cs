@@ -65,18 +65,18 @@ public class RankReward : ActivityPanel
     {
         // Counts down to the next Monday at 5. Under five minutes, a fixed text replaces the
         // numbers.
-        System.TimeSpan tmp = Logic.GameUtil.getNextMonday5TimeSpan();
-        if (tmp.Days >= 1)
+        System.TimeSpan timeLeft = Logic.GameUtil.getNextMonday5TimeSpan();
+        if (timeLeft.Days >= 1)
         {
-            label2.text = string.Format("[ffc75a]" + L.CrystalGift_4, tmp.Days, tmp.Hours);
+            label2.text = string.Format("[ffc75a]" + L.CrystalGift_4, timeLeft.Days, timeLeft.Hours);
         }
-        else if (tmp.Hours >= 1)
+        else if (timeLeft.Hours >= 1)
         {
-            label2.text = string.Format("[ffc75a]" + L.CrystalGift_5, tmp.Hours, tmp.Minutes);
+            label2.text = string.Format("[ffc75a]" + L.CrystalGift_5, timeLeft.Hours, timeLeft.Minutes);
         }
-        else if (tmp.Minutes >= 5)
+        else if (timeLeft.Minutes >= 5)
         {
-            label2.text = string.Format("[ffc75a]" + L.CrystalGift_6, tmp.Minutes);
+            label2.text = string.Format("[ffc75a]" + L.CrystalGift_6, timeLeft.Minutes);
         }
         else
         {
