@@ -332,10 +332,10 @@ public class PetStoreItem : MonoBehaviour
 
         // The download completes asynchronously. The callback compares against the pos captured
         // here so a slot that has since been reassigned keeps its new icon.
-        string temp = pos;
+        string requestedPos = pos;
         ResourceCtr.DownLoad(TextureLoader.GetMonsterIconbyClassId(pet.GetClassID()), ob =>
         {
-            if (icon != null && this.pos == temp)
+            if (icon != null && this.pos == requestedPos)
             {
                 icon.mainTexture = ob as Texture;
             }

@@ -141,11 +141,11 @@ public class SellAndBuyInputIntDialog : MonoBehaviour{
 	}
 
 	void ConfirmClickHandler(GameObject button) {
-		int temp = 0;
+		int amount = 0;
 		if (number.HasValue)
-			temp = number.Value;
+			amount = number.Value;
 		if (ConfirmHandler != null)
-			ConfirmHandler(temp);
+			ConfirmHandler(amount);
 		MenuFactory.HideMenu();
 	}
 	void CancelClickHandler(GameObject button) {

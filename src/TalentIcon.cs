@@ -31,13 +31,13 @@ public class TalentIcon : MonoBehaviour {
             level = 0;
             return;
         }
-        int temp = row.Query<int>("id");
-        // Slots are reused, so temp lets a late icon download skip a slot that now shows another
+        int talentId = row.Query<int>("id");
+        // Slots are reused, so talentId lets a late icon download skip a slot that now shows another
         // talent.
-        this.id = temp;
+        this.id = talentId;
         ResourceCtr.DownLoad("Textures/skillIcon/skillicon_" + row.Query<int>("icon").ToString(),
             delegate(UnityEngine.Object ob) {
-                if (icon != null && id == temp) {
+                if (icon != null && id == talentId) {
                     icon.mainTexture = ob as Texture;
                 }
             }, ResourceCtr.PRIORITY.NORMAL);
