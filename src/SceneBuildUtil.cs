@@ -1041,8 +1041,8 @@ public static class SceneBuildUtil
             list.Add(isTar);
         }
         
-        var tmp = EffectM.GetEffectInfo(effectID);
-        if (tmp != null && tmp[0].Query<int>("reset_model") == 1)
+        var effectInfo = EffectM.GetEffectInfo(effectID);
+        if (effectInfo != null && effectInfo[0].Query<int>("reset_model") == 1)
         {
             ResetModelAction action = ResetModelAction.New();
             action.SetTarget(null, sourceRid);
@@ -1061,7 +1061,7 @@ public static class SceneBuildUtil
             list.Add(ShakeAction.New());
 
         Dictionary<string, object> closeInfo = CloseUpM.Build(closeupRow, "prepare", sourceRid, node.targets, para);
-        Dictionary<string, object> miracleCloseUpInfo = MiracleCloseUpM.Build(tmp, "prepare", sourceRid, node.targets, para); 
+        Dictionary<string, object> miracleCloseUpInfo = MiracleCloseUpM.Build(effectInfo, "prepare", sourceRid, node.targets, para); 
         if (!String.IsNullOrEmpty(info.Query<String>("prepare"))
             || effectAction.Contains("prepare") || closeInfo != null || miracleCloseUpInfo != null)
         {
@@ -1081,7 +1081,7 @@ public static class SceneBuildUtil
             list.Add(ShakeAction.New());
 
         closeInfo = CloseUpM.Build(closeupRow, "close_to", sourceRid, node.targets, para);
-        miracleCloseUpInfo = MiracleCloseUpM.Build(tmp, "close_to", sourceRid, node.targets, para);
+        miracleCloseUpInfo = MiracleCloseUpM.Build(effectInfo, "close_to", sourceRid, node.targets, para);
         if (!String.IsNullOrEmpty(info.Query<String>("close_to"))
             || effectAction.Contains("close_to") || closeInfo != null || miracleCloseUpInfo != null)
         {
@@ -1107,7 +1107,7 @@ public static class SceneBuildUtil
             list.Add(ShakeAction.New());
 
         closeInfo = CloseUpM.Build(closeupRow, "attack_start", sourceRid, node.targets, para);
-        miracleCloseUpInfo = MiracleCloseUpM.Build(tmp, "attack_start", sourceRid, node.targets, para);
+        miracleCloseUpInfo = MiracleCloseUpM.Build(effectInfo, "attack_start", sourceRid, node.targets, para);
         if (!String.IsNullOrEmpty(info.Query<String>("attack_start")) 
             || effectAction.Contains("attack_start") || closeInfo != null || miracleCloseUpInfo != null)
         {
@@ -1125,9 +1125,9 @@ public static class SceneBuildUtil
 		EffectM.SetEffectForSequence(list, effectID);
 
         //设置场景类型
-        if (tmp != null && tmp.Length > 0 && tmp[0].Query<int>("effect_type") != Scene.SceneType.NORMAL)
+        if (effectInfo != null && effectInfo.Length > 0 && effectInfo[0].Query<int>("effect_type") != Scene.SceneType.NORMAL)
         {
-            ActionFactory.CurrScene.sceneType = tmp[0].Query<int>("effect_type");
+            ActionFactory.CurrScene.sceneType = effectInfo[0].Query<int>("effect_type");
         }
         ActionFactory.CurrScene.sourceRid = sourceRid;
         ActionFactory.CurrScene.targetRids.Clear();
@@ -1169,7 +1169,7 @@ public static class SceneBuildUtil
         {
             List<string> effectAction = new List<string>(EffectM.GetEffectAction(effectID));
             string shake = EffectM.GetShake(effectID);
-			IRow[] tmp = EffectM.GetEffectInfo(effectID);
+			IRow[] effectInfo = EffectM.GetEffectInfo(effectID);
             IRow closeupRow = CloseUpM.GetCloseUpInfo(effectID);
             //原先closeupRow中包含number
             if (closeupRow != null)
@@ -1184,7 +1184,7 @@ public static class SceneBuildUtil
                 list.Add(ShakeAction.New());
 
             Dictionary<string, object> closeInfo = CloseUpM.Build(closeupRow, "attack_hit", sourceRid, node.targets, para);
-            Dictionary<string, object> miracleCloseUpInfo = MiracleCloseUpM.Build(tmp, "attack_hit", sourceRid, node.targets, para);
+            Dictionary<string, object> miracleCloseUpInfo = MiracleCloseUpM.Build(effectInfo, "attack_hit", sourceRid, node.targets, para);
             if (!String.IsNullOrEmpty(info.Query<String>("attack_hit"))
                 || effectAction.Contains("attack_hit") || closeInfo != null || miracleCloseUpInfo != null)
             {
@@ -1236,7 +1236,7 @@ public static class SceneBuildUtil
             if (shake != null && shake == "normal")
                 list.Add(ShakeAction.New());
             closeInfo = CloseUpM.Build(closeupRow, "normal", sourceRid, node.targets, para);
-            miracleCloseUpInfo = MiracleCloseUpM.Build(tmp, "normal", sourceRid, node.targets, para);
+            miracleCloseUpInfo = MiracleCloseUpM.Build(effectInfo, "normal", sourceRid, node.targets, para);
             if (!String.IsNullOrEmpty(info.Query<String>("normal"))
                 || effectAction.Contains("normal") || closeInfo != null || miracleCloseUpInfo != null)
             {
