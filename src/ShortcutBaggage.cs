@@ -133,13 +133,13 @@ public class ShortcutScrollableUI : ScrollableUI
         foreach (int item in list)
         {
 
-            ShotcutScrollableItem tmp = (ShotcutScrollableItem)CreateScrollableItem(max_num);
-            tmp.type = type ;
-            tmp.id = item;
+            ShotcutScrollableItem scrollItem = (ShotcutScrollableItem)CreateScrollableItem(max_num);
+            scrollItem.type = type ;
+            scrollItem.id = item;
             // For skills count carries the skill level, shown as "LV." in the row.
-            tmp.count = ob.GetFixedSkill(item);
+            scrollItem.count = ob.GetFixedSkill(item);
 
-            scrollableItems.Add(tmp);
+            scrollableItems.Add(scrollItem);
             max_num++;
         }
          
@@ -153,12 +153,12 @@ public class ShortcutScrollableUI : ScrollableUI
 
         foreach (int item in orders)
         {
-            ShotcutScrollableItem tmp = (ShotcutScrollableItem)CreateScrollableItem(max_num);
-            tmp.type = type;
-            tmp.id = item;
-            tmp.count = 0;
+            ShotcutScrollableItem scrollItem = (ShotcutScrollableItem)CreateScrollableItem(max_num);
+            scrollItem.type = type;
+            scrollItem.id = item;
+            scrollItem.count = 0;
 
-            scrollableItems.Add(tmp);
+            scrollableItems.Add(scrollItem);
             max_num++;
         }
 

@@ -163,10 +163,10 @@ public class ShortcutItem : MonoBehaviour
 
         foreach (string key in items.Keys)
         {
-            Property tmp = items[key];
-            if (tmp.GetClassID() == id)
+            Property prop = items[key];
+            if (prop.GetClassID() == id)
             {
-                itemCount += tmp.GetAmount();
+                itemCount += prop.GetAmount();
             }
         }
 
