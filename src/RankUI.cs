@@ -439,10 +439,10 @@ public class RankUI : MonoBehaviour
                   GameObject go = FullScreenHardPoint.Attack(prefab);
                   if (go != null && go.GetComponent<RankAttributeUI>() != null)
                   {
-                      RankAttributeUI tmp = go.GetComponent<RankAttributeUI>();
-                      if (tmp != null)
+                      RankAttributeUI attributeUI = go.GetComponent<RankAttributeUI>();
+                      if (attributeUI != null)
                       {
-                          tmp.Init(data);
+                          attributeUI.Init(data);
                           // The position is saved only once the attribute view really opens, so
                           // returning later restores that tab and page.
                           curPos[0] = recordType;

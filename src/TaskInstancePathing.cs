@@ -92,21 +92,21 @@ public class TaskInstancePathing
             {
                 fromRno = roomPath[i - 1];
             }
-            List<Vector3> temp = TaskInstanceAnchorPoint.GetPath(fromRno, toRno);
-            if (temp != null && temp.Count > 0)
+            List<Vector3> anchors = TaskInstanceAnchorPoint.GetPath(fromRno, toRno);
+            if (anchors != null && anchors.Count > 0)
             {
-                path.AddRange(temp);
+                path.AddRange(anchors);
             }
             else
             {
                 // When no anchors are defined in this direction, the reverse route is walked
                 // backwards.
-                temp = TaskInstanceAnchorPoint.GetPath(toRno, fromRno);
-                if (temp != null)
+                anchors = TaskInstanceAnchorPoint.GetPath(toRno, fromRno);
+                if (anchors != null)
                 {
-                    for (int j = temp.Count - 1; j >= 0; j--)
+                    for (int j = anchors.Count - 1; j >= 0; j--)
                     {
-                        path.Add(temp[j]);
+                        path.Add(anchors[j]);
                     }
                 }
             }

@@ -141,7 +141,7 @@ public class TextureLoader
         string tex = "Textures/playerTexture/";
         string upTex = string.Empty;
         string downTex = string.Empty;
-        List<string> tmp = new List<string>();
+        List<string> textures = new List<string>();
         switch (style)
         {
             case (int)ClassFormatType.ClassType.CYCLOPS:
@@ -165,10 +165,10 @@ public class TextureLoader
                 downTex = tex + "vampireDownTexture";
                 break;
         }
-        tmp.Clear();
-        tmp.Add(upTex);
-        tmp.Add(downTex);
-        return tmp.ToArray();
+        textures.Clear();
+        textures.Add(upTex);
+        textures.Add(downTex);
+        return textures.ToArray();
     }
     
     public static string GetPlayerAttribTexture (int style) {
