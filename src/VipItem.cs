@@ -40,12 +40,12 @@ public class VipItem : MonoBehaviour
           levelLabel.text = "VIP." + rank;
         }else{//十级以上直接算
           //全局增幅
-          int temp = 0;
+          int gemReturn = 0;
           // Starts from the player's global bonus, but a non-null rank 11 privilege below replaces
           // it rather than adding to it.
           if(ME.user.dbase.Query("improvement/bind_gem_return") != null)
           {
-            temp = ME.user.dbase.Query("improvement/bind_gem_return").AsInt;
+            gemReturn = ME.user.dbase.Query("improvement/bind_gem_return").AsInt;
           }
           //第十级特判
           LPCValue vipLevelBuffValue = VipM.GetVipPrivilegeByRank(11);
@@ -53,7 +53,7 @@ public class VipItem : MonoBehaviour
           {
             // The bonus is read from element 2, sub-element 1 of the privilege array; a privilege
             // of another shape would throw here.
-            temp = vipLevelBuffValue.AsArray[2].AsArray[1].AsInt;
+            gemReturn = vipLevelBuffValue.AsArray[2].AsArray[1].AsInt;
           }
           //十一级以上挨个算
           if(rank > 11)
@@ -61,17 +61,17 @@ public class VipItem : MonoBehaviour
             // Ranks 12 up to this row's rank add their increments; a missing privilege adds 0.
             for(int i = 12; i <= rank; i++)
             {
-              LPCValue lpcValue = VipM.GetVipPrivilegeByRank(i);
+              LPCValue privilege = VipM.GetVipPrivilegeByRank(i);
               int incValue = 0;
-              if(lpcValue != null)
+              if(privilege != null)
               {
-                incValue = lpcValue.AsArray[2].AsArray[1].AsInt;
+                incValue = privilege.AsArray[2].AsArray[1].AsInt;
               }
-              temp += incValue;
+              gemReturn += incValue;
             }
           }
           //结果
-          levelLabel.text = string.Format(L.VipItem_2, temp / 10);
+          levelLabel.text = string.Format(L.VipItem_2, gemReturn / 10);
           //区间显示的不再有宝箱
           box.gameObject.SetActive(false);
         }

@@ -89,10 +89,10 @@ public class VipTitle : MonoBehaviour
       nextVipLevel = vipLevel + 1;
       int nextLevelCost = Logic.VipM.GetVipCostByRank(nextVipLevel);
       exp.text = currentCost.ToString() + "/" + nextLevelCost;
-      Vector3 temp = progressBar.transform.localScale;
+      Vector3 scale = progressBar.transform.localScale;
       // Scales the bar by cost ratio: 500 of 1000 gives half the stored width; a zero next-rank
       // cost would divide by zero.
-      progressBar.transform.localScale = new Vector3(currentCost * progressBarXScale / nextLevelCost, temp.y, temp.z);
+      progressBar.transform.localScale = new Vector3(currentCost * progressBarXScale / nextLevelCost, scale.y, scale.z);
       //显示下个等级vip
       if(nextVipLevel > 10)
       {
@@ -122,8 +122,8 @@ public class VipTitle : MonoBehaviour
     {
       this.nextVipLevel.text = L.VipTitle_4;
       exp.text = currentCost.ToString() + "/" + Logic.VipM.GetVipCostByRank(vipLevel);
-      Vector3 temp = progressBar.transform.localScale;
-      progressBar.transform.localScale = new Vector3(progressBarXScale, temp.y, temp.z);
+      Vector3 scale = progressBar.transform.localScale;
+      progressBar.transform.localScale = new Vector3(progressBarXScale, scale.y, scale.z);
       nextExp.gameObject.SetActive(false);
     }
 
