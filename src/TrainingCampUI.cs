@@ -123,9 +123,9 @@ public class TrainingCampUI : MonoBehaviour {
 	private void UpgradeSkill() {
 		// The cost formula takes skill id and current level; the same formula sets the cost shown
 		// on the button, so both stay equal.
-		int val = ScriptM.Formula<int>("CALC_CAMP_SKILL_COST", new object[2] { selectedItem.skillId, selectedItem.level });
+		int cost = ScriptM.Formula<int>("CALC_CAMP_SKILL_COST", new object[2] { selectedItem.skillId, selectedItem.level });
 		
-		if (Logic.ME.user.QueryAttrib("gang_money") < val) {
+		if (Logic.ME.user.QueryAttrib("gang_money") < cost) {
 			MessageM.ShowMessage(L.TrainingCampUI_1);
 			return;
 		}
@@ -133,7 +133,7 @@ public class TrainingCampUI : MonoBehaviour {
 		string strSkillDesc = string.Format(L.TrainingCampUI_2, GroupM.GetSkillName(selectedId));
 		// The level text index is current level plus bonus level plus one, the level after
 		// upgrade; for level 2 with bonus 1 it reads entry 4.
-		string msg = string.Format(L.TrainingCampUI_3, val, SkillM.skillLevelDesc[selectedItem.level + GroupM.GetSkillAddLevel(selectedId) + 1], strSkillDesc);
+		string msg = string.Format(L.TrainingCampUI_3, cost, SkillM.skillLevelDesc[selectedItem.level + GroupM.GetSkillAddLevel(selectedId) + 1], strSkillDesc);
 		MenuFactory.ShowBoolDialog(string.Empty, msg, delegate(GameObject dialog) {
 			SoundPlay.Play("ef_btn_016");
 			//发送升级命令

@@ -105,8 +105,8 @@ public class TrainingCampUIItem : MonoBehaviour {
 				//根据条件判断按钮是否可以点击
 				infoPanel.EnableButton(1, canStudy);
 				//获取升级扣费
-				int val = ScriptM.Formula<int>("CALC_CAMP_SKILL_COST", new object[2] {selectedItem.skillId, selectedItem.level});
-                TrainingCampUI.singleton.infoPanel.SetButtonCost(1, val, TrainingCampUI.singleton.gangMoneyIcon);
+				int cost = ScriptM.Formula<int>("CALC_CAMP_SKILL_COST", new object[2] {selectedItem.skillId, selectedItem.level});
+                TrainingCampUI.singleton.infoPanel.SetButtonCost(1, cost, TrainingCampUI.singleton.gangMoneyIcon);
 				//判断技能是否到达满级，或者点没有人物没有点技能则隐藏升级选项。
 				if (selectedItem.level >= GroupM.GetSkillMaxLevel(selectedItem.skillId)) {
 					// Button index 1 is the learn button, added second after the return button.
