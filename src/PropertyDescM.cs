@@ -1580,10 +1580,10 @@ public class PropertyDescM
         if (devilSub == null)
         {
             devilSub = LPCValueFactory.CreateArray();
-            LPCValue lpcValue = LPCValueFactory.Create(0);
+            LPCValue zeroLevel = LPCValueFactory.Create(0);
             for (int i = 0; i < sub_num; i++)
             {
-                devilSub.AsArray.Add(lpcValue);
+                devilSub.AsArray.Add(zeroLevel);
             }
         }
         LPCValue prop = ScriptM.Formula<LPCValue>(script, devilSub.AsArray);
