@@ -127,11 +127,11 @@ public class NpcLoader:MonoBehaviour {
             return;
         }
 
-        GameObject temp = null, tNpc = null;
+        GameObject tempModel = null, tNpc = null;
 
         if (!GameSetting.FullClient) {
-            temp = BuiltinResourceM.Get("temp_model") as GameObject;
-            tNpc = NpcGO.Create(rid, this.transform, temp).gameObject;
+            tempModel = BuiltinResourceM.Get("temp_model") as GameObject;
+            tNpc = NpcGO.Create(rid, this.transform, tempModel).gameObject;
             if (PhoneCache.memSize < 900)
                 tNpc.SetActive(false);
             if (OptionM.gappMode) {

@@ -410,11 +410,11 @@ public class PhoneCache : MonoBehaviour
                     {
                         if (instances.ContainsKey(resName))
                         {
-                            Object temp = instances[resName];
-                            if (temp != null)
+                            Object cached = instances[resName];
+                            if (cached != null)
                             {
                                 pathCache[path] = resName;
-                                instanceCache[resName] = temp;
+                                instanceCache[resName] = cached;
 
                                 needLoad = false;
                             }
@@ -492,11 +492,11 @@ public class PhoneCache : MonoBehaviour
                     {
                         if (instances.ContainsKey(resName))
                         {
-                            Object temp = instances[resName];
-                            if (temp != null)
+                            Object cached = instances[resName];
+                            if (cached != null)
                             {
                                 pathCache[loadPath] = resName;
-                                instanceCache[resName] = temp;
+                                instanceCache[resName] = cached;
 
                                 needLoad = false;
                             }

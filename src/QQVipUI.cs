@@ -142,12 +142,12 @@ public class QQVipUI : MonoBehaviour {
     }
 
     void SetMenuSelected(GameObject menu) {
-        foreach(GameObject temp in menus) {
-            if (temp == menu) {
-                U3DUtil.FindChild(temp, "SelectedOb").SetActive(true);
+        foreach(GameObject menuItem in menus) {
+            if (menuItem == menu) {
+                U3DUtil.FindChild(menuItem, "SelectedOb").SetActive(true);
             }
             else {
-                U3DUtil.FindChild(temp, "SelectedOb").SetActive(false);
+                U3DUtil.FindChild(menuItem, "SelectedOb").SetActive(false);
             }
         }
     }

@@ -118,22 +118,22 @@ public class ScrollableUI
 
 	Bounds GetBounds()
 	{
-		Bounds b = new Bounds();
+		Bounds bounds = new Bounds();
 		foreach (Transform child in parent)
 		{
 			if (child.collider == null)
 			{
 				continue;
 			}
-			if (b.extents == Vector3.zero)
+			if (bounds.extents == Vector3.zero)
 			{
-				b = child.collider.bounds;
+				bounds = child.collider.bounds;
 			}
 			else
 			{
-				b.Encapsulate(child.collider.bounds);
+				bounds.Encapsulate(child.collider.bounds);
 			}
 		}
-		return b;
+		return bounds;
 	}
 }

@@ -174,13 +174,13 @@ public class TextureScaleFade : MonoBehaviour
 		// tint copies the background color at full alpha.
 		GameObject effect = new GameObject(string.Format("{0}(fadeClone)", background.name));
 		effect.transform.parent = this.transform.parent;
-		UITexture temp = effect.AddComponent<UITexture>();
-		temp.shader = Shader.Find("Unlit/Transparent Colored");
-		temp.mainTexture = background.mainTexture;
-		temp.MakePixelPerfect();
-		temp.color = new Color(tempbackgroundColor.r, tempbackgroundColor.g, tempbackgroundColor.b, 1.0f);
+		UITexture cloneTexture = effect.AddComponent<UITexture>();
+		cloneTexture.shader = Shader.Find("Unlit/Transparent Colored");
+		cloneTexture.mainTexture = background.mainTexture;
+		cloneTexture.MakePixelPerfect();
+		cloneTexture.color = new Color(tempbackgroundColor.r, tempbackgroundColor.g, tempbackgroundColor.b, 1.0f);
 		effect.transform.localPosition = new Vector3(background.transform.localPosition.x, background.transform.localPosition.y, -10);
 		
-		return temp;
+		return cloneTexture;
 	}
 }

@@ -173,14 +173,14 @@ public class TournamentPlayer : MonoBehaviour
 		{
 			if (info.AsMapping["rid"] != null && info.AsMapping["rid"].AsString == ME.GetRid())
 			{
-				int temp = PortraitM.GetMyId();
-				if (temp == 0)
+				int portraitId = PortraitM.GetMyId();
+				if (portraitId == 0)
 				{
 					path = TextureLoader.GetPlayerBigIcon(ME.user.QueryAttrib("style"));
 				}
 				else
 				{
-					path = TextureLoader.GetPlayerPortraitIcon(temp);
+					path = TextureLoader.GetPlayerPortraitIcon(portraitId);
 				}
 			}
 			else if (info.AsMapping["portrait_id"].IsInt && info.AsMapping["portrait_id"].AsInt > 0)

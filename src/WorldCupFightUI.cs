@@ -32,8 +32,8 @@ public class WorldCupFightUI : MonoBehaviour
             SetTips();
 
             GameObject prefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject b = GameObjectLoader.InstantiateLayer(prefab, this.transform.FindChild("InfoPanel"));
-            infoPanel = b.GetComponent<ScrollInfoPanel>();
+            GameObject infoObj = GameObjectLoader.InstantiateLayer(prefab, this.transform.FindChild("InfoPanel"));
+            infoPanel = infoObj.GetComponent<ScrollInfoPanel>();
             infoPanel.AddButton(returnBtn, new ScrollInfoPanel.ButtonClickCallBack(OnReturnClick));
             infoPanel.UpdateText(string.Empty);
             infoPanel.scrollText.maxWidth = 700;
