@@ -156,16 +156,16 @@ public class PhoneCache : MonoBehaviour
         }
 
         Dictionary<string, bool> loaded = new Dictionary<string, bool>();
-        List<int> loaded2 = new List<int>();
+        List<int> loadedIds = new List<int>();
         foreach (LPC.LPCValue v in petIDs.AsArray.Values)
         {
             int skillID = MiracleM.GetSkillIdFromGodIndex(v.AsInt);
             Dbase skill = SkillM.GetSkillInfo(skillID);
             int effectID = skill.Query("effect_id", 0);             // 高级技能ID
             Debug.LogWarning("miracle skillID " + effectID);
-            // loaded2 is only read in this method, so repeated effects are filtered by effect name
+            // loadedIds is only read in this method, so repeated effects are filtered by effect name
             // through loaded.
-            if (effectID == 0 || loaded2.Contains(effectID))
+            if (effectID == 0 || loadedIds.Contains(effectID))
             {
                 continue;
             }
@@ -202,7 +202,7 @@ public class PhoneCache : MonoBehaviour
 
         List<string> l = PetM.GetFightPets();
         Dictionary<string, bool> loaded = new Dictionary<string, bool>();
-        List<int> loaded2 = new List<int>();
+        List<int> loadedIds = new List<int>();
         // The player's own rid goes through the same loop as the fighting pets, so the player's
         // lineage effects are cached too.
         l.Add(ME.GetRid());
@@ -219,7 +219,7 @@ public class PhoneCache : MonoBehaviour
                 int skillID = LineageM.GetLineageSkill(first);
                 Dbase skill = SkillM.GetSkillInfo(skillID);
                 int effectID = skill.Query("effect_id", 0);             // 高级技能ID
-                if (effectID == 0 || loaded2.Contains(effectID))
+                if (effectID == 0 || loadedIds.Contains(effectID))
                 {
                     continue;
                 }
@@ -570,11 +570,11 @@ public class PhoneCache : MonoBehaviour
         }
 
         Dictionary<string, bool> loaded = new Dictionary<string, bool>();
-        List<int> loaded2 = new List<int>();
+        List<int> loadedIds = new List<int>();
 
         // 默认加载宠物的技能
-        loaded2.Add(1); // 普通攻击
-        loaded2.Add(99);// debuff
+        loadedIds.Add(1); // 普通攻击
+        loadedIds.Add(99);// debuff
 
         Dictionary<string, Property> data = CombatM.GetAllCombatFighters();
         foreach (Property fighter in data.Values)
@@ -595,18 +595,18 @@ public class PhoneCache : MonoBehaviour
                     continue;
                 }
                 int effectID = skill.Query("effect_id", 0);             // 高级技能ID
-                if (effectID == 0 || loaded2.Contains(effectID))
+                if (effectID == 0 || loadedIds.Contains(effectID))
                 {
                     continue;
                 }
 
                 // The loop below passes these values to GetEffectInfo, so the list holds effect
                 // IDs, not skill IDs.
-                loaded2.Add(effectID);
+                loadedIds.Add(effectID);
             }
         }
 
-        foreach (int skillID in loaded2)
+        foreach (int skillID in loadedIds)
         {
             IRow[] effects = EffectM.GetEffectInfo(skillID);
             if (effects == null)
