@@ -208,14 +208,14 @@ public class NpcLoader:MonoBehaviour {
         }
 
         string model = string.Empty;
-        IRow ir2 = GameConfig_object_model.instance.FindByKey("class_id", classID);
-        if (ir2 != null)
+        IRow objectModelRow = GameConfig_object_model.instance.FindByKey("class_id", classID);
+        if (objectModelRow != null)
         {
-            int model_id = ir2.Query<int>("model_id");
-            IRow ir3 = GameConfig_model.instance.FindByKey("model_id", model_id);
-            if (ir3!=null)
+            int model_id = objectModelRow.Query<int>("model_id");
+            IRow modelRow = GameConfig_model.instance.FindByKey("model_id", model_id);
+            if (modelRow!=null)
             {
-                model = ir3.Query<string>("body");
+                model = modelRow.Query<string>("body");
             }
         }
         if (string.IsNullOrEmpty(model))

@@ -40,11 +40,11 @@ public class PetExSkillUI : MonoBehaviour
 				Destroy(gameObject);
 			});
 
-            GameObject tmpPrefab1 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-            GameObjectLoader.InstantiateLayer(tmpPrefab1, transform);
+            GameObject bgPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+            GameObjectLoader.InstantiateLayer(bgPrefab, transform);
 
-            GameObject tmpPrefab2 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Title");
-            GameObject titleOb = GameObjectLoader.InstantiateLayer(tmpPrefab2, transform);
+            GameObject titlePrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Title");
+            GameObject titleOb = GameObjectLoader.InstantiateLayer(titlePrefab, transform);
 			title = titleOb.GetComponent<CommonTitle>();
 
 			for (int i = 0; i < buttons.Count; i++)

@@ -109,10 +109,10 @@ public class PetStoreFighterItem : MonoBehaviour
             return;
         }
         // 宠物列表交换
-        PetStoreItem src2 = go.GetComponent<PetStoreItem>();
-        if (src2 != null && src2.rid != string.Empty)
+        PetStoreItem targetItem = go.GetComponent<PetStoreItem>();
+        if (targetItem != null && targetItem.rid != string.Empty)
         {
-            this.SendCmd(src2.rid);
+            this.SendCmd(targetItem.rid);
             SoundPlay.Play("ef_btn_015");
             return;
         }

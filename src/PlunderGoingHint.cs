@@ -46,8 +46,8 @@ public class PlunderGoingHint : MonoBehaviour {
     private void CheckPlunder ()
     {
         // PlunderBtnHint takes precedence, so both badges never show on one button.
-        PlunderBtnHint hint1 = this.gameObject.GetComponent<PlunderBtnHint>();
-        if (hint1 != null && hint1.isConditionOk())
+        PlunderBtnHint plunderHint = this.gameObject.GetComponent<PlunderBtnHint>();
+        if (plunderHint != null && plunderHint.isConditionOk())
         {
             hint.SetActive(false);
             return;
