@@ -761,13 +761,13 @@ public class PhoneCache : MonoBehaviour
                         continue;
                     }
 
-                    IRow row2 = ModelM.GetModelInfo(classID);
-                    if (row2 == null)
+                    IRow modelRow = ModelM.GetModelInfo(classID);
+                    if (modelRow == null)
                     {
                         continue;
                     }
 
-                    string modelPath = row2.Query<string>("base");
+                    string modelPath = modelRow.Query<string>("base");
                     PhoneTool.LoadModel(modelPath, delegate(Object prefab)
                     {
                         forever[prefab.name] = prefab as GameObject;
@@ -795,13 +795,13 @@ public class PhoneCache : MonoBehaviour
                         continue;
                     }
 
-                    IRow row2 = ModelM.GetModelInfo(modelID);
-                    if (row2 == null)
+                    IRow modelRow = ModelM.GetModelInfo(modelID);
+                    if (modelRow == null)
                     {
                         continue;
                     }
 
-                    string modelPath = row2.Query<string>("base");
+                    string modelPath = modelRow.Query<string>("base");
                     PhoneTool.LoadModel(modelPath, delegate(Object prefab)
                     {
                         forever[prefab.name] = prefab as GameObject;

@@ -241,10 +241,10 @@ public class TextureLoader
         if (row != null)
         {
             int modelId = row.Query<int>("model_id");
-            IRow row1 = GameConfig_model.instance.FindByKey("model_id", modelId);
-            if (row1 != null)
+            IRow modelRow = GameConfig_model.instance.FindByKey("model_id", modelId);
+            if (modelRow != null)
             {
-                return "monstericon_" + row1.Query<string>("combat_icon");
+                return "monstericon_" + modelRow.Query<string>("combat_icon");
             }
         }
         return "monstericon_30014";
