@@ -1328,23 +1328,23 @@ public class PropertyDescM
                 downDesc.Add("[8e8e8e]" + string.Format(L.PropertyDescM_65, level, desc));
             }
         }
-        List<string> ls1 = new List<string>();
+        List<string> markedLines = new List<string>();
         // Lines holding the marker are collected, and lines holding the second marker are removed.
         // The collected lines are re-added once each below, with repeats collapsed into one line
         // that carries a count.
-        ls1 = descList.FindAll((string t) => { return t.IndexOf(L.PropertyDescM_66) > -1; });
+        markedLines = descList.FindAll((string t) => { return t.IndexOf(L.PropertyDescM_66) > -1; });
         descList.RemoveAll((string t) => { return t.IndexOf(L.PropertyDescM_67) > -1; });
         List<string> dealed = new List<string>();
-        foreach (string skill in ls1)
+        foreach (string skill in markedLines)
         {
             if (!dealed.Contains(skill))
             {
-                List<string> ls2 = ls1.FindAll((string t) => { return t.Equals(skill); });
+                List<string> sameLines = markedLines.FindAll((string t) => { return t.Equals(skill); });
                 // Identical lines are merged, and the count is written in by replacing the marker
                 // text. Example: three equal lines become one line showing 3.
-                if (ls2.Count() > 1)
+                if (sameLines.Count() > 1)
                 {
-                    var tempStr = skill.Replace(L.PropertyDescM_68, string.Format(L.PropertyDescM_69, ls2.Count()));
+                    var tempStr = skill.Replace(L.PropertyDescM_68, string.Format(L.PropertyDescM_69, sameLines.Count()));
                     descList.Add(tempStr);
                 }
                 else

@@ -150,10 +150,10 @@ public abstract class SdkBase : MonoBehaviour
 		{
 			Relogin();
 		}
-		int t1 = GameUtil.Tick;
-		while (GameUtil.Tick - t1 < 120000)
+		int startTick = GameUtil.Tick;
+		while (GameUtil.Tick - startTick < 120000)
 		{
-			if (GameUtil.Tick - t1 < 5000)
+			if (GameUtil.Tick - startTick < 5000)
 			{
 				GrayCtr.StopGray(button);
 			}

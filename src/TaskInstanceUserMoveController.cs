@@ -179,14 +179,14 @@ public class TaskInstanceUserMoveController : MonoBehaviour {
 			StateSwitchCtr ss = userOb.GetComponent<StateSwitchCtr>();
 			ss.ChangeState("attack");
 			
-			AnimationPlay ani1 = userOb.GetComponent<AnimationPlay>();
-			AnimationPlay ani2 = monster.GetComponentInChildren<AnimationPlay>();
-			if(ani2.Exist("map_attack")) ani2.Play("map_attack",0,1f);
+			AnimationPlay userAni = userOb.GetComponent<AnimationPlay>();
+			AnimationPlay monsterAni = monster.GetComponentInChildren<AnimationPlay>();
+			if(monsterAni.Exist("map_attack")) monsterAni.Play("map_attack",0,1f);
 			// Also waits for the exclamation to finish; the loop ends early if either animation
 			// component is destroyed.
-			while(ani1.IsPlayingAni("map_attack") || ani2.IsPlayingAni("map_attack") || !InstanceExclamation.singleton.isFinished) {
+			while(userAni.IsPlayingAni("map_attack") || monsterAni.IsPlayingAni("map_attack") || !InstanceExclamation.singleton.isFinished) {
 				yield return null;
-				if(ani1==null || ani2==null) break;
+				if(userAni==null || monsterAni==null) break;
 			}
 		} finally {
 			// Runs even if the coroutine is stopped, so movement is unlocked and the room entry
