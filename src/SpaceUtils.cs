@@ -8,11 +8,11 @@ public static class SpaceUtils {
     /// Measured from where the world origin lands, so the result is an offset, not a position.
     /// </summary>
     public static Vector3 WorldTo1024Size(Vector3 size) {
-        Vector3 v1 = Camera.main.WorldToScreenPoint(size);
-        Vector3 v2 = ScreenTo1024Point(v1);
+        Vector3 screenPt = Camera.main.WorldToScreenPoint(size);
+        Vector3 pt1024 = ScreenTo1024Point(screenPt);
         Vector3 base_pt = Camera.main.WorldToScreenPoint(Vector3.zero);
         Vector3 bp_1024 = ScreenTo1024Point(base_pt);
-        return v2 - bp_1024;
+        return pt1024 - bp_1024;
     }
 
     /// <summary>
@@ -34,29 +34,29 @@ public static class SpaceUtils {
     /// into y.
     /// </summary>
     public static Vector3 WorldTo1024Point(Vector3 pt) {
-        Vector3 v1 = Camera.main.WorldToScreenPoint(pt);
-        v1.z = pt.y;
-        return ScreenTo1024Point(v1);
+        Vector3 screenPt = Camera.main.WorldToScreenPoint(pt);
+        screenPt.z = pt.y;
+        return ScreenTo1024Point(screenPt);
     }
 
     public static Vector3 _1024ToWorldPoint(Vector3 pt) {
-        Vector3 v1 = _1024ToScreenPoint(pt);
-        Vector3 v2 = Camera.main.ScreenToWorldPoint(v1);
-        v2.y = pt.z;
-        return v2;
+        Vector3 screenPt = _1024ToScreenPoint(pt);
+        Vector3 worldPt = Camera.main.ScreenToWorldPoint(screenPt);
+        worldPt.y = pt.z;
+        return worldPt;
     }
 #endregion
 
 #region local to 1024
 
     public static Vector3 LocalTo1024Point(Vector3 pt, Transform transform) {
-        Vector3 v1 = transform.TransformPoint(pt);
-        return WorldTo1024Point(v1);
+        Vector3 worldPt = transform.TransformPoint(pt);
+        return WorldTo1024Point(worldPt);
     }
 
     public static Vector3 _1024ToLocalPoint(Vector3 pt, Transform transform) {
-        Vector3 v1 = _1024ToWorldPoint(pt);
-        return transform.InverseTransformPoint(v1);
+        Vector3 worldPt = _1024ToWorldPoint(pt);
+        return transform.InverseTransformPoint(worldPt);
     }
 #endregion
 
