@@ -1499,7 +1499,7 @@ public class PropertyDescM
         // Returns the entries of arr1 that have no match in arr2, keeping arr1's order. Two
         // entries match when their first two elements are equal as ints, so each entry must be an
         // array of at least two values. Example: arr1 [[1,5],[2,3]] and arr2 [[1,5]] give [[2,3]].
-        LPCArray str = LPCValueFactory.CreateArray().AsArray;
+        LPCArray different = LPCValueFactory.CreateArray().AsArray;
         for (int i = 0; i < arr1.Count; i++)
         {
             LPCArray ele1 = arr1[i].AsArray;
@@ -1515,10 +1515,10 @@ public class PropertyDescM
             }
             if (!isFind)
             {
-                str.Add(arr1[i]);
+                different.Add(arr1[i]);
             }
         }
-        return str;
+        return different;
     }
 
     private static int GetLvLessen(LPCMapping dbase)
