@@ -91,7 +91,7 @@ public class PetSacrificeStoreItem : PetStoreItem
         if (item != null && !string.IsNullOrEmpty(item.petRid))
         {
 
-            Dictionary<string, Property> tmpDictionary = ME.user.baggage.GetPageCarry(2);
+            Dictionary<string, Property> tmpDictionary = ME.user.baggage.GetPageCarry((int)BaggageType.BAGGAGE_TYPE.GUARD);
 
             //使用reference做出安全删除
             string tmpKey = string.Empty;

@@ -218,7 +218,7 @@ public class PetStoreItem : MonoBehaviour
             {
                 // Looks up the dragged pet's position in carry page 2 by rid, then moves it into
                 // this slot. If no match is found, no move is sent.
-                Dictionary<string, Property> tCarry = ME.user.baggage.GetPageCarry(2);
+                Dictionary<string, Property> tCarry = ME.user.baggage.GetPageCarry((int)BaggageType.BAGGAGE_TYPE.GUARD);
                 string tPos = string.Empty;
                 foreach (string key in tCarry.Keys)
                 {

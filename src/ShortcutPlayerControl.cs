@@ -144,7 +144,7 @@ public class ShortcutPlayerControl : MonoBehaviour
     /// </summary>
     private void SetChar()
     {
-        int size = ME.user.baggage.GetPageSize(2);
+        int size = ME.user.baggage.GetPageSize((int)BaggageType.BAGGAGE_TYPE.GUARD);
 
         if (size == 0)
             return;
