@@ -91,17 +91,17 @@ public class PetSacrificeStoreItem : PetStoreItem
         if (item != null && !string.IsNullOrEmpty(item.petRid))
         {
 
-            Dictionary<string, Property> tmpDictionary = ME.user.baggage.GetPageCarry((int)BaggageType.BAGGAGE_TYPE.GUARD);
+            Dictionary<string, Property> petCarry = ME.user.baggage.GetPageCarry((int)BaggageType.BAGGAGE_TYPE.GUARD);
 
             //使用reference做出安全删除
-            string tmpKey = string.Empty;
+            string fromPos = string.Empty;
             // Only the matching key is recorded inside the loop. The switch command is sent after
             // the loop ends.
-            foreach (string key in tmpDictionary.Keys)
+            foreach (string key in petCarry.Keys)
             {
-                if (tmpDictionary[key].GetRid() == item.petRid)
+                if (petCarry[key].GetRid() == item.petRid)
                 {
-                    tmpKey = key;
+                    fromPos = key;
                     if (name == "Fighter")
                     {
                         SacrificeIcon.gameObject.SetActive(false);
@@ -123,9 +123,9 @@ public class PetSacrificeStoreItem : PetStoreItem
                     break;
                 }
             }
-            if (tmpKey != string.Empty)
+            if (fromPos != string.Empty)
             {
-                Logic.Operation.CmdSwitchProperty.Go(tmpKey, pos);
+                Logic.Operation.CmdSwitchProperty.Go(fromPos, pos);
             }
 
             SoundPlay.Play("ef_btn_015", false, false);
