@@ -32,8 +32,8 @@ public class PetExSkillUI : MonoBehaviour
 		Scheduler.Call(delegate () 
 		{
 			singleton = this;
-            GameObject tmpPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject ob = GameObjectLoader.InstantiateLayer(tmpPrefab, transform);
+            GameObject infoPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
+            GameObject ob = GameObjectLoader.InstantiateLayer(infoPrefab, transform);
             infoPanel = ob.GetComponent<ScrollInfoPanel>();
             infoPanel.AddButton(returnTex, delegate(int index)
 			{
