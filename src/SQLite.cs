@@ -139,14 +139,14 @@ public class SQLiteRow {
 		foreach(KeyValuePair<string, object> kv in values) {
 			var k = kv.Key;
 			var v = kv.Value;
-			LPCValue lpcvalue = null;
+			LPCValue converted = null;
 			if(v is string) {
-				lpcvalue = LPCRestoreString.RestoreFromString((string)v);
+				converted = LPCRestoreString.RestoreFromString((string)v);
 			} else if(v is int) {
-				lpcvalue = LPCValueFactory.Create((int)v);
+				converted = LPCValueFactory.Create((int)v);
 			}
 			
-			if(lpcvalue != null) map.AsMapping.Add(k, lpcvalue);
+			if(converted != null) map.AsMapping.Add(k, converted);
 		}
 		return map;
 	}
