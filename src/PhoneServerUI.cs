@@ -92,17 +92,17 @@ public class PhoneServerUI : MonoBehaviour
             {
                 break;
             }
-            GameObject gameObject = GameObjectLoader.InstantiateLayer(zonePrefab, zoneRoot);
-            gameObject.name = zones[i + page * PAGE_SIZE];
-            gameObject.transform.localPosition = new Vector3(-225 + i * 225, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
-            gameObject.GetComponentInChildren<UILabel>().text = gameObject.name;
+            GameObject zoneObj = GameObjectLoader.InstantiateLayer(zonePrefab, zoneRoot);
+            zoneObj.name = zones[i + page * PAGE_SIZE];
+            zoneObj.transform.localPosition = new Vector3(-225 + i * 225, zoneObj.transform.localPosition.y, zoneObj.transform.localPosition.z);
+            zoneObj.GetComponentInChildren<UILabel>().text = zoneObj.name;
 
-            gameObject.GetComponentInChildren<CButton>().ClickHandler += delegate(GameObject sender)
+            zoneObj.GetComponentInChildren<CButton>().ClickHandler += delegate(GameObject sender)
             {
                 selectZone = sender.transform.parent.name;
                 Redraw();
             };
-            U3DUtil.FindChild(gameObject, "select").SetActive(gameObject.name == selectZone);
+            U3DUtil.FindChild(zoneObj, "select").SetActive(zoneObj.name == selectZone);
         }
 
         arrawL.spriteName = page <= 0 ? "翻页2（置灰）" : "翻页2";
