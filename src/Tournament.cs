@@ -291,9 +291,9 @@ public class Tournament : MonoBehaviour {
 		for(int i = 0; i < rewards.AsArray.Count; i++)
 		{
 			Logic.LPC.LPCValue value = rewards.AsArray[i];
-			GameObject gameObject = GameObjectLoader.InstantiateLayer(itemPrefab, grid.transform);
-			gameObject.SetActive(true);
-			ActivityItem newItem = gameObject.GetComponent<ActivityItem>();
+			GameObject itemObj = GameObjectLoader.InstantiateLayer(itemPrefab, grid.transform);
+			itemObj.SetActive(true);
+			ActivityItem newItem = itemObj.GetComponent<ActivityItem>();
 			newItem.SetItem(value);
 			newItem.itemSelected += ItemSelected;
 			items.Add(newItem);
