@@ -553,18 +553,18 @@ public class PetSacrificeUI : PetStore
     #region util
     private int GetSacrificeCost()
     {
-        int v = 0;
-        var c = ScriptM.Formula<LPCValue>("CALC_UPGRADE_GEM_COST", ME.user.dbase.Query("daily_upgrade_pet", 0));
+        int gemCost = 0;
+        var costInfo = ScriptM.Formula<LPCValue>("CALC_UPGRADE_GEM_COST", ME.user.dbase.Query("daily_upgrade_pet", 0));
 
         // When the formula returns null for the current daily count, the cost display is hidden
         // and the cost is treated as 0.
-        if (c == null)
+        if (costInfo == null)
             SetSacrificeCost(false);
         else
         {
-            v = c.AsMapping["cost"].AsInt;
+            gemCost = costInfo.AsMapping["cost"].AsInt;
         }
-        return v;
+        return gemCost;
     }
 
     public LPCValue GetGrowValue()
