@@ -221,15 +221,15 @@ public class ResourceCtr : MonoBehaviour
         // This counts only entries that are downloading. Queued entries that have not started yet
         // are left out.
         q.Remove(null);
-        int c = 0;
-        foreach (var i in q)
+        int downloadingCount = 0;
+        foreach (var node in q)
         {
-            if (i != null && i.isDownloading)
+            if (node != null && node.isDownloading)
             {
-                c += 1;
+                downloadingCount += 1;
             }
         }
-        return c;
+        return downloadingCount;
     }
 
     private int minProgress = 3;

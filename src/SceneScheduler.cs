@@ -176,13 +176,13 @@ public partial class Scene : MonoBehaviour {
 	{
 		// Counts started scenes that still have a queued successor; with none and an empty queue,
 		// playback is complete.
-		int c = 0;
+		int pending = 0;
 		foreach (string each in toPlayScene.Keys) {
 			if (null != toPlayScene[each]){
-				c++;
+				pending++;
 			}
 		}
-		if (c == 0 && sceneList.Count == 0) {
+		if (pending == 0 && sceneList.Count == 0) {
 			// End to end.
 			AnimationEndCtr.End(); //调整ctr到end
 
