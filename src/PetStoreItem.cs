@@ -381,26 +381,26 @@ public class PetStoreItem : MonoBehaviour
     private string GetPetStyleName(int color, int style)
     {
         string name = string.Empty;
-        string c = string.Empty;
+        string element = string.Empty;
 
         name = "白";
 
         switch (style)
         {
             default:
-                c = "冰";
+                element = "冰";
                 break;
             case 13:
-                c = "火";
+                element = "火";
                 break;
             case 12:
-                c = "雷";
+                element = "雷";
                 break;
             case 11:
-                c = "冥";
+                element = "冥";
                 break;
         }
-        return string.Format(L.PetStoreItem_1, name, c);
+        return string.Format(L.PetStoreItem_1, name, element);
     }
 
     public void SetStarLevel()

@@ -503,13 +503,13 @@ public class DevilEquip : MonoBehaviour
         for (int i = 1; i <= data.AsArray.Count; i++)
         {
             int id = data.AsArray[i - 1].AsInt;
-            int l = 0;
+            int partLevel = 0;
             if (level != null && level.IsArray && i < level.AsArray.Count)
             {
-                l = level.AsArray[i].AsInt;
+                partLevel = level.AsArray[i].AsInt;
             }
             DevilEquipItem item = items[i];
-            item.SetData(string.Empty, id, l, max_level);
+            item.SetData(string.Empty, id, partLevel, max_level);
         }
     }
 
