@@ -37,8 +37,7 @@ public class FullScreenHardPoint : MonoBehaviour
 	{
 		if(instance == null)
 			return null;
-		GameObject ob = GameObjectLoader.Instantiate(prefab, instance.transform);
-		return ob;
+		return GameObjectLoader.Instantiate(prefab, instance.transform);
 	}
 
 	static public void Close()

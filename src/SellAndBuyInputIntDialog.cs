@@ -166,7 +166,6 @@ public class SellAndBuyInputIntDialog : MonoBehaviour{
 
 		Vector3 startScreenPoint = Camera.main.WorldToScreenPoint(startPos);
 		Vector3 endScreenPoint = Camera.main.WorldToScreenPoint(endPos);
-		Rect rect = new Rect(startScreenPoint.x, Screen.height - startScreenPoint.y, Mathf.Abs(endScreenPoint.x - startScreenPoint.x), Mathf.Abs(endScreenPoint.y - startScreenPoint.y));
-		return rect;
+		return new Rect(startScreenPoint.x, Screen.height - startScreenPoint.y, Mathf.Abs(endScreenPoint.x - startScreenPoint.x), Mathf.Abs(endScreenPoint.y - startScreenPoint.y));
 	}
 }

@@ -197,8 +197,7 @@ public class TextureLoader
         if (string.IsNullOrEmpty(name)) {
             return "Textures/itemIcon/itemicon_0";
         }
-        string ret = "Textures/itemIcon/itemicon_" + name;
-        return ret;
+        return "Textures/itemIcon/itemicon_" + name;
     }
 
     /// <summary>

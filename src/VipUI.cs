@@ -296,11 +296,10 @@ public class VipUI : MonoBehaviour
     int allCharge = ME.user.dbase.Query("charge_vip/sum_score").AsInt;
 
     // The ratio is in thousandths: 50 on 20000 spent gives 1000, minus what was already returned.
-    int ShouldReturn = (int)(allCharge * (ratio * 1.0 / 1000.0));
+    int shouldReturn = (int)(allCharge * (ratio * 1.0 / 1000.0));
     int haveReturn = ME.user.dbase.Query("charge_vip/sum_return")!= null ? ME.user.dbase.Query("charge_vip/sum_return").AsInt : 0;
     
-    int result = ShouldReturn - haveReturn;
-    return result;
+    return shouldReturn - haveReturn;
   }
 
   private void ClearItems()
