@@ -52,21 +52,21 @@ public class PortraitInAttrib : MonoBehaviour
                 return;
             }
             string iconId = data.Query<string>("icon");
-            string Path = string.Empty;
+            string iconPath = string.Empty;
             // When the portrait's icon id equals the player's own style, the player's small icon
             // is used instead of a monster icon. Convert.ToInt32 throws if icon is not numeric.
             if (System.Convert.ToInt32(iconId) == ME.user.QueryAttrib("style"))
             {
-                Path = TextureLoader.GetPlayerSmallIcon(ME.user.QueryAttrib("style"));
+                iconPath = TextureLoader.GetPlayerSmallIcon(ME.user.QueryAttrib("style"));
             }
             else
             {
-                Path = "Textures/monsterIcon/monstericon_" + iconId;
+                iconPath = "Textures/monsterIcon/monstericon_" + iconId;
             }
 
-            if (!string.IsNullOrEmpty(Path))
+            if (!string.IsNullOrEmpty(iconPath))
             {
-                ResourceCtr.DownLoad(Path, texture =>
+                ResourceCtr.DownLoad(iconPath, texture =>
                 {
                     if (icon != null && data.Query<string>("icon") == iconId)
                     {

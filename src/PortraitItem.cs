@@ -104,10 +104,10 @@ public class PortraitItem : MonoBehaviour
         string cost = data.Query<string>("price");
         // An empty or "0" price means free. Any other value is an id into the gem cost table, and
         // its "num" field is the amount charged.
-        int Money = (string.IsNullOrEmpty(cost) || cost == "0") ? 0 : GameConfig_gem_cost_config.instance.FindByKey("id", data.Query<string>("price")).Query<int>("num");
+        int gemCost = (string.IsNullOrEmpty(cost) || cost == "0") ? 0 : GameConfig_gem_cost_config.instance.FindByKey("id", data.Query<string>("price")).Query<int>("num");
         // If the player cannot afford it, the recharge dialog opens instead of the confirmation
         // dialog.
-        if (ME.user.QueryGem() < Money)
+        if (ME.user.QueryGem() < gemCost)
         {
             MenuFactory.ShowRechargeDialog();
             return;
@@ -133,7 +133,7 @@ public class PortraitItem : MonoBehaviour
         }
         else
         {
-            MenuFactory.ShowBoolDialog(string.Empty, string.Format(L.PortraitItem_2, Money, programeName, data.Query<string>("name")),
+            MenuFactory.ShowBoolDialog(string.Empty, string.Format(L.PortraitItem_2, gemCost, programeName, data.Query<string>("name")),
               Dialog => {
                   Operation.CmdBuyPortrait.Go(id);
               });
@@ -167,19 +167,19 @@ public class PortraitItem : MonoBehaviour
         moneyIcon.spriteName = "蓝钻";
         this.money.text = money.ToString();
 
-        string Path = string.Empty;
+        string iconPath = string.Empty;
         if (System.Convert.ToInt32(iconId) == ME.user.QueryAttrib("style"))
         {
-            Path = TextureLoader.GetPlayerSmallIcon(ME.user.QueryAttrib("style"));
+            iconPath = TextureLoader.GetPlayerSmallIcon(ME.user.QueryAttrib("style"));
         }
         else
         {
-            Path = "Textures/monsterIcon/monstericon_" + iconId;
+            iconPath = "Textures/monsterIcon/monstericon_" + iconId;
         }
 
-        if (!string.IsNullOrEmpty(Path))
+        if (!string.IsNullOrEmpty(iconPath))
         {
-            ResourceCtr.DownLoad(Path, texture =>
+            ResourceCtr.DownLoad(iconPath, texture =>
             {
                 // The row is read again when the download completes, so a texture that arrives for
                 // a recycled item is discarded if the item's icon has since changed.

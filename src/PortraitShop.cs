@@ -229,19 +229,19 @@ public class PortraitShop : MonoBehaviour
             return;
         }
         string iconId = data.Query<string>("icon");   
-        string Path = string.Empty;
+        string iconPath = string.Empty;
         if (System.Convert.ToInt32(iconId) == ME.user.QueryAttrib("style"))
         {
-            Path = TextureLoader.GetPlayerSmallIcon(ME.user.QueryAttrib("style"));
+            iconPath = TextureLoader.GetPlayerSmallIcon(ME.user.QueryAttrib("style"));
         }
         else
         {
-            Path = "Textures/monsterIcon/monstericon_" + iconId;
+            iconPath = "Textures/monsterIcon/monstericon_" + iconId;
         }
 
-        if (!string.IsNullOrEmpty(Path))
+        if (!string.IsNullOrEmpty(iconPath))
         {
-            ResourceCtr.DownLoad(Path, texture =>
+            ResourceCtr.DownLoad(iconPath, texture =>
             {
                 if (curPorIcon != null && data.Query<string>("icon") == iconId)
                 {

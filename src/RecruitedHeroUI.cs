@@ -22,8 +22,8 @@ public class RecruitedHeroUI: RecruitedPetUI
     public override void Init()
     {
         instance = this;
-        GameObject BackGroundPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-        GameObjectLoader.InstantiateLayer(BackGroundPrefab, transform.FindChild("Panel"));
+        GameObject bgPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+        GameObjectLoader.InstantiateLayer(bgPrefab, transform.FindChild("Panel"));
 
         // Hook keys are prefixed with this object's instance ID so several copies can register
         // without clashing; OnDestroy removes hooks under the same keys, so both places must build
