@@ -72,8 +72,8 @@ public class RoundUI : MonoBehaviour
         // Throws if no MoveLine on this object has the flag "in".
         ml.Play();
         while (!ml.isEnd) { yield return null; }
-        // Two copies of the number fade out 300 ms apart, giving a trailing echo effect; flag 0
-        // plays the "out" components and flag 1 the "ext" ones.
+        // Two copies of the number fade out 300 ms apart, giving a trailing echo effect; copy 0
+        // plays the "out" components and copy 1 the "ext" ones.
         Coroutine.DispatchService(_RoundDie(0), gameObject);
         yield return new WaitForMSeconds(300);
         Coroutine.DispatchService(_RoundDie(1), gameObject);
@@ -89,7 +89,7 @@ public class RoundUI : MonoBehaviour
 
         Clean();
     }
-    private IEnumerator _RoundDie(int flag)
+    private IEnumerator _RoundDie(int copyIndex)
     {
         GameObject ob = U3DUtil.FindChild(gameObject, "RoundNum");
         // Works on a copy so that the template RoundNum keeps its state for later rounds.
@@ -100,7 +100,7 @@ public class RoundUI : MonoBehaviour
         {
             // A copy that is inactive in the hierarchy gets no effect and is destroyed right away.
             if (!o.activeInHierarchy) { break; }
-            if(flag==0)
+            if(copyIndex==0)
             {
                  if (f.flag == "out")
                 {
@@ -110,7 +110,7 @@ public class RoundUI : MonoBehaviour
                 }
    
             }
-           else if (flag==1)
+           else if (copyIndex==1)
            {
                if(f.flag=="ext")
                {
@@ -124,7 +124,7 @@ public class RoundUI : MonoBehaviour
         foreach (Reduce r in o.GetComponents<Reduce>())
         {
             if (!o.activeInHierarchy) { break; }
-            if (flag == 0)
+            if (copyIndex == 0)
             {
                 if (r.flag == "out")
                 {
@@ -136,7 +136,7 @@ public class RoundUI : MonoBehaviour
             }
 	
    
-	       else if (flag==1)
+	       else if (copyIndex==1)
 	       {
                if(r.flag=="ext")
                {
