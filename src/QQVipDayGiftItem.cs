@@ -5,7 +5,7 @@ public partial class QQVipDayGiftItem : MonoBehaviour
 {
     UITexture icon;
     GameObject level;
-    UILabel num;
+    UILabel numLabel;
     GameObject selectOb;
     public LPCValue data;
 
@@ -15,7 +15,7 @@ public partial class QQVipDayGiftItem : MonoBehaviour
         // selection.
         U3DUtil.FindChild(gameObject, "Icon").GetComponent<CButton>().ClickHandler += Setselected;
         icon = U3DUtil.FindChild(gameObject, "Icon").GetComponent<UITexture>();
-        num = U3DUtil.FindChild(gameObject, "Num").GetComponent<UILabel>();
+        numLabel = U3DUtil.FindChild(gameObject, "Num").GetComponent<UILabel>();
         selectOb = U3DUtil.FindChild(gameObject, "Select");
         level = U3DUtil.FindChild(gameObject, "Lv");
     }
@@ -40,7 +40,7 @@ public partial class QQVipDayGiftItem : MonoBehaviour
     public void SetData(int index, bool selected)
     {
         data = QQVipDayGiftUI.singleton.reward.AsArray[index];
-        num.text = data.AsMapping["count"].AsString;
+        numLabel.text = data.AsMapping["count"].AsString;
         // The level badge sprite is named after the 1-based level: index 0 uses sprite "1".
         level.GetComponent<UISprite>().spriteName = (index + 1).ToString();
         string icon_path = data.AsMapping["icon"].AsString;
@@ -64,7 +64,7 @@ public partial class QQVipDayGiftItem : MonoBehaviour
     public void SetAddData(int index)
     {
         data = QQVipDayGiftUI.singleton.reward.AsArray[index];
-        num.text = data.AsMapping["count"].AsString;
+        numLabel.text = data.AsMapping["count"].AsString;
         string icon_path = data.AsMapping["icon"].AsString;
         ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(icon_path),
             delegate(UnityEngine.Object ob)

@@ -76,9 +76,9 @@ public class ScrollInfoPanel : MonoBehaviour
 		GameObject iconOb = NewChild(ob.transform, "Icon", Vector3.zero);
 		iconOb.AddComponent<UITexture>().mainTexture = icon;
 		GameObject numOb = NewChild(ob.transform, "Num", new Vector3(40f, 0f, 0f));
-		UILabel num = numOb.AddComponent<UILabel>();
-		num.text = Logic.ME.user != null ? Logic.ME.user.QueryAttrib(attrib).ToString() : "0";
-		attribs.Add(new KeyValuePair<string, UILabel>(attrib, num));
+		UILabel numLabel = numOb.AddComponent<UILabel>();
+		numLabel.text = Logic.ME.user != null ? Logic.ME.user.QueryAttrib(attrib).ToString() : "0";
+		attribs.Add(new KeyValuePair<string, UILabel>(attrib, numLabel));
 		attribObs.Add(ob);
 	}
 
