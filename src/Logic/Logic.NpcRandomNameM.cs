@@ -24,26 +24,26 @@ namespace Logic
 				{
 					randomNames = new List<string>();
 				}
-				string[] array = FileUtil2.ReadResourceLines("etc/game/npc_random_name");
-				if (array.Length == 0)
+				string[] lines = FileUtil2.ReadResourceLines("etc/game/npc_random_name");
+				if (lines.Length == 0)
 				{
 					return string.Empty;
 				}
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < lines.Length; i++)
 				{
 					// Lines containing '#' are ignored. Matching is by substring.
-					if (array[i].IndexOf('#') <= -1)
+					if (lines[i].IndexOf('#') <= -1)
 					{
-						if (array[i].IndexOf(npcId) > -1)
+						if (lines[i].IndexOf(npcId) > -1)
 						{
-							randomNames.Add(array[i]);
+							randomNames.Add(lines[i]);
 						}
 						else
 						{
 							// The scan stops at the first non-matching line that contains npcId+1,
 							// such as "13" for "12". This needs a numeric npcId.
-							int num = Convert.ToInt32(npcId) + 1;
-							if (array[i].IndexOf(num.ToString()) > -1)
+							int nextId = Convert.ToInt32(npcId) + 1;
+							if (lines[i].IndexOf(nextId.ToString()) > -1)
 							{
 								break;
 							}
@@ -58,23 +58,23 @@ namespace Logic
 				return string.Empty;
 			}
 			Random random = new Random();
-			int num2 = random.Next(0, randomNames.Count);
-			int num3 = random.Next(0, randomNames.Count);
-			string text = string.Empty;
-			string text2 = string.Empty;
+			int firstIndex = random.Next(0, randomNames.Count);
+			int secondIndex = random.Next(0, randomNames.Count);
+			string firstPart = string.Empty;
+			string secondPart = string.Empty;
 			// Field 1 of one line is joined with field 2 of another. A line with fewer than three
 			// comma fields contributes an empty part.
-			string[] array2 = randomNames[num2].Split(',');
-			if (array2.Length > 2)
+			string[] firstFields = randomNames[firstIndex].Split(',');
+			if (firstFields.Length > 2)
 			{
-				text = array2[1];
+				firstPart = firstFields[1];
 			}
-			string[] array3 = randomNames[num3].Split(',');
-			if (array3.Length > 2)
+			string[] secondFields = randomNames[secondIndex].Split(',');
+			if (secondFields.Length > 2)
 			{
-				text2 = array3[2];
+				secondPart = secondFields[2];
 			}
-			return text + text2;
+			return firstPart + secondPart;
 		}
 	}
 }
