@@ -137,7 +137,7 @@ namespace Logic
             List<int> permit = new List<int>();
             IRow row = GameConfig_pet_equip_type.instance.FindByKey("class_id", classId);
             //calc equip num
-            int num = ScriptM.Formula<int>("CALC_PET_EQUIP_POS_NUM", new object[] { pet });
+            int maxEquipCount = ScriptM.Formula<int>("CALC_PET_EQUIP_POS_NUM", new object[] { pet });
             if (row != null)
             {
                 LPCValue equip_type = LPCRestoreString.RestoreFromString(row.Query<string>("equip_type"));
@@ -148,9 +148,9 @@ namespace Logic
                         if (o.IsInt)
                         {
                             permit.Add(o.AsInt);
-                            // Checked only after an add, so a num of 0 or below never matches and
+                            // Checked only after an add, so a maxEquipCount of 0 or below never matches and
                             // the full list is returned.
-                            if (permit.Count == num) break;
+                            if (permit.Count == maxEquipCount) break;
                         }
                     }
                 }
@@ -445,17 +445,17 @@ namespace Logic
 
         public static string GetStarNum(int evaluateLv)
         {
-            string num = string.Empty;
+            string stars = string.Empty;
             // The total star count equals the number of rows in the evaluation config, with
             // evaluateLv of them filled. Example: 10 rows and level 3 gives ★★★☆☆☆☆☆☆☆.
             for (int i = 0; i < GameConfig_pet_evaluate.instance.Count; i++)
             {
                 if (i < evaluateLv)
-                    num += '★';
+                    stars += '★';
                 else
-                    num += '☆';
+                    stars += '☆';
             }
-            return num;
+            return stars;
         }
 
         /// <summary>
@@ -465,13 +465,13 @@ namespace Logic
         /// <returns></returns>
         public static string GetRecommendStar(int recommendLv)
         {
-            string num = string.Empty;
+            string stars = string.Empty;
             // Zero or negative levels give an empty string.
             for(int i=0;i<recommendLv;i++)
             {
-                num += '★';
+                stars += '★';
             }
-            return num;
+            return stars;
         }
 
         public static int GetPetRecommend(int classID)

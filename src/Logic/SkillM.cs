@@ -499,10 +499,10 @@ namespace Logic
             Dbase info = GetSkillInfo(skillId);
             Dbase info2 = GetSkillDescInfo(skillId);
 
-            LPCValue num = info.Query("select_num");
+            LPCValue selectNum = info.Query("select_num");
             // Both conditions are needed: an array of thresholds and a non-empty target_desc
             // format string.
-            if (num == null || !num.IsArray || num.AsArray.Count <= 0 || info2.Query("target_desc", string.Empty) == string.Empty) 
+            if (selectNum == null || !selectNum.IsArray || selectNum.AsArray.Count <= 0 || info2.Query("target_desc", string.Empty) == string.Empty) 
 			{ 
 				return string.Empty; 
 			}
@@ -515,9 +515,9 @@ namespace Logic
             // thresholds the level has reached. For example, [1,4,7] at level 5 gives rank 2. The
             // scan stops at the first threshold above the level, so later entries are ignored even
             // if they are lower.
-            for (int i = 0; i < num.AsArray.Count; i++ )
+            for (int i = 0; i < selectNum.AsArray.Count; i++ )
             {
-                int value = num.AsArray[i].AsInt;
+                int value = selectNum.AsArray[i].AsInt;
                 if (value <= skillLevel)
                 {
                     rank = i + 1;
@@ -842,18 +842,18 @@ namespace Logic
 		public static int GetApplyFlag(Property source, int skillID)
         {
             Dbase skill = GetSkillInfo(skillID);
-            string flag = skill.Query("apply", string.Empty);
-            if (flag.StartsWith("script_"))
+            string apply = skill.Query("apply", string.Empty);
+            if (apply.StartsWith("script_"))
             {
                 // "script_" is seven characters long, so the remainder must be a plain integer
                 // script id or Convert.ToInt32 throws. The script's result is unboxed as int, so
                 // it must return an int.
-                int scriptID = Convert.ToInt32(flag.Substring(7));
+                int scriptID = Convert.ToInt32(apply.Substring(7));
                 return (int)ScriptM.Invoke(scriptID, source);
             }
             // Without the script prefix, the apply string is converted to flag bits through
             // ApplyConfig.applyFlagValue.
-            return GameUtil.ConvertFieldToFlags(flag, ApplyConfig.applyFlagValue);
+            return GameUtil.ConvertFieldToFlags(apply, ApplyConfig.applyFlagValue);
         }
 
 		/// <summary>  
