@@ -236,17 +236,17 @@ namespace Logic
             // callers have to handle both.
             if (row == null) return null;
             LPCValue lpc = LPCRestoreString.RestoreFromString(row.Query<string>("appear_action"));
-            LPCArray temp = null;
+            LPCArray actions = null;
             if (lpc != null)
             {
-                temp = lpc.AsArray;
+                actions = lpc.AsArray;
             }
             List<string> name = new List<string>();
-            if (temp != null)
+            if (actions != null)
             {
-                for (int i = 0; i < temp.Count; i++)
+                for (int i = 0; i < actions.Count; i++)
                 {
-                    name.Add(temp[i].AsString);
+                    name.Add(actions[i].AsString);
                 }
             }
             return name;
@@ -264,17 +264,17 @@ namespace Logic
                     if (roleClassId.Equals(classId))
                     {
                         LPCValue lpc = LPCRestoreString.RestoreFromString(row.Query<string>("appear_action"));
-                        LPCArray temp = null;
+                        LPCArray actions = null;
                         if (lpc != null)
                         {
-                            temp = lpc.AsArray;
+                            actions = lpc.AsArray;
                         }
                         List<string> name = new List<string>();
-                        if (temp != null)
+                        if (actions != null)
                         {
-                            for (int i = 0; i < temp.Count; i++)
+                            for (int i = 0; i < actions.Count; i++)
                             {
-                                name.Add(temp[i].AsString);
+                                name.Add(actions[i].AsString);
                             }
                         }
                         return name;

@@ -141,18 +141,18 @@ namespace Logic
         /// </summary>
         public static void CalcAllProps(Property target, Property source, LPCValue allProps, string type)
         {
-            string type2 = "improvement";
+            string path = "improvement";
             // An empty type writes into "improvement" directly. Otherwise results go under
             // "temp_improvement/<type>".
             if(!string.IsNullOrEmpty(type))
             {
-                type2 = "temp_improvement/" + type;
+                path = "temp_improvement/" + type;
             }
             foreach(LPCValue v in allProps.AsArray.Values)
             {
-                LPCArray temp = v.AsArray;
+                LPCArray prop = v.AsArray;
                 // No null check here: a prop_id missing from config will throw on the next line.
-                IRow propInfo = GetPropInfo(temp[0].AsInt);
+                IRow propInfo = GetPropInfo(prop[0].AsInt);
                 //获得apply拼出的脚本字符串
                 LPCValue script = LPCRestoreString.RestoreFromString(propInfo.Query<string>("apply_script"));
                 LPCValue arg = LPCRestoreString.RestoreFromString(propInfo.Query<string>("apply_arg"));
@@ -160,25 +160,25 @@ namespace Logic
                 {
                     if(script.AsString == "ADD_TARGET")
                     {
-                        CacheCalcResult(propInfo.Query<int>("prop_type"), type2, 
-                            GameUtil.NewMapping("target", target, "field", arg, "value", temp[1]));
+                        CacheCalcResult(propInfo.Query<int>("prop_type"), path, 
+                            GameUtil.NewMapping("target", target, "field", arg, "value", prop[1]));
                     }
                     else if(script.AsString == "ADD_SOURCE")
                     {
-                        CacheCalcResult(propInfo.Query<int>("prop_type"), type2,
-                           GameUtil.NewMapping("target", source, "field", arg, "value", temp[1]));                        
+                        CacheCalcResult(propInfo.Query<int>("prop_type"), path,
+                           GameUtil.NewMapping("target", source, "field", arg, "value", prop[1]));                        
                     }
                 }
                 else
                 {
                     object updateInfo = null;
-                    updateInfo = ScriptM.Invoke(script.AsInt, GameUtil.NewMapping("source", source, "target", target, "arg", arg, "prop", temp));
+                    updateInfo = ScriptM.Invoke(script.AsInt, GameUtil.NewMapping("source", source, "target", target, "arg", arg, "prop", prop));
                     // When a script returns null, that prop is skipped.
                     if(updateInfo == null)
                     {
                         continue;
                     }
-                    CacheCalcResult(propInfo.Query<int>("prop_type"), type2, updateInfo as Dictionary<string, object>);
+                    CacheCalcResult(propInfo.Query<int>("prop_type"), path, updateInfo as Dictionary<string, object>);
                 }
             }
         }

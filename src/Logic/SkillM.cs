@@ -358,14 +358,14 @@ namespace Logic
 		public static string GetSkillEffectDesc(Char who, int skillId, int skillLevel)
         {
             Dbase info = GetSkillInfo(skillId);
-            Dbase info2 = GetSkillDescInfo(skillId);
+            Dbase descInfo = GetSkillDescInfo(skillId);
 
-            int script = info2.Query("script_desc", 0);
+            int script = descInfo.Query("script_desc", 0);
 
             // Without a script id that ScriptM knows, the fixed text from the description table is
             // used. That text is empty when the skill has no description row.
             if (!ScriptM.ContainsScript(script))
-                return info2.Query("fixed_desc", string.Empty);
+                return descInfo.Query("fixed_desc", string.Empty);
 
             // A level of 0 or below is raised to 1 before the script runs, so scripts never see a
             // level below 1. This clamp follows the no-script check, so the fixed text is returned
@@ -375,7 +375,7 @@ namespace Logic
 
             // The result is cast with "as", so a script returning a non-string gives null, not an
             // empty string.
-            return ScriptM.Invoke(script, who, skillId, skillLevel, info, info2) as string;
+            return ScriptM.Invoke(script, who, skillId, skillLevel, info, descInfo) as string;
         }
 
 		/// <summary>  
@@ -388,17 +388,17 @@ namespace Logic
 		public static string GetSkillDamageDesc(Char who, int skillId, int skillLevel)
         {
             Dbase info = GetSkillInfo(skillId);
-            Dbase info2 = GetSkillDescInfo(skillId);
+            Dbase descInfo = GetSkillDescInfo(skillId);
 
-            int script = info2.Query("damage_script", 0);
+            int script = descInfo.Query("damage_script", 0);
 
             if (!ScriptM.ContainsScript(script))
-                return info2.Query("damage_desc", string.Empty);
+                return descInfo.Query("damage_desc", string.Empty);
 
             if (skillLevel <= 0)
                 skillLevel = 1;
 
-            return ScriptM.Invoke(script, who, skillId, skillLevel, info, info2) as string;
+            return ScriptM.Invoke(script, who, skillId, skillLevel, info, descInfo) as string;
         }
 
 
@@ -412,33 +412,33 @@ namespace Logic
 		public static string GetSkillAuraDesc(Char who, int skillId, int skillLevel)
         {
             Dbase info = GetSkillInfo(skillId);
-            Dbase info2 = GetSkillDescInfo(skillId);
+            Dbase descInfo = GetSkillDescInfo(skillId);
 
-            int script = info2.Query("aura_script", 0);
+            int script = descInfo.Query("aura_script", 0);
 
             if (!ScriptM.ContainsScript(script))
-                return info2.Query("aura_desc", string.Empty);
+                return descInfo.Query("aura_desc", string.Empty);
 
             if (skillLevel <= 0)
                 skillLevel = 1;
 
-            return ScriptM.Invoke(script, who, skillId, skillLevel, info, info2) as string;
+            return ScriptM.Invoke(script, who, skillId, skillLevel, info, descInfo) as string;
         }
 
         public static string GetSkillAwakeDesc(Char who, int skillId, int skillLevel)
         {
             Dbase info = GetSkillInfo(skillId);
-            Dbase info2 = GetSkillDescInfo(skillId);
+            Dbase descInfo = GetSkillDescInfo(skillId);
 
-            int script = info2.Query("awake_script", 0);
+            int script = descInfo.Query("awake_script", 0);
 
             if (!ScriptM.ContainsScript(script))
-                return info2.Query("awake_desc", string.Empty);
+                return descInfo.Query("awake_desc", string.Empty);
 
             if (skillLevel <= 0)
                 skillLevel = 1;
 
-            return ScriptM.Invoke(script, who, skillId, skillLevel, info, info2) as string;
+            return ScriptM.Invoke(script, who, skillId, skillLevel, info, descInfo) as string;
         }
 
 		/// <summary>  
@@ -451,17 +451,17 @@ namespace Logic
 		public static string GetSkillSelfDesc(Char who, int skillId, int skillLevel)
         {
             Dbase info = GetSkillInfo(skillId);
-            Dbase info2 = GetSkillDescInfo(skillId);
+            Dbase descInfo = GetSkillDescInfo(skillId);
 
-            int script = info2.Query("self_script", 0);
+            int script = descInfo.Query("self_script", 0);
 
             if (!ScriptM.ContainsScript(script))
-                return info2.Query("self_desc", string.Empty);
+                return descInfo.Query("self_desc", string.Empty);
 
             if (skillLevel <= 0)
                 skillLevel = 1;
 
-            return ScriptM.Invoke(script, who, skillId, skillLevel, info, info2) as string;
+            return ScriptM.Invoke(script, who, skillId, skillLevel, info, descInfo) as string;
         }
 
 		/// <summary>  
@@ -474,17 +474,17 @@ namespace Logic
 		public static string GetSkillRoundDesc(Char who, int skillId, int skillLevel)
         {
             Dbase info = GetSkillInfo(skillId);
-            Dbase info2 = GetSkillDescInfo(skillId);
+            Dbase descInfo = GetSkillDescInfo(skillId);
 
-            int script = info2.Query("round_script", 0);
+            int script = descInfo.Query("round_script", 0);
 
             if (!ScriptM.ContainsScript(script))
-                return info2.Query("round_desc", string.Empty);
+                return descInfo.Query("round_desc", string.Empty);
 
             if (skillLevel <= 0)
                 skillLevel = 1;
 
-            return ScriptM.Invoke(script, who, skillId, skillLevel, info, info2) as string;
+            return ScriptM.Invoke(script, who, skillId, skillLevel, info, descInfo) as string;
         }
 
 		/// <summary>  
@@ -497,12 +497,12 @@ namespace Logic
 		public static string GetSkillTargetDesc(Char who, int skillId, int skillLevel)
         {
             Dbase info = GetSkillInfo(skillId);
-            Dbase info2 = GetSkillDescInfo(skillId);
+            Dbase descInfo = GetSkillDescInfo(skillId);
 
             LPCValue selectNum = info.Query("select_num");
             // Both conditions are needed: an array of thresholds and a non-empty target_desc
             // format string.
-            if (selectNum == null || !selectNum.IsArray || selectNum.AsArray.Count <= 0 || info2.Query("target_desc", string.Empty) == string.Empty) 
+            if (selectNum == null || !selectNum.IsArray || selectNum.AsArray.Count <= 0 || descInfo.Query("target_desc", string.Empty) == string.Empty) 
 			{ 
 				return string.Empty; 
 			}
@@ -532,7 +532,7 @@ namespace Logic
             {
                 // target_desc is a format whose first placeholder takes the rank, after
                 // GameUtil.ConvertToCSFormat converts it to C# format syntax.
-                return string.Format(GameUtil.ConvertToCSFormat(info2.Query("target_desc", string.Empty)), rank);
+                return string.Format(GameUtil.ConvertToCSFormat(descInfo.Query("target_desc", string.Empty)), rank);
             }
             else
             {

@@ -391,18 +391,18 @@ namespace Logic
                 }
                 for (int i = 0; i < talentProfiency.AsArray.Count; i++)
                 {
-                    int level2 = talentProfiency.AsArray[i].AsMapping["level"].AsInt;
+                    int tierLevel = talentProfiency.AsArray[i].AsMapping["level"].AsInt;
                     string desc = talentProfiency.AsArray[i].AsMapping["content"].AsString;
-                    string tmp = talentProfiency.AsArray[i].AsMapping["title"].AsString;
+                    string title = talentProfiency.AsArray[i].AsMapping["title"].AsString;
                     // A tier is reached when the talent's current level is at least the tier's
                     // "level".
-                    if (level >= level2)
+                    if (level >= tierLevel)
                     {
-                        s.Add(string.Format(L.TalentM_41, "[ffc75a]", tmp, desc));
+                        s.Add(string.Format(L.TalentM_41, "[ffc75a]", title, desc));
                     }
                     else
                     {
-                        s.Add(string.Format(L.TalentM_42, "[8e8e8e]", level2, desc));
+                        s.Add(string.Format(L.TalentM_42, "[8e8e8e]", tierLevel, desc));
                     }
                 }
             }

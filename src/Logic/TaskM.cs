@@ -98,9 +98,9 @@ namespace Logic
             var taskList = GetAllTaskList();
             if (taskList == null)
                 return false;
-            foreach (var v1 in taskList.AsArray.Values)
+            foreach (var taskId in taskList.AsArray.Values)
             {
-                var resultInfo = GetTaskInfo(v1.AsString);
+                var resultInfo = GetTaskInfo(taskId.AsString);
                 if (resultInfo == null)
                     continue;
 
