@@ -8,28 +8,28 @@ public static class MiracleHelp {
 		get {
 			IRow[] allNeedGod = MiracleM.GetNeedGodList();
 			
-			List<IRow> list1 = new List<IRow>();
-			List<IRow> list2 = new List<IRow>();
+			List<IRow> activeGods = new List<IRow>();
+			List<IRow> inactiveGods = new List<IRow>();
 
-            foreach (IRow obj in allNeedGod) {
-				int rank1 = obj.Query<int>("rank");
-                if (MiracleM.IsActive(obj.Query<int>("rank"))) {
+            foreach (IRow god in allNeedGod) {
+				int rank = god.Query<int>("rank");
+                if (MiracleM.IsActive(god.Query<int>("rank"))) {
                     // An active user god is only listed when the player is level 50 or above and a
                     // user god owner exists; otherwise it is left out completely.
-                    if (MiracleM.GetGodType(rank1) != "user_god" || (ME.user.QueryAttrib("level") >= 50 && MiracleM.GetUserGodRid() != string.Empty)) {
-                        list1.Add(obj);
+                    if (MiracleM.GetGodType(rank) != "user_god" || (ME.user.QueryAttrib("level") >= 50 && MiracleM.GetUserGodRid() != string.Empty)) {
+                        activeGods.Add(god);
                         continue;
                     }
                 }
                 
-                if (MiracleM.GetGodType(rank1) != "user_god") {
-					list2.Add(obj);
+                if (MiracleM.GetGodType(rank) != "user_god") {
+					inactiveGods.Add(god);
                 }
 			}
 			
 			
 			// Only active gods are sorted by "sort"; inactive ones follow in their original order.
-			list1.Sort(delegate(IRow r1, IRow r2) {
+			activeGods.Sort(delegate(IRow r1, IRow r2) {
 				int a = r1.Query<int>("sort");
 				int b = r2.Query<int>("sort");
 				
@@ -42,9 +42,9 @@ public static class MiracleHelp {
 				}
 			});
 			
-			list1.AddRange(list2);			
+			activeGods.AddRange(inactiveGods);			
 			
-			return list1;
+			return activeGods;
 		}
 	}
 	
@@ -63,15 +63,15 @@ public static class MiracleHelp {
 	
     public static void SkillSwitch(int pos1, int pos2) {
         App.log.Trace("MiracleHelp", "交互技能的位置：{0} <-> {1}", pos1, pos2);
-        LPCArray array = SkillArrange;
+        LPCArray arrangement = SkillArrange;
         // Positions must be below the arrangement count, as CheckSwitchSkill checks.
-        int n1 = array[pos1].AsInt;
-        int n2 = array[pos2].AsInt;
-        array[pos1].AsInt = n2;
-        array[pos2].AsInt = n1;
+        int godAtPos1 = arrangement[pos1].AsInt;
+        int godAtPos2 = arrangement[pos2].AsInt;
+        arrangement[pos1].AsInt = godAtPos2;
+        arrangement[pos2].AsInt = godAtPos1;
 
 		// Only the god moved to pos2 is sent; the swap at pos1 changes only the local array.
-		Logic.Operation.CmdArrangeMiracleSkill.Go(n1, pos2);
+		Logic.Operation.CmdArrangeMiracleSkill.Go(godAtPos1, pos2);
     }
     
     public static void SkillSet(int skillID, int pos) {
