@@ -55,20 +55,20 @@ public class LoopCirle : UnityEngine.MonoBehaviour
         if (Logic.InstanceM.GetGambleList().AsMapping.Count != 0)
         {
             this.gambleList = Logic.InstanceM.GetGambleList().AsMapping["bonus_info"].AsArray;
-            int num = 0;
+            int index = 0;
             UIEventListener uieventListener = null;
             foreach (var slot in this.children)
             {
                 slot.mask.gameObject.SetActive(false);
                 uieventListener = UIEventListener.Get(slot.gameObject);
                 uieventListener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
-                if (this.gambleList[num] != null)
+                if (this.gambleList[index] != null)
                 {
                     slot.TheSlotStatus = InstanceRaffleSlot.SlotStatus.Normal;
-                    slot.SetIcon(this.gambleList[num]);
+                    slot.SetIcon(this.gambleList[index]);
                 }
 
-                num++;
+                index++;
             }
 
             uieventListener = UIEventListener.Get(this.seletedItem.gameObject);
@@ -245,22 +245,22 @@ public class LoopCirle : UnityEngine.MonoBehaviour
             return;
         }
 
-        bool flag = false;
+        bool isBigPrize = false;
         if (bonus.AsMapping["color"] != null)
         {
-            int num = bonus.AsMapping["color"].AsInt;
-            string colorString = ColorLPC.GetColorString(num);
+            int color = bonus.AsMapping["color"].AsInt;
+            string colorString = ColorLPC.GetColorString(color);
             if (colorString.Equals("#3"))
             {
-                flag = true;
+                isBigPrize = true;
             }
         }
         else if (bonus.AsMapping["attrib"] != null && (bonus.AsMapping["attrib"].AsString == "gem" || bonus.AsMapping["attrib"].AsString == "bind_gem"))
         {
-            flag = true;
+            isBigPrize = true;
         }
 
-        if (flag && this.seletedItem != null)
+        if (isBigPrize && this.seletedItem != null)
         {
             SoundPlay.Play("ef_big_prize", false, true);
             if (this.seletedItem != null)
@@ -315,14 +315,14 @@ public class LoopCirle : UnityEngine.MonoBehaviour
     /// </summary>
     private void OnClickEventHandler(UnityEngine.GameObject go)
     {
-        InstanceRaffleSlot component = go.GetComponent<InstanceRaffleSlot>();
-        if (component == null || component.v == null || component.TheSlotStatus == InstanceRaffleSlot.SlotStatus.Empty)
+        InstanceRaffleSlot slot = go.GetComponent<InstanceRaffleSlot>();
+        if (slot == null || slot.v == null || slot.TheSlotStatus == InstanceRaffleSlot.SlotStatus.Empty)
         {
             this.textDesc.UpdateText(string.Empty);
             return;
         }
 
-        this.textDesc.UpdateText(component.GetDesc());
+        this.textDesc.UpdateText(slot.GetDesc());
     }
 
     /// <summary>
@@ -337,19 +337,19 @@ public class LoopCirle : UnityEngine.MonoBehaviour
         }
 
         this.gambleList = Logic.InstanceM.GetGambleList().AsMapping["bonus_info"].AsArray;
-        int num = 0;
+        int index = 0;
         UIEventListener uieventListener = null;
         foreach (InstanceRaffleSlot instanceRaffleSlot in this.children)
         {
             instanceRaffleSlot.mask.gameObject.SetActive(false);
             uieventListener = UIEventListener.Get(instanceRaffleSlot.gameObject);
             uieventListener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
-            if (this.gambleList[num] != null)
+            if (this.gambleList[index] != null)
             {
-                instanceRaffleSlot.SetIcon(this.gambleList[num]);
+                instanceRaffleSlot.SetIcon(this.gambleList[index]);
             }
 
-            num++;
+            index++;
         }
 
         uieventListener = UIEventListener.Get(this.seletedItem.gameObject);
