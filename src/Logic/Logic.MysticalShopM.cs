@@ -31,22 +31,22 @@ namespace Logic
 		/// </summary>
 		public static LPCValue GetFixedShopList()
 		{
-			LPCValue array = LPCValueFactory.CreateArray();
+			LPCValue offers = LPCValueFactory.CreateArray();
 			if (OptionM.buyVigor)
 			{
-				int rawValue = ScriptM.Formula<int>("CALC_ADD_VIGOR");
-				LPCValue mapping = LPCValueFactory.CreateMapping();
-				LPCValue mapping2 = LPCValueFactory.CreateMapping();
-				mapping2.AsMapping.Add("gem", LPCValueFactory.Create(rawValue));
-				mapping.AsMapping.Add("buy_price", mapping2);
-				mapping.AsMapping.Add("item_rank", LPCValueFactory.Create("gold"));
+				int gemPrice = ScriptM.Formula<int>("CALC_ADD_VIGOR");
+				LPCValue offer = LPCValueFactory.CreateMapping();
+				LPCValue price = LPCValueFactory.CreateMapping();
+				price.AsMapping.Add("gem", LPCValueFactory.Create(gemPrice));
+				offer.AsMapping.Add("buy_price", price);
+				offer.AsMapping.Add("item_rank", LPCValueFactory.Create("gold"));
 				// Amount is a display string, not a number.
-				mapping.AsMapping.Add("amount", LPCValueFactory.Create("∞"));
-				mapping.AsMapping.Add("attrib", LPCValueFactory.Create("vigor"));
-				mapping.AsMapping.Add("fixedTpye", LPCValueFactory.Create("fixedVigor"));
-				array.AsArray.Add(mapping);
+				offer.AsMapping.Add("amount", LPCValueFactory.Create("∞"));
+				offer.AsMapping.Add("attrib", LPCValueFactory.Create("vigor"));
+				offer.AsMapping.Add("fixedTpye", LPCValueFactory.Create("fixedVigor"));
+				offers.AsArray.Add(offer);
 			}
-			return array;
+			return offers;
 		}
 
 		public static int GetRefreshTime()
@@ -165,28 +165,28 @@ namespace Logic
 		/// </summary>
 		public static string GetCurActivityName()
 		{
-			string text = string.Empty;
+			string activityName = string.Empty;
 			if (activityShopInfo != null && activityShopInfo.IsMapping)
 			{
-				int num = -1;
+				int endTime = -1;
 				foreach (string key in activityShopInfo.AsMapping.Keys)
 				{
 					if (GetActivityEnable(key))
 					{
-						if (GetEndTimeActivityShop(key) > 0 && GetEndTimeActivityShop(key) < num)
+						if (GetEndTimeActivityShop(key) > 0 && GetEndTimeActivityShop(key) < endTime)
 						{
-							num = GetEndTimeActivityShop(key);
-							text = key;
+							endTime = GetEndTimeActivityShop(key);
+							activityName = key;
 						}
-						else if (num <= 0)
+						else if (endTime <= 0)
 						{
-							num = GetEndTimeActivityShop(key);
-							text = key;
+							endTime = GetEndTimeActivityShop(key);
+							activityName = key;
 						}
 					}
 				}
 			}
-			return text;
+			return activityName;
 		}
 
 		/// <summary>
