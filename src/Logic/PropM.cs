@@ -104,9 +104,9 @@ namespace Logic
                     LPCValue assigned_props = ob.Query("assigned_props");
                     if (assigned_props != null && assigned_props.IsMapping)
                     {
-                        foreach (LPCValue obj in assigned_props.AsMapping.Values)
+                        foreach (LPCValue prop in assigned_props.AsMapping.Values)
                         {
-                            assigned_all_props.AsArray.Add(obj);
+                            assigned_all_props.AsArray.Add(prop);
                         }
                         //计算所有的分配属性，并加入到temp_improvement属性中
                         CalcAllProps(ob, ob, assigned_all_props, type_name);

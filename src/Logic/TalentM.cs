@@ -45,7 +45,7 @@ namespace Logic
         {
             // Counts talents that are learned, or that are unlocked by a met dependency. The
             // upgrade cost formula takes that count.
-            int num = 0;
+            int talentCount = 0;
             foreach (IRow data in GameConfig_talent.instance.Values)
             {
                 int id = data.Query<int>("id");
@@ -54,10 +54,10 @@ namespace Logic
                 int talentLevel = GetTalentLevel(id);
                 if (talentLevel > 0 || (dependId > 0 && GetTalentLevel(dependId) >= dependLevel))
                 {
-                    num++;
+                    talentCount++;
                 }
             }
-            return ScriptM.Formula<int>("UPGRADE_TALENT_COST_CO", num);
+            return ScriptM.Formula<int>("UPGRADE_TALENT_COST_CO", talentCount);
         }
 
         /// <summary>
@@ -203,18 +203,18 @@ namespace Logic
         public static int GetTalentTypeComplete(int groupID)
         {
 
-            int num = 0;
+            int levelSum = 0;
             int maxNum = 0;
-            List<IRow> l = GetTalentByGroupID(groupID);
-            foreach (IRow data in l)
+            List<IRow> talents = GetTalentByGroupID(groupID);
+            foreach (IRow data in talents)
             {
-                num += GetTalentLevel(data.Query<int>("id"));
+                levelSum += GetTalentLevel(data.Query<int>("id"));
                 maxNum += data.Query<int>("max_level");
 
             }
             // Integer percent of summed levels over summed max levels. For example, 7 of 20 gives
             // 35. A group with no talents, or a max total of 0, divides by zero.
-            return num * 100 / maxNum;
+            return levelSum * 100 / maxNum;
         }
         public static int GetTalentLevel(int id)
         {
