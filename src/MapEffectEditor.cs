@@ -57,14 +57,14 @@ public class MapEffectEditor : MonoBehaviour
 			{
 				return;
 			}
-			GameObject obj = GameObjectLoader.InstantiateLayer(ob as GameObject, transform);
-			if (null == obj)
+			GameObject effect = GameObjectLoader.InstantiateLayer(ob as GameObject, transform);
+			if (null == effect)
 			{
 				return;
 			}
-			obj.transform.localPosition = pos;
-			obj.transform.localEulerAngles = rotate;
-			obj.transform.localScale = scale;
+			effect.transform.localPosition = pos;
+			effect.transform.localEulerAngles = rotate;
+			effect.transform.localScale = scale;
 		}, ResourceCtr.PRIORITY.LOW);
 	}
 }

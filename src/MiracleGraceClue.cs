@@ -58,7 +58,7 @@ public class MiracleGraceClue : MonoBehaviour {
 		LPCValue item = para.AsArray[0];
 		
 		string   key    = string.Empty;
-		int      num    = 0;
+		int      amount = 0;
 		
 		// 遍历KEY值
 		foreach (string p in item.AsMapping.Keys) {
@@ -68,7 +68,7 @@ public class MiracleGraceClue : MonoBehaviour {
 		// 找到当前件值
 		LPCValue value = item.AsMapping[key];
 		if (value != null) {
-			num = value.AsInt;
+			amount = value.AsInt;
 		}
 		
 		GameObject iconObj   = U3DUtil.FindChild(gameObject, "icon");
@@ -83,14 +83,14 @@ public class MiracleGraceClue : MonoBehaviour {
 					iconObj.renderer.material.mainTexture = texture as Texture;
 				}
 			}, ResourceCtr.PRIORITY.NORMAL);
-			countObj.GetComponent<StyledText>().refreshText("#3" + L.MiracleGraceClue_1 + " x " + num);
+			countObj.GetComponent<StyledText>().refreshText("#3" + L.MiracleGraceClue_1 + " x " + amount);
 		} else {
 			ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture("money"), delegate(UnityEngine.Object texture) {
 				if (iconObj != null) {
 					iconObj.renderer.material.mainTexture = texture as Texture;
 				}
 			}, ResourceCtr.PRIORITY.NORMAL);
-			countObj.GetComponent<StyledText>().refreshText("#3" + L.MiracleGraceClue_2 + " x " + num);
+			countObj.GetComponent<StyledText>().refreshText("#3" + L.MiracleGraceClue_2 + " x " + amount);
 		}
 	}
 	

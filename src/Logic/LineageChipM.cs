@@ -33,15 +33,15 @@ namespace Logic
             {
                 return 0;
             }
-            int num = 0;
+            int filledCount = 0;
             for (int i = 0; i < lineageChip.AsArray.Count; i++)
             {
                 if (lineageChip.AsArray[i].AsInt > 0)
                 {
-                    num++;
+                    filledCount++;
                 }
             }
-            return num;
+            return filledCount;
         }
         //拥有多少个恶魔之血需求满足
         public static int GetChipCombinCount()
@@ -54,8 +54,8 @@ namespace Logic
             {
                 //遍历恶魔之血数据
                 LPCValue chip = LineageChipM.GetLineageByID(i + 72);
-                int num = allChip.AsArray[i].AsMapping["count"].AsInt;
-                if (chip != null && chip.IsArray && LineageChipM.GetLineageChipByID(i + 72) >= num)
+                int requiredCount = allChip.AsArray[i].AsMapping["count"].AsInt;
+                if (chip != null && chip.IsArray && LineageChipM.GetLineageChipByID(i + 72) >= requiredCount)
                 {
                     result++;
                 }

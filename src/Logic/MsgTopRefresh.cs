@@ -35,11 +35,11 @@ namespace Logic
 			}
 			// autoRefresh is replaced with three true flags on every message, even when para is
 			// null or not a mapping.
-			System.Collections.Generic.List<bool> flag = new System.Collections.Generic.List<bool>();
-			flag.Add(true);
-			flag.Add(true);
-			flag.Add(true);
-			RankM.autoRefresh = flag;
+			System.Collections.Generic.List<bool> autoRefresh = new System.Collections.Generic.List<bool>();
+			autoRefresh.Add(true);
+			autoRefresh.Add(true);
+			autoRefresh.Add(true);
+			RankM.autoRefresh = autoRefresh;
 		}
 	}
 }
