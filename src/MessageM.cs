@@ -180,9 +180,9 @@ public class MessageM {
 				z = 35*((index+1-Mathf.FloorToInt(icons.Count/2))*2-1);
 			}
 			icons[index].transform.localPosition = new Vector3(z,icons[index].transform.localPosition.y,icons[index].transform.localPosition.z);
-			ResourceCtr.DownLoad(icon[index], delegate(Object obj) {
-				if (obj != null) {
-					icons[index].GetComponent<UITexture>().mainTexture = obj as Texture;
+			ResourceCtr.DownLoad(icon[index], delegate(Object texture) {
+				if (texture != null) {
+					icons[index].GetComponent<UITexture>().mainTexture = texture as Texture;
 				}
 			},ResourceCtr.PRIORITY.HIGHT,300);
 		}

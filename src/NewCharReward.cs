@@ -74,11 +74,11 @@ public class NewCharReward : ActivityPanel
         for (int i = 0; i < items.Count; ++i)
         {
             // Labels are 1-based, so item 0 reads "1" followed by the L.NewCharReward_1 suffix.
-            int num = i + 1;
-            items[i].SetNum(num + L.NewCharReward_1);
+            int step = i + 1;
+            items[i].SetNum(step + L.NewCharReward_1);
             // Steps numbered up to and including the current step are shown as completed. For
             // example, with step 2, items 0 and 1 are marked done and item 2 is the next one.
-            if (num <= Logic.ActivityM.GetNewCharRewardStep())
+            if (step <= Logic.ActivityM.GetNewCharRewardStep())
             {
                 items[i].SetCompleted(true);
             }

@@ -18,8 +18,8 @@ namespace Logic
             {
                 return;
             }
-            GameObject obj2 = GameObject.Find("InstanceRaffle");
-            if (obj2 == null)
+            GameObject raffle = GameObject.Find("InstanceRaffle");
+            if (raffle == null)
             {
                 FullScreenUICtr.Open("prefabs/instance/InstanceRaffle", delegate (GameObject prefab) {
                     GameObject gameObject = FullScreenHardPoint.instance.gameObject;
@@ -30,8 +30,8 @@ namespace Logic
             {
                 // An existing screen is taken out of its waiting state and its looped list rebuilt
                 // from the stored data.
-                obj2.GetComponentInChildren<InstanceRaffleUI>().SetWaiting(false);
-                obj2.GetComponentInChildren<LoopCirle>().ResetGambleList();
+                raffle.GetComponentInChildren<InstanceRaffleUI>().SetWaiting(false);
+                raffle.GetComponentInChildren<LoopCirle>().ResetGambleList();
                 if (InstanceRaffleUI.instance.IsWaitUpdata)
                 {
                     InstanceRaffleUI.instance.UpdataShow();
