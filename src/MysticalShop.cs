@@ -428,10 +428,10 @@ public class MysticalShop : MonoBehaviour
 		}
 
 
-		MysticalItem skm = null;
+		MysticalItem slot = null;
 		for (int i=0; i<pageSize; i++)
 		{
-			skm = items[i].GetComponent<MysticalItem>();
+			slot = items[i].GetComponent<MysticalItem>();
 			int index = (curPage - 1) * pageSize + i;
 			// An item's "pos" is a 1-based slot. The slot stays empty until the running index
 			// reaches pos-1, so items can leave gaps. For example, pos 3 leaves slots 0 and 1
@@ -439,11 +439,11 @@ public class MysticalShop : MonoBehaviour
 			if (itemCount >= activity.Count || 
 			    activity[itemCount].AsMapping["pos"].AsInt - 1 > index)
 			{
-				skm.SetEmpty(true);
+				slot.SetEmpty(true);
 			}
 			else
 			{
-				skm.SetActivityData(activity[itemCount]);
+				slot.SetActivityData(activity[itemCount]);
 				itemCount++;
 			}
 		}
@@ -461,52 +461,52 @@ public class MysticalShop : MonoBehaviour
 		PureItems();
 		// Page 143 of the baggage holds the goods for this tab.
 		Dictionary<string, Property> dic = ME.user.baggage.GetPageCarry(143);
-		List<string> jll = new List<string>();
-		List<Property> temStr = GetItems();
-		// Maps the sorted Property list back to baggage keys, giving jll in display order.
-		foreach (Property obj in temStr)
+		List<string> itemKeys = new List<string>();
+		List<Property> sortedItems = GetItems();
+		// Maps the sorted Property list back to baggage keys, giving itemKeys in display order.
+		foreach (Property item in sortedItems)
 		{
-			foreach (string str in dic.Keys)
+			foreach (string key in dic.Keys)
 			{
-				if (dic[str] == obj)
+				if (dic[key] == item)
 				{
-					jll.Add(str);
+					itemKeys.Add(key);
 					break;
 				}
 			}
 		}
 
-		MysticalItem skm = null;
+		MysticalItem slot = null;
 		int i = 0;
 
 		for (int index = (curPage - 1) * pageSize; index < curPage * pageSize; ++index)
 		{
 			if (index >= dic.Count)
 			{
-				skm = items[i].GetComponent<MysticalItem>();
-				skm.SetEmpty(true);
-				if (skm.newTex != null)
+				slot = items[i].GetComponent<MysticalItem>();
+				slot.SetEmpty(true);
+				if (slot.newTex != null)
 				{
-					skm.SetNew(false);
+					slot.SetNew(false);
 				}
 				i++;
 			}
 			else
 			{
-				items[i].GetComponent<MysticalItem>().SetData(jll[index]);
-				skm = items[i].GetComponent<MysticalItem>();
-				if (skm != null && skm.newTex != null)
+				items[i].GetComponent<MysticalItem>().SetData(itemKeys[index]);
+				slot = items[i].GetComponent<MysticalItem>();
+				if (slot != null && slot.newTex != null)
 				{
-					skm.SetNew(false);
+					slot.SetNew(false);
 				}
 				i++;
 			}
 			
 		}
 
-		if (jll != null && jll.Count > 0)
+		if (itemKeys != null && itemKeys.Count > 0)
 		{
-			maxPage = Mathf.CeilToInt(jll.Count/(pageSize*1.0f));
+			maxPage = Mathf.CeilToInt(itemKeys.Count/(pageSize*1.0f));
 		}
 		else
 		{
@@ -549,32 +549,32 @@ public class MysticalShop : MonoBehaviour
 
 		maxPage = Mathf.CeilToInt(shopList.Count * 1.0f / pageSize);
 		pageLabel.text = string.Format("{0}/{1}", curPage, maxPage);
-		MysticalItem skm = null;
+		MysticalItem slot = null;
 		int i = 0;
 		for (int index = (curPage - 1) * pageSize; index < curPage * pageSize; ++index)
 		{
 			if (index >= shopList.Count)
 			{
-				skm = items[i].GetComponent<MysticalItem>();
-				skm.SetEmpty(true);
+				slot = items[i].GetComponent<MysticalItem>();
+				slot.SetEmpty(true);
 				i++;
 			}
 			else
 			{
 				LPCValue attr = shopList[index];
-				skm = items[i].GetComponent<MysticalItem>();
-				skm.SetData(attr);
+				slot = items[i].GetComponent<MysticalItem>();
+				slot.SetData(attr);
 				// The slot index is relative to the server items, so fixed entries get negative
 				// values.
-				skm.index = index - MysticalShopM.GetFixedShopList().AsArray.Count;
+				slot.index = index - MysticalShopM.GetFixedShopList().AsArray.Count;
 				i++;
 				if (index < newCount)
 				{
-					skm.SetNew(true);
+					slot.SetNew(true);
 				}
 				else
 				{
-					skm.SetNew(false);
+					slot.SetNew(false);
 				}
 			}
 		}
@@ -642,27 +642,27 @@ public class MysticalShop : MonoBehaviour
 		shopType = "back";
 		PureItems();
 		Dictionary<string, Property> dic = ME.user.baggage.GetPageCarry(9);
-		List<string> jll = new List<string>();
-		List<string> have = new List<string>();
-		Dictionary<LPCValue, string> dice = new Dictionary<LPCValue, string>();
+		List<string> itemKeys = new List<string>();
+		List<string> untimedKeys = new List<string>();
+		Dictionary<LPCValue, string> keyBySellTime = new Dictionary<LPCValue, string>();
 		LPCValue time = LPCValueFactory.CreateArray();
-		foreach (string str in dic.Keys)
+		foreach (string key in dic.Keys)
 		{
-			LPCValue t = dic[str].dbase.Query("sell_time");
+			LPCValue t = dic[key].dbase.Query("sell_time");
 			if (t != null)
 			{
-				dice.Add(t, str);
+				keyBySellTime.Add(t, key);
 				time.AsArray.Add(t);
 			}
 			else
 			{
-				have.Add(str);
+				untimedKeys.Add(key);
 			}
 		}
 		if (time != null && time.AsArray.Count > 0)
 		{
 			List<LPCValue> sortArray = new List<LPCValue>();
-			// Items with a sell_time are sorted newest first. dice is keyed by the time value, so
+			// Items with a sell_time are sorted newest first. keyBySellTime is keyed by the time value, so
 			// two items with an equal sell_time would collide in Add.
 			sortArray = GameUtil.SortLPCArray(time.AsArray, delegate(LPCValue x, LPCValue y)
 			{
@@ -681,45 +681,45 @@ public class MysticalShop : MonoBehaviour
 			
 			foreach (LPCValue value in sortArray)
 			{
-				jll.Add(dice[value]);
+				itemKeys.Add(keyBySellTime[value]);
 			}
 		}
 
-		if (have != null && have.Count > 0)
+		if (untimedKeys != null && untimedKeys.Count > 0)
 		{
 			// Items without a sell_time follow the sorted ones.
-			jll.AddRange(have);
+			itemKeys.AddRange(untimedKeys);
 		}
 
-		MysticalItem skm = null;
+		MysticalItem slot = null;
 		int i = 0;
 		for (int index = (curPage - 1) * pageSize; index < curPage * pageSize; ++index)
 		{
 			if (index >= dic.Count)
 			{
-				skm = items[i].GetComponent<MysticalItem>();
-				skm.SetEmpty(true);
-				if (skm.newTex != null)
+				slot = items[i].GetComponent<MysticalItem>();
+				slot.SetEmpty(true);
+				if (slot.newTex != null)
 				{
-					skm.SetNew(false);
+					slot.SetNew(false);
 				}
 				i++;
 			}
 			else
 			{
-				items[i].GetComponent<MysticalItem>().SetData(jll[index]);
-				skm = items[i].GetComponent<MysticalItem>();
-				if (skm != null && skm.newTex != null)
+				items[i].GetComponent<MysticalItem>().SetData(itemKeys[index]);
+				slot = items[i].GetComponent<MysticalItem>();
+				if (slot != null && slot.newTex != null)
 				{
-					skm.SetNew(false);
+					slot.SetNew(false);
 				}
 				i++;
 			}
 		}
 
-		if (jll != null && jll.Count > 0)
+		if (itemKeys != null && itemKeys.Count > 0)
 		{
-			int count = jll.Count;
+			int count = itemKeys.Count;
 			// Ceiling division capped at 5 pages. For example, 13 items with pageSize 6 gives 3
 			// pages, and 40 items gives 5.
 			if (count % pageSize > 0)
@@ -766,19 +766,19 @@ public class MysticalShop : MonoBehaviour
 			// Snapshots the last-seen level. Items needing a higher level are marked new.
 			oldVipLevel = MysticalShopHint.oldVipLevel;
 
-			MysticalItem skm = null;
+			MysticalItem slot = null;
 			for (int i = 0; i < pageSize; i++)
 			{
-				skm = this.items[i].GetComponent<MysticalItem>();
+				slot = this.items[i].GetComponent<MysticalItem>();
 				int index = (curPage - 1) * pageSize + i ;
 				//给物品赋值
 				if (index >= items.Count || MysticalShopM.GetVipShopItemRow(items[index]) == null )
 				{
-					skm.SetEmpty(true);
+					slot.SetEmpty(true);
 				}
 				else
 				{
-					skm.SetVipShopData(items[index]);
+					slot.SetVipShopData(items[index]);
 				}
 
 				if (index < items.Count &&
@@ -787,11 +787,11 @@ public class MysticalShop : MonoBehaviour
 					MysticalShopM.GetVipShopItemDailyClear(items[index]) &&
 					MysticalShopM.GetVipShopBuyNum(items[index]) == 0)))
 				{
-					skm.SetNew(true);
+					slot.SetNew(true);
 				}
 				else
 				{
-					skm.SetNew(false);
+					slot.SetNew(false);
 				}
 			}
 
