@@ -24,14 +24,14 @@ namespace Logic
 			{
 				CheckNpc();
 			});
-			string[] array = FileUtil2.ReadResourceLines("etc/game/ban_npc");
-			foreach (string text in array)
+			string[] lines = FileUtil2.ReadResourceLines("etc/game/ban_npc");
+			foreach (string line in lines)
 			{
 				// Unparsable lines give 0 and are skipped, so rno 0 can never be listed.
-				int.TryParse(text, out var result);
-				if (result != 0)
+				int.TryParse(line, out var rno);
+				if (rno != 0)
 				{
-					banNpc.Add(result);
+					banNpc.Add(rno);
 				}
 			}
 		}
