@@ -61,14 +61,14 @@ namespace Logic
 				{
 					continue;
 				}
-				NPC nPC = item as NPC;
-				if (IsSensitiveNpc(nPC.Query<int>("rno")))
+				NPC npc = item as NPC;
+				if (IsSensitiveNpc(npc.Query<int>("rno")))
 				{
-					GameObject gameObject = CharModel.FindModel(nPC.GetRid());
+					GameObject model = CharModel.FindModel(npc.GetRid());
 					// NPCs without a loaded model are skipped.
-					if (gameObject != null)
+					if (model != null)
 					{
-						gameObject.SetActive(!OptionM.gappMode);
+						model.SetActive(!OptionM.gappMode);
 					}
 				}
 			}

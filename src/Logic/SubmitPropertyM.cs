@@ -158,10 +158,10 @@ namespace Logic
             // through the essential check instead of an out-of-range read.
             if (rulesArray != null && rulesArray.AsArray.Count > properties.Length)
             {
-                List<Property> al = new List<Property>(properties);
+                List<Property> padded = new List<Property>(properties);
                 for (int i = 0; i < rulesArray.AsArray.Count - properties.Length; i++)
-                    al.Add(null);
-                properties = al.ToArray();
+                    padded.Add(null);
+                properties = padded.ToArray();
             }
             //逐一判定每个提交物品
             object checkResult;
@@ -199,25 +199,25 @@ namespace Logic
         /// </summary>
         static Property[] ParseProperties(string properties)
         {
-            List<Property> retIam = new List<Property>();
+            List<Property> result = new List<Property>();
             string[] ids = GameUtil.Explode(properties, ",");
             if (ids == null || ids.Length == 0)
-                return retIam.ToArray();
+                return result.ToArray();
             foreach (string id in ids)
             {
                 if (id.Trim() == "0")
                 {
-                    retIam.Add(null);
+                    result.Add(null);
                     continue;
                 }
-                Property iam = Rid.FindObjectByRid(id.Trim());
-                if (iam == null)
+                Property property = Rid.FindObjectByRid(id.Trim());
+                if (property == null)
                 {
                     return null;
                 }
-                retIam.Add(iam);
+                result.Add(property);
             }
-            return retIam.ToArray();
+            return result.ToArray();
         }
 
         static object CheckProperties(Dbase rules, Property[] properties)
