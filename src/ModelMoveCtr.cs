@@ -8,7 +8,7 @@ public class ModelMoveCtr : MonoBehaviour
     public event MoveFunc eventMove;
     public event MoveFunc eventStop;
     private List<LogicPos> path = new List<LogicPos>();
-    private List<Vector3> path2 = new List<Vector3>();
+    private List<Vector3> instancePath = new List<Vector3>();
     private Dictionary<Vector3, int> pos2rno;
     public float speed = 0.8f;
     public bool isMoving = false;
@@ -49,7 +49,7 @@ public class ModelMoveCtr : MonoBehaviour
     {
         StopMove();
 
-        this.path2 = path;
+        this.instancePath = path;
         this.pos2rno = pos2rno;
 
         isMoving = true;
@@ -162,7 +162,7 @@ public class ModelMoveCtr : MonoBehaviour
         {
             bool isTask = SceneM.CurrScene == "TaskInstance" || SceneM.CurrScene == "Newbie";
 
-            foreach (Vector3 pt in path2)
+            foreach (Vector3 pt in instancePath)
             {
                 if (go == null) break;
 
