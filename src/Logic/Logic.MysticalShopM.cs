@@ -334,23 +334,23 @@ namespace Logic
 			}
 			list.Sort(delegate(int x, int y)
 			{
-				int vipShopItemPos = GetVipShopItemPos(x);
-				int vipShopItemPos2 = GetVipShopItemPos(y);
-				if (vipShopItemPos < vipShopItemPos2)
+				int xPos = GetVipShopItemPos(x);
+				int yPos = GetVipShopItemPos(y);
+				if (xPos < yPos)
 				{
 					return -1;
 				}
-				if (vipShopItemPos > vipShopItemPos2)
+				if (xPos > yPos)
 				{
 					return 1;
 				}
-				int vipShopItemNeedVip = GetVipShopItemNeedVip(x);
-				int vipShopItemNeedVip2 = GetVipShopItemNeedVip(y);
-				if (vipShopItemNeedVip > vipShopItemNeedVip2)
+				int xNeedVip = GetVipShopItemNeedVip(x);
+				int yNeedVip = GetVipShopItemNeedVip(y);
+				if (xNeedVip > yNeedVip)
 				{
 					return -1;
 				}
-				if (vipShopItemNeedVip < vipShopItemNeedVip2)
+				if (xNeedVip < yNeedVip)
 				{
 					return 1;
 				}
