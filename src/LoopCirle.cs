@@ -56,12 +56,12 @@ public class LoopCirle : UnityEngine.MonoBehaviour
         {
             this.gambleList = Logic.InstanceM.GetGambleList().AsMapping["bonus_info"].AsArray;
             int index = 0;
-            UIEventListener uieventListener = null;
+            UIEventListener listener = null;
             foreach (var slot in this.children)
             {
                 slot.mask.gameObject.SetActive(false);
-                uieventListener = UIEventListener.Get(slot.gameObject);
-                uieventListener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
+                listener = UIEventListener.Get(slot.gameObject);
+                listener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
                 if (this.gambleList[index] != null)
                 {
                     slot.TheSlotStatus = InstanceRaffleSlot.SlotStatus.Normal;
@@ -71,8 +71,8 @@ public class LoopCirle : UnityEngine.MonoBehaviour
                 index++;
             }
 
-            uieventListener = UIEventListener.Get(this.seletedItem.gameObject);
-            uieventListener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
+            listener = UIEventListener.Get(this.seletedItem.gameObject);
+            listener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
         }
 
         this.currentCount = 0;
@@ -291,23 +291,23 @@ public class LoopCirle : UnityEngine.MonoBehaviour
 
     private UnityEngine.GameObject CloneIcon(UnityEngine.GameObject icon)
     {
-        UnityEngine.GameObject gameObject = new UnityEngine.GameObject("effect");
-        gameObject.transform.parent = icon.transform.parent;
+        UnityEngine.GameObject clone = new UnityEngine.GameObject("effect");
+        clone.transform.parent = icon.transform.parent;
         if (icon.GetComponent<UITexture>() != null)
         {
-            UITexture uitexture = gameObject.AddComponent<UITexture>();
+            UITexture uitexture = clone.AddComponent<UITexture>();
             uitexture.mainTexture = icon.GetComponent<UITexture>().mainTexture;
             uitexture.MakePixelPerfect();
         }
         else if (icon.GetComponent<UISprite>() != null)
         {
-            UISprite uisprite = gameObject.AddComponent<UISprite>();
+            UISprite uisprite = clone.AddComponent<UISprite>();
             uisprite.mainTexture = icon.GetComponent<UISprite>().mainTexture;
             uisprite.MakePixelPerfect();
         }
 
-        gameObject.transform.localPosition = new UnityEngine.Vector3(icon.transform.localPosition.x, icon.transform.localPosition.y, -10f);
-        return gameObject;
+        clone.transform.localPosition = new UnityEngine.Vector3(icon.transform.localPosition.x, icon.transform.localPosition.y, -10f);
+        return clone;
     }
 
     /// <summary>
@@ -338,12 +338,12 @@ public class LoopCirle : UnityEngine.MonoBehaviour
 
         this.gambleList = Logic.InstanceM.GetGambleList().AsMapping["bonus_info"].AsArray;
         int index = 0;
-        UIEventListener uieventListener = null;
+        UIEventListener listener = null;
         foreach (InstanceRaffleSlot instanceRaffleSlot in this.children)
         {
             instanceRaffleSlot.mask.gameObject.SetActive(false);
-            uieventListener = UIEventListener.Get(instanceRaffleSlot.gameObject);
-            uieventListener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
+            listener = UIEventListener.Get(instanceRaffleSlot.gameObject);
+            listener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
             if (this.gambleList[index] != null)
             {
                 instanceRaffleSlot.SetIcon(this.gambleList[index]);
@@ -352,8 +352,8 @@ public class LoopCirle : UnityEngine.MonoBehaviour
             index++;
         }
 
-        uieventListener = UIEventListener.Get(this.seletedItem.gameObject);
-        uieventListener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
+        listener = UIEventListener.Get(this.seletedItem.gameObject);
+        listener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
     }
 
     public delegate void OnLoopFinishHandler();

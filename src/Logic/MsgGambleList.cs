@@ -22,8 +22,8 @@ namespace Logic
             if (raffle == null)
             {
                 FullScreenUICtr.Open("prefabs/instance/InstanceRaffle", delegate (GameObject prefab) {
-                    GameObject gameObject = FullScreenHardPoint.instance.gameObject;
-                    GameObjectLoader.Instantiate(prefab, gameObject.gameObject.transform).name = "InstanceRaffle";
+                    GameObject hardPoint = FullScreenHardPoint.instance.gameObject;
+                    GameObjectLoader.Instantiate(prefab, hardPoint.gameObject.transform).name = "InstanceRaffle";
                 });
             }
             else
