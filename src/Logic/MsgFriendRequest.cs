@@ -30,8 +30,8 @@ namespace Logic
 			for (int i = 0; i < requestList.Count; i++) {
 				if (!requestList[i].IsMapping || requestList[i].AsMapping["rid"]==null) continue;
 				// A request is cached once per rid, and only a newly cached one sets hasNewRecord.
-				LPCValue dataTmp = FriendM.requestCache.Find((LPCValue c)=> c.AsMapping["rid"].AsString == requestList[i].AsMapping["rid"].AsString);
-				if (dataTmp == null) {
+				LPCValue cached = FriendM.requestCache.Find((LPCValue c)=> c.AsMapping["rid"].AsString == requestList[i].AsMapping["rid"].AsString);
+				if (cached == null) {
 					FriendM.requestCache.Add(requestList[i]);
 					FriendM.hasNewRecord = true;
 				}

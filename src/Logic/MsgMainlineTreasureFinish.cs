@@ -22,14 +22,14 @@ namespace Logic
 
             List<string> newChapterNames = new List<string>();
 
-            LPCArray arayNames = para.AsMapping["chapters"].AsArray;
-            int length = arayNames != null ? arayNames.Count : 0;
+            LPCArray chapterNames = para.AsMapping["chapters"].AsArray;
+            int length = chapterNames != null ? chapterNames.Count : 0;
             for (int i = 0; i < length; ++i)
             {
-                if (!InstanceM.finishedTreatureChapterNames.Contains(arayNames[i].AsString))
+                if (!InstanceM.finishedTreatureChapterNames.Contains(chapterNames[i].AsString))
                 {
-                    InstanceM.finishedTreatureChapterNames.Add(arayNames[i].AsString);
-                    newChapterNames.Add(arayNames[i].AsString);
+                    InstanceM.finishedTreatureChapterNames.Add(chapterNames[i].AsString);
+                    newChapterNames.Add(chapterNames[i].AsString);
                 }
             }
 

@@ -12,14 +12,14 @@ namespace Logic
         public void Go(LPCValue para)
         {
             LPCMapping mapping = para.AsMapping;
-            Property baseO = Rid.FindObjectByRid(mapping["rid"].AsString);
-            if (baseO != null)
+            Property ob = Rid.FindObjectByRid(mapping["rid"].AsString);
+            if (ob != null)
             {
                 // Each listed field name is removed from the object's dbase. Unknown rids are
                 // ignored.
                 foreach (LPCValue field in mapping["fields"].AsArray.Values)
                 {
-                    baseO.dbase.Delete(field.AsString);
+                    ob.dbase.Delete(field.AsString);
                 }
             }
         }

@@ -15,10 +15,10 @@ namespace Logic
             Property target = Rid.FindObjectByRid(mapping["rid"].AsString);
             if (target != null)
             {
-                LPCMapping sour = mapping["dbase"].AsMapping;
+                LPCMapping changes = mapping["dbase"].AsMapping;
                 // pos is stripped before merging, so position is never taken from this message.
-                sour.Remove("pos");
-                target.dbase.Aborb(sour);
+                changes.Remove("pos");
+                target.dbase.Aborb(changes);
             }
         }
     }
