@@ -363,11 +363,11 @@ public class MainMenu : MonoBehaviour
             {
                 var go = (prefab as GameObject);
                 var layerName = LayerMask.LayerToName(go.layer);
-                var _pare = GameObject.Find(layerTable[layerName].ToString());
-                if (_pare != null)
+                var parent = GameObject.Find(layerTable[layerName].ToString());
+                if (parent != null)
                 {
                     // 弹出遮罩，不能操作位置，后面有对位置的部分,特殊处理
-                    GameObjectLoader.InstantiateLayer((prefab as GameObject), _pare.transform);
+                    GameObjectLoader.InstantiateLayer((prefab as GameObject), parent.transform);
                 }
 			}));
 			return;
@@ -384,17 +384,17 @@ public class MainMenu : MonoBehaviour
         {
             var go = prefab;
             var layerName = LayerMask.LayerToName(go.layer);
-            var _pare = GameObject.Find(layerTable[layerName].ToString());
+            var parent = GameObject.Find(layerTable[layerName].ToString());
 			// Prefabs on the newUI layer always go under the full-screen hard point instead of the
 			// found object.
 			if (layerName == "newUI")
 			{
-				_pare = FullScreenHardPoint.instance.gameObject;
+				parent = FullScreenHardPoint.instance.gameObject;
 			}
-            if (_pare != null)
+            if (parent != null)
             {
                 // 弹出遮罩，不能操作位置，后面有对位置的部分,特殊处理
-                GameObjectLoader.InstantiateLayer(prefab , _pare.transform); 
+                GameObjectLoader.InstantiateLayer(prefab , parent.transform); 
             }
         });
     }

@@ -337,9 +337,9 @@ public class MainMenuItem : UnityEngine.MonoBehaviour
         {
             int step = ActivityM.GetSevenDaysStatus();
             // Step is taken as 1-based, so step - 1 indexes the current day's task and bonus.
-            bool getBountus = ActivityM.HasGetSevenDaysBounus(step - 1);
+            bool gotBonus = ActivityM.HasGetSevenDaysBounus(step - 1);
             bool finishTask = ActivityM.IsTheDayTaskFinish(step - 1);
-            return finishTask && !getBountus;
+            return finishTask && !gotBonus;
         }
         else if (activityName == "Register")
         {

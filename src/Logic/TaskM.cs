@@ -124,12 +124,12 @@ namespace Logic
                     var task = dbase.Query("task");
                     if(task != null && task.IsMapping)
                     {
-                        var tc = task.AsMapping[string.Format("treasure_instance@{0}", ME.user.GetRid())];
-                        if(tc != null && tc.IsMapping)
+                        var treasureTask = task.AsMapping[string.Format("treasure_instance@{0}", ME.user.GetRid())];
+                        if(treasureTask != null && treasureTask.IsMapping)
                         {
-                            if(tc.AsMapping["cur_step"] != null)
+                            if(treasureTask.AsMapping["cur_step"] != null)
                             {
-                                rno = tc.AsMapping["cur_step"].AsInt;
+                                rno = treasureTask.AsMapping["cur_step"].AsInt;
                             }
                         }
                     }
@@ -137,10 +137,10 @@ namespace Logic
             }
             if(rno > 0)
             {
-                var dataz = GameConfig_treasure_instance.instance.FindByKey("step", rno);
-                if(dataz != null)
+                var row = GameConfig_treasure_instance.instance.FindByKey("step", rno);
+                if(row != null)
                 {
-                    return dataz.Query<string>("type") == "devil";
+                    return row.Query<string>("type") == "devil";
                 }
             }
             return false;
