@@ -50,8 +50,7 @@ public class MagicRoller : MonoBehaviour
             if (sprite.alpha <= min)
                 tmpInternal = internalValue;
 
-            float temp = sprite.alpha + tmpInternal;
-            sprite.alpha = Mathf.Clamp(temp, 0f, 1.0f);
+            sprite.alpha = Mathf.Clamp(sprite.alpha + tmpInternal, 0f, 1.0f);
             yield return null;
         }
     }
