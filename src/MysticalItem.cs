@@ -567,10 +567,10 @@ public class MysticalItem : MonoBehaviour
             }
 
             // 折线
-            int leng = Mathf.RoundToInt(activityLabel1.font.CalculatePrintedSize(activityLabel1.text).x);
+            int width = Mathf.RoundToInt(activityLabel1.font.CalculatePrintedSize(activityLabel1.text).x);
             activityLabel2.text = string.Empty;
             activityLabel2.maxLineCount = 1;
-            for (int i = 0; i <= leng; i++)
+            for (int i = 0; i <= width; i++)
             {
                 activityLabel2.text += "—";
             }
@@ -744,10 +744,10 @@ public class MysticalItem : MonoBehaviour
                                                 primePrice, "[d9d9d9]");
 
             // 折线
-            int leng = Mathf.RoundToInt(activityLabel1.font.CalculatePrintedSize(activityLabel1.text).x);
+            int width = Mathf.RoundToInt(activityLabel1.font.CalculatePrintedSize(activityLabel1.text).x);
             activityLabel2.text = string.Empty;
             activityLabel2.maxLineCount = 1;
-            for (int i = 0; i <= leng; i++)
+            for (int i = 0; i <= width; i++)
             {
                 activityLabel2.text += "—";
             }

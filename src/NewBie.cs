@@ -309,12 +309,12 @@ public static class NewBie {
     /// True once any lineage of this role reaches level 3 or more. No lineage data means false.
     /// </summary>
     public static bool HadLineageUp() {
-        var ll =
+        var lineage =
         LineageM.GetLineage(ME.GetRid());
-        if (ll == null) {
+        if (lineage == null) {
             return false;
         }
-        foreach (int key in ll.AsMapping.Keys) {
+        foreach (int key in lineage.AsMapping.Keys) {
             if (LineageM.GetLineageLevel(ME.GetRid(), key)
                 > 2) {
                 return true;
