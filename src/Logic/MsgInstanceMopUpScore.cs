@@ -14,10 +14,10 @@ namespace Logic
             // The score is stored first because the no-gamble branch reads it back through
             // GetScore.
             InstanceM.SetScore(para);
-            LPCValue lpcVal = para.AsMapping["score_table"];
+            LPCValue scoreTable = para.AsMapping["score_table"];
             // With no_gamble equal to 1 the bonus is shown at once and the mop-up flag stays
             // unset.
-            if (lpcVal != null && lpcVal.AsMapping["no_gamble"] != null && lpcVal.AsMapping["no_gamble"].AsInt == 1)
+            if (scoreTable != null && scoreTable.AsMapping["no_gamble"] != null && scoreTable.AsMapping["no_gamble"].AsInt == 1)
             {
                 RewardDialog.ShowReward(InstanceM.GetScore().Query("score_table/attrib_bonus"));
                 return;

@@ -12,22 +12,22 @@ namespace Logic
 
         public void Go(LPCValue para)
         {
-            LPCMapping lpcMapping = para.AsMapping;
+            LPCMapping mapping = para.AsMapping;
             // Server time is set before the success check, so it is recorded even for a failed
             // login.
-            Communicate.SetServerStartTime(lpcMapping["server_time"].AsString, lpcMapping["start_time"].AsInt);
+            Communicate.SetServerStartTime(mapping["server_time"].AsString, mapping["start_time"].AsInt);
 
-            App.log.Trace("MsgLogin.cs", "登录结果:{0} 提示: {1}", lpcMapping["succ"], lpcMapping["msg"]);
+            App.log.Trace("MsgLogin.cs", "登录结果:{0} 提示: {1}", mapping["succ"], mapping["msg"]);
 
             // Only a succ value of 1 counts as success; every other value shows the message and
             // disconnects.
-            if (lpcMapping["succ"].AsInt == 1)
+            if (mapping["succ"].AsInt == 1)
             {
                 CmdSelectLoginThread.Go(1);
             }
             else
             {
-                App.alart.Show(lpcMapping["msg"].AsString);
+                App.alart.Show(mapping["msg"].AsString);
                 Communicate.Disconnect();
             }
         }

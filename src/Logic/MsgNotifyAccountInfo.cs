@@ -19,9 +19,9 @@ namespace Logic
             // both the SDK user id and the stored account.
             if (SdkBase.is3rd)
             {
-                LPCMapping lpcMap = para.AsMapping;
-                Sdk3rd.instance.userId = lpcMap["notify_account"].AsString;
-                Communicate.AccountInfo.Set("account", lpcMap["notify_account"].AsString);
+                LPCMapping mapping = para.AsMapping;
+                Sdk3rd.instance.userId = mapping["notify_account"].AsString;
+                Communicate.AccountInfo.Set("account", mapping["notify_account"].AsString);
             }
         }
     }

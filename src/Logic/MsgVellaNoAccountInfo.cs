@@ -15,8 +15,8 @@ namespace Logic
         {
             Debug.Log(string.Format("取得vellano帐号信息：{0}", para.ToString()));
 
-            LPCMapping lpcMap = para.AsMapping;
-            VellaNo.uid = lpcMap["uid"].AsString;
+            LPCMapping mapping = para.AsMapping;
+            VellaNo.uid = mapping["uid"].AsString;
             Communicate.AccountInfo.Set("account", VellaNo.uid);
         }
     }
