@@ -77,12 +77,12 @@ namespace Logic
 		/// </summary>
 		public static void SetShopList(LPCValue v)
 		{
-			string asString = v.AsMapping["type"].AsString;
-			if (asString == "goods")
+			string type = v.AsMapping["type"].AsString;
+			if (type == "goods")
 			{
 				goodsList = v;
 			}
-			else if (asString == "attrib")
+			else if (type == "attrib")
 			{
 				attribList = v;
 			}
@@ -200,8 +200,8 @@ namespace Logic
 			{
 				return list;
 			}
-			LPCValue asMapping = activityShopData.AsMapping["items_info"];
-			foreach (LPCValue item in asMapping.AsMapping.Values)
+			LPCValue itemsInfo = activityShopData.AsMapping["items_info"];
+			foreach (LPCValue item in itemsInfo.AsMapping.Values)
 			{
 				list.Add(item);
 			}
