@@ -131,15 +131,15 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public void ArticulatedClickEvent()
     {
-        var components = U3DUtil.GetComponentsInChildren<MainMenuItem>(gameObject);
-        foreach (MainMenuItem component in components)
+        var menuItems = U3DUtil.GetComponentsInChildren<MainMenuItem>(gameObject);
+        foreach (MainMenuItem menuItem in menuItems)
         {
-            if (component.menuBtn != null)
+            if (menuItem.menuBtn != null)
             {
                 // Handlers are added again by each call with no removal, and this method runs
                 // after every expand, so a button can fire more than once; the click lockout keeps
                 // only the first of those calls.
-                component.menuBtn.ClickHandler += OnSeletedEventHandler;
+                menuItem.menuBtn.ClickHandler += OnSeletedEventHandler;
             }
         }
     }
