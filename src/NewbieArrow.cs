@@ -103,9 +103,9 @@ public class NewbieArrow : MonoBehaviour
 			btn.gameObject.layer = layer;
 		}
 		UIPanel[] panels = gameObject.GetComponentsInChildren<UIPanel>();
-		foreach (UIPanel tmp in panels)
+		foreach (UIPanel panel in panels)
 		{
-			tmp.gameObject.layer = layer;
+			panel.gameObject.layer = layer;
 		}
 	}
 	
@@ -156,9 +156,9 @@ public class NewbieArrow : MonoBehaviour
 				if (onClickHandle != null) onClickHandle(null);
 			}
 			UIPanel[] panels = gameObject.GetComponentsInChildren<UIPanel>();
-			foreach (UIPanel tmp in panels)
+			foreach (UIPanel panel in panels)
 			{
-				tmp.gameObject.layer = newLayer;
+				panel.gameObject.layer = newLayer;
 			}
 		}, ResourceCtr.PRIORITY.HIGHT, 300);
 	}
