@@ -46,11 +46,11 @@ public class MapFighterInfo : MonoBehaviour
 		});
 	}
 	
-	int ti = 0;
+	int lastStatusTick = 0;
 	void Update() {
 		// Status icons are refreshed at most once per 1500 ticks; each refresh shows the next
 		// status in the rotation.
-		if(GameUtil.Tick-ti<1500) {
+		if(GameUtil.Tick-lastStatusTick<1500) {
 			return;
 		}
 		
@@ -58,7 +58,7 @@ public class MapFighterInfo : MonoBehaviour
 			UpdateStatus();
 		}
 
-		ti = GameUtil.Tick;
+		lastStatusTick = GameUtil.Tick;
 	}
 	
 	/// <summary>
@@ -93,8 +93,8 @@ public class MapFighterInfo : MonoBehaviour
 				// At each new round the combat status list is rebuilt from the fighter's full
 				// status list.
 				fighter.status.ClearCombatStatus();
-				foreach(LPC.LPCValue i in fighter.status.GetAllStatus().AsArray.Values) {
-					fighter.status.AddCombatStatus(i.AsInt);
+				foreach(LPC.LPCValue statusId in fighter.status.GetAllStatus().AsArray.Values) {
+					fighter.status.AddCombatStatus(statusId.AsInt);
 				}
 			}
 		});
@@ -175,15 +175,15 @@ public class MapFighterInfo : MonoBehaviour
 	//根据所有fighter的Property重置所有战斗人物血量状态
 	public static void UpdateAll() {
 		foreach(Dictionary<int,MapFighterInfo> dict in fighters.Values) {
-			foreach(MapFighterInfo i in dict.Values) {
+			foreach(MapFighterInfo info in dict.Values) {
 				// Any bar whose fighter still exists is reactivated even if it was hidden, then
 				// redrawn; Redraw hides it again if the fighter is gone.
-				if (i.GetFighter()!=null) {
-					i.gameObject.SetActive(true);
+				if (info.GetFighter()!=null) {
+					info.gameObject.SetActive(true);
 				}
 				
-				if (i.gameObject.activeInHierarchy) {
-					i.Redraw ();
+				if (info.gameObject.activeInHierarchy) {
+					info.Redraw ();
 				}
 			}
 		}
@@ -201,9 +201,9 @@ public class MapFighterInfo : MonoBehaviour
 		int[] arr = {4,2,1,3,5};
 		
 		int k = 0;
-		foreach(int i in arr) {		
-			if(fighters.ContainsKey(2) && fighters[2].ContainsKey(i)) {
-				MapFighterInfo mfi = fighters[2][i];
+		foreach(int pos in arr) {		
+			if(fighters.ContainsKey(2) && fighters[2].ContainsKey(pos)) {
+				MapFighterInfo mfi = fighters[2][pos];
 				if(mfi!=null && mfi.gameObject.activeInHierarchy) {
 					// Moves the parent, not this object, and keeps its y and z, so only the
 					// horizontal spacing changes.
@@ -217,9 +217,9 @@ public class MapFighterInfo : MonoBehaviour
 		arr = new int[]{9,7,6,8,10};
 		
 		k = 0;
-		foreach(int i in arr) {
-			if(fighters.ContainsKey(2) && fighters[2].ContainsKey(i)) {
-				MapFighterInfo mfi = fighters[2][i];
+		foreach(int pos in arr) {
+			if(fighters.ContainsKey(2) && fighters[2].ContainsKey(pos)) {
+				MapFighterInfo mfi = fighters[2][pos];
 				if(mfi!=null && mfi.gameObject.activeInHierarchy) {
 					mfi.transform.parent.localPosition = new Vector3(xOffset * k + 15 , mfi.transform.parent.localPosition.y, mfi.transform.parent.localPosition.z); 
 					k ++;
@@ -230,9 +230,9 @@ public class MapFighterInfo : MonoBehaviour
 		arr = new int[]{10,8,6,7,9};
 		
 		k = 0;
-		foreach(int i in arr) {
-			if(fighters.ContainsKey(1) && fighters[1].ContainsKey(i)) {
-				MapFighterInfo mfi = fighters[1][i];
+		foreach(int pos in arr) {
+			if(fighters.ContainsKey(1) && fighters[1].ContainsKey(pos)) {
+				MapFighterInfo mfi = fighters[1][pos];
 				if(mfi!=null && mfi.gameObject.activeInHierarchy) {
 					mfi.transform.parent.localPosition = new Vector3(-xOffset * k - 15 , mfi.transform.parent.localPosition.y, mfi.transform.parent.localPosition.z); 
 					k ++;
@@ -242,9 +242,9 @@ public class MapFighterInfo : MonoBehaviour
 		arr = new int[]{5,3,1,2,4};
 		
 		k = 0;
-		foreach(int i in arr) {
-			if(fighters.ContainsKey(1) && fighters[1].ContainsKey(i)) {
-				MapFighterInfo mfi =  fighters[1][i] ;
+		foreach(int pos in arr) {
+			if(fighters.ContainsKey(1) && fighters[1].ContainsKey(pos)) {
+				MapFighterInfo mfi =  fighters[1][pos] ;
 				if(mfi!=null && mfi.gameObject.activeInHierarchy) {
 					mfi.transform.parent.localPosition = new Vector3(- xOffset * k ,mfi.transform.parent.localPosition.y, mfi.transform.parent.localPosition.z); 
 					k ++;
@@ -290,19 +290,19 @@ public class MapFighterInfo : MonoBehaviour
 		if(percent > 100)
 			percent = 100;
 		
-		float yu = 100/(float)NUMBER;
+		float bandWidth = 100/(float)NUMBER;
 		
-		int i = (int)(percent/yu);
+		int band = (int)(percent/bandWidth);
 		
-		if(i < 0) {
-			i = NUMBER;
+		if(band < 0) {
+			band = NUMBER;
 		}
 		
-		if(i >= NUMBER) {
+		if(band >= NUMBER) {
 			return -1;
 		}
 		
-		return NUMBER-i;
+		return NUMBER-band;
 	}
 	
 	public Property GetFighter() {
@@ -481,10 +481,10 @@ public class MapFighterInfo : MonoBehaviour
 			//有状态就显示txt
 			string name = string.Empty;
 			int status = 0;
-			foreach(int i in curStatus) {
-				name = CombatM.GetStatusName(i);
+			foreach(int statusId in curStatus) {
+				name = CombatM.GetStatusName(statusId);
 				if(!string.IsNullOrEmpty(name)) {
-					status = i;
+					status = statusId;
 					break;
 				}
 			}
