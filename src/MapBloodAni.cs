@@ -156,14 +156,14 @@ public class MapBloodAni : MonoBehaviour {
 	IEnumerator _Scale()
 	{
 		try{
-			Reduce r = null;
-			foreach (Reduce _r in GetComponents<Reduce>())
+			Reduce reduce = null;
+			foreach (Reduce candidate in GetComponents<Reduce>())
 			{
-				if (_r.flag!="1") continue;
-				r = _r;
+				if (candidate.flag!="1") continue;
+				reduce = candidate;
 				break;
 			}
-			r.Play(true);
+			reduce.Play(true);
 			float total = 0f;
 			// Counts about 0.2 seconds of unscaled time before swapping Reduce "1" for Reduce "2".
 			while (total<0.2f)
@@ -171,14 +171,14 @@ public class MapBloodAni : MonoBehaviour {
 				total += Time.deltaTime/Time.timeScale;
 				yield return null;
 			}
-			r.Stop();
-			foreach (Reduce _r in GetComponents<Reduce>())
+			reduce.Stop();
+			foreach (Reduce candidate in GetComponents<Reduce>())
 			{
-				if (_r.flag!="2") continue;
-				r = _r;
+				if (candidate.flag!="2") continue;
+				reduce = candidate;
 				break;
 			}
-			r.Play(true);
+			reduce.Play(true);
 		}finally{
 		}
 	}

@@ -115,10 +115,10 @@ namespace Logic
                 LPCValue equip_type = LPCRestoreString.RestoreFromString(row.Query<string>("equip_type"));
                 if (equip_type.IsArray)
                 {
-                    foreach (LPCValue o in equip_type.AsArray.Values)
+                    foreach (LPCValue type in equip_type.AsArray.Values)
                     {
-                        if (o.IsInt)
-                            permit.Add(o.AsInt);
+                        if (type.IsInt)
+                            permit.Add(type.AsInt);
                     }
                 }
             }
@@ -143,11 +143,11 @@ namespace Logic
                 LPCValue equip_type = LPCRestoreString.RestoreFromString(row.Query<string>("equip_type"));
                 if (equip_type.IsArray)
                 {
-                    foreach (LPCValue o in equip_type.AsArray.Values)
+                    foreach (LPCValue type in equip_type.AsArray.Values)
                     {
-                        if (o.IsInt)
+                        if (type.IsInt)
                         {
-                            permit.Add(o.AsInt);
+                            permit.Add(type.AsInt);
                             // Checked only after an add, so a maxEquipCount of 0 or below never matches and
                             // the full list is returned.
                             if (permit.Count == maxEquipCount) break;
