@@ -67,8 +67,8 @@ namespace Logic
             // markers must be present, with '@' first.
             int startIndex = room.IndexOf("@");
             int endIndex = room.IndexOf("#");
-            string n = room.Substring(startIndex + 1, endIndex - startIndex - 1);
-            return Convert.ToInt32(n);
+            string sceneId = room.Substring(startIndex + 1, endIndex - startIndex - 1);
+            return Convert.ToInt32(sceneId);
         }
 
         public void Appear(string pos, int direction)
