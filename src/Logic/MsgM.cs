@@ -275,29 +275,29 @@ namespace Logic
 			}
 			for (int i = 0; i < count; i++)
 			{
-				Arrival a;
+				Arrival arrival;
 				lock (queue)
 				{
-					a = queue.Dequeue();
+					arrival = queue.Dequeue();
 				}
-				if (a.closed)
+				if (arrival.closed)
 				{
-					if (a.connector.Lost(a.generation))
+					if (arrival.connector.Lost(arrival.generation))
 					{
 						RaiseDisconnect();
 					}
 					continue;
 				}
 				// Messages of a connection that was closed since are not handled.
-				if (a.generation != a.connector.Generation)
+				if (arrival.generation != arrival.connector.Generation)
 				{
 					continue;
 				}
-				if (!Filter(a.msg, a.para))
+				if (!Filter(arrival.msg, arrival.para))
 				{
-					Execute(a.msg, a.para);
+					Execute(arrival.msg, arrival.para);
 				}
-				a.connector.Arrived(a.msg, a.para);
+				arrival.connector.Arrived(arrival.msg, arrival.para);
 			}
 		}
 
