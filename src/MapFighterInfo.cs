@@ -413,13 +413,13 @@ public class MapFighterInfo : MonoBehaviour
 		MapBloodAni ani = GetComponent<MapBloodAni> ();
 		ani.Stop ();
 		// A max_hp of zero makes the float ratio NaN or infinite.
-		int i = GetTextureIndex ((float)fighter.QueryAttrib ("hp") / (float)fighter.QueryAttrib ("max_hp"));
+		int index = GetTextureIndex ((float)fighter.QueryAttrib ("hp") / (float)fighter.QueryAttrib ("max_hp"));
 		
-		if (i == -1) {
+		if (index == -1) {
 			blood.gameObject.SetActive (false);
 		} else {
 			blood.gameObject.SetActive (true);
-			blood.spriteName = "w" + i.ToString ();
+			blood.spriteName = "w" + index.ToString ();
 			blood.color = Color.red;
 			blood.MakePixelPerfect ();
 		}
