@@ -167,19 +167,19 @@ public class MessageM {
 			// Copied into a local so each download callback writes to its own icon, not the last
 			// value of i.
 			int index = i;
-			int z;
+			int x;
 			// Spreads icons 70 units apart around x=0. Three icons give -70, 0, 70; four give
 			// -105, -35, 35, 105.
 			if(icons.Count%2==1 && index==Mathf.FloorToInt(icons.Count/2)){
-				z=0;
+				x=0;
 			}else if(index<Mathf.FloorToInt(icons.Count/2)){
-				z=-35*(icons.Count-1-index*2);
+				x=-35*(icons.Count-1-index*2);
 			}else if (icons.Count%2 == 1) {
-				z = 35*(index-Mathf.FloorToInt(icons.Count/2))*2;
+				x = 35*(index-Mathf.FloorToInt(icons.Count/2))*2;
 			}else {
-				z = 35*((index+1-Mathf.FloorToInt(icons.Count/2))*2-1);
+				x = 35*((index+1-Mathf.FloorToInt(icons.Count/2))*2-1);
 			}
-			icons[index].transform.localPosition = new Vector3(z,icons[index].transform.localPosition.y,icons[index].transform.localPosition.z);
+			icons[index].transform.localPosition = new Vector3(x,icons[index].transform.localPosition.y,icons[index].transform.localPosition.z);
 			ResourceCtr.DownLoad(icon[index], delegate(Object texture) {
 				if (texture != null) {
 					icons[index].GetComponent<UITexture>().mainTexture = texture as Texture;
