@@ -641,7 +641,7 @@ public class MysticalShop : MonoBehaviour
 	{
 		shopType = "back";
 		PureItems();
-		Dictionary<string, Property> dic = ME.user.baggage.GetPageCarry(9);
+		Dictionary<string, Property> dic = ME.user.baggage.GetPageCarry(ContainerConfig.POS_SELL_GROUP);
 		List<string> itemKeys = new List<string>();
 		List<string> untimedKeys = new List<string>();
 		Dictionary<LPCValue, string> keyBySellTime = new Dictionary<LPCValue, string>();

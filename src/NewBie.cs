@@ -252,7 +252,7 @@ public static class NewBie {
                 id = 44006;
                 break;
         }
-        foreach (Property p in ME.user.baggage.GetPageCarry(1).Values) {
+        foreach (Property p in ME.user.baggage.GetPageCarry(ContainerConfig.POS_ITEM_GROUP).Values) {
             if (p.GetClassID() == id) {
                 return false;
             }
@@ -264,7 +264,7 @@ public static class NewBie {
     /// returns true only when none of the three names is on carry page 1.
     /// </summary>
     public static bool HadEquip3() {
-        foreach (Property p in ME.user.baggage.GetPageCarry(1).Values) {
+        foreach (Property p in ME.user.baggage.GetPageCarry(ContainerConfig.POS_ITEM_GROUP).Values) {
             if (p.GetName() == L.NewBie_1 ||
                 p.GetName() == L.NewBie_2 ||
                 p.GetName() == L.NewBie_3) {

@@ -619,7 +619,7 @@ namespace Logic
         public static bool ExisitEvaluateable()
         {
             // Only pets on baggage page 2 that are also in the formation are checked.
-            foreach (Property pet in ME.user.baggage.GetPageCarry(2).Values)
+            foreach (Property pet in ME.user.baggage.GetPageCarry(ContainerConfig.POS_PET_GROUP).Values)
             {
                 if (IsFighter(pet.GetRid()) && Evaluateable(pet.GetRid()))
                     return true;

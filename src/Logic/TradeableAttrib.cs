@@ -23,7 +23,7 @@ namespace Logic
         public int Query(string attrib)
         {
             int amount = 0;
-            foreach (Property property in owner.baggage.GetPageCarry(10).Values)
+            foreach (Property property in owner.baggage.GetPageCarry(ContainerConfig.POS_TRADEABLE_ATTRIB_GROUP).Values)
             {
                 if (property.dbase.Query("tradeable_attrib") == null || 
                      (property.dbase.Query("tradeable_attrib").Equals(attrib)) == false)
