@@ -144,9 +144,9 @@ namespace Logic
         {
             switch (objectType)
             {
-                case 16:
+                case ObjectType.OBJECT_TYPE_ITEM:
                     return PropertyM.QueryItemBase(classId);
-                case 4:
+                case ObjectType.OBJECT_TYPE_MONSTER:
                     return PropertyM.QueryMonsterBase(classId);
                 default:
                     break;
@@ -392,7 +392,7 @@ namespace Logic
                 return false;
             }
             LPCValue property_type = property.dbase.Query("type");
-            if (property_type == null || property_type.AsInt != 16)
+            if (property_type == null || property_type.AsInt != ObjectType.OBJECT_TYPE_ITEM)
             {
                 return false;
             }
@@ -506,7 +506,7 @@ namespace Logic
                 return false;
             }
             LPCValue property_type = property.dbase.Query("type");
-            if (property_type == null || property_type.AsInt != 2)
+            if (property_type == null || property_type.AsInt != ObjectType.OBJECT_TYPE_USER)
             {
                 return false;
             }
@@ -520,7 +520,7 @@ namespace Logic
                 return false;
             }
             LPCValue property_type = property.dbase.Query("type");
-            if (property_type == null || property_type.AsInt != 4)
+            if (property_type == null || property_type.AsInt != ObjectType.OBJECT_TYPE_MONSTER)
             {
                 return false;
             }
@@ -534,7 +534,7 @@ namespace Logic
                 return false;
             }
             LPCValue property_type = property.dbase.Query("type");
-            if (property_type == null || property_type.AsInt != 8)
+            if (property_type == null || property_type.AsInt != ObjectType.OBJECT_TYPE_NPC)
             {
                 return false;
             }
