@@ -10,7 +10,7 @@ namespace Logic
         {
             // Wraps content in a chat mapping with type 10 and passes it to ChatRoomM.
             LPCValue chatInfo = LPCValueFactory.CreateMapping();
-            chatInfo.AsMapping["type"] = LPCValueFactory.Create(10);
+            chatInfo.AsMapping["type"] = LPCValueFactory.Create(ChatRoomConfig.CHATROOM_TYPE_DUEL);
             chatInfo.AsMapping["message"] = para.AsMapping["content"];
 			ChatRoomM.AddMessage(chatInfo);
 		}

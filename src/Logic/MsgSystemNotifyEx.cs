@@ -20,7 +20,7 @@ namespace Logic
             }
             else
             {
-                msg.AsMapping["type"] = LPCValueFactory.Create(9);
+                msg.AsMapping["type"] = LPCValueFactory.Create(ChatRoomConfig.CHATROOM_TYPE_NOTICE);
             }
             msg.AsMapping["message"] = para.AsMapping["msg"];
             ChatRoomM.AddMessage(msg);
