@@ -9,7 +9,7 @@ namespace Logic
         {
             // Type 4 and amount 1 are set before data's dbase is merged. The name is applied only
             // when dbase has one.
-            dbase.Set("type", LPCValueFactory.Create(4));
+            dbase.Set("type", LPCValueFactory.Create(ObjectType.OBJECT_TYPE_MONSTER));
             SetAmount(1);
             if (data != null && data["dbase"] != null && data["dbase"].IsMapping)
             {

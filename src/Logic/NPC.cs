@@ -8,7 +8,7 @@ namespace Logic
             : base(data)
         {
             // Runs after the Monster constructor, replacing type 4 with 8.
-            dbase.Set("type", LPCValueFactory.Create(8));
+            dbase.Set("type", LPCValueFactory.Create(ObjectType.OBJECT_TYPE_NPC));
         }
     }
 }

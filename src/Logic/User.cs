@@ -16,7 +16,7 @@ namespace Logic
             : base(data)
         {
             // As in Monster: the type first, then the server's dbase over it.
-            dbase.Set("type", Logic.LPC.LPCValueFactory.Create(2));
+            dbase.Set("type", Logic.LPC.LPCValueFactory.Create(ObjectType.OBJECT_TYPE_USER));
             if (data != null && data["dbase"] != null && data["dbase"].IsMapping)
                 dbase.Aborb(data["dbase"].AsMapping);
         }
