@@ -52,8 +52,8 @@ public static class NewBie {
     public static void Idle(CharModel m) {
         IRow row = ModelM.GetModelInfo(m.modelID);
         string stand = row.Query<string>("stand");
-        GameObject o = m.gameObject;
-        AnimationPlay play = o.GetComponent<AnimationPlay>();
+        GameObject modelObject = m.gameObject;
+        AnimationPlay play = modelObject.GetComponent<AnimationPlay>();
         if (play.Exist(stand)) {
             play.Play(stand, 0.1f, 1);
         }
