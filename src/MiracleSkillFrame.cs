@@ -102,9 +102,9 @@ public class MiracleSkillFrame : MonoBehaviour
             int skillID = skills[i];
 
             int lv = MiracleHelp.GetSkillLevel(skillID);
-            GameObject g = U3DUtil.FindChild(gameObject, skillID.ToString());
+            GameObject skillObject = U3DUtil.FindChild(gameObject, skillID.ToString());
 
-            GameObject type = U3DUtil.FindChild(g, "tag");
+            GameObject type = U3DUtil.FindChild(skillObject, "tag");
             type.SetActive(true);
 
             UISprite typePic = type.GetComponent<UISprite>();
@@ -131,29 +131,29 @@ public class MiracleSkillFrame : MonoBehaviour
             // level and cannot be dragged into a slot.
             if (lv <= 0)
             {
-                U3DUtil.FindChild(g, "mask").SetActive(true);
+                U3DUtil.FindChild(skillObject, "mask").SetActive(true);
                 GrayCtr.StartGray(type);
-                U3DUtil.FindChild(g, "level").GetComponent<UILabel>().text = String.Empty;
-                g.GetComponentInChildren<UIDragItem>().canDrag = false;
+                U3DUtil.FindChild(skillObject, "level").GetComponent<UILabel>().text = String.Empty;
+                skillObject.GetComponentInChildren<UIDragItem>().canDrag = false;
             }
             else
             {
-                U3DUtil.FindChild(g, "mask").SetActive(false);
-                U3DUtil.FindChild(g, "level").GetComponent<UILabel>().text = lv.ToString();
+                U3DUtil.FindChild(skillObject, "mask").SetActive(false);
+                U3DUtil.FindChild(skillObject, "level").GetComponent<UILabel>().text = lv.ToString();
                 GrayCtr.StopGray(type);
-                g.GetComponentInChildren<UIDragItem>().canDrag = true;
+                skillObject.GetComponentInChildren<UIDragItem>().canDrag = true;
             }
 
             ResourceCtr.DownLoad(TextureLoader.GetSkillIconTexture(skillID), delegate(UnityEngine.Object texture)
             {
                 // The download finishes later. The icon may have been destroyed or hidden by then,
                 // so the texture is dropped.
-                if (g == null || !g.activeInHierarchy) return;
+                if (skillObject == null || !skillObject.activeInHierarchy) return;
 
-                g.GetComponentInChildren<UITexture>().mainTexture = texture as Texture;
+                skillObject.GetComponentInChildren<UITexture>().mainTexture = texture as Texture;
             });
 
-            UILabel flag = U3DUtil.FindChild(g, "flag").GetComponent<UILabel>();
+            UILabel flag = U3DUtil.FindChild(skillObject, "flag").GetComponent<UILabel>();
             if (flag != null)
             {
                 flag.gameObject.SetActive(false);
@@ -168,17 +168,17 @@ public class MiracleSkillFrame : MonoBehaviour
                     {
                         flag.gameObject.SetActive(true);
                         flag.text = (j + 1).ToString();
-                        U3DUtil.FindChild(g, "mask").SetActive(true);
+                        U3DUtil.FindChild(skillObject, "mask").SetActive(true);
                     }
                 }
             }
         }
     }
 
-    private void Init(GameObject g)
+    private void Init(GameObject skillObject)
     {
-        int skillID = Convert.ToInt32(g.name);
-        g.GetComponentInChildren<CButton>().ClickHandler += delegate(GameObject sender)
+        int skillID = Convert.ToInt32(skillObject.name);
+        skillObject.GetComponentInChildren<CButton>().ClickHandler += delegate(GameObject sender)
         {
             // 最后选择
             if (MiracleSkillSetting.lastSelected != null)
@@ -190,13 +190,13 @@ public class MiracleSkillFrame : MonoBehaviour
                 MiracleSkillFrame.lastSelected.SetActive(false);
             }
 
-            MiracleSkillFrame.lastSelected = U3DUtil.FindChild(g, "selected");
+            MiracleSkillFrame.lastSelected = U3DUtil.FindChild(skillObject, "selected");
             MiracleSkillFrame.lastSelected.SetActive(true);
 
-            MiracleUI2.instance.info.UpdateText(MiracleHelp.GetSkillDesc(Convert.ToInt32(g.name)));
+            MiracleUI2.instance.info.UpdateText(MiracleHelp.GetSkillDesc(Convert.ToInt32(skillObject.name)));
         };
 
-        g.GetComponentInChildren<UIDragItem>().dragEnd += delegate(GameObject item) {
+        skillObject.GetComponentInChildren<UIDragItem>().dragEnd += delegate(GameObject item) {
             GameObject parent = UICamera.currentTouch.current;
 
             // Drops count only when released on a "frame" inside MiracleSkillSetting. Its parent's
