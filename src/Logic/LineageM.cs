@@ -244,7 +244,7 @@ namespace Logic
         /// <returns></returns>
         public static List<string> GetLineageDesc(int lineageId, int level)
         {
-            List<string> tmpList = new List<string>();
+            List<string> descList = new List<string>();
             LPCValue props = GetLineageProperty(lineageId, level);
             for (int i = 0; i < props.AsArray.Count; i++)
             {
@@ -252,19 +252,19 @@ namespace Logic
                 // Entries missing level or prop are skipped. Each remaining entry is colored
                 // active or inactive by comparing the given level with its unlock level.
                 if (item.AsMapping["level"] == null || item.AsMapping["prop"] == null) continue;
-                int rLevel = item.AsMapping["level"].AsInt;
+                int unlockLevel = item.AsMapping["level"].AsInt;
                 LPCValue prop = item.AsMapping["prop"];
-                string strText = PropM.GetPropDesc(prop);
-                if (level >= rLevel)
+                string propDesc = PropM.GetPropDesc(prop);
+                if (level >= unlockLevel)
                 {
-                    tmpList.Add("[ffc75a]" + L.LineageM_1 + strText);  //已激活属性
+                    descList.Add("[ffc75a]" + L.LineageM_1 + propDesc);  //已激活属性
                 }
                 else
                 {
-                    tmpList.Add("[8e8e8e]" + string.Format(L.LineageM_2, rLevel, strText));  //未激活属性
+                    descList.Add("[8e8e8e]" + string.Format(L.LineageM_2, unlockLevel, propDesc));  //未激活属性
                 }
             }
-            return tmpList;
+            return descList;
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace Logic
         /// <returns></returns>
         public static List<string> GetLearnLineageDesc(int lineageId)
         {
-            List<string> tmpList = new List<string>();
+            List<string> descList = new List<string>();
             // Shows the properties at the maximum level, so every entry is listed as inactive
             // grey.
             LPCValue props = GetLineageProperty(lineageId, GetLineageMaxLevel(lineageId));
@@ -283,10 +283,10 @@ namespace Logic
                 string text = PropM.GetPropDesc(p.AsMapping["prop"]);
                 if (text != string.Empty)
                 {
-                    tmpList.Add("[8e8e8e]" + L.LineageM_3 + text);  //血脉最高等级的属性
+                    descList.Add("[8e8e8e]" + L.LineageM_3 + text);  //血脉最高等级的属性
                 }
             }
-            return tmpList;
+            return descList;
         }
         public static int GetLearnLineageMaxTimes(string rid)
         {
