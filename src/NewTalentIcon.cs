@@ -79,12 +79,12 @@ public class NewTalentIcon : MonoBehaviour
 
     public void UpdateData()
     {
-        int tempLevel = Logic.TalentM.GetTalentLevel(id);
-        int tempExp = Logic.TalentM.GetTalentExp(id);
+        int newLevel = Logic.TalentM.GetTalentLevel(id);
+        int newExp = Logic.TalentM.GetTalentExp(id);
         if (Logic.TalentM.IsTalentActivity(id))
         {
             icon.mainTexture = TexIcon;
-            levelLabel.text = tempLevel.ToString();
+            levelLabel.text = newLevel.ToString();
             GrayCtr.StopGray(gameObject);           
         }
         else
@@ -95,22 +95,22 @@ public class NewTalentIcon : MonoBehaviour
         }
         // A level change shows the level-up effect instead of the experience gain; otherwise the
         // gained amount is the difference from the cached experience.
-        if (level != tempLevel)
+        if (level != newLevel)
         {
             //播放动画
             ScaleFade.Get(icon.gameObject).StartFade();
             //显示等级提升
             Coroutine.DispatchService(PlayLevelUp(), this.gameObject);
         }
-        else if (tempExp != exp && NewTalentUI.singleton != null && NewTalentUI.singleton.effect != null)
+        else if (newExp != exp && NewTalentUI.singleton != null && NewTalentUI.singleton.effect != null)
         {
-            Coroutine.DispatchService(PlayerEffect(tempExp - exp), this.gameObject);
+            Coroutine.DispatchService(PlayerEffect(newExp - exp), this.gameObject);
         }
 
         // The cache is updated after the comparison so the next refresh only shows the newer
         // change.
-        level = tempLevel;
-        exp = tempExp;
+        level = newLevel;
+        exp = newExp;
     }
     private IEnumerator PlayerEffect(int exp)
     {
