@@ -131,15 +131,15 @@ public class MysticalItem : MonoBehaviour
             {
                 if (!string.IsNullOrEmpty(RewardM.GetTargetName(data.AsMapping["attrib"].AsString)))
                 {
-                    List<string> tempDesc = MysticalShopM.GetPropDesc(
+                    List<string> propDescs = MysticalShopM.GetPropDesc(
                                                   data.AsMapping.ContainsKey("fixedTpye") ? data.AsMapping["fixedTpye"].AsString : data.AsMapping["attrib"].AsString);
-                    int color = 193;
+                    int color = ColorLPC.NC_WHITE;
                     if (data.AsMapping.ContainsKey("item_rank"))
                     {
                         color = GetColorByRank(data.AsMapping["item_rank"].AsString);
                     }
 
-                    foreach (var item in tempDesc)
+                    foreach (var item in propDescs)
                     {
                         desc.Add(ColorLPC.GetNGUIColor(color) + item);
                     }
@@ -293,7 +293,7 @@ public class MysticalItem : MonoBehaviour
                 itemName = ItemM.GetItemName(data.AsMapping["class_id"].AsInt);
             }
 
-            string color = ColorLPC.GetNGUIColor(data.AsMapping.ContainsKey("item_rank") ? GetColorByRank(data.AsMapping["item_rank"].AsString) : 193);
+            string color = ColorLPC.GetNGUIColor(data.AsMapping.ContainsKey("item_rank") ? GetColorByRank(data.AsMapping["item_rank"].AsString) : ColorLPC.NC_WHITE);
 
             // Snapshot of the shop refresh stamp; if the shop refreshed while the dialog was open,
             // the slot may now hold a different item, so the purchase is refused.
@@ -822,7 +822,7 @@ public class MysticalItem : MonoBehaviour
         {
             // Rows without item_rank use 193, which color2Tex does not hold, so the rarity frame
             // is hidden.
-            SetColorTextrue(193); //方便修改，写死
+            SetColorTextrue(ColorLPC.NC_WHITE); //方便修改，写死
         }
 
         if (data.AsMapping["amount"].IsInt)
@@ -1057,21 +1057,21 @@ public class MysticalItem : MonoBehaviour
     {
         if (rank == "white")
         {
-            return 193;
+            return ColorLPC.NC_WHITE;
         }
         else if (rank == "blue")
         {
-            return 194;
+            return ColorLPC.NC_BLUE;
         }
         else if (rank == "gold")
         {
-            return 195;
+            return ColorLPC.NC_GOLD;
         }
         else if (rank == "orange")
         {
-            return 197;
+            return ColorLPC.NC_DARKGOLDENROD;
         }
 
-        return 193;
+        return ColorLPC.NC_WHITE;
     }
 }
