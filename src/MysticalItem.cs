@@ -67,10 +67,10 @@ public class MysticalItem : MonoBehaviour
             buyBtn.ClickHandler += BuyItem;
             if (color2Tex.Count == 0)
             {
-                color2Tex.Add(196, "图标（绿）");
-                color2Tex.Add(194, "图标（蓝）");
-                color2Tex.Add(195, "图标（黄）");
-                color2Tex.Add(197, "图标（暗金）");
+                color2Tex.Add(ColorLPC.NC_GREEN, "图标（绿）");
+                color2Tex.Add(ColorLPC.NC_BLUE, "图标（蓝）");
+                color2Tex.Add(ColorLPC.NC_GOLD, "图标（黄）");
+                color2Tex.Add(ColorLPC.NC_DARKGOLDENROD, "图标（暗金）");
             }
         });
     }
