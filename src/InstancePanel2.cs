@@ -144,8 +144,8 @@ public class InstancePanel2:MonoBehaviour
             FullScreenUICtr.Open("prefabs/Jigsaw/Jigsaw", (prefab) =>
             {
                 GameObject ui = FullScreenHardPoint.instance.gameObject;
-                GameObject obj = GameObjectLoader.Instantiate(prefab, ui.transform);
-                obj.GetComponent<JigsawUI>().InitGrid(Logic.InstanceM.GetMoorRigsawID(instanceName));
+                GameObject jigsaw = GameObjectLoader.Instantiate(prefab, ui.transform);
+                jigsaw.GetComponent<JigsawUI>().InitGrid(Logic.InstanceM.GetMoorRigsawID(instanceName));
             });
             return true;
         }
@@ -642,7 +642,7 @@ public class InstancePanel2:MonoBehaviour
         if (instanceType != InstanceM.InstanceType.WILDERNESS)
             return;
 
-        GameObject obj = null;
+        GameObject button = null;
 
         int npcid = Logic.InstanceM.GetMoorPetHeroID(instanceName);
         // Without a display name for this instance, no feature buttons are created.
@@ -660,18 +660,18 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 // A failed button creation returns, so later features get no button and the
                 // unfinished-moor graying below is skipped.
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("pet");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("pet");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 // Buttons exist before the moor is finished. Each click rechecks completion and
                 // shows a prompt naming the moor instead.
@@ -693,16 +693,16 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("jigsaw");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("jigsaw");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 if (!InstanceM.isFinishMoor(instanceName))
                 {
@@ -725,16 +725,16 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("enhance");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("enhance");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 if (!InstanceM.isFinishMoor(instanceName))
                 {
@@ -752,16 +752,16 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("exchange");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("exchange");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 if (!InstanceM.isFinishMoor(instanceName))
                 {
@@ -779,16 +779,16 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("extract");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("extract");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 if (!InstanceM.isFinishMoor(instanceName))
                 {
@@ -806,16 +806,16 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("fruit");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("fruit");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 if (!InstanceM.isFinishMoor(instanceName))
                 {
@@ -833,16 +833,16 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("grab");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("grab");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 if (!InstanceM.isFinishMoor(instanceName))
                 {
@@ -861,16 +861,16 @@ public class InstancePanel2:MonoBehaviour
             optGrid.Reposition();
         else
         {
-            obj = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
-            if (obj == null)
+            button = GameObjectLoader.InstantiateLayer(optPrefab, optGrid.transform);
+            if (button == null)
             {
                 UnityEngine.Debug.LogWarning("创建荒野功能按钮失败");
                 return;
             }
-            obj.SetActive(true);
-            obj.GetComponent<WorldMoorFunc>().SetIcon("evaluate");
+            button.SetActive(true);
+            button.GetComponent<WorldMoorFunc>().SetIcon("evaluate");
 
-            obj.GetComponent<CButton>().ClickHandler += (sender) =>
+            button.GetComponent<CButton>().ClickHandler += (sender) =>
             {
                 if (!InstanceM.isFinishMoor(instanceName))
                 {
