@@ -468,10 +468,10 @@ namespace Logic
 		/// </summary>
 		public static bool IsLastFourMatch()
 		{
-			int num = GetFinalRestNum();
+			int restNum = GetFinalRestNum();
 			// Also true for an 8-server final regardless of the round, so the four-team view
 			// applies from the start there.
-			if (num <= 4 || GetFinalServerNum() == 8)
+			if (restNum <= 4 || GetFinalServerNum() == 8)
 			{
 				return true;
 			}
@@ -513,9 +513,9 @@ namespace Logic
 			{
 				return false;
 			}
-			int num = Value.AsArray[index].AsInt;
+			int result = Value.AsArray[index].AsInt;
 			//0表示己方队员失败
-			if ((side == 1 && num == 0) || (side == 2 && num == 1))
+			if ((side == 1 && result == 0) || (side == 2 && result == 1))
 			{
 				return true;
 			}
@@ -537,18 +537,18 @@ namespace Logic
 			{
 				return 0;
 			}
-			int num = 0;
+			int losses = 0;
 			for (int i = 0; i < Value.AsArray.Count; ++i)
 			{
 				int result = Value.AsArray[i].AsInt;
 				if ((side == 1 && result == 0) || (side == 2 && result == 1))
 				{
-					++num;
+					++losses;
 				}
 			}
 			// Three or more losses for the given side mean the team lost. With 5 fights, 2 losses
 			// still count as a win.
-			if (num >= 3)
+			if (losses >= 3)
 			{
 				return -1;
 			}
@@ -638,10 +638,10 @@ namespace Logic
 				}
 			}
 			int index1 = -1;
-			LPCValue array1 = finalResult.AsArray[finalResult.AsArray.Count - 1];
-			for (int i = 0; i < array1.AsArray.Count; i++)
+			LPCValue lastRound = finalResult.AsArray[finalResult.AsArray.Count - 1];
+			for (int i = 0; i < lastRound.AsArray.Count; i++)
 			{
-				if (array1.AsArray[i].AsInt == idx1)
+				if (lastRound.AsArray[i].AsInt == idx1)
 				{
 					index1 = i;
 					break;
@@ -661,13 +661,13 @@ namespace Logic
 			{
 				index2 = index1 - 1;
 			}
-			if (array1.AsArray.Count <= index2)
+			if (lastRound.AsArray.Count <= index2)
 			{
 				return false;
 			}
 			// A bet needs a real opponent. An empty schedule name or a missing pair partner means
 			// a bye.
-			if (string.IsNullOrEmpty(finalSchedule.AsArray[array1.AsArray[index2].AsInt].AsString))
+			if (string.IsNullOrEmpty(finalSchedule.AsArray[lastRound.AsArray[index2].AsInt].AsString))
 			{
 				return false;
 			}
@@ -832,10 +832,10 @@ namespace Logic
 
 		public static int GetServerWin(string name)
 		{
-			int num = 0;
+			int wins = 0;
 			if (crossRecord == null)
 			{ 
-				return num;
+				return wins;
 			}
 			// Record rows are [dist1, dist2, winner, walk]. Winner 1 means dist1 won, 2 means
 			// dist2 won.
@@ -844,27 +844,27 @@ namespace Logic
 				if ((v.AsArray[0].AsString == name && v.AsArray[2].AsInt == 1) ||
 					(v.AsArray[1].AsString == name && v.AsArray[2].AsInt == 2))
 				{
-						++num;
+						++wins;
 				}
 			}
-			return num;
+			return wins;
 		}
 		public static int GetServerLose(string name)
 		{
-			int num = 0;
+			int losses = 0;
 			if (crossRecord == null)
 			{
-				return num;
+				return losses;
 			}
 			foreach (LPCValue v in crossRecord.Values)
 			{
 				if ((v.AsArray[0].AsString == name && v.AsArray[2].AsInt == 2) ||
 					(v.AsArray[1].AsString == name && v.AsArray[2].AsInt == 1))
 				{
-					++num;
+					++losses;
 				}
 			}
-			return num;
+			return losses;
 		}
 		/// <summary>
 		/// 战绩记录
@@ -1013,10 +1013,10 @@ namespace Logic
 			// Scans in record order and returns the row where the second loss occurs. Returns
 			// int.MaxValue when the server has lost fewer than twice, so comparisons against any
 			// real index fail.
-			int num = 0;
+			int losses = 0;
 			if (crossRecord == null)
 			{
-				return num;
+				return losses;
 			}
 			for (int i = 0; i < crossRecord.Count; ++i)
 			{
@@ -1024,9 +1024,9 @@ namespace Logic
 				if ((v.AsArray[0].AsString == name && v.AsArray[2].AsInt == 2) ||
 					(v.AsArray[1].AsString == name && v.AsArray[2].AsInt == 1))
 				{
-					++num;
+					++losses;
 				}
-				if (num >= 2)
+				if (losses >= 2)
 				{ 
 					return i;
 				}
