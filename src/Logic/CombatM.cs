@@ -121,13 +121,13 @@ namespace Logic
 		public static void JudgeImAttacker()
 		{
 			CombatM.imAttacker = true;
-			LPCValue lPCValue = CombatM.dbase.Query("extra_data", false);
-			if (lPCValue != null && lPCValue.IsMapping)
+			LPCValue extraData = CombatM.dbase.Query("extra_data", false);
+			if (extraData != null && extraData.IsMapping)
 			{
-				if (lPCValue.AsMapping.ContainsKey("tournament_attacker"))
+				if (extraData.AsMapping.ContainsKey("tournament_attacker"))
 				{
-					string asString = lPCValue.AsMapping["tournament_attacker"].AsString;
-					if (asString != ME.user.GetName())
+					string attackerName = extraData.AsMapping["tournament_attacker"].AsString;
+					if (attackerName != ME.user.GetName())
 					{
 						CombatM.imAttacker = false;
 					}
@@ -330,10 +330,10 @@ namespace Logic
 			{
 				return 0;
 			}
-			LPCValue lPCValue = ME.user.Query("wait_input", true);
-			if (lPCValue != null && lPCValue.IsInt)
+			LPCValue waitInput = ME.user.Query("wait_input", true);
+			if (waitInput != null && waitInput.IsInt)
 			{
-				return ME.user.Query("wait_time", true).AsInt - (GameUtil.Tick / 1000 - lPCValue.AsInt);
+				return ME.user.Query("wait_time", true).AsInt - (GameUtil.Tick / 1000 - waitInput.AsInt);
 			}
 			foreach (Property current in CombatM.GetAllCombatFighters().Values)
 			{
@@ -341,10 +341,10 @@ namespace Logic
 				{
 					if (current.Query<string>("owner", true) == ME.GetRid())
 					{
-						lPCValue = current.Query("wait_input", true);
-						if (lPCValue != null)
+						waitInput = current.Query("wait_input", true);
+						if (waitInput != null)
 						{
-							return current.Query("wait_time", true).AsInt - (GameUtil.Tick / 1000 - lPCValue.AsInt);
+							return current.Query("wait_time", true).AsInt - (GameUtil.Tick / 1000 - waitInput.AsInt);
 						}
 					}
 				}
@@ -363,12 +363,12 @@ namespace Logic
 
 		public static bool IsFleeEnable()
 		{
-			LPCValue lPCValue = CombatM.dbase.Query("extra_data", false);
-			if (lPCValue == null || !lPCValue.IsMapping)
+			LPCValue extraData = CombatM.dbase.Query("extra_data", false);
+			if (extraData == null || !extraData.IsMapping)
 			{
 				return true;
 			}
-			return !lPCValue.AsMapping.ContainsKey("enable_flee") || lPCValue.AsMapping["enable_flee"].AsInt != 0;
+			return !extraData.AsMapping.ContainsKey("enable_flee") || extraData.AsMapping["enable_flee"].AsInt != 0;
 		}
 
 		public static void CreateCamp(string rid, int actorType, LPCValue para)
@@ -378,9 +378,9 @@ namespace Logic
 				actorType,
 				rid
 			});
-			LPCValue lPCValue = LPCValueFactory.CreateMapping();
-			lPCValue.AsMapping["dbase"] = para;
-			Camp camp = new Camp(lPCValue.AsMapping);
+			LPCValue campData = LPCValueFactory.CreateMapping();
+			campData.AsMapping["dbase"] = para;
+			Camp camp = new Camp(campData.AsMapping);
 			camp.rid.SetRid(rid);
 			CombatM.combatCamps[actorType] = camp;
 		}
@@ -508,67 +508,67 @@ namespace Logic
 
 		private static void WhenReceivePropertyLoaded(string cmd, LPCValue para)
 		{
-			LPCValue lPCValue = para.AsMapping["property_info"];
-			foreach (LPCValue current in lPCValue.AsArray.Values)
+			LPCValue propertyInfo = para.AsMapping["property_info"];
+			foreach (LPCValue current in propertyInfo.AsArray.Values)
 			{
 				LPCMapping asMapping = current.AsMapping;
-				string text;
+				string fighterRid;
 				if (asMapping.ContainsKey("rid"))
 				{
-					text = asMapping["rid"].AsString;
+					fighterRid = asMapping["rid"].AsString;
 				}
 				else
 				{
-					text = DomainAddress.GetRidByDomain(asMapping["domain_address"].AsString);
+					fighterRid = DomainAddress.GetRidByDomain(asMapping["domain_address"].AsString);
 				}
-				Property fighter = CombatM.GetFighter(text);
+				Property fighter = CombatM.GetFighter(fighterRid);
 				if (fighter != null)
 				{
-					LPCValue lPCValue2 = LPCValueFactory.CreateMapping();
-					lPCValue2.AsMapping["dbase"] = LPCValueFactory.CreateMapping();
-					lPCValue2.AsMapping["dbase"].AsMapping = fighter.dbase.QueryEntireDbase();
-					CombatM.dbase.Set("item/" + text, lPCValue2);
+					LPCValue itemData = LPCValueFactory.CreateMapping();
+					itemData.AsMapping["dbase"] = LPCValueFactory.CreateMapping();
+					itemData.AsMapping["dbase"].AsMapping = fighter.dbase.QueryEntireDbase();
+					CombatM.dbase.Set("item/" + fighterRid, itemData);
 				}
 			}
 		}
 
 		private static void WhenPropertyLoaded(string cmd, LPCValue para)
 		{
-			LPCValue lPCValue = para.AsMapping["property_info"];
-			foreach (LPCValue current in lPCValue.AsArray.Values)
+			LPCValue propertyInfo = para.AsMapping["property_info"];
+			foreach (LPCValue current in propertyInfo.AsArray.Values)
 			{
 				LPCMapping asMapping = current.AsMapping;
-				string text;
+				string fighterRid;
 				if (asMapping.ContainsKey("rid"))
 				{
-					text = asMapping["rid"].AsString;
+					fighterRid = asMapping["rid"].AsString;
 				}
 				else
 				{
-					text = DomainAddress.GetRidByDomain(asMapping["domain_address"].AsString);
+					fighterRid = DomainAddress.GetRidByDomain(asMapping["domain_address"].AsString);
 				}
-				Property fighter = CombatM.GetFighter(text);
-				if (fighter != null && CombatM.dbase.Query("item/" + text, false) != null)
+				Property fighter = CombatM.GetFighter(fighterRid);
+				if (fighter != null && CombatM.dbase.Query("item/" + fighterRid, false) != null)
 				{
-					fighter.dbase.ReplaceEntireDbase(CombatM.dbase.Query("item/" + text + "/dbase", false).AsMapping);
+					fighter.dbase.ReplaceEntireDbase(CombatM.dbase.Query("item/" + fighterRid + "/dbase", false).AsMapping);
 					CombatM.AddFighter(fighter);
-					CombatM.dbase.Delete("item/" + text);
+					CombatM.dbase.Delete("item/" + fighterRid);
 				}
 			}
 		}
 
 		private static List<Property> GetAutoCombatFighters()
 		{
-			int num = 0;
+			int minElapsed = 0;
 			List<Property> list = new List<Property>();
 			foreach (Property current in CombatM.GetAllCombatFighters().Values)
 			{
 				if (current.GetRid() == ME.GetRid() || current.Query<string>("owner", true) == ME.GetRid())
 				{
-					LPCValue lPCValue = current.Query("wait_input", true);
-					if (lPCValue != null)
+					LPCValue waitInput = current.Query("wait_input", true);
+					if (waitInput != null)
 					{
-						if (GameUtil.Tick / 1000 - lPCValue.AsInt >= num)
+						if (GameUtil.Tick / 1000 - waitInput.AsInt >= minElapsed)
 						{
 							list.Add(current);
 						}
@@ -586,8 +586,8 @@ namespace Logic
 				CombatM.EnableAutoCombat = true;
 			}
 			LPCValue extraData = args.AsMapping["extra_data"];
-			LPCValue lPCValue = (extraData != null && extraData.IsMapping) ? extraData.AsMapping["enable_auto_combat"] : null;
-			if (lPCValue != null && lPCValue.IsInt && lPCValue.AsInt == 0)
+			LPCValue enableAutoCombat = (extraData != null && extraData.IsMapping) ? extraData.AsMapping["enable_auto_combat"] : null;
+			if (enableAutoCombat != null && enableAutoCombat.IsInt && enableAutoCombat.AsInt == 0)
 			{
 				CombatM.EnableAutoCombat = false;
 			}
