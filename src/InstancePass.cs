@@ -41,25 +41,25 @@ public class InstancePass : MonoBehaviour
 		if(curProgress < all)
 		{
 			progress.color = Color.gray;
-			BtnEffectHint obj = BtnEffectHint.Get(gameObject);
-			if(obj.isPlaying)
-				obj.Stop();
+			BtnEffectHint effectHint = BtnEffectHint.Get(gameObject);
+			if(effectHint.isPlaying)
+				effectHint.Stop();
 		}
 		else if(curProgress == all)
 		{
 			if(data.HasRevAllBonus(status))
 			{
 				progress.color = Color.yellow;
-				BtnEffectHint obj = BtnEffectHint.Get(gameObject);
-				if(obj.isPlaying)
-					obj.Stop();
+				BtnEffectHint effectHint = BtnEffectHint.Get(gameObject);
+				if(effectHint.isPlaying)
+					effectHint.Stop();
 			}
 			else
 			{
 				progress.color = Color.white;
-				BtnEffectHint obj = BtnEffectHint.Get(gameObject);
-				if(!obj.isPlaying)
-					obj.Play();
+				BtnEffectHint effectHint = BtnEffectHint.Get(gameObject);
+				if(!effectHint.isPlaying)
+					effectHint.Play();
 			}
 		}
 		
@@ -103,27 +103,27 @@ public class InstancePass : MonoBehaviour
 				// assigned after AddButton returns.
 				BonusBtn = InstancePanel2.instance.info.AddButton(InstancePanel2.instance.btBonus,delegate(int index){
 					OnBonus();
-					BtnEffectHint obj = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
-					if(obj.isPlaying)
-						obj.Stop();
+					BtnEffectHint effectHint = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
+					if(effectHint.isPlaying)
+						effectHint.Stop();
 				});
 			}
 			else if(AbyssAdventure.instance != null)
 			{
 				BonusBtn = AbyssAdventure.instance.info.AddButton(AbyssAdventure.instance.btBonus,delegate(int index){
 					OnBonus();
-					BtnEffectHint obj = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
-					if(obj.isPlaying)
-						obj.Stop();
+					BtnEffectHint effectHint = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
+					if(effectHint.isPlaying)
+						effectHint.Stop();
 				});
 			}
 			else if(DemonCity.instance != null)
 			{
 				BonusBtn = DemonCity.instance.info.AddButton(DemonCity.instance.btBonus,delegate(int index){
 					OnBonus();
-					BtnEffectHint obj = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
-					if(obj.isPlaying)
-						obj.Stop();
+					BtnEffectHint effectHint = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
+					if(effectHint.isPlaying)
+						effectHint.Stop();
 				});
 			}
 
@@ -131,9 +131,9 @@ public class InstancePass : MonoBehaviour
 			// once.
 			if(BonusBtn != null)
 			{
-				BtnEffectHint obj = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
-				if(!obj.isPlaying)
-					obj.Play();
+				BtnEffectHint effectHint = BtnEffectHint.Get(BonusBtn.transform.FindChild("icon").gameObject);
+				if(!effectHint.isPlaying)
+					effectHint.Play();
 			}
 		}
 		
@@ -275,16 +275,16 @@ public class InstancePass : MonoBehaviour
 		Amask.gameObject.SetActive(false);
 		Pmask.gameObject.SetActive(false);
 		
-		BtnEffectHint obj = BtnEffectHint.Get(gameObject);
+		BtnEffectHint effectHint = BtnEffectHint.Get(gameObject);
 		if(data != null && data.AllBonusEnable(status))
 		{
-			if(!obj.isPlaying)
-				obj.Play();
+			if(!effectHint.isPlaying)
+				effectHint.Play();
 		}
 		else
 		{
-			if(obj.isPlaying)
-				obj.Stop();
+			if(effectHint.isPlaying)
+				effectHint.Stop();
 		}
 
 	}
