@@ -388,52 +388,52 @@ public class HumanInvade : MonoBehaviour
         // top three in gold.
         string name = GroupM.GetGroupInfoData().AsMapping["name"].AsString;
         string text = string.Empty;
-        LPCArray array = data.AsMapping["ranking_info"].AsArray;
+        LPCArray ranking = data.AsMapping["ranking_info"].AsArray;
 
-        if (array.Count > 0)
+        if (ranking.Count > 0)
         {
-            LPCArray array2 = array[0].AsArray;
-            if (array2 != null)
+            LPCArray entry = ranking[0].AsArray;
+            if (entry != null)
             {
-                text = RankLineDesc(L.HumanInvade_13, "[ffc75a]", array2[1].AsString, array2[2].AsInt, name);
+                text = RankLineDesc(L.HumanInvade_13, "[ffc75a]", entry[1].AsString, entry[2].AsInt, name);
             }
         }
 
-        if (array.Count > 1)
+        if (ranking.Count > 1)
         {
-            LPCArray array2 = array[1].AsArray;
+            LPCArray entry = ranking[1].AsArray;
 
-            if (array2 != null)
+            if (entry != null)
             {
-                text += RankLineDesc(L.HumanInvade_14, "[ffc75a]", array2[1].AsString, array2[2].AsInt, name);
+                text += RankLineDesc(L.HumanInvade_14, "[ffc75a]", entry[1].AsString, entry[2].AsInt, name);
             }
         }
 
-        if (array.Count > 2)
+        if (ranking.Count > 2)
         {
-            LPCArray array2 = array[2].AsArray;
+            LPCArray entry = ranking[2].AsArray;
 
-            if (array2 != null)
+            if (entry != null)
             {
-                text += RankLineDesc(L.HumanInvade_15, "[ffc75a]", array2[1].AsString, array2[2].AsInt, name);
+                text += RankLineDesc(L.HumanInvade_15, "[ffc75a]", entry[1].AsString, entry[2].AsInt, name);
             }
         }
 
-        if (array.Count > 3)
+        if (ranking.Count > 3)
         {
-            LPCArray array2 = array[3].AsArray;
-            if (array2 != null)
+            LPCArray entry = ranking[3].AsArray;
+            if (entry != null)
             {
-                text += RankLineDesc(L.HumanInvade_16, "[46bfb8]", array2[1].AsString, array2[2].AsInt, name);
+                text += RankLineDesc(L.HumanInvade_16, "[46bfb8]", entry[1].AsString, entry[2].AsInt, name);
             }
         }
 
-        if (array.Count > 4)
+        if (ranking.Count > 4)
         {
-            LPCArray array2 = array[4].AsArray;
-            if (array2 != null)
+            LPCArray entry = ranking[4].AsArray;
+            if (entry != null)
             {
-                text += RankLineDesc(L.HumanInvade_17, "[46bfb8]", array2[1].AsString, array2[2].AsInt, name);
+                text += RankLineDesc(L.HumanInvade_17, "[46bfb8]", entry[1].AsString, entry[2].AsInt, name);
             }
         }
         this.infoPanel.UpdateText(text);
