@@ -333,12 +333,12 @@ namespace Logic
             int signIn = ME.user.QueryAttrib("sign_in");
             int signBonus = ME.user.QueryAttrib("sign_in_bonus");
             int curStep = 0;
-            int num = 0;
+            int claimable = 0;
             LPCValue vals = ScriptM.Formula<LPCValue>("CALC_SIGN_IN_REWARD");
             // Adds one for today's check-in while the count is under 30 and today's claim has not
             // yet happened.
             if (signIn < 30 && !GameUtil.IsGetReward(ME.user.QueryAttrib("sign_in_time"), 5))
-                num++;
+                claimable++;
             // vals is used without a null check, so the formula has to return an array here.
             for (int i = 0; i < vals.AsArray.Count; i++)
             {
@@ -346,9 +346,9 @@ namespace Logic
                 // A step is claimable when the check-in count has reached it and it is above the
                 // highest step already claimed.
                 if (curStep <= signIn && curStep > signBonus)
-                    num++;
+                    claimable++;
             }
-            return num;
+            return claimable;
         }
 
         /// <summary>
@@ -1445,7 +1445,7 @@ namespace Logic
             int qqInvNum = ME.user.QueryAttrib("qq_inv_num");
             int qqInvBonus = ME.user.QueryAttrib("qq_inv_bonus");
             int curStep = 0;
-            int num = 0;
+            int claimable = 0;
             LPCValue vals = ScriptM.Formula<LPCValue>("CALC_QQ_INVITE_REWARD");
             for (int i = 0; i < vals.AsArray.Count; i++)
             {
@@ -1453,9 +1453,9 @@ namespace Logic
                 // Here the claimed value is compared with the step's index, not with its step
                 // value as in ShowDailySignHint.
                 if (curStep <= qqInvNum && i >= qqInvBonus)
-                    num++;
+                    claimable++;
             }
-            return num;
+            return claimable;
         }
 
         public static bool InOpActivity(int activityID)
@@ -1470,27 +1470,27 @@ namespace Logic
 
         public static int GetOpActivityMenuHintNum(int activityID)
         {
-            int num = 0;
+            int hintNum = 0;
             if (InOpActivity(activityID))
             {
                 for (int i = 0; i < GetData(activityID).Count; i++)
                 {
                     if (GetItemStatus(activityID, i))
-                        num++;
+                        hintNum++;
                 }
             }
-            return num;
+            return hintNum;
         }
 
         public static int GetOpActivityHintNum()
         {
-            int num = 0;
+            int hintNum = 0;
             foreach (int activityID in OpActivitysTime.AsMapping.Keys)
             {
                 if (InOpActivity(activityID) && GetItemsStatus(activityID))
-                    num++;
+                    hintNum++;
             }
-            return num;
+            return hintNum;
         }
         
         static bool GetItemsStatus(int activityID)
@@ -1612,9 +1612,9 @@ namespace Logic
             int finishIDs = val.AsInt;
 
             // Task id n is bit n-1 of seven_days_task_data.
-            int flag = finishIDs & (1 << (id - 1));
+            int finishBit = finishIDs & (1 << (id - 1));
 
-            if (flag > 0)
+            if (finishBit > 0)
             {
                 return true;
             }
