@@ -108,13 +108,13 @@ namespace Logic
                 return null;
             }
             int bit = row.Query<int>("bit");
-            int num = GetJigsawChipNum(suitID);
-            BitArray ret = new BitArray(num);
+            int chipNum = GetJigsawChipNum(suitID);
+            BitArray ret = new BitArray(chipNum);
             if (chipData == null || chipData.Length < bit)
             {
                 return ret;
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < chipNum; i++)
             {
                 if (chipData.Length > bit + i)
                 {
@@ -339,11 +339,11 @@ namespace Logic
         public static List<int> GetDisableChipList(int id)
         {
             List<int> ret = new List<int>();
-            BitArray array = JigsawM.GetJigsawChipDataByID(id);
-            int num = JigsawM.GetJigsawChipNum(id);
-            for (int i = 0; i < num; i++)
+            BitArray ownedChips = JigsawM.GetJigsawChipDataByID(id);
+            int chipNum = JigsawM.GetJigsawChipNum(id);
+            for (int i = 0; i < chipNum; i++)
             {
-                if (!array.Get(i))
+                if (!ownedChips.Get(i))
                 {
                     ret.Add(i);
                 }
@@ -516,12 +516,12 @@ namespace Logic
                 {
                     LPCValue reward = LPCRestoreString.RestoreFromString(rewardEquip);
                     LPCMapping own = JigsawM.GetUserSuitData(suitId);
-                    int num = own["own"].AsInt;
-                    if (num == 0)
+                    int ownCount = own["own"].AsInt;
+                    if (ownCount == 0)
                     {
                         return 0;
                     }
-                    else if (num > 0)
+                    else if (ownCount > 0)
                     {
                         LPCValue result = LPCValueFactory.CreateArray();
                         if (reward.IsMapping && reward.AsMapping.Count > 0)
@@ -543,7 +543,7 @@ namespace Logic
                         }
                         if (result != null && result.AsArray.Count > 0)
                         {
-                            if (num < result.AsArray.Count)
+                            if (ownCount < result.AsArray.Count)
                             {
                                 return result.AsArray[own["own"].AsInt - 1].AsInt;
                             }
