@@ -71,10 +71,10 @@ public class JigsawUI : MonoBehaviour
 				backIcon.gameObject.SetActive(true);
           	}, ResourceCtr.PRIORITY.NORMAL);
             var prefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            var obj = GameObjectLoader.InstantiateLayer(prefab, transform.FindChild("Panel"));
-            infoPanel = obj.GetComponent<ScrollInfoPanel>();
-            var prefab2 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-            GameObjectLoader.InstantiateLayer(prefab2, transform.FindChild("Panel"));
+            var infoPanelObj = GameObjectLoader.InstantiateLayer(prefab, transform.FindChild("Panel"));
+            infoPanel = infoPanelObj.GetComponent<ScrollInfoPanel>();
+            var backgroundPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+            GameObjectLoader.InstantiateLayer(backgroundPrefab, transform.FindChild("Panel"));
             infoPanel.AddButton(returnBtn, (index) =>
             {
                 // The back button leads back to the screen that opened this one. Only the activity
@@ -177,19 +177,19 @@ public class JigsawUI : MonoBehaviour
                 Property equip = JigsawM.GetMyEquipByClassID(classId);
                 if (equip != null)
                 {
-                    int num = 0;
+                    int costCount = 0;
                     // Counts enchant and enchase records on the equipment the player already owns
                     // of this class. Any nonzero count triggers a confirmation before claiming.
                     // Otherwise the claim goes straight through.
                     if (equip.Query("enchant_cost") != null && equip.Query("enchant_cost").IsArray)
                     {
-                        num += equip.Query("enchant_cost").AsArray.Count;
+                        costCount += equip.Query("enchant_cost").AsArray.Count;
                     }
                     if (equip.Query("enchase_cost") != null && equip.Query("enchase_cost").IsArray)
                     {
-                        num += equip.Query("enchase_cost").AsArray.Count;
+                        costCount += equip.Query("enchase_cost").AsArray.Count;
                     }
-                    if (num > 0)
+                    if (costCount > 0)
                     {
                         string name = JigsawM.GetJigsawName(suitID);
                         int color = equip.QueryAttrib("color");                        
@@ -645,10 +645,10 @@ public class JigsawUI : MonoBehaviour
             }
             return;
         }
-        int num = JigsawM.GetJigsawChipNum(suitID);
+        int chipNum = JigsawM.GetJigsawChipNum(suitID);
         // Assumes the piece count is a perfect square. 9 pieces gives a 3x3 grid and 121 gives
         // 11x11. Any other count is truncated, so some pieces would never be drawn.
-        gridNum = (int)Mathf.Sqrt(num);
+        gridNum = (int)Mathf.Sqrt(chipNum);
         // The grid stays about maxLength wide. For 240 / 3 = 80 the cells are 80 units. The 11x11
         // case is forced to 22 instead of 240 / 11 = 21.
         int tLength = maxLength / gridNum;
