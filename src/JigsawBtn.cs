@@ -7,7 +7,7 @@ using U3D = U3DUtil;
 /// </summary>
 public class JigsawBtn : MonoBehaviour
 {
-    public void SetCost(int num)
+    public void SetCost(int price)
     {
         UILabel cost = U3D.FindChild(gameObject, "Cost").GetComponent<UILabel>();
         UITexture moneyIcom = U3D.FindChild(gameObject, "Money").GetComponent<UITexture>();
@@ -16,7 +16,7 @@ public class JigsawBtn : MonoBehaviour
         {
             // -1 hides both price and currency icon; 0 shows the free text with no icon; any other
             // value shows the number beside the icon.
-            if (num == -1)
+            if (price == -1)
             {
                 cost.gameObject.SetActive(false);
                 moneyIcom.gameObject.SetActive(false);
@@ -25,27 +25,27 @@ public class JigsawBtn : MonoBehaviour
             {
                 cost.gameObject.SetActive(true);
                 moneyIcom.gameObject.SetActive(true);
-                if (num == 0)
+                if (price == 0)
                 {
                     cost.text = L.JigsawUI_46;
                     moneyIcom.gameObject.SetActive(false);
                 }
                 else
                 {
-                    cost.text = num.ToString();
+                    cost.text = price.ToString();
                     moneyIcom.gameObject.SetActive(true);
                 }
             }
         }
     }
 
-    public void SetTimes(int num)
+    public void SetTimes(int count)
     {
         UILabel times = U3D.FindChild(gameObject, "Times").GetComponent<UILabel>();
 
         if (times != null)
         {
-            times.text = string.Format(L.JigsawUI_47, "[8e8e8e]", num);
+            times.text = string.Format(L.JigsawUI_47, "[8e8e8e]", count);
         }
     }
 
@@ -61,7 +61,7 @@ public class JigsawBtn : MonoBehaviour
         }
     }
 
-    public void ActivitySet(int num, Texture icon, int percent, bool isSpecial)
+    public void ActivitySet(int price, Texture icon, int percent, bool isSpecial)
     {
         UILabel cost = U3D.FindChild(gameObject, "Cost").GetComponent<UILabel>();
         UITexture moneyIcom = U3D.FindChild(gameObject, "Money").GetComponent<UITexture>();
@@ -71,18 +71,18 @@ public class JigsawBtn : MonoBehaviour
         {
             // -1 and -2 both hide the price; for a special button -1 also clears the tries line
             // and -2 shows the bonus percentage instead.
-            if (num == -1 || num == -2)
+            if (price == -1 || price == -2)
             {
                 cost.gameObject.SetActive(false);
                 moneyIcom.gameObject.SetActive(false);
 
                 if (isSpecial)
                 {
-                    if (num == -1)
+                    if (price == -1)
                     {
                         times.text = string.Empty;
                     }
-                    else if (num == -2)
+                    else if (price == -2)
                     {
                         setPercentText(times, moneyIcom, percent);
                     }
@@ -92,9 +92,9 @@ public class JigsawBtn : MonoBehaviour
             {
                 cost.gameObject.SetActive(true);
                 moneyIcom.gameObject.SetActive(true);
-                if (num == 0)
+                if (price == 0)
                 {
-                    // With num 0 the cost label moves up and shows "1" next to the given icon,
+                    // With price 0 the cost label moves up and shows "1" next to the given icon,
                     // scaled to the icon's pixel size, e.g. a 64x32 texture gives scale (64, 32,
                     // 1).
                     cost.transform.localPosition = new Vector3(0, 40, -100);
@@ -106,7 +106,7 @@ public class JigsawBtn : MonoBehaviour
                 }
                 else
                 {
-                    cost.text = num.ToString();
+                    cost.text = price.ToString();
                     moneyIcom.gameObject.SetActive(true);
                     setPercentText(times, moneyIcom, percent);
                 }
