@@ -9,46 +9,46 @@ using System.Collections.Generic;
 public class InstanceGrayCtr : MonoBehaviour
 {
     Dictionary<Material, Color> colors = new Dictionary<Material, Color>();
-    Dictionary<UITexture, Color> colors2 = new Dictionary<UITexture, Color>();
-    Dictionary<UISprite, Color> colors3 = new Dictionary<UISprite, Color>();
+    Dictionary<UITexture, Color> textureColors = new Dictionary<UITexture, Color>();
+    Dictionary<UISprite, Color> spriteColors = new Dictionary<UISprite, Color>();
 
 	// Use this for initialization
 	void Start()
     {
         Scheduler.Call(new Scheduler.SafeCallFunc(()=>{
-            foreach (UITexture obj in U3DUtil.GetComponentsInChildren<UITexture>(gameObject))
+            foreach (UITexture texture in U3DUtil.GetComponentsInChildren<UITexture>(gameObject))
             {
                 // Multiply-shader widgets and colours that are already dark are left alone.
                 // Everything else becomes 0.5 grey with its alpha kept.
-                if (obj == null || obj.shader.name == "WelleVel/Multiply (Double)" || obj.shader.name == "WelleVel/Multiply")
+                if (texture == null || texture.shader.name == "WelleVel/Multiply (Double)" || texture.shader.name == "WelleVel/Multiply")
                 {
                     continue;
                 }
-                if (obj.color.r <= 0.5f && obj.color.g <= 0.5f && obj.color.b < 0.5f)
+                if (texture.color.r <= 0.5f && texture.color.g <= 0.5f && texture.color.b < 0.5f)
                 {
                     continue;
                 }
 
-                colors2[obj] = obj.color;
-                obj.color = new Color(0.5f, 0.5f, 0.5f, obj.color.a);
+                textureColors[texture] = texture.color;
+                texture.color = new Color(0.5f, 0.5f, 0.5f, texture.color.a);
             }
-            foreach (UISprite obj in U3DUtil.GetComponentsInChildren<UISprite>(gameObject))
+            foreach (UISprite sprite in U3DUtil.GetComponentsInChildren<UISprite>(gameObject))
             {
-                if (obj == null)
+                if (sprite == null)
                 {
                     continue;
                 }
-                if (obj.spriteName == null || obj.material.shader.name == "WelleVel/Multiply (Double)" || obj.material.shader.name == "WelleVel/Multiply")
+                if (sprite.spriteName == null || sprite.material.shader.name == "WelleVel/Multiply (Double)" || sprite.material.shader.name == "WelleVel/Multiply")
                 {
                     continue;
                 }
-                if (obj.color.r <= 0.5f && obj.color.g <= 0.5f && obj.color.b <= 0.5f)
+                if (sprite.color.r <= 0.5f && sprite.color.g <= 0.5f && sprite.color.b <= 0.5f)
                 {
                     continue;
                 }
 
-                colors3[obj] = obj.color;
-                obj.color = new Color(0.5f, 0.5f, 0.5f, obj.color.a);
+                spriteColors[sprite] = sprite.color;
+                sprite.color = new Color(0.5f, 0.5f, 0.5f, sprite.color.a);
             }
 	        foreach (Renderer r in U3DUtil.GetComponentsInChildren<Renderer>(gameObject))
 	        {
@@ -82,24 +82,24 @@ public class InstanceGrayCtr : MonoBehaviour
         // already destroyed are skipped.
         Scheduler.Call(new Scheduler.SafeCallFunc(() =>
         {
-            foreach (UITexture key in colors2.Keys)
+            foreach (UITexture key in textureColors.Keys)
             {
                 if (key == null)
                 {
                     continue;
                 }
 
-                key.color = new Color(colors2[key].r, colors2[key].g, colors2[key].b, key.color.a);
+                key.color = new Color(textureColors[key].r, textureColors[key].g, textureColors[key].b, key.color.a);
             }
 
-            foreach (UISprite key in colors3.Keys)
+            foreach (UISprite key in spriteColors.Keys)
             {
                 if (key == null)
                 {
                     continue;
                 }
 
-                key.color = new Color(colors3[key].r, colors3[key].g, colors3[key].b, key.color.a);
+                key.color = new Color(spriteColors[key].r, spriteColors[key].g, spriteColors[key].b, key.color.a);
             }
 
             foreach (Material key in colors.Keys)
