@@ -556,16 +556,16 @@ public class InstanceMapRound
 
     public int CanRecvBonusNum()
     {
-        int num = 0;
+        int bonusNum = 0;
         foreach (int id in RoundBonusID.Keys)
         {
             //存在可领取 且 未领取
             if ((RoundBonusID[id] & 1) == 1 && (RoundBonusID[id] & 2) != 2)
             {
-                num++;
+                bonusNum++;
             }
         }
-        return num;
+        return bonusNum;
     }
 
     public virtual void RecvBonus()
@@ -634,40 +634,40 @@ public class InstanceMapRound
         foreach (var id in RoundBonusID.Keys)
         {
             string descforMulti = string.Empty;
-            string state1 = string.Empty;//副本进度状态
-            string state2 = string.Empty;//副本可获得宝箱 该字段在未领取和已领取时 显示作为颜色起作用
-            string state3 = string.Empty; //描述及奖励
+            string progressColor = string.Empty;//副本进度状态
+            string boxColor = string.Empty;//副本可获得宝箱 该字段在未领取和已领取时 显示作为颜色起作用
+            string rewardColor = string.Empty; //描述及奖励
             string awardStr = string.Empty;
             string str = Logic.InstanceM.GetRoundProgress(id);
             if (str.Equals(L.InstanceMapRound_2))
             {
-                state2 = state1 = "[46bfb8]";
+                boxColor = progressColor = "[46bfb8]";
             }
             else if (str.Equals(L.InstanceMapRound_3))
             {
-                state2 = state1 = "[ffc75a]";
+                boxColor = progressColor = "[ffc75a]";
             }
             else if (str.Equals(L.InstanceMapRound_4))
             {
-                state2 = state1 = "[df624d]";
+                boxColor = progressColor = "[df624d]";
             }
 
             // Once claimed, the description keeps the progress colour; claimable but unclaimed
             // greys only the reward text; neither state greys both.
             if ((RoundBonusID[id] & 2) == 2)
             {
-                state3 = state2;
+                rewardColor = boxColor;
             }
             else if ((RoundBonusID[id] & 1) == 1)
             {
-                state3 = "[8e8e8e]";
+                rewardColor = "[8e8e8e]";
             }
             else
             {
-                state3 = state2 = "[8e8e8e]";
+                rewardColor = boxColor = "[8e8e8e]";
             }
 
-            int num = 0;
+            int amount = 0;
             int j = 0;
             var valueCount = Logic.InstanceM.GetRoundBonusCount(id);
            
@@ -690,24 +690,24 @@ public class InstanceMapRound
                         if (string.IsNullOrEmpty(targetName) && key == "ac_ins_chip")
                             targetName = Logic.ActivityM.GetActivityChipCn();
 
-                        num = valueCount.AsMapping[key].AsInt;
+                        amount = valueCount.AsMapping[key].AsInt;
                         // Every reward part except the last gets a trailing space; the count j
                         // also advances on item entries, so the spacing holds when items and
                         // currencies are mixed.
                         if (j < countnum - 1)
                         {
-                            awardStr = string.Format("{0}{1}+{2} ", awardStr, targetName, num);
+                            awardStr = string.Format("{0}{1}+{2} ", awardStr, targetName, amount);
                         }
                         else
                         {
-                            awardStr = string.Format("{0}{1}+{2}", awardStr, targetName, num);
+                            awardStr = string.Format("{0}{1}+{2}", awardStr, targetName, amount);
                         }
                     } 
                     j++;
                 }
             }
 
-            descList.Add(string.Format(L.InstanceMapRound_5, state1, str,state2, Logic.InstanceM.GetRoundBonusDesc(id), state3, awardStr));
+            descList.Add(string.Format(L.InstanceMapRound_5, progressColor, str,boxColor, Logic.InstanceM.GetRoundBonusDesc(id), rewardColor, awardStr));
         }
         return descList;
     }
