@@ -45,9 +45,9 @@ public class JigsawActivityDialog : UnityEngine.MonoBehaviour
         JigsawActivityDialog.isShowing = true;
         ResourceCtr.DownLoad("prefabs/dialog/ui_JigsawActivityDialog", delegate (UnityEngine.Object prefab)
         {
-            UnityEngine.GameObject gameObject = GameObjectLoader.InstantiateLayer(prefab as UnityEngine.GameObject, UnityEngine.GameObject.Find("Model").transform);
-            JigsawActivityDialog component = gameObject.GetComponent<JigsawActivityDialog>();
-            component.ShowSelectItems(style);
+            UnityEngine.GameObject dialogObj = GameObjectLoader.InstantiateLayer(prefab as UnityEngine.GameObject, UnityEngine.GameObject.Find("Model").transform);
+            JigsawActivityDialog dialog = dialogObj.GetComponent<JigsawActivityDialog>();
+            dialog.ShowSelectItems(style);
         }, ResourceCtr.PRIORITY.HIGHT, 300);
     }
 
@@ -124,19 +124,19 @@ public class JigsawActivityDialog : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 localPosition = this.itemOb.transform.localPosition;
         for (int i = 0; i < activityJigsawData.Count; i++)
         {
-            UnityEngine.GameObject gameObject = GameObjectLoader.InstantiateLayer(this.itemOb, this.panel);
+            UnityEngine.GameObject item = GameObjectLoader.InstantiateLayer(this.itemOb, this.panel);
             IRow row = activityJigsawData[i];
-            if (gameObject != null)
+            if (item != null)
             {
-                gameObject.SetActive(true);
-                // Fewer items spread wider. num is (5 - count) * 5, and the spacing is 110 +
-                // 2·num. For example, 3 items give num 10 and x = -120, 10, 140, while 5 items
+                item.SetActive(true);
+                // Fewer items spread wider. spread is (5 - count) * 5, and the spacing is 110 +
+                // 2·spread. For example, 3 items give spread 10 and x = -120, 10, 140, while 5 items
                 // give -220 to 220 in steps of 110.
-                int num = (activityJigsawData.Count - this.MAX_ITEM_NUM) * -5;
-                gameObject.transform.localPosition = new UnityEngine.Vector3((float)(this.firstPos[activityJigsawData.Count - 1] - num + (110 + 2 * num) * i), localPosition.y, localPosition.z);
+                int spread = (activityJigsawData.Count - this.MAX_ITEM_NUM) * -5;
+                item.transform.localPosition = new UnityEngine.Vector3((float)(this.firstPos[activityJigsawData.Count - 1] - spread + (110 + 2 * spread) * i), localPosition.y, localPosition.z);
                 if (row != null)
                 {
-                    gameObject.AddComponent<JigsawSelectItem>().SetData(row);
+                    item.AddComponent<JigsawSelectItem>().SetData(row);
                 }
             }
         }
@@ -158,16 +158,16 @@ public class JigsawActivityDialog : UnityEngine.MonoBehaviour
         {
             FullScreenUICtr.Open("prefabs/Jigsaw/Jigsaw", delegate (UnityEngine.GameObject prefab)
             {
-                UnityEngine.GameObject gameObject = FullScreenHardPoint.instance.gameObject;
-                if (gameObject == null)
+                UnityEngine.GameObject parent = FullScreenHardPoint.instance.gameObject;
+                if (parent == null)
                 {
                     return;
                 }
 
-                UnityEngine.GameObject gameObject2 = GameObjectLoader.Instantiate(prefab, gameObject.transform);
-                if (gameObject2 != null && gameObject2.GetComponent<JigsawUI>() != null)
+                UnityEngine.GameObject jigsaw = GameObjectLoader.Instantiate(prefab, parent.transform);
+                if (jigsaw != null && jigsaw.GetComponent<JigsawUI>() != null)
                 {
-                    gameObject2.GetComponent<JigsawUI>().ShowActivityJigsaw(this.activityType, JigsawSelectItem.selectedItem.suitId);
+                    jigsaw.GetComponent<JigsawUI>().ShowActivityJigsaw(this.activityType, JigsawSelectItem.selectedItem.suitId);
                 }
             });
         }
@@ -175,16 +175,16 @@ public class JigsawActivityDialog : UnityEngine.MonoBehaviour
         {
             ResourceCtr.DownLoad("prefabs/Jigsaw/Jigsaw", delegate (UnityEngine.Object prefab)
             {
-                UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("新界面");
-                if (gameObject == null)
+                UnityEngine.GameObject parent = UnityEngine.GameObject.Find("新界面");
+                if (parent == null)
                 {
                     return;
                 }
 
-                UnityEngine.GameObject gameObject2 = GameObjectLoader.InstantiateLayer(prefab as UnityEngine.GameObject, gameObject.transform);
-                if (gameObject2 != null && gameObject2.GetComponent<JigsawUI>() != null)
+                UnityEngine.GameObject jigsaw = GameObjectLoader.InstantiateLayer(prefab as UnityEngine.GameObject, parent.transform);
+                if (jigsaw != null && jigsaw.GetComponent<JigsawUI>() != null)
                 {
-                    gameObject2.GetComponent<JigsawUI>().ShowActivityJigsaw(this.activityType, JigsawSelectItem.selectedItem.suitId);
+                    jigsaw.GetComponent<JigsawUI>().ShowActivityJigsaw(this.activityType, JigsawSelectItem.selectedItem.suitId);
                 }
             }, ResourceCtr.PRIORITY.HIGHT, 0);
         }
