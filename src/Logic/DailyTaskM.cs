@@ -205,14 +205,14 @@ namespace Logic
 			}
 			IRow row = GetTaskByID(taskID);
 			int max_num = row.Query<int>("request");
-			int num = progress.AsArray[taskID - 1].AsInt;
+			int doneNum = progress.AsArray[taskID - 1].AsInt;
 			// Progress is capped at the task's "request" value, so a count of 7 against a request
 			// of 5 shows 5.
-			if (num > max_num)
+			if (doneNum > max_num)
 			{
 				return max_num;
 			}
-			return num;
+			return doneNum;
 		}
 		/// <summary>
 		/// 是否开启任务
@@ -256,8 +256,8 @@ namespace Logic
 			{
 				return false;
 			}
-			int num = GetTaskCompletedNum(taskID);
-			if (num >= row.Query<int>("request"))
+			int doneNum = GetTaskCompletedNum(taskID);
+			if (doneNum >= row.Query<int>("request"))
 			{
 				return true;
 			}
