@@ -92,8 +92,8 @@ public partial class InciteUI : MonoBehaviour
         // "scroll" (one entry per level box) and "gift" (one gift array per box).
         result = ScriptM.Formula<LPCValue>("CALC_QQVIP", QQVipUI.singleton.panels.IndexOf(gameObject));
         ClearItems();
-        LPCArray array = result.AsMapping["scroll"].AsArray;
-        for (int i = 0; i < array.Count; ++i)
+        LPCArray scrolls = result.AsMapping["scroll"].AsArray;
+        for (int i = 0; i < scrolls.Count; ++i)
         {
             // Every box is instantiated and added to items before any SetData, because SetData
             // works out each box's level from its position in items.
@@ -102,9 +102,9 @@ public partial class InciteUI : MonoBehaviour
             item.SetActive(true);
         }
         grid.Reposition();
-        for (int i = 0; i < array.Count; ++i)
+        for (int i = 0; i < scrolls.Count; ++i)
         {
-            items[i].GetComponent<InciteLevelItem>().SetData(array[i]);
+            items[i].GetComponent<InciteLevelItem>().SetData(scrolls[i]);
         }
         // The scroll bar is moved in a later Update so it reads the selection made during SetData.
         setScroll = true;
