@@ -331,14 +331,14 @@ public class GodKingdomUI : MonoBehaviour
 		else
 		{
 		    infoPanel.EnableButton(1, true);
-		    int num = ScriptM.Formula<int>("CALC_WORSHIP_COST", Logic.ME.user.QueryAttrib("worship_times"));
-		    if (num == 0)
+		    int worshipCost = ScriptM.Formula<int>("CALC_WORSHIP_COST", Logic.ME.user.QueryAttrib("worship_times"));
+		    if (worshipCost == 0)
 		    {
 		        infoPanel.SetButtonShowFree(1);
 		    }
 		    else
 		    {
-		        infoPanel.SetButtonCost(1, num, gemIcon);
+		        infoPanel.SetButtonCost(1, worshipCost, gemIcon);
 		    }
 		}
 	}
