@@ -40,9 +40,9 @@ public class InstanceMopBonus : MonoBehaviour {
 			return;
 		}
 		
-		LPCArray array = dbase.Query ("score_table/attrib_bonus").AsArray;
+		LPCArray attribBonus = dbase.Query ("score_table/attrib_bonus").AsArray;
 		
-		if (array == null || array.Count <= 0) {
+		if (attribBonus == null || attribBonus.Count <= 0) {
 			return;
 		}
 		
@@ -56,8 +56,8 @@ public class InstanceMopBonus : MonoBehaviour {
 		List<LPCValue> bonus = new List<LPCValue>();
 		LPCValue needIndex = null;
 		
-		for (int i = 0; i < array.Count; i++) {
-			LPCValue value = array[i];
+		for (int i = 0; i < attribBonus.Count; i++) {
+			LPCValue value = attribBonus[i];
 			
 			// Only one chip-type bonus is kept: a later one replaces an earlier one, and it is
 			// moved to the front of the list.
