@@ -51,8 +51,8 @@ public class GroupShop : MonoBehaviour {
 				image.mainTexture = ob as Texture;
 			});
 
-			GameObject obj = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-			GameObject panel = GameObjectLoader.InstantiateLayer(obj, transform);
+			GameObject panelPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
+			GameObject panel = GameObjectLoader.InstantiateLayer(panelPrefab, transform);
 			infoPanel = panel.GetComponent<ScrollInfoPanel>();
 			infoPanel.AddAttribInfo("gang_money", moneyIcon);
 			
