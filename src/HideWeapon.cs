@@ -21,10 +21,10 @@ public class HideWeapon : IAction
 	/// </summary>
 	public override void Play()
 	{
-		UnityEngine.GameObject obj = BattleField.FindFighterGameObject (target.GetRid());
-		if (obj != null)
+		UnityEngine.GameObject fighterObj = BattleField.FindFighterGameObject (target.GetRid());
+		if (fighterObj != null)
 		{
-			EquipModelM.HideWeapon(obj);
+			EquipModelM.HideWeapon(fighterObj);
 		}
 	}
 	
