@@ -70,9 +70,9 @@ public class InstanceRoomAni : MonoBehaviour
         orginalPos = transform.position;
         if (!string.IsNullOrEmpty(effectPath))
         {
-            ResourceCtr.DownLoad(effectPath, delegate(UnityEngine.Object obj)
+            ResourceCtr.DownLoad(effectPath, delegate(UnityEngine.Object prefab)
             {
-                effectPrefab = obj as GameObject;
+                effectPrefab = prefab as GameObject;
             }, null, ResourceCtr.PRIORITY.NORMAL, true, 300);
         }
         if (dropSound == null)
