@@ -387,8 +387,8 @@ public class LineageUI : MonoBehaviour {
                 return;
             if (con != null)
                 U3DUtil.DelayDestroy(con.gameObject);
-            GameObject obj = GameObjectLoader.InstantiateLayer(ob as GameObject, starPos.transform);
-            con = obj.AddComponent<Constellation>();
+            GameObject chart = GameObjectLoader.InstantiateLayer(ob as GameObject, starPos.transform);
+            con = chart.AddComponent<Constellation>();
             con.SetPoint(LineageM.GetLineageBackground(id),
                 LineageM.GetLineageRealLevel(selectRid, lineageId),
                 LineageM.GetLineageRealLevel(LineageM.GetLineageMaxLevel(lineageId)));
