@@ -158,11 +158,11 @@ namespace Logic
 			{
 				return;
 			}
-			foreach (Property current in autoCombatFighters)
+			foreach (Property fighter in autoCombatFighters)
 			{
-				if (current != null)
+				if (fighter != null)
 				{
-					CombatM.DoInputCommand(current.GetRid(), current.GetRid(), 150, string.Empty);
+					CombatM.DoInputCommand(fighter.GetRid(), fighter.GetRid(), 150, string.Empty);
 				}
 			}
 		}
@@ -207,12 +207,12 @@ namespace Logic
 
 		public static Property SelectOpp()
 		{
-			int asInt = ME.user.Query("actor_type", false).AsInt;
-			foreach (Property current in CombatM.GetAllCombatFighters().Values)
+			int myActorType = ME.user.Query("actor_type", false).AsInt;
+			foreach (Property fighter in CombatM.GetAllCombatFighters().Values)
 			{
-				if (current.Query("actor_type", false).AsInt != asInt)
+				if (fighter.Query("actor_type", false).AsInt != myActorType)
 				{
-					return current;
+					return fighter;
 				}
 			}
 			return null;
@@ -335,16 +335,16 @@ namespace Logic
 			{
 				return ME.user.Query("wait_time", true).AsInt - (GameUtil.Tick / 1000 - waitInput.AsInt);
 			}
-			foreach (Property current in CombatM.GetAllCombatFighters().Values)
+			foreach (Property fighter in CombatM.GetAllCombatFighters().Values)
 			{
-				if (current is Monster)
+				if (fighter is Monster)
 				{
-					if (current.Query<string>("owner", true) == ME.GetRid())
+					if (fighter.Query<string>("owner", true) == ME.GetRid())
 					{
-						waitInput = current.Query("wait_input", true);
+						waitInput = fighter.Query("wait_input", true);
 						if (waitInput != null)
 						{
-							return current.Query("wait_time", true).AsInt - (GameUtil.Tick / 1000 - waitInput.AsInt);
+							return fighter.Query("wait_time", true).AsInt - (GameUtil.Tick / 1000 - waitInput.AsInt);
 						}
 					}
 				}
@@ -390,8 +390,8 @@ namespace Logic
 			Property fighter = CombatM.GetFighter(rid);
 			if (fighter != null)
 			{
-				int asInt = fighter.Query("actor_type").AsInt;
-				return CombatM.combatCamps[asInt];
+				int actorType = fighter.Query("actor_type").AsInt;
+				return CombatM.combatCamps[actorType];
 			}
 			Property property = Rid.FindObjectByRid(rid);
 			if (property == null)
@@ -439,11 +439,11 @@ namespace Logic
 
 		public static Char GetFighter(int actorType, int at)
 		{
-			foreach (Property current in CombatM.combatFighters.Values)
+			foreach (Property fighter in CombatM.combatFighters.Values)
 			{
-				if (current.Query<int>("actor_type", false) == actorType && current.Query<int>("at", false) == at)
+				if (fighter.Query<int>("actor_type", false) == actorType && fighter.Query<int>("at", false) == at)
 				{
-					return current as Char;
+					return fighter as Char;
 				}
 			}
 			return null;
@@ -465,30 +465,30 @@ namespace Logic
 
 		public static bool IsDefenser(Char fighter)
 		{
-			int asInt = fighter.Query<int>("actor_type", false);
-			return asInt == 2;
+			int actorType = fighter.Query<int>("actor_type", false);
+			return actorType == 2;
 		}
 
 		public static bool IsAttacker(Char fighter)
 		{
-			int asInt = fighter.Query<int>("actor_type", false);
-			return asInt == 1;
+			int actorType = fighter.Query<int>("actor_type", false);
+			return actorType == 1;
 		}
 
 		private static void ResetBattlefield()
 		{
 			CombatM.dbase.Clear();
 			CombatM.currRound = 0;
-			foreach (string current in new List<string>(CombatM.combatFighters.Keys))
+			foreach (string fighterRid in new List<string>(CombatM.combatFighters.Keys))
 			{
-				CombatM.RemoveFighter(current);
+				CombatM.RemoveFighter(fighterRid);
 			}
-			foreach (Camp current2 in new List<Camp>(CombatM.combatCamps.Values))
+			foreach (Camp camp in new List<Camp>(CombatM.combatCamps.Values))
 			{
-				if (current2 != null && !(current2.Query("actor_type") == null))
+				if (camp != null && !(camp.Query("actor_type") == null))
 				{
-					CombatM.combatCamps.Remove(current2.Query("actor_type").AsInt);
-					current2.Destroy();
+					CombatM.combatCamps.Remove(camp.Query("actor_type").AsInt);
+					camp.Destroy();
 				}
 			}
 			CombatM.combatCamps.Clear();
@@ -509,17 +509,17 @@ namespace Logic
 		private static void WhenReceivePropertyLoaded(string cmd, LPCValue para)
 		{
 			LPCValue propertyInfo = para.AsMapping["property_info"];
-			foreach (LPCValue current in propertyInfo.AsArray.Values)
+			foreach (LPCValue entry in propertyInfo.AsArray.Values)
 			{
-				LPCMapping asMapping = current.AsMapping;
+				LPCMapping info = entry.AsMapping;
 				string fighterRid;
-				if (asMapping.ContainsKey("rid"))
+				if (info.ContainsKey("rid"))
 				{
-					fighterRid = asMapping["rid"].AsString;
+					fighterRid = info["rid"].AsString;
 				}
 				else
 				{
-					fighterRid = DomainAddress.GetRidByDomain(asMapping["domain_address"].AsString);
+					fighterRid = DomainAddress.GetRidByDomain(info["domain_address"].AsString);
 				}
 				Property fighter = CombatM.GetFighter(fighterRid);
 				if (fighter != null)
@@ -535,17 +535,17 @@ namespace Logic
 		private static void WhenPropertyLoaded(string cmd, LPCValue para)
 		{
 			LPCValue propertyInfo = para.AsMapping["property_info"];
-			foreach (LPCValue current in propertyInfo.AsArray.Values)
+			foreach (LPCValue entry in propertyInfo.AsArray.Values)
 			{
-				LPCMapping asMapping = current.AsMapping;
+				LPCMapping info = entry.AsMapping;
 				string fighterRid;
-				if (asMapping.ContainsKey("rid"))
+				if (info.ContainsKey("rid"))
 				{
-					fighterRid = asMapping["rid"].AsString;
+					fighterRid = info["rid"].AsString;
 				}
 				else
 				{
-					fighterRid = DomainAddress.GetRidByDomain(asMapping["domain_address"].AsString);
+					fighterRid = DomainAddress.GetRidByDomain(info["domain_address"].AsString);
 				}
 				Property fighter = CombatM.GetFighter(fighterRid);
 				if (fighter != null && CombatM.dbase.Query("item/" + fighterRid, false) != null)
@@ -561,16 +561,16 @@ namespace Logic
 		{
 			int minElapsed = 0;
 			List<Property> list = new List<Property>();
-			foreach (Property current in CombatM.GetAllCombatFighters().Values)
+			foreach (Property fighter in CombatM.GetAllCombatFighters().Values)
 			{
-				if (current.GetRid() == ME.GetRid() || current.Query<string>("owner", true) == ME.GetRid())
+				if (fighter.GetRid() == ME.GetRid() || fighter.Query<string>("owner", true) == ME.GetRid())
 				{
-					LPCValue waitInput = current.Query("wait_input", true);
+					LPCValue waitInput = fighter.Query("wait_input", true);
 					if (waitInput != null)
 					{
 						if (GameUtil.Tick / 1000 - waitInput.AsInt >= minElapsed)
 						{
-							list.Add(current);
+							list.Add(fighter);
 						}
 					}
 				}
