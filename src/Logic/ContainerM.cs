@@ -486,7 +486,7 @@ namespace Logic
 			// 物品依图签排序
 			ob_list.Sort(CmpItem);
 			
-			int i2 = 0;
+			int obIndex = 0;
 			for (int i = 0; i < owner.baggage.GetPageSize(page); i++)
 			{
 				// The target position is built as page-0-index, so for page 2 slot 5 the key is
@@ -496,7 +496,7 @@ namespace Logic
 				// ob_list is non-empty here because the page had at least one item and each merge
 				// keeps its target, so index 0 exists; the loop stops once every remaining item is
 				// placed.
-				Property ob = ob_list[i2];
+				Property ob = ob_list[obIndex];
 				
 				// 如果新位置与旧位置不同
 				if (ob != null && item_pos_table[ob.GetRid()] != new_pos)
@@ -521,9 +521,9 @@ namespace Logic
 					}
 				}
 				
-				i2++;
+				obIndex++;
 				
-				if (i2 >= ob_list.Count)
+				if (obIndex >= ob_list.Count)
 					break;
 			}
 
