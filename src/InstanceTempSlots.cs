@@ -104,12 +104,12 @@ public class InstanceTempSlots : UnityEngine.MonoBehaviour
     /// </summary>
     private void OnClickEventHandler(UnityEngine.GameObject go)
     {
-        InstanceRaffleSlot component = go.GetComponent<InstanceRaffleSlot>();
-        if (component == null || component.v == null)
+        InstanceRaffleSlot slot = go.GetComponent<InstanceRaffleSlot>();
+        if (slot == null || slot.v == null)
         {
             return;
         }
 
-        InstanceRaffleUI.instance.SetInfoPanelText(component.GetDesc());
+        InstanceRaffleUI.instance.SetInfoPanelText(slot.GetDesc());
     }
 }
