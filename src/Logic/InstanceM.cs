@@ -1154,16 +1154,16 @@ namespace Logic {
 		{
 			int n = 0;
 			OpenMoorDic.Clear();
-			byte[] OpenMoorList = ME.user.dbase.Query("moor_cp").AsBuffer;
-			if (OpenMoorList == null) return OpenMoorDic;
-			for (int i = 0; i < OpenMoorList.Length; i++)
+			byte[] buff = ME.user.dbase.Query("moor_cp").AsBuffer;
+			if (buff == null) return OpenMoorDic;
+			for (int i = 0; i < buff.Length; i++)
 			{
 				n++;
 				// Every slot is listed, locked ones with value 0, so a buffer of n bytes gives
 				// keys 1 to 2n.
-				OpenMoorDic.Add(n, (((int)OpenMoorList[i] & 0xf0) >> 4));
+				OpenMoorDic.Add(n, (((int)buff[i] & 0xf0) >> 4));
 				n++;
-				OpenMoorDic.Add(n, (((int)OpenMoorList[i] & 0x0f)));
+				OpenMoorDic.Add(n, (((int)buff[i] & 0x0f)));
 			}
 			return OpenMoorDic;
 		}
@@ -1174,20 +1174,20 @@ namespace Logic {
 		public static int GetMoorInstanceProgress(int index)
 		{
 			int n = 0;
-			byte[] OpenMoorList = ME.user.dbase.Query("moor_cp").AsBuffer;
+			byte[] buff = ME.user.dbase.Query("moor_cp").AsBuffer;
 			// Indexes beyond the buffer, and a missing buffer, report 0, the locked value.
-			if (OpenMoorList == null) return 0;
-			for (int i = 0; i < OpenMoorList.Length; i++)
+			if (buff == null) return 0;
+			for (int i = 0; i < buff.Length; i++)
 			{
 				n++;
 				if (n == index)
 				{
-					return (((int)OpenMoorList[i] & 0xf0) >> 4);
+					return (((int)buff[i] & 0xf0) >> 4);
 				}
 				n++;
 				if (n == index)
 				{
-					return (((int)OpenMoorList[i] & 0x0f));
+					return (((int)buff[i] & 0x0f));
 				}
 			}
 			return 0;
