@@ -264,15 +264,15 @@ public class InstancePanel_Item : MonoBehaviour
                         // clue shows 2 left. From VIP 3 up, the formula's second element gives the
                         // paid attempts still available.
                         if (fightTimes < 3)
-                            InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_43, data.Title, 3 - fightTimes, (int)data.Vigor));
+                            InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_43, data.Title, 3 - fightTimes, data.Vigor));
                         else if (myVipLv >= 3 )
-                            InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_44, data.Title, remindTimes.AsArray[1].ToString(), (int)data.Vigor));
+                            InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_44, data.Title, remindTimes.AsArray[1].ToString(), data.Vigor));
                         else
-                            InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_45, data.Title, (int)data.Vigor));
+                            InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_45, data.Title, data.Vigor));
                     }
                     else
                     {
-                        InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_22, data.Title, (int)data.Vigor));
+                        InstancePanel2.instance.title.ChangeClue(string.Format(L.InstancePanel_Item_22, data.Title, data.Vigor));
                     }
                 }
                 else
@@ -597,7 +597,7 @@ public class InstancePanel_Item : MonoBehaviour
                 {
                     MenuFactory.ShowBoolDialog(
                     string.Format(L.InstancePanel_Item_28, instanceCn, "[d9d9d9]", "[b6ff83]",
-                        (int) data.Vigor),
+                        data.Vigor),
                     string.Format(L.InstancePanel_Item_29, condition.AsMapping["name"].AsString,
                         "[d9d9d9]"),
                     dialog => { _EnterMap(); });
@@ -612,7 +612,7 @@ public class InstancePanel_Item : MonoBehaviour
             {
                 MenuFactory.ShowBoolDialog(
                     string.Format(L.InstancePanel_Item_30, instanceCn, "[d9d9d9]", "[b6ff83]",
-                        (int) data.Vigor),
+                        data.Vigor),
                     string.Format(L.InstancePanel_Item_31,
                         InstanceM.GetNameCN(InstanceM.GetNameEn(AroundM.dbase.Query("current_room/rno", 0))),
                         "[d9d9d9]"), dialog => { _EnterMap(); });
