@@ -38,12 +38,12 @@ public class HumanInvade : MonoBehaviour
         Scheduler.Call(delegate() {
             InitLoad();
             GameObject prefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject prefab2 = GameObjectLoader.InstantiateLayer(prefab, transform);
-            infoPanel = prefab2.GetComponent<ScrollInfoPanel>();
+            GameObject panel = GameObjectLoader.InstantiateLayer(prefab, transform);
+            infoPanel = panel.GetComponent<ScrollInfoPanel>();
             infoPanel.AddAttribInfo("gang_money", gangMoney);
             infoPanel.AddAttribInfo("gang_medal", IconMedal);
-            GameObject prefab3 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-            GameObjectLoader.InstantiateLayer(prefab3, transform.FindChild("HumanInvadePanel"));
+            GameObject backgroundPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+            GameObjectLoader.InstantiateLayer(backgroundPrefab, transform.FindChild("HumanInvadePanel"));
             infoPanel.AddButton(returnIcon, delegate(int index) {
                 // The return button rebuilds the group screen when none is open, otherwise it
                 // refreshes guild info; in both cases this screen closes itself.
@@ -161,11 +161,11 @@ public class HumanInvade : MonoBehaviour
     {
         get
         {
-            TimeSpan t1 = GameUtil.GetTimeSpan(ActivityM.humanInvadeStartTime);
-            TimeSpan t2 = GameUtil.GetTimeSpan(ActivityM.humanInvadeEndTime);
+            TimeSpan toStart = GameUtil.GetTimeSpan(ActivityM.humanInvadeStartTime);
+            TimeSpan toEnd = GameUtil.GetTimeSpan(ActivityM.humanInvadeEndTime);
             // The event counts as running when the start time is in the past and the end time is
             // in the future. The whole span is compared.
-            return t1.TotalSeconds < 0 && t2.TotalSeconds > 0;
+            return toStart.TotalSeconds < 0 && toEnd.TotalSeconds > 0;
         }
     }
 
