@@ -77,8 +77,8 @@ public partial class GemShop: MonoBehaviour
             infoPanel.AddAttribInfo("gem", gemIcon);
 
             // 背景
-            GameObject prefabI2 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
-            GameObjectLoader.InstantiateLayer(prefabI2, transform.FindChild("Panel"));
+            GameObject backgroundPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/Background");
+            GameObjectLoader.InstantiateLayer(backgroundPrefab, transform.FindChild("Panel"));
             btn1.ClickHandler += delegate(GameObject sender)
             {
                 QQVipM.OpenQQVip();
