@@ -26,9 +26,9 @@ public class InstanceRaffleSetting : MonoBehaviour
         Scheduler.Call(delegate()
         {
             setting = this;
-            GameObject prefab1 = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
-            GameObject go1 = GameObjectLoader.InstantiateLayer(prefab1, this.transform);
-            info = go1.GetComponent<ScrollInfoPanel>();
+            GameObject infoPanelPrefab = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/InfoPanel");
+            GameObject infoPanelObj = GameObjectLoader.InstantiateLayer(infoPanelPrefab, this.transform);
+            info = infoPanelObj.GetComponent<ScrollInfoPanel>();
             info.UpdateText(new List<string>() { "[ffc75a]" + L.InstanceRaffleSetting_1, "[d9d9d9]" + L.InstanceRaffleSetting_2 });
 
 
