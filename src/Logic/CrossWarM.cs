@@ -628,46 +628,46 @@ namespace Logic
 				return false;
 			}
 			//找到自己的编号
-			int idx1 = 0;
+			int scheduleIndex = 0;
 			for (int i = 0; i < finalSchedule.AsArray.Count; i++)
 			{
 				if (finalSchedule.AsArray[i].AsString == name)
 				{
-					idx1 = i;
+					scheduleIndex = i;
 					break;
 				}
 			}
-			int index1 = -1;
+			int slot = -1;
 			LPCValue lastRound = finalResult.AsArray[finalResult.AsArray.Count - 1];
 			for (int i = 0; i < lastRound.AsArray.Count; i++)
 			{
-				if (lastRound.AsArray[i].AsInt == idx1)
+				if (lastRound.AsArray[i].AsInt == scheduleIndex)
 				{
-					index1 = i;
+					slot = i;
 					break;
 				}
 			}
-			if (index1 == -1)
+			if (slot == -1)
 			{
 				return false;
 			}
 			//寻找另一个方
-			int index2 = 0;
-			if (index1 % 2 == 0)
+			int opponentSlot = 0;
+			if (slot % 2 == 0)
 			{
-				index2 = index1 + 1;
+				opponentSlot = slot + 1;
 			}
 			else
 			{
-				index2 = index1 - 1;
+				opponentSlot = slot - 1;
 			}
-			if (lastRound.AsArray.Count <= index2)
+			if (lastRound.AsArray.Count <= opponentSlot)
 			{
 				return false;
 			}
 			// A bet needs a real opponent. An empty schedule name or a missing pair partner means
 			// a bye.
-			if (string.IsNullOrEmpty(finalSchedule.AsArray[lastRound.AsArray[index2].AsInt].AsString))
+			if (string.IsNullOrEmpty(finalSchedule.AsArray[lastRound.AsArray[opponentSlot].AsInt].AsString))
 			{
 				return false;
 			}
@@ -688,58 +688,58 @@ namespace Logic
 				return false;
 			}
 			//判断是否在最后一轮
-			int index1 = -1;
-			LPCValue arr1 = finalResult.AsArray[finalResult.AsArray.Count - 1];
-			for (int i = 0; i < arr1.AsArray.Count; ++i)
+			int lastSlot = -1;
+			LPCValue lastRound = finalResult.AsArray[finalResult.AsArray.Count - 1];
+			for (int i = 0; i < lastRound.AsArray.Count; ++i)
 			{
-				if (arr1.AsArray[i].AsInt == index)
+				if (lastRound.AsArray[i].AsInt == index)
 				{
-					index1 = i;
+					lastSlot = i;
 					break;
 				}
 			}
 			// Still present in the latest round means not eliminated.
-			if (index1 != -1)
+			if (lastSlot != -1)
 			{
 				return false;
 			}
 			//计算最后一轮对方
-			int index2 = -1;
-			LPCValue arr2 = finalResult.AsArray[finalResult.AsArray.Count - 2];
-			for (int i = 0; i < arr2.AsArray.Count; ++i)
+			int prevSlot = -1;
+			LPCValue prevRound = finalResult.AsArray[finalResult.AsArray.Count - 2];
+			for (int i = 0; i < prevRound.AsArray.Count; ++i)
 			{
-				if (arr2.AsArray[i].AsInt == index)
+				if (prevRound.AsArray[i].AsInt == index)
 				{
-					index2 = i;
+					prevSlot = i;
 					break;
 				}
 			}
 			// Absent from both the latest and the previous round means it dropped out earlier.
-			if (index2 == -1)
+			if (prevSlot == -1)
 			{
 				return true;
 			}
-			int idex = -1;
+			int opponentPrevSlot = -1;
 			//对方进最后一轮就是淘汰
-			if (index2 % 2 == 0)
+			if (prevSlot % 2 == 0)
 			{
-				idex = index2 + 1;
+				opponentPrevSlot = prevSlot + 1;
 			}
 			else
 			{
-				idex = index2 - 1;
+				opponentPrevSlot = prevSlot - 1;
 			}
-			int indexx2 = -1;
+			int opponentLastSlot = -1;
 
-			for (int i = 0; i < arr1.AsArray.Count; ++i)
+			for (int i = 0; i < lastRound.AsArray.Count; ++i)
 			{
-				if (arr1.AsArray[i].AsInt == arr2.AsArray[idex].AsInt)
+				if (lastRound.AsArray[i].AsInt == prevRound.AsArray[opponentPrevSlot].AsInt)
 				{
-					indexx2 = i;
+					opponentLastSlot = i;
 					break;
 				}
 			}
-			if (indexx2 == -1)
+			if (opponentLastSlot == -1)
 			{
 				return false;
 			}
