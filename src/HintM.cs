@@ -877,10 +877,10 @@ public class HintM
 
         // 更新CP点和新cp点
         string nowMap = InstanceM.GetNameEn(AroundM.dbase.Query("current_room/rno", 0)).ToLower();
-        LPCValue para1 = StatusM.QueryCondition(ME.user, "INSTANCE_TELEPORT");
-        if (para1 != null)
+        LPCValue teleport = StatusM.QueryCondition(ME.user, "INSTANCE_TELEPORT");
+        if (teleport != null)
         {
-            nowMap = para1.AsMapping["name"].AsString;
+            nowMap = teleport.AsMapping["name"].AsString;
         }
         // A room or teleport name is shaped like chapter_suffix, and only the part before the
         // first underscore is compared with chapter names.
@@ -1051,10 +1051,10 @@ public class HintM
 
         // 更新CP点和新cp点
         string nowMap = InstanceM.GetNameEn(AroundM.dbase.Query("current_room/rno", 0));
-        LPCValue para1 = StatusM.QueryCondition(ME.user, "INSTANCE_TELEPORT");
-        if (para1 != null)
+        LPCValue teleport = StatusM.QueryCondition(ME.user, "INSTANCE_TELEPORT");
+        if (teleport != null)
         {
-            nowMap = InstanceM.GetChapterByInstanceName(para1.AsMapping["name"].AsString).ToLower();
+            nowMap = InstanceM.GetChapterByInstanceName(teleport.AsMapping["name"].AsString).ToLower();
         }
         string mapName = nowMap.Split('_')[0];
 
@@ -1091,8 +1091,8 @@ public class HintM
         // current step has not passed the highest one.
         if (info == null || info.AsMapping["cur_step"] == null || AbyssM.CurrStep <= AbyssM.HighestStep)
             hintsOnHell["Abyss"].Add(HintType.CombatHint);
-        LPCValue info1 = TaskM.GetTaskInfo(string.Format("{0}@{1}", "devil", ME.GetRid()));
-        if (info1 == null || info1.AsMapping["cur_step"] == null || DemonCityM.CurrStep <= DemonCityM.HighestStep)
+        LPCValue devilInfo = TaskM.GetTaskInfo(string.Format("{0}@{1}", "devil", ME.GetRid()));
+        if (devilInfo == null || devilInfo.AsMapping["cur_step"] == null || DemonCityM.CurrStep <= DemonCityM.HighestStep)
             hintsOnHell["DemonCity"].Add(HintType.CombatHint);
     }
     // 地图传送点Protal后才更新地狱提示
