@@ -140,8 +140,8 @@ public class GroupM : MonoBehaviour {
         LPCArray arr = groupMemberData.AsArray;
         for (int i = 0; i < arr.Count; i++)
         {
-            LPCValue v1 = arr[i];
-            if (v1 != null && v1.IsMapping && v1.AsMapping.ContainsKey("station") && v1.AsMapping["station"].AsString == L.GroupM_1)
+            LPCValue member = arr[i];
+            if (member != null && member.IsMapping && member.AsMapping.ContainsKey("station") && member.AsMapping["station"].AsString == L.GroupM_1)
             {
                 LPCValue tmp = arr[0];
                 arr[0] = arr[i];
