@@ -295,9 +295,9 @@ namespace Logic
 		
 		static public void Store(Container to_container_ob, Property property_ob, string to_pos)
 		{
-			string to_pos1 = to_pos;
-			if (to_pos1 == string.Empty)
-				to_pos1 = to_container_ob.baggage.GetFreePos(property_ob);
+			string dest_pos = to_pos;
+			if (dest_pos == string.Empty)
+				dest_pos = to_container_ob.baggage.GetFreePos(property_ob);
 			
 			int to = to_container_ob.baggage.ContainerType;
 			string rid = property_ob.Query<string>("rid");
@@ -305,51 +305,51 @@ namespace Logic
 			// Type 101 uses its own store command that takes no container type.
 			if (to == 101)
 			{
-				Operation.CmdNormalStore.Go(rid, to_pos1);
+				Operation.CmdNormalStore.Go(rid, dest_pos);
 				return;
 			}
 			
-			Operation.CmdStore.Go(to, rid, to_pos1);
+			Operation.CmdStore.Go(to, rid, dest_pos);
 		}
 		
 		static public void Take(Container from_container_ob, Property property_ob, string to_pos)
 		{
-			string to_pos1 = to_pos;
-			if (to_pos1 == string.Empty)
-				to_pos1 = ME.user.baggage.GetFreePos(property_ob);
+			string dest_pos = to_pos;
+			if (dest_pos == string.Empty)
+				dest_pos = ME.user.baggage.GetFreePos(property_ob);
 			
 			int from = from_container_ob.baggage.ContainerType;
 			string rid = property_ob.Query<string>("rid", true);
 			
 			if (from == 101)
 			{
-				Operation.CmdNormalTake.Go(rid, to_pos1);
+				Operation.CmdNormalTake.Go(rid, dest_pos);
 				return;
 			}
 			
-			Operation.CmdTake.Go(from, rid, to_pos1);
+			Operation.CmdTake.Go(from, rid, dest_pos);
 		}
 
 		static public void StoreDivide(Container to_container_ob, Property property_ob, int amount, string to_pos)
 		{
-			string to_pos1 = to_pos;
-			if (to_pos1 == string.Empty)
-				to_pos1 = to_container_ob.baggage.GetFreePos(property_ob);
+			string dest_pos = to_pos;
+			if (dest_pos == string.Empty)
+				dest_pos = to_container_ob.baggage.GetFreePos(property_ob);
 
 			int to = to_container_ob.baggage.ContainerType;
 			string rid = property_ob.Query<string>("rid");
-			Operation.CmdDivideStore.Go(to, rid, amount, to_pos1);
+			Operation.CmdDivideStore.Go(to, rid, amount, dest_pos);
 		}
 
 		static public void TakeDivide(Container from_container_ob, Property property_ob, int amount, string to_pos)
 		{
-			string to_pos1 = to_pos;
-			if (to_pos1 == string.Empty)
-				to_pos1 = ME.user.baggage.GetFreePos(property_ob);
+			string dest_pos = to_pos;
+			if (dest_pos == string.Empty)
+				dest_pos = ME.user.baggage.GetFreePos(property_ob);
 
 			int from = from_container_ob.baggage.ContainerType;
 			string rid = property_ob.Query<string>("rid", true);
-			Operation.CmdDivideStore.Go(from, rid, amount, to_pos1);
+			Operation.CmdDivideStore.Go(from, rid, amount, dest_pos);
 		}
 		
 		static private int CmpItem(Property ob1, Property ob2)
