@@ -106,9 +106,9 @@ public class GameInitCtr : MonoBehaviour
 	{
 		Scheduler.Add("开始获取服务器列表");
 		// App.ver is added to the server list URL as the ver parameter.
-		WWW www3 = new WWW(string.Format("{0}?ver={1}", GameSetting.ServerlistFilePath, App.ver));
-		yield return www3;
-		if (!string.IsNullOrEmpty(www3.error))
+		WWW www = new WWW(string.Format("{0}?ver={1}", GameSetting.ServerlistFilePath, App.ver));
+		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
 		{
 			// If the server list cannot be fetched, an alert is shown and the app exits after 5000
 			// ms. In that case serverlistGot is never set.
@@ -118,8 +118,8 @@ public class GameInitCtr : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log("服务器列表获取成功：" + www3.text);
-			ServerListM.Set(www3.text);
+			Debug.Log("服务器列表获取成功：" + www.text);
+			ServerListM.Set(www.text);
 			serverlistGot = true;
 		}
 	}
