@@ -233,18 +233,18 @@ public class InstanceUserMoveController : MonoBehaviour {
 
 			StateSwitchCtr ss			= userOb.GetComponent<StateSwitchCtr>();
 			ss.ChangeState("attack");
-			AnimationPlay  ani1		= userOb.GetComponent<AnimationPlay>();
-			AnimationPlay  ani2		= monster.GetComponentInChildren<AnimationPlay>();
+			AnimationPlay  userAni		= userOb.GetComponent<AnimationPlay>();
+			AnimationPlay  monsterAni		= monster.GetComponentInChildren<AnimationPlay>();
 			
-			if(ani2 != null && ani2.Exist("map_attack")) {  //模型不包含"map_attack"时会报错
+			if(monsterAni != null && monsterAni.Exist("map_attack")) {  //模型不包含"map_attack"时会报错
 				 monster.GetComponentInChildren<AnimationPlay>().Play("map_attack", 0.1f, 1f);
 			}
 
 			int tick = GameUtil.Tick;
 			// Waits for both attack animations and the exclamation, capped by the 2000-tick exit.
-			while (ani1.IsPlayingAni ("map_attack") || ani2.IsPlayingAni ("map_attack") || !InstanceExclamation.singleton.isFinished) {
+			while (userAni.IsPlayingAni ("map_attack") || monsterAni.IsPlayingAni ("map_attack") || !InstanceExclamation.singleton.isFinished) {
 				yield return null;
-				if (ani1 == null || ani2 == null || GameUtil.Tick - tick > 2000) break; //安全退出
+				if (userAni == null || monsterAni == null || GameUtil.Tick - tick > 2000) break; //安全退出
 			}
 		} finally {
 			canMoveTime = 0f;
