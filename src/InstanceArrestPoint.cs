@@ -52,7 +52,7 @@ public class InstanceArrestPoint : MonoBehaviour {
 			return new Vector3[]{Vector3.zero};
 		}
 		
-		GameObject gameObject = room.gameObject;
+		GameObject roomObj = room.gameObject;
 		
 		if (room.ArrestPoints != null) {
 			return room.ArrestPoints;
@@ -61,9 +61,9 @@ public class InstanceArrestPoint : MonoBehaviour {
 		
 		// In the editor the room is found again by its hierarchy path because the lookup can fail
 		// there; an inactive room is switched on for the lookup and off again.
-		if (gameObject.activeInHierarchy) {
+		if (roomObj.activeInHierarchy) {
 			if (Application.isPlaying) {
-				comp = U3DUtil.GetComponentInChildren<InstanceArrestPoint> (gameObject);
+				comp = U3DUtil.GetComponentInChildren<InstanceArrestPoint> (roomObj);
 			} else {
 				//  editor模式下，可能找不到
 				if (GameObject.Find ("Map/格子/格子元素/" + rno) != null) {
@@ -71,16 +71,16 @@ public class InstanceArrestPoint : MonoBehaviour {
 				}
 			}
 		} else {
-			gameObject.SetActive (true);
+			roomObj.SetActive (true);
 			if (Application.isPlaying) {
-				comp = U3DUtil.GetComponentInChildren<InstanceArrestPoint> (gameObject);
+				comp = U3DUtil.GetComponentInChildren<InstanceArrestPoint> (roomObj);
 			} else {
 				//  editor模式下，可能找不到
 				if (GameObject.Find ("Map/格子/格子元素/" + rno) != null) {
 					comp = GameObject.Find ("Map/格子/格子元素/" + rno).GetComponentInChildren<InstanceArrestPoint> ();
 				}
 			}
-			gameObject.SetActive (false);
+			roomObj.SetActive (false);
 		}
 		
 		// Returns null without caching, so the next call searches again.
