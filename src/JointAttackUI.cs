@@ -50,8 +50,8 @@ public class JointAttackUI : MonoBehaviour
 				{
 					return;
 				}
-				GameObject gameObject = GameObjectLoader.InstantiateLayer(prefab as GameObject, Camera.main.transform);
-				gameObject.GetComponent<JointAttackUI>().StartShow(count);
+				GameObject jointAttackObj = GameObjectLoader.InstantiateLayer(prefab as GameObject, Camera.main.transform);
+				jointAttackObj.GetComponent<JointAttackUI>().StartShow(count);
 			});
 		}
 	}
