@@ -11,8 +11,7 @@ public class HideWeapon : IAction
 	
 	public static HideWeapon New()
 	{
-		HideWeapon act = new HideWeapon();
-		return act;
+		return new HideWeapon();
 	}
 	
 	/// <summary>
