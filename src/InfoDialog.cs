@@ -216,8 +216,7 @@ public class InfoDialog : MonoBehaviour
     private List<string> GetItemDesc(LPCValue v)
     {
         Property it = new Logic.Item(PropertyM.ConvertDbase(v.AsMapping));
-        List<string> strPropertyAll = PropertyDescM.GetDesc(it, ME.GetRid());
-        return strPropertyAll;
+        return PropertyDescM.GetDesc(it, ME.GetRid());
     }
 
     private List<string> GetRoleDesc(LPCValue v)
