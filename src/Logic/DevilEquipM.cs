@@ -41,8 +41,7 @@ namespace Logic
             if(xRow == null){
                 return null;
             }
-            LPCValue value = LPCRestoreString.RestoreFromString(xRow.Query<string>("sub"));
-            return value;
+            return LPCRestoreString.RestoreFromString(xRow.Query<string>("sub"));
         }
 
         /// <summary>
@@ -50,8 +49,7 @@ namespace Logic
         /// </summary>
         public static IRow GetDevilPartInfo(int partID)
         {
-            var xRow = GameConfig_devil_equip_sub.instance.FindByKey("sub_id",partID);
-            return xRow;
+            return GameConfig_devil_equip_sub.instance.FindByKey("sub_id",partID);
         }
 
         //取得四个附魔的信息
