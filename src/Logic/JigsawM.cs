@@ -275,8 +275,7 @@ namespace Logic
             int haveNum = enableChip == null ? 0 : enableChip.Count;
             // With zero chips, len is 0, so this float division yields NaN or infinity rather than
             // throwing.
-            float result = haveNum * 1f / len;
-            return result;
+            return haveNum * 1f / len;
         }
         public static string GetJigsawSuitDesc(int suitID)
         {
