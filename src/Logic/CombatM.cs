@@ -162,7 +162,7 @@ namespace Logic
 			{
 				if (fighter != null)
 				{
-					CombatM.DoInputCommand(fighter.GetRid(), fighter.GetRid(), 150, string.Empty);
+					CombatM.DoInputCommand(fighter.GetRid(), fighter.GetRid(), ActionType.ACTION_AUTO_INPUT, string.Empty);
 				}
 			}
 		}
