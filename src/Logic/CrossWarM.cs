@@ -508,12 +508,12 @@ namespace Logic
 			}
 			// result holds one entry per fighter from the "dist1" side: 1 means that side won, 0
 			// means it lost. side 1 reads it directly, side 2 reads it inverted.
-			LPCValue Value = crossFightingDetail.AsMapping["result"];
-			if (Value == null || !Value.IsArray || index >= Value.AsArray.Count)
+			LPCValue results = crossFightingDetail.AsMapping["result"];
+			if (results == null || !results.IsArray || index >= results.AsArray.Count)
 			{
 				return false;
 			}
-			int result = Value.AsArray[index].AsInt;
+			int result = results.AsArray[index].AsInt;
 			//0表示己方队员失败
 			if ((side == 1 && result == 0) || (side == 2 && result == 1))
 			{
@@ -530,17 +530,17 @@ namespace Logic
 			{
 				return 0;
 			}
-			LPCValue Value = crossFightingDetail.AsMapping["result"];
+			LPCValue results = crossFightingDetail.AsMapping["result"];
 			// A team result is only decided once more than 4 fights are recorded. Before that, 0
 			// is returned.
-			if (Value == null || !Value.IsArray || Value.AsArray.Count <= 4)
+			if (results == null || !results.IsArray || results.AsArray.Count <= 4)
 			{
 				return 0;
 			}
 			int losses = 0;
-			for (int i = 0; i < Value.AsArray.Count; ++i)
+			for (int i = 0; i < results.AsArray.Count; ++i)
 			{
-				int result = Value.AsArray[i].AsInt;
+				int result = results.AsArray[i].AsInt;
 				if ((side == 1 && result == 0) || (side == 2 && result == 1))
 				{
 					++losses;
@@ -754,12 +754,12 @@ namespace Logic
 			{
 				return 0;
 			}
-			LPCValue Value = crossFightingDetail.AsMapping["result"];
-			if (Value == null || !Value.IsArray)
+			LPCValue results = crossFightingDetail.AsMapping["result"];
+			if (results == null || !results.IsArray)
 			{
 				return 0;
 			}
-			return Value.AsArray.Count;
+			return results.AsArray.Count;
 		}
 		/// <summary>
 		/// 下次战斗时间
