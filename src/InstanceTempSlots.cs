@@ -77,24 +77,24 @@ public class InstanceTempSlots : UnityEngine.MonoBehaviour
             return false;
         }
 
-        InstanceRaffleSlot instanceRaffleSlot = null;
-        foreach (InstanceRaffleSlot instanceRaffleSlot2 in tempSlots)
+        InstanceRaffleSlot freeSlot = null;
+        foreach (InstanceRaffleSlot slot in tempSlots)
         {
-            if (instanceRaffleSlot2.TheSlotStatus == InstanceRaffleSlot.SlotStatus.Normal)
+            if (slot.TheSlotStatus == InstanceRaffleSlot.SlotStatus.Normal)
             {
-                instanceRaffleSlot = instanceRaffleSlot2;
+                freeSlot = slot;
                 break;
             }
         }
 
-        if (instanceRaffleSlot == null)
+        if (freeSlot == null)
         {
             App.alart.Show("无位置可以用");
             return false;
         }
 
-        instanceRaffleSlot.SetIcon(v);
-        instanceRaffleSlot.rid = rid;
+        freeSlot.SetIcon(v);
+        freeSlot.rid = rid;
         return true;
     }
 
