@@ -21,11 +21,11 @@ public class InstanceTempSlots : UnityEngine.MonoBehaviour
         // counts are reset.
         Scheduler.Call(delegate
         {
-            UIEventListener uIEventListener;
+            UIEventListener listener;
             foreach (var slot in tempSlots)
             {
-                uIEventListener = UIEventListener.Get(slot.gameObject);
-                uIEventListener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
+                listener = UIEventListener.Get(slot.gameObject);
+                listener.onClick += new UIEventListener.VoidDelegate(this.OnClickEventHandler);
                 if (slot.mask != null)
                 {
                     slot.mask.gameObject.SetActive(false);
