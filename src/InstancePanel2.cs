@@ -1102,43 +1102,43 @@ public class InstancePanel2:MonoBehaviour
         if (weekendOpt == null || weekendOpt.btn1 == null || weekendOpt.btn2 == null || weekendOpt.btn3 == null)
             return;
 
-        // Two size pairs: v1/v2 (normal/selected) for the default textures, v3/v4 for any other
-        // texture.
-        Vector3 v1 = new Vector3(105, 93, 1f);
-        Vector3 v2 = new Vector3(115, 102, 1f);
-        Vector3 v3 = new Vector3(125, 106, 1f);
-        Vector3 v4 = new Vector3(137, 117, 1f);
+        // Two size pairs: normalSize/selectedSize for the default textures,
+        // otherNormalSize/otherSelectedSize for any other texture.
+        Vector3 normalSize = new Vector3(105, 93, 1f);
+        Vector3 selectedSize = new Vector3(115, 102, 1f);
+        Vector3 otherNormalSize = new Vector3(125, 106, 1f);
+        Vector3 otherSelectedSize = new Vector3(137, 117, 1f);
         if (weekendOpt.btn1.mainTexture != null)
         {
             if (weekendOpt.btn1.mainTexture.name == "Weekend_1")
             {
-                weekendOpt.btn1.transform.localScale = index == 1 ? v2 : v1;
+                weekendOpt.btn1.transform.localScale = index == 1 ? selectedSize : normalSize;
             }
             else
             {
-                weekendOpt.btn1.transform.localScale = index == 1 ? v4 : v3;
+                weekendOpt.btn1.transform.localScale = index == 1 ? otherSelectedSize : otherNormalSize;
             }
         }
         if(weekendOpt.btn2.mainTexture != null)
         {
             if (weekendOpt.btn2.mainTexture.name == "Weekend_2")
             {
-                weekendOpt.btn2.transform.localScale = index == 2 ? v2 : v1;
+                weekendOpt.btn2.transform.localScale = index == 2 ? selectedSize : normalSize;
             }
             else
             {
-                weekendOpt.btn2.transform.localScale = index == 2 ? v4 : v3;
+                weekendOpt.btn2.transform.localScale = index == 2 ? otherSelectedSize : otherNormalSize;
             }
         }
         if(weekendOpt.btn3.mainTexture != null)
         {
             if (weekendOpt.btn3.mainTexture.name == "Weekend_3")
             {
-                weekendOpt.btn3.transform.localScale = index == 3 ? v2 : v1;
+                weekendOpt.btn3.transform.localScale = index == 3 ? selectedSize : normalSize;
             }
             else
             {
-                weekendOpt.btn3.transform.localScale = index == 3 ? v4 : v3;
+                weekendOpt.btn3.transform.localScale = index == 3 ? otherSelectedSize : otherNormalSize;
             }
         }
 
