@@ -148,23 +148,23 @@ public partial class GemShop: MonoBehaviour
     /// </summary>
     void SetQQVipData()
     {
-        UISprite s1 = btn1.gameObject.GetComponent<UISprite>();
-        UISprite s2 = btn2.gameObject.GetComponent<UISprite>();
+        UISprite vipSprite = btn1.gameObject.GetComponent<UISprite>();
+        UISprite yearVipSprite = btn2.gameObject.GetComponent<UISprite>();
         if (QQVipM.GetIsYearVip())
         {
-            s2.spriteName = "againY";
+            yearVipSprite.spriteName = "againY";
         }
         else
         {
-            s2.spriteName = "openY";
+            yearVipSprite.spriteName = "openY";
         }
         if (QQVipM.GetIsVip())
         {
-            s1.spriteName = "again";
+            vipSprite.spriteName = "again";
         }
         else
         {
-            s1.spriteName = "open";
+            vipSprite.spriteName = "open";
         }
     }
 
