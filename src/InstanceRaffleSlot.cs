@@ -364,8 +364,8 @@ public class InstanceRaffleSlot : MonoBehaviour
                     case "blacksmith_enchant":
                         LPCValue value = bonus.AsMapping["blacksmith_enchant"];
                         int enchant_id = bonus.AsMapping["enchant_id"].AsInt;
-                        string strName = ActivityM.GetBlacksmithIcon(true,enchant_id);
-                        ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(strName), delegate(UnityEngine.Object texture)
+                        string enchantIcon = ActivityM.GetBlacksmithIcon(true,enchant_id);
+                        ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(enchantIcon), delegate(UnityEngine.Object texture)
                         {
                             if (icon != null)
                             {
@@ -377,8 +377,8 @@ public class InstanceRaffleSlot : MonoBehaviour
                     case "blacksmith_enchanse":
                         LPCValue value1 = bonus.AsMapping["blacksmith_enchase"];
                         int enchase_id = bonus.AsMapping["enchase_id"].AsInt;
-                        string strName1 = ActivityM.GetBlacksmithIcon(false, enchase_id);
-                        ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(strName1), delegate(UnityEngine.Object texture)
+                        string enchaseIcon = ActivityM.GetBlacksmithIcon(false, enchase_id);
+                        ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(enchaseIcon), delegate(UnityEngine.Object texture)
                         {
                             if (icon != null)
                             {
