@@ -41,22 +41,22 @@ public class InstanceEnemyTeamSkills : MonoBehaviour {
 				LPCMapping dic = enemyMapping[key].AsMapping;
 				// Only groups marked as won are drawn.
 				if(dic!=null && dic["win"]!=null && dic["win"].AsInt == 1) {
-					GameObject g = (GameObject)GameObjectLoader.InstantiateLayer(prefab.gameObject, gameObject.transform);
+					GameObject g = GameObjectLoader.InstantiateLayer(prefab.gameObject, gameObject.transform);
 					g.SetActive(true);
-					Vector3 pos1 = g.transform.localPosition;
-					g.transform.localPosition = new Vector3(pos1.x, pos1.y - pos * yDistance, pos1.z);
+					Vector3 basePos = g.transform.localPosition;
+					g.transform.localPosition = new Vector3(basePos.x, basePos.y - pos * yDistance, basePos.z);
 					LPCArray ids = dic["ids"].AsArray ;
 					
 					// 只有此处会变化
-					g.transform.localPosition = new Vector3(pos1.x, pos1.y - pos * yDistance, pos1.z);
+					g.transform.localPosition = new Vector3(basePos.x, basePos.y - pos * yDistance, basePos.z);
 					// Rows alternate blue and red; odd rows are also pushed right by offset.
 					// Example: with yDistance 100, row 3 is red, 300 units lower and 15 units to
 					// the right.
 					if(pos%2 == 0) {
-						g.transform.localPosition = new Vector3(g.transform.localPosition.x, pos1.y - pos * yDistance, g.transform.localPosition.z);
+						g.transform.localPosition = new Vector3(g.transform.localPosition.x, basePos.y - pos * yDistance, g.transform.localPosition.z);
 						g.GetComponent<EnemyTeam>().SetBlueColor();
 					} else {
-						g.transform.localPosition = new Vector3(g.transform.localPosition.x + offset, pos1.y - pos * yDistance, g.transform.localPosition.z);
+						g.transform.localPosition = new Vector3(g.transform.localPosition.x + offset, basePos.y - pos * yDistance, g.transform.localPosition.z);
 						g.GetComponent<EnemyTeam>().SetRedColor();
 					}
 					
@@ -89,18 +89,18 @@ public class InstanceEnemyTeamSkills : MonoBehaviour {
 							}
 							string name = v.AsString;
 							int count = dic[classid].AsInt;
-							GameObject g_normal = (GameObject)GameObjectLoader.InstantiateLayer(prefab.gameObject, gameObject.transform);
+							GameObject g_normal = GameObjectLoader.InstantiateLayer(prefab.gameObject, gameObject.transform);
 							g_normal.SetActive(true);
-							Vector3 pos2 = g_normal.transform.localPosition;
+							Vector3 basePos = g_normal.transform.localPosition;
 							
-							g_normal.transform.localPosition = new Vector3(pos2.x, pos2.y - pos * yDistance, pos2.z);
+							g_normal.transform.localPosition = new Vector3(basePos.x, basePos.y - pos * yDistance, basePos.z);
 							if(pos%2 == 0) {
 								g_normal.GetComponent<EnemyTeam>().SetBlueColor();
-								g_normal.transform.localPosition = new Vector3(g_normal.transform.localPosition.x, pos2.y - pos * yDistance, g_normal.transform.localPosition.z);
+								g_normal.transform.localPosition = new Vector3(g_normal.transform.localPosition.x, basePos.y - pos * yDistance, g_normal.transform.localPosition.z);
 							} else {
 								g_normal.GetComponent<EnemyTeam>().SetRedColor();
 								
-								g_normal.transform.localPosition = new Vector3(g_normal.transform.localPosition.x+offset, pos2.y - pos * yDistance, g_normal.transform.localPosition.z);
+								g_normal.transform.localPosition = new Vector3(g_normal.transform.localPosition.x+offset, basePos.y - pos * yDistance, g_normal.transform.localPosition.z);
 							}
 							
 							g_normal.GetComponent<EnemyTeam>().FillTheTeam (classId, count);
