@@ -80,7 +80,7 @@ public class InstanceMopBonus : MonoBehaviour {
 		for (int j = 0; j < bonus.Count; j++) {
 			if(bonus[j].IsMapping && bonus[j].AsMapping != null) {
 				LPCMapping value = bonus[j].AsMapping;
-				GameObject g_bonus = (GameObject)GameObjectLoader.InstantiateLayer(prefab.gameObject, gameObject.transform);
+				GameObject g_bonus = GameObjectLoader.InstantiateLayer(prefab.gameObject, gameObject.transform);
 				g_bonus.SetActive(true);
 				
 				g_bonus.transform.localPosition = new Vector3(g_bonus.transform.localPosition.x + j * xDistance, g_bonus.transform.localPosition.y, g_bonus.transform.localPosition.z);
