@@ -5,7 +5,7 @@ public partial class InciteGiftItem : MonoBehaviour
 {
     UISprite frame;
     UITexture icon;
-    UILabel num;
+    UILabel amount;
     GameObject selectOb;
     public LPCValue data;
 
@@ -14,7 +14,7 @@ public partial class InciteGiftItem : MonoBehaviour
         // Child parts are found by name, so the prefab has to keep these exact child names.
         frame = U3DUtil.FindChildDeep(gameObject, "Sprite (图标框)").GetComponent<UISprite>();
         icon = U3DUtil.FindChildDeep(gameObject, "Icon").GetComponent<UITexture>();
-        num = U3DUtil.FindChildDeep(gameObject, "Amount").GetComponent<UILabel>();
+        amount = U3DUtil.FindChildDeep(gameObject, "Amount").GetComponent<UILabel>();
         selectOb = U3DUtil.FindChildDeep(gameObject, "Sprite (图标点击)");
     }
 
@@ -46,12 +46,12 @@ public partial class InciteGiftItem : MonoBehaviour
         if (data == null)
         {
             frame.spriteName = "方形锁70";
-            num.text = "";
+            amount.text = "";
             icon.mainTexture = null;
             return;
         }
         frame.spriteName = "方形框70";
-        num.text = data.AsMapping["count"].AsString;
+        amount.text = data.AsMapping["count"].AsString;
         string icon_path = data.AsMapping["icon"].AsString;
         ResourceCtr.DownLoad(TextureLoader.GetItemIconTexture(icon_path),
             delegate(UnityEngine.Object ob)
