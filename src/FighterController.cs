@@ -413,7 +413,7 @@ public class FighterController : MonoBehaviour {
         //战斗操作发送
         currState = STATE.SELECT_END;
         // Command 23 with argument "1" is the physical attack. No target rid is sent.
-        CombatM.DoInputCommand(CombatM.GetInputFor().GetRid(), "", 23, "1");
+        CombatM.DoInputCommand(CombatM.GetInputFor().GetRid(), "", ActionType.ACTION_CAST, "1");
     }
 
     public void Cast(){
@@ -439,7 +439,7 @@ public class FighterController : MonoBehaviour {
         // The skill is sent only if selection finished in SELECT_END. Any other state ends the
         // cast without a command.
         if(currState == STATE.SELECT_END){
-            CombatM.DoInputCommand(skill.GetRid(), "", 23, SkillButton.skillID.ToString());
+            CombatM.DoInputCommand(skill.GetRid(), "", ActionType.ACTION_CAST, SkillButton.skillID.ToString());
         }
     }
 
@@ -455,7 +455,7 @@ public class FighterController : MonoBehaviour {
         }
         currState = STATE.SELECT_END;
         // Defend (132) and flee (149) use the acting fighter as their own target.
-        CombatM.DoInputCommand(fighter.GetRid(), fighter.GetRid(), 132, "");
+        CombatM.DoInputCommand(fighter.GetRid(), fighter.GetRid(), ActionType.ACTION_DEFENSE_MYSELF, "");
     }
 
     //逃跑
@@ -466,7 +466,7 @@ public class FighterController : MonoBehaviour {
             return;
         }
         currState = STATE.SELECT_END;
-        CombatM.DoInputCommand(fighter.GetRid(), fighter.GetRid(), 149, "");
+        CombatM.DoInputCommand(fighter.GetRid(), fighter.GetRid(), ActionType.ACTION_FLEE, "");
     }
 
     void Start () {
