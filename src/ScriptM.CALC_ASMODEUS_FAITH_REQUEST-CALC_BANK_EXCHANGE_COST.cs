@@ -15,7 +15,7 @@ public partial class ScriptM
 	/// </summary>
 	static object CALC_ASMODEUS_FAITH_REQUEST (int level)
 	{
-		LPCValue mapping = LPCValueFactory.CreateArray ();
+		LPCValue result = LPCValueFactory.CreateArray ();
 		int item_lev_max_hp = Formula<int>("CALC_LEVEL_MAX_HP", 60);
 
 		List<float> pec = new List<float>() {
@@ -66,22 +66,22 @@ public partial class ScriptM
 		temp.AsArray.Add(LPCValueFactory.Create(26));
 		// The float totals are truncated toward zero, not rounded.
 		temp.AsArray.Add(LPCValueFactory.Create((int)hp1));
-		mapping.AsArray.Add(temp);
+		result.AsArray.Add(temp);
 		
 		temp = LPCValueFactory.CreateArray();		
 		temp.AsArray.Add(LPCValueFactory.Create(4));
 		temp.AsArray.Add(LPCValueFactory.Create((int)hp2));
-		mapping.AsArray.Add(temp);
+		result.AsArray.Add(temp);
 
 		if(cnt1 != 0) {
 			temp = LPCValueFactory.CreateArray();		
 			temp.AsArray.Add(LPCValueFactory.Create(639));
 			temp.AsArray.Add(LPCValueFactory.Create(cnt1));			
 			temp.AsArray.Add(LPCValueFactory.Create(20501));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
 		if(cnt2 != 0) {
@@ -89,10 +89,10 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(4000));
 			temp.AsArray.Add(LPCValueFactory.Create(cnt2));			
 			temp.AsArray.Add(LPCValueFactory.Create(23007));			
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
 		// Once every ladder step is reached, cnt2 equals the list size and ope2[cnt2] would be out
@@ -106,10 +106,10 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(cnt2 + 1));			
 			temp.AsArray.Add(LPCValueFactory.Create(23007));			
 			temp.AsArray.Add(LPCValueFactory.Create(ope2[cnt2]));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 		
 		// The first ladder's preview always shows a count of 1 plus the next unlock level. It
@@ -120,13 +120,13 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(1));			
 			temp.AsArray.Add(LPCValueFactory.Create(20501));			
 			temp.AsArray.Add(LPCValueFactory.Create(ope[cnt1]));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
-		return mapping;
+		return result;
 	}
 
 	/// <summary>
@@ -140,59 +140,59 @@ public partial class ScriptM
 		LPCValue skill_props = LPCValueFactory.CreateArray();
 		LPCArray temp = skill_props.AsArray;
 		
-		LPCValue array1 = LPCValueFactory.CreateArray();
-		LPCValue mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(25));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		if(skill_level > 0) {
-			array1.AsArray.Add(LPCValueFactory.Create(skill_level * 30));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 30));
 		}
 		else {
-			array1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(1));
-		mapping1.AsMapping.Add("prop", array1);
-		temp.Add(mapping1);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		temp.Add(entry);
 
-		array1 = LPCValueFactory.CreateArray();
-		mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(26));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		if(skill_level > 0) {
-			array1.AsArray.Add(LPCValueFactory.Create(skill_level * 30));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 30));
 		}
 		else {
-			array1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(1));
-		mapping1.AsMapping.Add("prop", array1);
-		temp.Add(mapping1);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		temp.Add(entry);
 
-		array1 = LPCValueFactory.CreateArray();
-		mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(10));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		// This stat starts from level 6, so skill_level 8 gives (8-5)*30 = 90.
 		if(skill_level > 5) {
-			array1.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
 		}
 		else {
-			array1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(6));
-		mapping1.AsMapping.Add("prop", array1);
-		temp.Add(mapping1);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		temp.Add(entry);
 		
-		array1 = LPCValueFactory.CreateArray();
-		mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(4693));
-        array1.AsArray.Add(LPCValueFactory.Create(200));
-		array1.AsArray.Add(LPCValueFactory.Create(22046));
-		array1.AsArray.Add(LPCValueFactory.Create(1));
-		array1.AsArray.Add(LPCValueFactory.Create(1));
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(10));
-		mapping1.AsMapping.Add("prop", array1);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22046));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
 		// The reward milestone is held back instead of appended at once. If the skill has not
 		// passed its level yet, it is appended now, ahead of the next stat entry. Otherwise it
 		// stays in add_props so a later check can place it after that entry.
-		add_props = mapping1;
+		add_props = entry;
 
 		// The milestone at level 10 is appended here only while skill_level is at most 10.
 		if(skill_level < 11 && add_props != null) {
@@ -200,20 +200,20 @@ public partial class ScriptM
 			add_props = null;
 		}
 
-		array1 = LPCValueFactory.CreateArray();
-		mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(2768));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2768));
 		if(skill_level > 10) {
 			// The stat grows only for levels past 10. For example, skill_level 13 gives (13-10)*45
 			// = 135.
-			array1.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 45));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 45));
 		}
 		else {
-			array1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(11));
-		mapping1.AsMapping.Add("prop", array1);
-		temp.Add(mapping1);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		temp.Add(entry);
 
 		// This places the held level-10 milestone after the level-11 stat entry. It applies only
 		// while skill_level is still below 15.
@@ -222,51 +222,51 @@ public partial class ScriptM
 			add_props = null;
 		}
 
-		array1 = LPCValueFactory.CreateArray();
-		mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(4693));
-        array1.AsArray.Add(LPCValueFactory.Create(200));
-		array1.AsArray.Add(LPCValueFactory.Create(22046));
-		array1.AsArray.Add(LPCValueFactory.Create(1));
-		array1.AsArray.Add(LPCValueFactory.Create(2));
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(15));
-		mapping1.AsMapping.Add("prop", array1);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22046));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
 		// This assignment replaces whatever milestone add_props still holds.
-		add_props = mapping1;
+		add_props = entry;
 
 		if(skill_level < 16 && add_props != null) {
 			temp.Add(add_props);
 			add_props = null;
 		}
 		
-		array1 = LPCValueFactory.CreateArray();
-		mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(520));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(520));
 		if(skill_level > 15) {
-			array1.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 20));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 20));
 		}
 		else {
-			array1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(16));
-		mapping1.AsMapping.Add("prop", array1);
-		temp.Add(mapping1);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		temp.Add(entry);
 
 		if(skill_level < 20 && add_props != null) {
 			temp.Add(add_props);
 			add_props = null;
 		}
 
-		array1 = LPCValueFactory.CreateArray();
-		mapping1 = LPCValueFactory.CreateMapping();
-		array1.AsArray.Add(LPCValueFactory.Create(4693));
-        array1.AsArray.Add(LPCValueFactory.Create(200));
-		array1.AsArray.Add(LPCValueFactory.Create(22046));
-		array1.AsArray.Add(LPCValueFactory.Create(1));
-		array1.AsArray.Add(LPCValueFactory.Create(3));
-		mapping1.AsMapping.Add("level", LPCValueFactory.Create(20));
-		mapping1.AsMapping.Add("prop", array1);
-		add_props = mapping1;
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22046));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		add_props = entry;
 
 		if(skill_level < 21 && add_props != null) {
 			temp.Add(add_props);
@@ -276,35 +276,35 @@ public partial class ScriptM
 		// Each band below is emitted only when the lineage cap for 24 reaches its top level, so a
 		// lower cap ends the table early.
 		if(LineageM.GetLineageMaxLevel(24) >= 25) {
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(2795));
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(2795));
 			if(skill_level > 20) {
 				// For example, skill_level 23 gives (23-20)*30 = 90.
-				array1.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
+				prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
 			}
 			else {
-				array1.AsArray.Add(LPCValueFactory.Create("?"));
+				prop.AsArray.Add(LPCValueFactory.Create("?"));
 			}
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(21));
-			mapping1.AsMapping.Add("prop", array1);
-			temp.Add(mapping1);
+			entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+			entry.AsMapping.Add("prop", prop);
+			temp.Add(entry);
 
 			if(skill_level < 25 && add_props != null) {
 				temp.Add(add_props);
 				add_props = null;
 			}
 						
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(4693));
-            array1.AsArray.Add(LPCValueFactory.Create(200));
-			array1.AsArray.Add(LPCValueFactory.Create(22046));
-			array1.AsArray.Add(LPCValueFactory.Create(1));
-			array1.AsArray.Add(LPCValueFactory.Create(4));
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(25));
-			mapping1.AsMapping.Add("prop", array1);
-			add_props = mapping1;
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(4693));
+            prop.AsArray.Add(LPCValueFactory.Create(200));
+			prop.AsArray.Add(LPCValueFactory.Create(22046));
+			prop.AsArray.Add(LPCValueFactory.Create(1));
+			prop.AsArray.Add(LPCValueFactory.Create(4));
+			entry.AsMapping.Add("level", LPCValueFactory.Create(25));
+			entry.AsMapping.Add("prop", prop);
+			add_props = entry;
 
 			if(skill_level < 26 && add_props != null) {
 				temp.Add(add_props);
@@ -313,34 +313,34 @@ public partial class ScriptM
 		}
 
 		if(LineageM.GetLineageMaxLevel(24) >= 30) {
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(2796));
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(2796));
 			if(skill_level > 25) {
-				array1.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 30));
+				prop.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 30));
 			}
 			else {
-				array1.AsArray.Add(LPCValueFactory.Create("?"));
+				prop.AsArray.Add(LPCValueFactory.Create("?"));
 			}
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(26));
-			mapping1.AsMapping.Add("prop", array1);
-			temp.Add(mapping1);
+			entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+			entry.AsMapping.Add("prop", prop);
+			temp.Add(entry);
 
 			if(skill_level < 30 && add_props != null) {
 				temp.Add(add_props);
 				add_props = null;
 			}
 						
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(4693));
-            array1.AsArray.Add(LPCValueFactory.Create(200));
-			array1.AsArray.Add(LPCValueFactory.Create(22046));
-			array1.AsArray.Add(LPCValueFactory.Create(1));
-			array1.AsArray.Add(LPCValueFactory.Create(5));
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(30));
-			mapping1.AsMapping.Add("prop", array1);
-			add_props = mapping1;
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(4693));
+            prop.AsArray.Add(LPCValueFactory.Create(200));
+			prop.AsArray.Add(LPCValueFactory.Create(22046));
+			prop.AsArray.Add(LPCValueFactory.Create(1));
+			prop.AsArray.Add(LPCValueFactory.Create(5));
+			entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+			entry.AsMapping.Add("prop", prop);
+			add_props = entry;
 
 			if(skill_level < 31 && add_props != null) {
 				temp.Add(add_props);
@@ -349,34 +349,34 @@ public partial class ScriptM
 		}
 
 		if(LineageM.GetLineageMaxLevel(24) >= 35) {
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(2866));
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(2866));
 			if(skill_level > 30) {
-				array1.AsArray.Add(LPCValueFactory.Create((skill_level - 30) * 30));
+				prop.AsArray.Add(LPCValueFactory.Create((skill_level - 30) * 30));
 			}
 			else {
-				array1.AsArray.Add(LPCValueFactory.Create("?"));
+				prop.AsArray.Add(LPCValueFactory.Create("?"));
 			}
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(31));
-			mapping1.AsMapping.Add("prop", array1);
-			temp.Add(mapping1);
+			entry.AsMapping.Add("level", LPCValueFactory.Create(31));
+			entry.AsMapping.Add("prop", prop);
+			temp.Add(entry);
 
 			if(skill_level < 35 && add_props != null) {
 				temp.Add(add_props);
 				add_props = null;
 			}
 						
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(4693));
-            array1.AsArray.Add(LPCValueFactory.Create(200));
-			array1.AsArray.Add(LPCValueFactory.Create(22046));
-			array1.AsArray.Add(LPCValueFactory.Create(1));
-			array1.AsArray.Add(LPCValueFactory.Create(6));
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(35));
-			mapping1.AsMapping.Add("prop", array1);
-			add_props = mapping1;
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(4693));
+            prop.AsArray.Add(LPCValueFactory.Create(200));
+			prop.AsArray.Add(LPCValueFactory.Create(22046));
+			prop.AsArray.Add(LPCValueFactory.Create(1));
+			prop.AsArray.Add(LPCValueFactory.Create(6));
+			entry.AsMapping.Add("level", LPCValueFactory.Create(35));
+			entry.AsMapping.Add("prop", prop);
+			add_props = entry;
 
 			if(skill_level < 36 && add_props != null) {
 				temp.Add(add_props);
@@ -385,34 +385,34 @@ public partial class ScriptM
 		}
 
 		if(LineageM.GetLineageMaxLevel(24) >= 40) {
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(2865));
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(2865));
 			if(skill_level > 35) {
-				array1.AsArray.Add(LPCValueFactory.Create((skill_level - 35) * 40));
+				prop.AsArray.Add(LPCValueFactory.Create((skill_level - 35) * 40));
 			}
 			else {
-				array1.AsArray.Add(LPCValueFactory.Create("?"));
+				prop.AsArray.Add(LPCValueFactory.Create("?"));
 			}
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(36));
-			mapping1.AsMapping.Add("prop", array1);
-			temp.Add(mapping1);
+			entry.AsMapping.Add("level", LPCValueFactory.Create(36));
+			entry.AsMapping.Add("prop", prop);
+			temp.Add(entry);
 
 			if(skill_level < 40 && add_props != null) {
 				temp.Add(add_props);
 				add_props = null;
 			}
 						
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(4693));
-            array1.AsArray.Add(LPCValueFactory.Create(200));
-			array1.AsArray.Add(LPCValueFactory.Create(22046));
-			array1.AsArray.Add(LPCValueFactory.Create(1));
-			array1.AsArray.Add(LPCValueFactory.Create(7));
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(40));
-			mapping1.AsMapping.Add("prop", array1);
-			add_props = mapping1;
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(4693));
+            prop.AsArray.Add(LPCValueFactory.Create(200));
+			prop.AsArray.Add(LPCValueFactory.Create(22046));
+			prop.AsArray.Add(LPCValueFactory.Create(1));
+			prop.AsArray.Add(LPCValueFactory.Create(7));
+			entry.AsMapping.Add("level", LPCValueFactory.Create(40));
+			entry.AsMapping.Add("prop", prop);
+			add_props = entry;
 
 			if(skill_level < 41 && add_props != null) {
 				temp.Add(add_props);
@@ -421,35 +421,35 @@ public partial class ScriptM
 		}
 
 		if(LineageM.GetLineageMaxLevel(24) >= 45) {
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(10));
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(10));
 			if(skill_level > 40) {
 				// This band uses the steepest rate. For example, skill_level 43 gives 3*60 = 180.
-				array1.AsArray.Add(LPCValueFactory.Create((skill_level - 40) * 60));
+				prop.AsArray.Add(LPCValueFactory.Create((skill_level - 40) * 60));
 			}
 			else {
-				array1.AsArray.Add(LPCValueFactory.Create("?"));
+				prop.AsArray.Add(LPCValueFactory.Create("?"));
 			}
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(41));
-			mapping1.AsMapping.Add("prop", array1);
-			temp.Add(mapping1);
+			entry.AsMapping.Add("level", LPCValueFactory.Create(41));
+			entry.AsMapping.Add("prop", prop);
+			temp.Add(entry);
 
 			if(skill_level < 45 && add_props != null) {
 				temp.Add(add_props);
 				add_props = null;
 			}
 						
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(4693));
-            array1.AsArray.Add(LPCValueFactory.Create(200));
-			array1.AsArray.Add(LPCValueFactory.Create(22046));
-			array1.AsArray.Add(LPCValueFactory.Create(1));
-			array1.AsArray.Add(LPCValueFactory.Create(8));
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(45));
-			mapping1.AsMapping.Add("prop", array1);
-			add_props = mapping1;
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(4693));
+            prop.AsArray.Add(LPCValueFactory.Create(200));
+			prop.AsArray.Add(LPCValueFactory.Create(22046));
+			prop.AsArray.Add(LPCValueFactory.Create(1));
+			prop.AsArray.Add(LPCValueFactory.Create(8));
+			entry.AsMapping.Add("level", LPCValueFactory.Create(45));
+			entry.AsMapping.Add("prop", prop);
+			add_props = entry;
 
 			if(skill_level < 46 && add_props != null) {
 				temp.Add(add_props);
@@ -458,36 +458,36 @@ public partial class ScriptM
 		}
 
 		if(LineageM.GetLineageMaxLevel(24) >= 50) {
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(2768));
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(2768));
 			if(skill_level > 45) {
-				array1.AsArray.Add(LPCValueFactory.Create((skill_level - 45) * 30));
+				prop.AsArray.Add(LPCValueFactory.Create((skill_level - 45) * 30));
 			}
 			else {
-				array1.AsArray.Add(LPCValueFactory.Create("?"));
+				prop.AsArray.Add(LPCValueFactory.Create("?"));
 			}
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(46));
-			mapping1.AsMapping.Add("prop", array1);
-			temp.Add(mapping1);
+			entry.AsMapping.Add("level", LPCValueFactory.Create(46));
+			entry.AsMapping.Add("prop", prop);
+			temp.Add(entry);
 
 			if(skill_level < 50 && add_props != null) {
 				temp.Add(add_props);
 				add_props = null;
 			}
 						
-			array1 = LPCValueFactory.CreateArray();
-			mapping1 = LPCValueFactory.CreateMapping();
-			array1.AsArray.Add(LPCValueFactory.Create(4693));
-            array1.AsArray.Add(LPCValueFactory.Create(200));
-			array1.AsArray.Add(LPCValueFactory.Create(22046));
-			array1.AsArray.Add(LPCValueFactory.Create(1));
-			array1.AsArray.Add(LPCValueFactory.Create(9));
-			mapping1.AsMapping.Add("level", LPCValueFactory.Create(50));
-			mapping1.AsMapping.Add("prop", array1);
+			prop = LPCValueFactory.CreateArray();
+			entry = LPCValueFactory.CreateMapping();
+			prop.AsArray.Add(LPCValueFactory.Create(4693));
+            prop.AsArray.Add(LPCValueFactory.Create(200));
+			prop.AsArray.Add(LPCValueFactory.Create(22046));
+			prop.AsArray.Add(LPCValueFactory.Create(1));
+			prop.AsArray.Add(LPCValueFactory.Create(9));
+			entry.AsMapping.Add("level", LPCValueFactory.Create(50));
+			entry.AsMapping.Add("prop", prop);
 			// The final milestone is appended directly with no deferral, because no stat entry
 			// follows it.
-			temp.Add(mapping1);
+			temp.Add(entry);
 		}
 
 		return skill_props;
@@ -515,7 +515,7 @@ public partial class ScriptM
 	/// </summary>
 	static object CALC_BAAL_FAITH_PROP (int level)
 	{
-		LPCValue mapping = LPCValueFactory.CreateArray();
+		LPCValue result = LPCValueFactory.CreateArray();
 		int item_lev_max_hp = Formula<int>("CALC_LEVEL_MAX_HP", 60);
 
 		List<float> pec = new List<float>() {
@@ -557,22 +557,22 @@ public partial class ScriptM
 		LPCValue temp = LPCValueFactory.CreateArray();		
 		temp.AsArray.Add(LPCValueFactory.Create(25));
 		temp.AsArray.Add(LPCValueFactory.Create((int)hp1));
-		mapping.AsArray.Add(temp);
+		result.AsArray.Add(temp);
 		
 		temp = LPCValueFactory.CreateArray();		
 		temp.AsArray.Add(LPCValueFactory.Create(2767));
 		temp.AsArray.Add(LPCValueFactory.Create((int)hp2));
-		mapping.AsArray.Add(temp);
+		result.AsArray.Add(temp);
 
 		if(cnt1 != 0) {
 			temp = LPCValueFactory.CreateArray();		
 			temp.AsArray.Add(LPCValueFactory.Create(639));
 			temp.AsArray.Add(LPCValueFactory.Create(cnt1));			
 			temp.AsArray.Add(LPCValueFactory.Create(20549));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
 		if(cnt2 != 0) {
@@ -580,10 +580,10 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(4000));
 			temp.AsArray.Add(LPCValueFactory.Create(cnt2));			
 			temp.AsArray.Add(LPCValueFactory.Create(23001));			
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
 		if(cnt2 < ope2.Count) {
@@ -592,10 +592,10 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(cnt2 + 1));			
 			temp.AsArray.Add(LPCValueFactory.Create(23001));			
 			temp.AsArray.Add(LPCValueFactory.Create(ope2[cnt2]));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 		
 		if(cnt1 < ope.Count) {
@@ -604,13 +604,13 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(1));			
 			temp.AsArray.Add(LPCValueFactory.Create(20549));			
 			temp.AsArray.Add(LPCValueFactory.Create(ope[cnt1]));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
-		return mapping;
+		return result;
 	}
 
 	/// <summary>
@@ -646,7 +646,7 @@ public partial class ScriptM
 	/// </summary>
 	static object CALC_BALBERITH_FAITH_PROP (int level)
 	{
-		LPCValue mapping = LPCValueFactory.CreateArray();
+		LPCValue result = LPCValueFactory.CreateArray();
 		int item_lev_max_hp = Formula<int>("CALC_LEVEL_MAX_HP", 60);
 
 		List<float> pec = new List<float>() {
@@ -688,22 +688,22 @@ public partial class ScriptM
 		LPCValue temp = LPCValueFactory.CreateArray();		
 		temp.AsArray.Add(LPCValueFactory.Create(2768));
 		temp.AsArray.Add(LPCValueFactory.Create((int)hp1));
-		mapping.AsArray.Add(temp);
+		result.AsArray.Add(temp);
 		
 		temp = LPCValueFactory.CreateArray();		
 		temp.AsArray.Add(LPCValueFactory.Create(10));
 		temp.AsArray.Add(LPCValueFactory.Create((int)hp2));
-		mapping.AsArray.Add(temp);
+		result.AsArray.Add(temp);
 
 		if(cnt1 != 0) {
 			temp = LPCValueFactory.CreateArray();		
 			temp.AsArray.Add(LPCValueFactory.Create(639));
 			temp.AsArray.Add(LPCValueFactory.Create(cnt1));			
 			temp.AsArray.Add(LPCValueFactory.Create(20502));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
 		if(cnt2 != 0) {
@@ -711,10 +711,10 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(4000));
 			temp.AsArray.Add(LPCValueFactory.Create(cnt2));			
 			temp.AsArray.Add(LPCValueFactory.Create(23011));			
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
 		if(cnt2 < ope2.Count) {
@@ -723,10 +723,10 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(cnt2 + 1));			
 			temp.AsArray.Add(LPCValueFactory.Create(23011));			
 			temp.AsArray.Add(LPCValueFactory.Create(ope2[cnt2]));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 		
 		if(cnt1 < ope.Count) {
@@ -735,13 +735,13 @@ public partial class ScriptM
 			temp.AsArray.Add(LPCValueFactory.Create(1));			
 			temp.AsArray.Add(LPCValueFactory.Create(20502));			
 			temp.AsArray.Add(LPCValueFactory.Create(ope[cnt1]));
-			mapping.AsArray.Add(temp);
+			result.AsArray.Add(temp);
 		}
 		else {
-			mapping.AsArray.Add(LPCValueFactory.CreateArray());
+			result.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 
-		return mapping;
+		return result;
 	}
 
 	/// <summary>
