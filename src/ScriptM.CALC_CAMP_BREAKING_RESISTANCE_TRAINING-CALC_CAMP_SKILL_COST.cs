@@ -11,20 +11,20 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_CAMP_BREAKING_RESISTANCE_TRAINING(int gangLevel, int skillId, int skillLevel, int basic_level)
 	{
-		UnityEngine.Debug.LogError((object)"cccccccccccccccccccccccc");
-		int num = Logic.ME.user.QueryAttrib("level");
-		int num2 = Formula<int>("CALC_LEVEL_MAX_HP", num);
+		UnityEngine.Debug.LogError("cccccccccccccccccccccccc");
+		int userLevel = Logic.ME.user.QueryAttrib("level");
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", userLevel);
 		string text = string.Empty;
 		// Bonus shown while the skill is still locked. It equals the current bonus at a combined
 		// level of 1 with no step-up term. Example: max HP 1000 gives 12.
-		float num3 = 0.012f * (float)num2;
+		float lockedBonus = 0.012f * (float)maxHp;
 		// Current bonus for the combined level s = skillLevel + basic_level: 1.2% of max HP per
 		// level, plus 0.4% for each of s-1, s-2, s-3 and s-4 that is above zero. Example: HP 1000
 		// and s 3 gives 36 + 4*(2+1) = 48.
-		float num4 = 0.012f * (float)num2 * (float)(skillLevel + basic_level) + 0.004f * (float)num2 * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
+		float currentBonus = 0.012f * (float)maxHp * (float)(skillLevel + basic_level) + 0.004f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
 		// The same formula evaluated at s+1: every Max argument is shifted up by one. Example: HP
 		// 1000 and s 3 gives 48 + 4*(3+2+1) = 72.
-		float num5 = 0.012f * (float)num2 * (float)(skillLevel + basic_level + 1) + 0.004f * (float)num2 * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
+		float nextBonus = 0.012f * (float)maxHp * (float)(skillLevel + basic_level + 1) + 0.004f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
 		int breakTrainningCost = COST.GetBreakTrainningCost(skillLevel);
 		// Level 0 shows unlock text instead of tiers. For this skill the unlock needs gangLevel 3
 		// or more.
@@ -40,7 +40,7 @@ public partial class ScriptM
 			}
 			text += L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_3;
 			text += L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_4;
-			text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_5, (int)num3);
+			text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_5, (int)lockedBonus);
 			text += L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_6;
 		}
 		else
@@ -247,17 +247,17 @@ public partial class ScriptM
 			// line. The closing line below is added only while the sum is 4 or less.
 			if (skillLevel + basic_level >= 5)
 			{
-				text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_18, (int)num4);
+				text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_18, (int)currentBonus);
 				text += L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_19;
 			}
 			else
 			{
 				// The cast truncates toward zero, so 47.9 displays as 47.
-				text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_20, (int)num4);
+				text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_20, (int)currentBonus);
 			}
 			if (skillLevel <= 4)
 			{
-				text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_21, skillLevel + basic_level + 1, (int)num5);
+				text += string.Format(L.CALC_CAMP_BREAKING_RESISTANCE_TRAINING_21, skillLevel + basic_level + 1, (int)nextBonus);
 			}
 			if (skillLevel + basic_level <= 4)
 			{
@@ -273,18 +273,18 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_CAMP_CRIT_TRAINING(int gangLevel, int skillId, int skillLevel, int basic_level)
 	{
-		int num = Logic.ME.user.QueryAttrib("level");
-		int num2 = Formula<int>("CALC_LEVEL_MAX_HP", num);
+		int userLevel = Logic.ME.user.QueryAttrib("level");
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", userLevel);
 		string text = string.Empty;
-		float num3 = 0.02f * (float)num2;
+		float lockedBonus = 0.02f * (float)maxHp;
 		// Example: HP 1000 and s 3 gives 60 + 5*(2+1) = 75. The next-level value below gives 100
 		// for the same input.
-		float num4 = 0.02f * (float)num2 * (float)(skillLevel + basic_level) + 0.005f * (float)num2 * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
-		float num5 = 0.02f * (float)num2 * (float)(skillLevel + basic_level + 1) + 0.005f * (float)num2 * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
+		float currentBonus = 0.02f * (float)maxHp * (float)(skillLevel + basic_level) + 0.005f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
+		float nextBonus = 0.02f * (float)maxHp * (float)(skillLevel + basic_level + 1) + 0.005f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
 		// The cost is computed inline: 8000*(L+1) + 4000*L + 8000*(L-1, floored at 0). For L =
 		// 0..4 this gives 8000, 20000, 40000, 60000 and 80000. At level 5 the value is computed
 		// but never shown.
-		int num6 = 8000 * (skillLevel + 1) + 4000 * Math.Max(skillLevel, 0) + 8000 * Math.Max(skillLevel - 1, 0);
+		int cost = 8000 * (skillLevel + 1) + 4000 * Math.Max(skillLevel, 0) + 8000 * Math.Max(skillLevel - 1, 0);
 		// Locked crit needs gangLevel 4 or more.
 		if (skillLevel == 0)
 		{
@@ -298,7 +298,7 @@ public partial class ScriptM
 			}
 			text += L.CALC_CAMP_CRIT_TRAINING_3;
 			text += L.CALC_CAMP_CRIT_TRAINING_4;
-			text += string.Format(L.CALC_CAMP_CRIT_TRAINING_5, (int)num3);
+			text += string.Format(L.CALC_CAMP_CRIT_TRAINING_5, (int)lockedBonus);
 			text += L.CALC_CAMP_CRIT_TRAINING_6;
 		}
 		else
@@ -489,20 +489,20 @@ public partial class ScriptM
 			text += L.CALC_CAMP_CRIT_TRAINING_16;
 			if (skillLevel <= 4)
 			{
-				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_17, num6);
+				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_17, cost);
 			}
 			if (skillLevel + basic_level >= 5)
 			{
-				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_18, (int)num4);
+				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_18, (int)currentBonus);
 				text += L.CALC_CAMP_CRIT_TRAINING_19;
 			}
 			else
 			{
-				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_20, (int)num4);
+				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_20, (int)currentBonus);
 			}
 			if (skillLevel <= 4)
 			{
-				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_21, skillLevel + basic_level + 1, (int)num5);
+				text += string.Format(L.CALC_CAMP_CRIT_TRAINING_21, skillLevel + basic_level + 1, (int)nextBonus);
 			}
 			if (skillLevel + basic_level <= 4)
 			{
@@ -518,14 +518,14 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_CAMP_LIFE_TRAINING(int gangLevel, int skillId, int skillLevel, int basic_level)
 	{
-		int num = Logic.ME.user.QueryAttrib("level");
-		int num2 = Formula<int>("CALC_LEVEL_MAX_HP", num);
+		int userLevel = Logic.ME.user.QueryAttrib("level");
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", userLevel);
 		string text = string.Empty;
-		float num3 = 0.08f * (float)num2;
+		float lockedBonus = 0.08f * (float)maxHp;
 		// Example: HP 1000 and s 3 gives 240 + 20*(2+1) = 300. The next-level value below gives
 		// 400 for the same input.
-		float num4 = 0.08f * (float)num2 * (float)(skillLevel + basic_level) + 0.02f * (float)num2 * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
-		float num5 = 0.08f * (float)num2 * (float)(skillLevel + basic_level + 1) + 0.02f * (float)num2 * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
+		float currentBonus = 0.08f * (float)maxHp * (float)(skillLevel + basic_level) + 0.02f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
+		float nextBonus = 0.08f * (float)maxHp * (float)(skillLevel + basic_level + 1) + 0.02f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
 		int lifeTrainningCost = COST.GetLifeTrainningCost(skillLevel);
 		// Any gang level of 1 or more shows the unlocked wording. Only 0 or below takes the other
 		// branch.
@@ -541,7 +541,7 @@ public partial class ScriptM
 			}
 			text += L.CALC_CAMP_LIFE_TRAINING_3;
 			text += L.CALC_CAMP_LIFE_TRAINING_4;
-			text += string.Format(L.CALC_CAMP_LIFE_TRAINING_5, (int)num3);
+			text += string.Format(L.CALC_CAMP_LIFE_TRAINING_5, (int)lockedBonus);
 			text += L.CALC_CAMP_LIFE_TRAINING_6;
 		}
 		else
@@ -736,16 +736,16 @@ public partial class ScriptM
 			}
 			if (skillLevel + basic_level >= 5)
 			{
-				text += string.Format(L.CALC_CAMP_LIFE_TRAINING_18, (int)num4);
+				text += string.Format(L.CALC_CAMP_LIFE_TRAINING_18, (int)currentBonus);
 				text += L.CALC_CAMP_LIFE_TRAINING_19;
 			}
 			else
 			{
-				text += string.Format(L.CALC_CAMP_LIFE_TRAINING_20, (int)num4);
+				text += string.Format(L.CALC_CAMP_LIFE_TRAINING_20, (int)currentBonus);
 			}
 			if (skillLevel <= 4)
 			{
-				text += string.Format(L.CALC_CAMP_LIFE_TRAINING_21, skillLevel + basic_level + 1, (int)num5);
+				text += string.Format(L.CALC_CAMP_LIFE_TRAINING_21, skillLevel + basic_level + 1, (int)nextBonus);
 			}
 			if (skillLevel + basic_level <= 4)
 			{
@@ -761,13 +761,13 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_CAMP_SHOOTING_TRAINING(int gangLevel, int skillId, int skillLevel, int basic_level)
 	{
-		int num = Logic.ME.user.QueryAttrib("level");
-		int num2 = Formula<int>("CALC_LEVEL_MAX_HP", num);
+		int userLevel = Logic.ME.user.QueryAttrib("level");
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", userLevel);
 		string text = string.Empty;
-		float num3 = 0.02f * (float)num2;
+		float lockedBonus = 0.02f * (float)maxHp;
 		// Example: HP 1000 and s 3 gives 60 + 5*(2+1) = 75.
-		float num4 = 0.02f * (float)num2 * (float)(skillLevel + basic_level) + 0.005f * (float)num2 * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
-		float num5 = 0.02f * (float)num2 * (float)(skillLevel + basic_level + 1) + 0.005f * (float)num2 * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
+		float currentBonus = 0.02f * (float)maxHp * (float)(skillLevel + basic_level) + 0.005f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0) + Math.Max(skillLevel + basic_level - 4, 0));
+		float nextBonus = 0.02f * (float)maxHp * (float)(skillLevel + basic_level + 1) + 0.005f * (float)maxHp * (float)(Math.Max(skillLevel + basic_level, 0) + Math.Max(skillLevel + basic_level - 1, 0) + Math.Max(skillLevel + basic_level - 2, 0) + Math.Max(skillLevel + basic_level - 3, 0));
 		int shootTrainningCost = COST.GetShootTrainningCost(skillLevel);
 		// Any gang level of 1 or more shows the unlocked wording.
 		if (skillLevel == 0)
@@ -782,7 +782,7 @@ public partial class ScriptM
 			}
 			text += L.CALC_CAMP_SHOOTING_TRAINING_3;
 			text += L.CALC_CAMP_SHOOTING_TRAINING_4;
-			text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_5, (int)num3);
+			text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_5, (int)lockedBonus);
 			text += L.CALC_CAMP_SHOOTING_TRAINING_6;
 		}
 		else
@@ -977,16 +977,16 @@ public partial class ScriptM
 			}
 			if (skillLevel + basic_level >= 5)
 			{
-				text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_18, (int)num4);
+				text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_18, (int)currentBonus);
 				text += L.CALC_CAMP_SHOOTING_TRAINING_19;
 			}
 			else
 			{
-				text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_20, (int)num4);
+				text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_20, (int)currentBonus);
 			}
 			if (skillLevel <= 4)
 			{
-				text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_21, skillLevel + basic_level + 1, (int)num5);
+				text += string.Format(L.CALC_CAMP_SHOOTING_TRAINING_21, skillLevel + basic_level + 1, (int)nextBonus);
 			}
 			if (skillLevel + basic_level <= 4)
 			{
@@ -1003,8 +1003,8 @@ public partial class ScriptM
 	private static object CALC_CAMP_SKILL_COST(int skillId, int skillLevel)
 	{
 		// The table is rebuilt on every call.
-		Dictionary<int, int[]> dictionary = new Dictionary<int, int[]>();
-		dictionary.Add(0, new int[5]
+		Dictionary<int, int[]> costTable = new Dictionary<int, int[]>();
+		costTable.Add(0, new int[5]
 		{
 			1000,
 			2000,
@@ -1012,7 +1012,7 @@ public partial class ScriptM
 			8000,
 			20000
 		});
-		dictionary.Add(1, new int[5]
+		costTable.Add(1, new int[5]
 		{
 			1000,
 			2000,
@@ -1020,7 +1020,7 @@ public partial class ScriptM
 			8000,
 			20000
 		});
-		dictionary.Add(2, new int[5]
+		costTable.Add(2, new int[5]
 		{
 			2000,
 			4000,
@@ -1028,7 +1028,7 @@ public partial class ScriptM
 			20000,
 			40000
 		});
-		dictionary.Add(3, new int[5]
+		costTable.Add(3, new int[5]
 		{
 			4000,
 			8000,
@@ -1036,7 +1036,7 @@ public partial class ScriptM
 			40000,
 			60000
 		});
-		dictionary.Add(4, new int[5]
+		costTable.Add(4, new int[5]
 		{
 			8000,
 			20000,
@@ -1044,7 +1044,7 @@ public partial class ScriptM
 			60000,
 			80000
 		});
-		dictionary.Add(5, new int[5]
+		costTable.Add(5, new int[5]
 		{
 			20000,
 			40000,
@@ -1052,14 +1052,13 @@ public partial class ScriptM
 			80000,
 			120000
 		});
-		Dictionary<int, int[]> dictionary2 = dictionary;
 		// skillId 1..6 maps to keys 0..5. A skillId below 1 has no key and makes the lookup throw.
 		// A level of 5 or more returns 0, since the top level has no further cost. A negative
 		// level passes this check and then throws on the array index. Example: skillId 3 at level
 		// 2 reads key 2, index 2, which is 8000.
 		if (skillId <= 6 && skillLevel < 5)
 		{
-			return dictionary2[skillId - 1][skillLevel];
+			return costTable[skillId - 1][skillLevel];
 		}
 		return 0;
 	}
