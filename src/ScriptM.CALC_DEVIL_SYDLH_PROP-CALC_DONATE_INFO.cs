@@ -16,22 +16,22 @@ public partial class ScriptM
 		LPCValue tmp = LPCValueFactory.CreateArray();
 		LPCValue prop_map = LPCValueFactory.CreateMapping();
 		// 10000 is the start value for a minimum scan over pieces 0-6. If every piece were at
-		// 10000 or more, num would stay 10000.
-		int num = 10000;
+		// 10000 or more, minPiece would stay 10000.
+		int minPiece = 10000;
 		for (int i = 0; i < 7; ++i)
 		{
-			if (devil_sub[i].AsInt < num)
+			if (devil_sub[i].AsInt < minPiece)
 			{
-				num = devil_sub[i].AsInt;
+				minPiece = devil_sub[i].AsInt;
 			}
 		}
 		// The whole-set bonus (prop 3) appears only when the weakest of the 7 pieces is at 10 or
 		// more, and it scales with that weakest value. Without it, the list starts directly with
 		// the per-piece entries.
-		if (num >= 10)
+		if (minPiece >= 10)
 		{
 			tmp.AsArray.Add(LPCValueFactory.Create(3));
-			tmp.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { num })));
+			tmp.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { minPiece })));
 			prop_map.AsMapping.Add("prop", tmp);
 			prop.Add(prop_map);
 		}
@@ -150,19 +150,19 @@ public partial class ScriptM
 		LPCArray prop = res.AsArray;
 		LPCValue tmp = LPCValueFactory.CreateArray();
 		LPCValue prop_map = LPCValueFactory.CreateMapping();
-		int num = 10000;
+		int minPiece = 10000;
 		// The set bonus needs all 9 pieces, not 7.
 		for (int i = 0; i < 9; ++i)
 		{
-			if (devil_sub[i].AsInt < num)
+			if (devil_sub[i].AsInt < minPiece)
 			{
-				num = devil_sub[i].AsInt;
+				minPiece = devil_sub[i].AsInt;
 			}
 		}
-		if (num >= 10)
+		if (minPiece >= 10)
 		{
 			tmp.AsArray.Add(LPCValueFactory.Create(3));
-			tmp.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { num })));
+			tmp.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { minPiece })));
 			prop_map.AsMapping.Add("prop", tmp);
 			prop.Add(prop_map);
 		}
@@ -305,18 +305,18 @@ public partial class ScriptM
 		LPCArray prop = res.AsArray;
 		LPCValue tmp = LPCValueFactory.CreateArray();
 		LPCValue prop_map = LPCValueFactory.CreateMapping();
-		int num = 10000;
+		int minPiece = 10000;
 		for (int i = 0; i < 7; ++i)
 		{
-			if (devil_sub[i].AsInt < num)
+			if (devil_sub[i].AsInt < minPiece)
 			{
-				num = devil_sub[i].AsInt;
+				minPiece = devil_sub[i].AsInt;
 			}
 		}
-		if (num >= 10)
+		if (minPiece >= 10)
 		{
 			tmp.AsArray.Add(LPCValueFactory.Create(3));
-			tmp.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { num })));
+			tmp.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { minPiece })));
 			prop_map.AsMapping.Add("prop", tmp);
 			prop.Add(prop_map);
 		}
@@ -466,8 +466,8 @@ public partial class ScriptM
 			45,
 			50
 		};
-		float num = 0f;
-		float num2 = 0f;
+		float bufTotal = 0f;
+		float hpIncTotal = 0f;
 		int i = 0;
 		// The total is a running sum over all levels, not the current level's rate times the
 		// level. Example: at level 12 it is quad*(10*0.004 + 2*0.005) = quad*0.05.
@@ -477,52 +477,52 @@ public partial class ScriptM
 			// add 0.5%, and so on. The lists have 5 entries, so level may go up to 50; at 51 or
 			// more, i/10 reaches 5 and the indexer throws.
 			int index = i / 10;
-			num += (float)quad * buf_per[index];
-			num2 += (float)quad * hp_inc_per[index];
+			bufTotal += (float)quad * buf_per[index];
+			hpIncTotal += (float)quad * hp_inc_per[index];
 		}
 		// A level of 0 would otherwise show 0. It is given the first level's amount instead, so
 		// levels 0 and 1 return the same two values.
 		if (level == 0)
 		{
-			num = (float)quad * buf_per[0];
-			num2 = (float)quad * hp_inc_per[0];
+			bufTotal = (float)quad * buf_per[0];
+			hpIncTotal = (float)quad * hp_inc_per[0];
 		}
 		i = 0;
-		int num3 = 0;
+		int tier = 0;
 		// Counts how many thresholds the level has reached; that count is the tier. Example: level
-		// 30 gives num3 = 2 (15 and 30) and num4 = 6.
+		// 30 gives tier = 2 (15 and 30) and tier2 = 6.
 		for (; i < levelList.Count; ++i)
 		{
 			if (level >= levelList[i])
 			{
-				num3++;
+				tier++;
 			}
 		}
 		i = 0;
-		int num4 = 0;
+		int tier2 = 0;
 		for (; i < levelList2.Count; ++i)
 		{
 			if (level >= levelList2[i])
 			{
-				num4++;
+				tier2++;
 			}
 		}
 		LPCValue tmp = LPCValueFactory.CreateArray();
 		tmp.AsArray.Add(LPCValueFactory.Create(25));
-		tmp.AsArray.Add(LPCValueFactory.Create((int)num));
+		tmp.AsArray.Add(LPCValueFactory.Create((int)bufTotal));
 		value.AsArray.Add(tmp);
 		tmp = LPCValueFactory.CreateArray();
 		tmp.AsArray.Add(LPCValueFactory.Create(26));
-		tmp.AsArray.Add(LPCValueFactory.Create((int)num2));
+		tmp.AsArray.Add(LPCValueFactory.Create((int)hpIncTotal));
 		value.AsArray.Add(tmp);
 		// Empty arrays are added instead of skipping the entry, so the output always has six
 		// entries in a fixed order: 25, 26, current 639 tier, current 4000 tier, next 4000 tier,
 		// next 639 tier.
-		if (num3 != 0)
+		if (tier != 0)
 		{
 			tmp = LPCValueFactory.CreateArray();
 			tmp.AsArray.Add(LPCValueFactory.Create(639));
-			tmp.AsArray.Add(LPCValueFactory.Create(num3));
+			tmp.AsArray.Add(LPCValueFactory.Create(tier));
 			tmp.AsArray.Add(LPCValueFactory.Create(20544));
 			value.AsArray.Add(tmp);
 		}
@@ -530,11 +530,11 @@ public partial class ScriptM
 		{
 			value.AsArray.Add(LPCValueFactory.CreateArray());
 		}
-		if (num4 != 0)
+		if (tier2 != 0)
 		{
 			tmp = LPCValueFactory.CreateArray();
 			tmp.AsArray.Add(LPCValueFactory.Create(4000));
-			tmp.AsArray.Add(LPCValueFactory.Create(num4));
+			tmp.AsArray.Add(LPCValueFactory.Create(tier2));
 			tmp.AsArray.Add(LPCValueFactory.Create(23000));
 			value.AsArray.Add(tmp);
 		}
@@ -543,15 +543,15 @@ public partial class ScriptM
 			value.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 		// Entry 5 is a preview of the next tier: its tier number, its value and the level that
-		// unlocks it. When every threshold is met, num4 equals Count, and an empty array keeps the
+		// unlocks it. When every threshold is met, tier2 equals Count, and an empty array keeps the
 		// entry positions fixed.
-		if (num4 < levelList2.Count)
+		if (tier2 < levelList2.Count)
 		{
 			tmp = LPCValueFactory.CreateArray();
 			tmp.AsArray.Add(LPCValueFactory.Create(4000));
-			tmp.AsArray.Add(LPCValueFactory.Create(num4 + 1));
+			tmp.AsArray.Add(LPCValueFactory.Create(tier2 + 1));
 			tmp.AsArray.Add(LPCValueFactory.Create(23000));
-			tmp.AsArray.Add(LPCValueFactory.Create(levelList2[num4]));
+			tmp.AsArray.Add(LPCValueFactory.Create(levelList2[tier2]));
 			value.AsArray.Add(tmp);
 		}
 		else
@@ -559,15 +559,15 @@ public partial class ScriptM
 			value.AsArray.Add(LPCValueFactory.CreateArray());
 		}
 		// The next-tier preview for the 639 bonus always shows tier 1, unlike the 4000 preview,
-		// which shows num4 + 1. levelList[num3] is only read while num3 < Count, so it stays
+		// which shows tier2 + 1. levelList[tier] is only read while tier < Count, so it stays
 		// inside the list.
-		if (num3 < levelList.Count)
+		if (tier < levelList.Count)
 		{
 			tmp = LPCValueFactory.CreateArray();
 			tmp.AsArray.Add(LPCValueFactory.Create(639));
 			tmp.AsArray.Add(LPCValueFactory.Create(1));
 			tmp.AsArray.Add(LPCValueFactory.Create(20544));
-			tmp.AsArray.Add(LPCValueFactory.Create(levelList[num3]));
+			tmp.AsArray.Add(LPCValueFactory.Create(levelList[tier]));
 			value.AsArray.Add(tmp);
 		}
 		else
@@ -614,13 +614,12 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_DODGE_CHANGE(int dodge_value, LPCValue level)
 	{
-		int num = level.AsInt;
+		int levelValue = level.AsInt;
 		// Operator precedence: the product 60 * dodge_value is done in int and can overflow before
 		// the division converts it to double. After that the steps are ((60*dodge) / (0.02*maxHp)
 		// * 40) / (level + 40), truncated toward zero. Example: dodge 100 at level 0 gives 6000 /
 		// (0.02*maxHp) * 40 / 40.
-		int num2 = (int)(60 * dodge_value / (0.02 * Formula<int>("CALC_LEVEL_MAX_HP", new object[] { num })) * 40.0 / (num + 40));
-		return num2;
+		return (int)(60 * dodge_value / (0.02 * Formula<int>("CALC_LEVEL_MAX_HP", new object[] { levelValue })) * 40.0 / (levelValue + 40));
 	}
 
 	/// <summary>
