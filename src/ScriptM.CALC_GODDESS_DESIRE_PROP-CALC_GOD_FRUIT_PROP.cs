@@ -13,266 +13,266 @@ public partial class ScriptM
      /// </summary>
      private static object CALC_GODDESS_DESIRE_PROP(int skill_level)
 	{
-		LPCValue val = null;
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		LPCArray lPCArray = val2.AsArray;
-		LPCValue val3 = LPCValueFactory.CreateArray();
-		LPCValue val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(2866));
+		LPCValue pending = null;
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCArray rows = result.AsArray;
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2866));
 		if (skill_level > 0)
 		{
 			// Each tier counts only the levels above its own start, so a tier starting at level 6
 			// with skill 7 gives (7-5)*20 = 40.
-			val3.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(1));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(527));
+		row.AsMapping.Add("level", LPCValueFactory.Create(1));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(527));
 		if (skill_level > 5)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 20));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 20));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(6));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22162));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(10));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		// Milestone rows are held in val and placed by the current skill level. If the milestone
+		row.AsMapping.Add("level", LPCValueFactory.Create(6));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22162));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		row.AsMapping.Add("level", LPCValueFactory.Create(10));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		// Milestone rows are held in pending and placed by the current skill level. If the milestone
 		// is not yet passed, it goes before the next tier row. If it is passed, it waits and goes
 		// after that row. For example, skill 12 gives the order level 11 row, then the level 10
 		// milestone.
-		if (skill_level < 11 && val != null)
+		if (skill_level < 11 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(13));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 10)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(11));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
+		row.AsMapping.Add("level", LPCValueFactory.Create(11));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
 		// This only places a milestone still held from level 10. From skill 15 upward it is not
-		// added here, and the assignment of the level 15 milestone to val replaces it, so it
+		// added here, and the assignment of the level 15 milestone to pending replaces it, so it
 		// leaves the table.
-		if (skill_level < 15 && val != null)
+		if (skill_level < 15 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22162));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(2));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(15));
-		val4.AsMapping.Add("prop", val3);
-		// Assigning val here replaces any milestone not yet placed, so at most one pending
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22162));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		row.AsMapping.Add("level", LPCValueFactory.Create(15));
+		row.AsMapping.Add("prop", prop);
+		// Assigning pending here replaces any milestone not yet placed, so at most one pending
 		// milestone carries forward at a time.
-		val = val4;
-		if (skill_level < 16 && val != null)
+		pending = row;
+		if (skill_level < 16 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(2795));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2795));
 		if (skill_level > 15)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(16));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 20 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(16));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 20 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22162));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(3));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(20));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		if (skill_level < 21 && val != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22162));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		row.AsMapping.Add("level", LPCValueFactory.Create(20));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 21 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(495));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(495));
 		if (skill_level > 20)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(21));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 25 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(21));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 25 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22162));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(4));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(25));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		if (skill_level < 26 && val != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22162));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		row.AsMapping.Add("level", LPCValueFactory.Create(25));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 26 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(520));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(520));
 		if (skill_level > 25)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 30));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(26));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 30 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(26));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 30 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22162));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(5));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(30));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		if (skill_level < 31 && val != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22162));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(5));
+		row.AsMapping.Add("level", LPCValueFactory.Create(30));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 31 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(2812));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2812));
 		if (skill_level > 30)
 		{
 			// This tier scales by 300 per level, not 30, so skill 33 gives (33-30)*300 = 900.
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 30) * 300));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 30) * 300));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(31));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 35 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(31));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 35 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22162));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(6));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(35));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		if (skill_level < 36 && val != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22162));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(6));
+		row.AsMapping.Add("level", LPCValueFactory.Create(35));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 36 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(2997));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2997));
 		if (skill_level > 35)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 35) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 35) * 30));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(36));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 40 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(36));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 40 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22162));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(7));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(40));
-		val4.AsMapping.Add("prop", val3);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22162));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(7));
+		row.AsMapping.Add("level", LPCValueFactory.Create(40));
+		row.AsMapping.Add("prop", prop);
 		// The final milestone is always appended last, whatever the skill level, because no later
 		// tier exists to reorder it against.
-		lPCArray.Add(val4);
-		return val2;
+		rows.Add(row);
+		return result;
 	}
 
 	/// <summary>
@@ -281,8 +281,8 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_ASYLUM(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
-		int num = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		LPCValue result = LPCValueFactory.CreateArray();
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			user_level
 		});
@@ -293,21 +293,21 @@ public partial class ScriptM
 		// last band holds only 19 levels, so the clamped maximum of 99 is fully covered. For
 		// example, level 25 gives 0.0012*20 + 0.0015*5 = 0.0315, and at 99 the rate reaches
 		// 0.1776.
-		float num2 = 0.0012f * (float)Mathf.Min(20, level) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0021f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0024f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		float firstRate = 0.0012f * (float)Mathf.Min(20, level) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0021f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0024f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
 		// The second curve uses the same bands with steeper rates. Level 25 gives 0.0015*20 +
 		// 0.002*5 = 0.04.
-		float num3 = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(2977));
+		float secondRate = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2977));
 		// The product of maximum health and the rate is cast to int, which truncates toward zero.
 		// For example, 10000 * 0.0315 gives 315.
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(2980));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num3)));
-		val.AsArray.Add(val2);
-		return val;
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * firstRate)));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2980));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * secondRate)));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -316,17 +316,17 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_EDGE(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
+		LPCValue result = LPCValueFactory.CreateArray();
 		level = Mathf.Min(99, Mathf.Max(0, level));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(4040));
-		val2.AsArray.Add(LPCValueFactory.Create(10 * level));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(4041));
-		val2.AsArray.Add(LPCValueFactory.Create(10 * level));
-		val.AsArray.Add(val2);
-		return val;
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(4040));
+		pair.AsArray.Add(LPCValueFactory.Create(10 * level));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(4041));
+		pair.AsArray.Add(LPCValueFactory.Create(10 * level));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -335,23 +335,23 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_ELEMENTS_SURROUND(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
-		int num = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		LPCValue result = LPCValueFactory.CreateArray();
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			user_level
 		});
 		level = Mathf.Min(99, Mathf.Max(0, level));
-		float num2 = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		float num3 = 0.0009f * (float)Mathf.Min(20, level) + 0.0012f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0021f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(26));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(563));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num3)));
-		val.AsArray.Add(val2);
-		return val;
+		float firstRate = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		float secondRate = 0.0009f * (float)Mathf.Min(20, level) + 0.0012f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0021f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(26));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * firstRate)));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(563));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * secondRate)));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -359,22 +359,22 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_HOLY_RADIANCE(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
-		int num = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		LPCValue result = LPCValueFactory.CreateArray();
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			user_level
 		});
 		level = Mathf.Min(99, Mathf.Max(0, level));
-		float num2 = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(2768));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(2979));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		return val;
+		float rate = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2768));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2979));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -383,22 +383,22 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_HOPE_SOURCE(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
-		int num = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		LPCValue result = LPCValueFactory.CreateArray();
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			user_level
 		});
 		level = Mathf.Min(99, Mathf.Max(0, level));
-		float num2 = 0.0009f * (float)Mathf.Min(20, level) + 0.0012f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0021f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(2790));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(528));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		return val;
+		float rate = 0.0009f * (float)Mathf.Min(20, level) + 0.0012f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0021f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2790));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(528));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -407,23 +407,23 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_IMPRINT(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
-		int num = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		LPCValue result = LPCValueFactory.CreateArray();
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			user_level
 		});
 		level = Mathf.Min(99, Mathf.Max(0, level));
-		float num2 = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		float num3 = 0.0009f * (float)Mathf.Min(20, level) + 0.0012f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0021f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(25));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(521));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num3)));
-		val.AsArray.Add(val2);
-		return val;
+		float firstRate = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		float secondRate = 0.0009f * (float)Mathf.Min(20, level) + 0.0012f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0015f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.0018f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0021f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(25));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * firstRate)));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(521));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * secondRate)));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -431,22 +431,22 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_ORDER_PROTECT(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
-		int num = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		LPCValue result = LPCValueFactory.CreateArray();
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			user_level
 		});
 		level = Mathf.Min(99, Mathf.Max(0, level));
-		float num2 = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(10));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(2978));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		return val;
+		float rate = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(10));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2978));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -455,22 +455,22 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GODS_WINGS_OF_LIGHT(int level, int user_level)
 	{
-		LPCValue val = LPCValueFactory.CreateArray();
-		int num = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
+		LPCValue result = LPCValueFactory.CreateArray();
+		int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[]
 		{
 			user_level
 		});
 		level = Mathf.Min(99, Mathf.Max(0, level));
-		float num2 = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(13));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		val2 = LPCValueFactory.CreateArray();
-		val2.AsArray.Add(LPCValueFactory.Create(2978));
-		val2.AsArray.Add(LPCValueFactory.Create((int)((float)num * num2)));
-		val.AsArray.Add(val2);
-		return val;
+		float rate = 0.0015f * (float)Mathf.Min(20, level) + 0.002f * (float)Mathf.Min(20, Mathf.Max(level - 20, 0)) + 0.0025f * (float)Mathf.Min(20, Mathf.Max(level - 40, 0)) + 0.003f * (float)Mathf.Min(20, Mathf.Max(level - 60, 0)) + 0.0035f * (float)Mathf.Min(19, Mathf.Max(level - 80, 0));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(13));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2978));
+		pair.AsArray.Add(LPCValueFactory.Create((int)((float)maxHp * rate)));
+		result.AsArray.Add(pair);
+		return result;
 	}
 
 	/// <summary>
@@ -479,187 +479,187 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_GOD_FRUIT_PROP(int skill_level)
 	{
-		LPCValue val = null;
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		LPCArray lPCArray = val2.AsArray;
-		LPCValue val3 = LPCValueFactory.CreateArray();
-		LPCValue val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(10));
+		LPCValue pending = null;
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCArray rows = result.AsArray;
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		if (skill_level > 0)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create(skill_level * 50));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 50));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(1));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(3));
+		row.AsMapping.Add("level", LPCValueFactory.Create(1));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(3));
 		if (skill_level > 5)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 40));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 40));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(6));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22216));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(10));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
+		row.AsMapping.Add("level", LPCValueFactory.Create(6));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22216));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		row.AsMapping.Add("level", LPCValueFactory.Create(10));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
 		// Milestones are placed the same way as in the desire table. One not yet passed goes
 		// before the next tier row, and one already passed goes after it. One still pending when
 		// the next milestone is assigned is dropped.
-		if (skill_level < 11 && val != null)
+		if (skill_level < 11 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(2977));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2977));
 		if (skill_level > 10)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(11));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 15 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(11));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 15 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22216));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(2));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(15));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		if (skill_level < 16 && val != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22216));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		row.AsMapping.Add("level", LPCValueFactory.Create(15));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 16 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(2796));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2796));
 		if (skill_level > 15)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(16));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 20 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(16));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 20 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22216));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(3));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(20));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		if (skill_level < 21 && val != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22216));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		row.AsMapping.Add("level", LPCValueFactory.Create(20));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 21 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(3));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(3));
 		if (skill_level > 20)
 		{
 			// Tiers from level 21 on scale by 100 per level, so skill 23 gives (23-20)*100 = 300.
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 100));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 100));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(21));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 25 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(21));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 25 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22216));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(4));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(25));
-		val4.AsMapping.Add("prop", val3);
-		val = val4;
-		if (skill_level < 26 && val != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22216));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		row.AsMapping.Add("level", LPCValueFactory.Create(25));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 26 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(2787));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2787));
 		if (skill_level > 25)
 		{
-			val3.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 100));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 100));
 		}
 		else
 		{
-			val3.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val4.AsMapping.Add("level", LPCValueFactory.Create(26));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		if (skill_level < 30 && val != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(26));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 30 && pending != null)
 		{
-			lPCArray.Add(val);
-			val = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val3 = LPCValueFactory.CreateArray();
-		val4 = LPCValueFactory.CreateMapping();
-		val3.AsArray.Add(LPCValueFactory.Create(4693));
-		val3.AsArray.Add(LPCValueFactory.Create(200));
-		val3.AsArray.Add(LPCValueFactory.Create(22216));
-		val3.AsArray.Add(LPCValueFactory.Create(1));
-		val3.AsArray.Add(LPCValueFactory.Create(5));
-		val4.AsMapping.Add("level", LPCValueFactory.Create(30));
-		val4.AsMapping.Add("prop", val3);
-		lPCArray.Add(val4);
-		return val2;
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22216));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(5));
+		row.AsMapping.Add("level", LPCValueFactory.Create(30));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		return result;
 	}
 }
