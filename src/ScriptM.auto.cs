@@ -230,10 +230,10 @@ public partial class ScriptM
 
         float main_hp1 = (float)(0);
         float main_hp2 = (float)(0);
-        int i = (int)(0);
-        int n = (int)(0);
-        int num1 = (int)(0);
-        int num2 = (int)(0);
+        int i = 0;
+        int bracket = 0;
+        int reached1 = 0;
+        int reached2 = 0;
         Logic.LPC.LPCValue temp1;
         // There is one rate per bracket of 10 levels, five brackets in all. The loop below indexes
         // these lists with i / 10, so level must be 50 or less. At 51 or above, rates1[5] throws
@@ -269,9 +269,9 @@ public partial class ScriptM
         // 1000 * 0.008 + 2 * 1000 * 0.009 = 98. main_hp2 = 12 * 15 = 180.
         for (i = 0; i < level; i++)
         {
-            n = (int)(i / 10);
-            main_hp1 = (float)(main_hp1 + (max_hp * rates1[n]));
-            main_hp2 = (float)(main_hp2 + (max_hp * rates2[n]));
+            bracket = i / 10;
+            main_hp1 = (float)(main_hp1 + (max_hp * rates1[bracket]));
+            main_hp2 = (float)(main_hp2 + (max_hp * rates2[bracket]));
         }
         // Level 0 is charged the same as level 1, so the cost is never zero for it. A negative
         // level skips both the loop and this branch and leaves both costs at 0.
@@ -281,21 +281,21 @@ public partial class ScriptM
             main_hp2 = (float)(max_hp * rates2[0]);
         }
 
-        num1 = 0;
+        reached1 = 0;
         i = 0;
         // Counts how many thresholds have been reached, which gives 0 to 3. For example, level 30
-        // gives num1 = 2.
+        // gives reached1 = 2.
         for (i = 0; i < levels1.Count; i++)
             if (level >= levels1[i])
-                num1++;
+                reached1++;
 
-        num2 = 0;
+        reached2 = 0;
         i = 0;
-        // Counts the thresholds reached, which gives 0 to 10. For example, level 12 gives num2 =
+        // Counts the thresholds reached, which gives 0 to 10. For example, level 12 gives reached2 =
         // 2.
         for (i = 0; i < levels2.Count; i++)
             if (level >= levels2[i])
-                num2++;
+                reached2++;
 
         temp1 = Logic.LPC.LPCValueFactory.CreateArray();
         temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2774));
@@ -308,11 +308,11 @@ public partial class ScriptM
         temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(main_hp2)));
         reqs1.AsArray.Add(temp1);
         // Slot 3 is filled only after the first threshold, level 15, has been reached.
-        if (num1 != 0)
+        if (reached1 != 0)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(639));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(num1));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(reached1));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20506));
             reqs1.AsArray.Add(temp1);
         }
@@ -321,11 +321,11 @@ public partial class ScriptM
             reqs1.AsArray.Add(Logic.LPC.LPCValueFactory.CreateArray());
         }
 
-        if (num2 != 0)
+        if (reached2 != 0)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4000));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(num2));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(reached2));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(23016));
             reqs1.AsArray.Add(temp1);
         }
@@ -335,16 +335,16 @@ public partial class ScriptM
         }
 
         // Slot 5 gives the next tier: the count it would become and the level at which it unlocks.
-        // Because num2 counts the thresholds already reached, levels2[num2] is the first one not
+        // Because reached2 counts the thresholds already reached, levels2[reached2] is the first one not
         // yet reached. For example, level 12 gives count 3 at level 15. At level 50 or higher
         // every tier has been reached, so the slot is empty.
-        if (num2 < levels2.Count)
+        if (reached2 < levels2.Count)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4000));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(num2 + 1));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(reached2 + 1));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(23016));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels2[num2]));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels2[reached2]));
             reqs1.AsArray.Add(temp1);
         }
         else
@@ -353,15 +353,15 @@ public partial class ScriptM
         }
 
         // Unlike the slot above, this one always asks for a count of 1, and only the unlock level
-        // moves with num1. For example, level 20 gives count 1 at level 30. At level 45 or higher,
+        // moves with reached1. For example, level 20 gives count 1 at level 30. At level 45 or higher,
         // levels1 is exhausted and the slot is empty.
-        if (num1 < levels1.Count)
+        if (reached1 < levels1.Count)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(639));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20506));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels1[num1]));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels1[reached1]));
             reqs1.AsArray.Add(temp1);
         }
         else
@@ -390,10 +390,10 @@ public partial class ScriptM
 
         float main_hp1 = (float)(0);
         float main_hp2 = (float)(0);
-        int i = (int)(0);
-        int n = (int)(0);
-        int num1 = (int)(0);
-        int num2 = (int)(0);
+        int i = 0;
+        int bracket = 0;
+        int reached1 = 0;
+        int reached2 = 0;
         Logic.LPC.LPCValue temp1;
         rates1.Add((float)(0.008));
         rates1.Add((float)(0.009));
@@ -425,9 +425,9 @@ public partial class ScriptM
         // indexes past the five rates and throws.
         for (i = 0; i < level; i++)
         {
-            n = (int)(i / 10);
-            main_hp1 = (float)(main_hp1 + (max_hp * rates1[n]));
-            main_hp2 = (float)(main_hp2 + (max_hp * rates2[n]));
+            bracket = i / 10;
+            main_hp1 = (float)(main_hp1 + (max_hp * rates1[bracket]));
+            main_hp2 = (float)(main_hp2 + (max_hp * rates2[bracket]));
         }
         // Level 0 is charged as level 1, and a negative level leaves both costs at 0.
         if (level == 0)
@@ -435,16 +435,16 @@ public partial class ScriptM
             main_hp1 = (float)(max_hp * rates1[0]);
             main_hp2 = (float)(max_hp * rates2[0]);
         }
-        num1 = 0;
+        reached1 = 0;
         i = 0;
         for (i = 0; i < levels1.Count; i++)
             if (level >= levels1[i])
-                num1++;
-        num2 = 0;
+                reached1++;
+        reached2 = 0;
         i = 0;
         for (i = 0; i < levels2.Count; i++)
             if (level >= levels2[i])
-                num2++;
+                reached2++;
         temp1 = Logic.LPC.LPCValueFactory.CreateArray();
         temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2773));
         temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(main_hp1)));
@@ -453,11 +453,11 @@ public partial class ScriptM
         temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2979));
         temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(main_hp2)));
         reqs1.AsArray.Add(temp1);
-        if (num1 != 0)
+        if (reached1 != 0)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(639));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(num1));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(reached1));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20553));
             reqs1.AsArray.Add(temp1);
         }
@@ -466,11 +466,11 @@ public partial class ScriptM
             reqs1.AsArray.Add(Logic.LPC.LPCValueFactory.CreateArray());
         }
 
-        if (num2 != 0)
+        if (reached2 != 0)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4000));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(num2));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(reached2));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(23004));
             reqs1.AsArray.Add(temp1);
         }
@@ -479,15 +479,15 @@ public partial class ScriptM
             reqs1.AsArray.Add(Logic.LPC.LPCValueFactory.CreateArray());
         }
 
-        // This is the next 4000 tier, with a count of num2 + 1 at levels2[num2]. The slot is empty
+        // This is the next 4000 tier, with a count of reached2 + 1 at levels2[reached2]. The slot is empty
         // once all ten tiers have been reached.
-        if (num2 < levels2.Count)
+        if (reached2 < levels2.Count)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4000));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(num2 + 1));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(reached2 + 1));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(23004));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels2[num2]));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels2[reached2]));
             reqs1.AsArray.Add(temp1);
         }
         else
@@ -495,15 +495,15 @@ public partial class ScriptM
             reqs1.AsArray.Add(Logic.LPC.LPCValueFactory.CreateArray());
         }
 
-        // This is the next 639 step, which always has a count of 1 at levels1[num1]. The slot is
+        // This is the next 639 step, which always has a count of 1 at levels1[reached1]. The slot is
         // empty from level 45 onward.
-        if (num1 < levels1.Count)
+        if (reached1 < levels1.Count)
         {
             temp1 = Logic.LPC.LPCValueFactory.CreateArray();
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(639));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
             temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20553));
-            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels1[num1]));
+            temp1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(levels1[reached1]));
             reqs1.AsArray.Add(temp1);
         }
         else
