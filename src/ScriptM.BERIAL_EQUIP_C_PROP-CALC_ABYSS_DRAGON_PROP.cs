@@ -8,7 +8,7 @@ public partial class ScriptM {
 	/// </summary>
 	static System.Object BERIAL_EQUIP_C_PROP(System.Int32 level) {
 		var ret = LPCValueFactory.CreateArray();
-		var hp = ((int)ScriptM.Formula<System.Int32>("CALC_LEVEL_MAX_HP", level));
+		var hp = ScriptM.Formula<System.Int32>("CALC_LEVEL_MAX_HP", level);
 		var entry = LPCValueFactory.CreateArray();
 		entry.AsArray.Add(LPCValueFactory.Create(2886));
 		entry.AsArray.Add(LPCValueFactory.Create((int)(hp * 0.01)));
@@ -153,7 +153,7 @@ public partial class ScriptM {
 	/// yields null.
 	/// </summary>
 	static System.Object CALC_TOTEM_BONUS_ENABLE(System.Int32 level, Logic.LPC.LPCValue totemBonus, System.String pos) {
-		int[] style = new int[] {
+		int[] steps = new int[] {
 			10,
 			20,
 			30,
@@ -165,18 +165,18 @@ public partial class ScriptM {
 			90
 		};
 		var result = LPCValueFactory.CreateMapping();
-		for (int i = style.Length - 1; i >= 0; i--) {
-			if (level >= style[i]) {
+		for (int i = steps.Length - 1; i >= 0; i--) {
+			if (level >= steps[i]) {
 				// With no stored step for this position (no mapping, or no entry under pos), the
 				// first step, 10, is offered.
 				if (totemBonus != null && totemBonus.IsMapping && totemBonus.AsMapping[pos] != null) {
 					// A stored step of 90 means no later step exists. It returns null before
-					// style[i + 1] is read, which keeps that index inside the array.
+					// steps[i + 1] is read, which keeps that index inside the array.
 					if (totemBonus.AsMapping[pos].AsInt == 90) {
 						return null;
 					}
-					if (totemBonus.AsMapping[pos].AsInt == style[i]) {
-						result = ScriptM.CALC_TOTEM_BONUS_INFO(style[i + 1]);
+					if (totemBonus.AsMapping[pos].AsInt == steps[i]) {
+						result = ScriptM.CALC_TOTEM_BONUS_INFO(steps[i + 1]);
 						return result;
 					}
 					 else {
@@ -201,7 +201,7 @@ public partial class ScriptM {
 	/// </summary>
 	static System.Object CALC_ABADON_FAITH_REQUEST(System.Int32 level) {
 		var ret = LPCValueFactory.CreateArray();
-		var hp = ((int)ScriptM.Formula<System.Int32>("CALC_LEVEL_MAX_HP", 60));
+		var hp = ScriptM.Formula<System.Int32>("CALC_LEVEL_MAX_HP", 60);
 		float[] gem_factor_norm = new float[] {
 			0.004f,
 			0.005f,
