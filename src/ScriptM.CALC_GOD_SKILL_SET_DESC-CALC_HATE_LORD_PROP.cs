@@ -102,224 +102,224 @@ public partial class ScriptM
     {
         // Holds the milestone entry last built. While it is set, it may still be appended after
         // the next plain tier.
-        LPCValue prop_1 = null;
-        LPCValue param = LPCValueFactory.CreateArray();
-        LPCArray param2 = param.AsArray;
+        LPCValue pending = null;
+        LPCValue result = LPCValueFactory.CreateArray();
+        LPCArray entries = result.AsArray;
 
         LPCValue prop = LPCValueFactory.CreateArray();
-        LPCValue ret = LPCValueFactory.CreateMapping();
+        LPCValue entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)10));
-        if (skill_level > (int)0)
+        prop.AsArray.Add(LPCValueFactory.Create(10));
+        if (skill_level > 0)
         {
             // Level 1 tier: 40 per skill level. For example, skill_level 3 gives 120. Zero or
             // negative levels show "?".
-            prop.AsArray.Add(LPCValueFactory.Create((int)(skill_level * (int)40)));
+            prop.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)1));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)3));
-        if (skill_level > (int)5)
+        prop.AsArray.Add(LPCValueFactory.Create(3));
+        if (skill_level > 5)
         {
             // Each later tier counts only the levels above its threshold. For example, skill_level
             // 8 gives (8 - 5) * 80 = 240 here.
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 5) * 80)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 80));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)6));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22110));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)10));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22110));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
         // Ordering rule for each milestone. If skill_level is below the following tier's level,
         // the milestone is added at once, before that tier. If skill_level has reached it, the
         // milestone is held and added after that tier, but only while skill_level is still below
         // the next milestone. Past that, the held entry is replaced by the next milestone, so only
         // the latest reached milestone is listed. For example, skill_level 17 yields tiers in the
         // order 1, 6, 11, 16, 15, 20, 21, 25, 26, 30, with no level-10 entry.
-        if (skill_level < (int)11 && prop_1 != null)
+        if (skill_level < 11 && pending != null)
         {
-            param2.Add(prop_1);
-            // Clearing prop_1 is what stops the same milestone from being added twice by the check
+            entries.Add(pending);
+            // Clearing pending is what stops the same milestone from being added twice by the check
             // after the next tier.
-            prop_1 = null;
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)2787));
-        if (skill_level > (int)10)
+        prop.AsArray.Add(LPCValueFactory.Create(2787));
+        if (skill_level > 10)
         {
             // For example, skill_level 13 gives (13 - 10) * 40 = 120.
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 10) * 40)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 40));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)11));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
         // The level-10 milestone appears after the level-11 tier only for skill_level 11 to 14.
-        if (skill_level < (int)15 && prop_1 != null)
+        if (skill_level < 15 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22110));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)2));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)15));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)16 && prop_1 != null)
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22110));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(2));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 16 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)2768));
-        if (skill_level > (int)15)
+        prop.AsArray.Add(LPCValueFactory.Create(2768));
+        if (skill_level > 15)
         {
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 15) * 40)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 40));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)16));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)20 && prop_1 != null)
+        if (skill_level < 20 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22110));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)3));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)20));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)21 && prop_1 != null)
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22110));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(3));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 21 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)2977));
-        if (skill_level > (int)20)
+        prop.AsArray.Add(LPCValueFactory.Create(2977));
+        if (skill_level > 20)
         {
             // This tier uses 30 per level instead of 40. For example, skill_level 24 gives 120.
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 20) * 30)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)21));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)25 && prop_1 != null)
+        if (skill_level < 25 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22110));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)4));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)25));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)26 && prop_1 != null)
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22110));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(4));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(25));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 26 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)2796));
-        if (skill_level > (int)25)
+        prop.AsArray.Add(LPCValueFactory.Create(2796));
+        if (skill_level > 25)
         {
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 25) * 40)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 40));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)26));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)30 && prop_1 != null)
+        if (skill_level < 30 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22110));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)5));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)30));
-        ret.AsMapping.Add("prop", prop);
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22110));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+        entry.AsMapping.Add("prop", prop);
         // The level-30 milestone is last and is always added, whatever skill_level is, after any
         // milestone still held.
-        param2.Add(ret);
+        entries.Add(entry);
 
-        return param;
+        return result;
     }
     /// <summary>
     /// Same layout and ordering rules as CALC_GOLD_CANCER_PROP, carried on to level 45. Milestones
@@ -328,332 +328,332 @@ public partial class ScriptM
     /// </summary>
     private static object CALC_HATE_LORD_PROP(int skill_level)
     {
-        LPCValue prop_1 = null;
-        LPCValue param = LPCValueFactory.CreateArray();
-        LPCArray param2 = param.AsArray;
+        LPCValue pending = null;
+        LPCValue result = LPCValueFactory.CreateArray();
+        LPCArray entries = result.AsArray;
 
         LPCValue prop = LPCValueFactory.CreateArray();
-        LPCValue ret = LPCValueFactory.CreateMapping();
+        LPCValue entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)2775));
-        if (skill_level > (int)0)
+        prop.AsArray.Add(LPCValueFactory.Create(2775));
+        if (skill_level > 0)
         {
             // Level 1 tier: 50 per skill level. For example, skill_level 4 gives 200.
-            prop.AsArray.Add(LPCValueFactory.Create((int)(skill_level * 50)));
+            prop.AsArray.Add(LPCValueFactory.Create(skill_level * 50));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)1));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)527));
-        if (skill_level > (int)5)
+        prop.AsArray.Add(LPCValueFactory.Create(527));
+        if (skill_level > 5)
         {
             // Most tiers here add 30 per level above their threshold. For example, skill_level 9
             // gives (9 - 5) * 30 = 120.
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 5) * 30)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)6));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)10));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)11 && prop_1 != null)
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 11 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)26));
-        if (skill_level > (int)10)
+        prop.AsArray.Add(LPCValueFactory.Create(26));
+        if (skill_level > 10)
         {
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 10) * 30)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)11));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)15 && prop_1 != null)
+        if (skill_level < 15 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)2));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)15));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)16 && prop_1 != null)
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(2));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 16 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)495));
-        if (skill_level > (int)15)
+        prop.AsArray.Add(LPCValueFactory.Create(495));
+        if (skill_level > 15)
         {
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 15) * 30)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)16));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)20 && prop_1 != null)
+        if (skill_level < 20 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)3));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)20));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)21 && prop_1 != null)
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(3));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 21 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)562));
-        if (skill_level > (int)20)
+        prop.AsArray.Add(LPCValueFactory.Create(562));
+        if (skill_level > 20)
         {
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 20) * 30)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)21));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)25 && prop_1 != null)
+        if (skill_level < 25 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)4));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)25));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)26 && prop_1 != null)
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(4));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(25));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 26 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)13));
-        if (skill_level > (int)25)
+        prop.AsArray.Add(LPCValueFactory.Create(13));
+        if (skill_level > 25)
         {
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 25) * 30)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 30));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)26));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)30 && prop_1 != null)
+        if (skill_level < 30 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)5));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)30));
-        ret.AsMapping.Add("prop", prop);
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+        entry.AsMapping.Add("prop", prop);
         // Unlike the gold skill, the level-30 milestone is not last, so it follows the same
         // hold-or-add rule as the earlier ones.
-        prop_1 = ret;
-        if (skill_level < (int)31 && prop_1 != null)
+        pending = entry;
+        if (skill_level < 31 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)26));
-        if (skill_level > (int)30)
+        prop.AsArray.Add(LPCValueFactory.Create(26));
+        if (skill_level > 30)
         {
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 30) * 30)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 30) * 30));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)31));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(31));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)35 && prop_1 != null)
+        if (skill_level < 35 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)6));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)35));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)36 && prop_1 != null)
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(35));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 36 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)2775));
-        if (skill_level > (int)35)
+        prop.AsArray.Add(LPCValueFactory.Create(2775));
+        if (skill_level > 35)
         {
             // This tier reuses the level 1 id with 50 per level above 35. For example, skill_level
             // 38 gives 150.
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 35) * 50)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 35) * 50));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)36));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(36));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)40 && prop_1 != null)
+        if (skill_level < 40 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)7));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)40));
-        ret.AsMapping.Add("prop", prop);
-        prop_1 = ret;
-        if (skill_level < (int)41 && prop_1 != null)
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(40));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
+        if (skill_level < 41 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
 
-        prop.AsArray.Add(LPCValueFactory.Create((int)527));
-        if (skill_level > (int)40)
+        prop.AsArray.Add(LPCValueFactory.Create(527));
+        if (skill_level > 40)
         {
             // This tier reuses the level 6 id at 60 per level above 40. For example, skill_level
             // 43 gives 180.
-            prop.AsArray.Add(LPCValueFactory.Create((int)((skill_level - 40) * 60)));
+            prop.AsArray.Add(LPCValueFactory.Create((skill_level - 40) * 60));
         }
         else
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)41));
-        ret.AsMapping.Add("prop", prop);
-        param2.Add(ret);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(41));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
 
-        if (skill_level < (int)45 && prop_1 != null)
+        if (skill_level < 45 && pending != null)
         {
-            param2.Add(prop_1);
-            prop_1 = null;
+            entries.Add(pending);
+            pending = null;
         }
 
         prop = LPCValueFactory.CreateArray();
-        ret = LPCValueFactory.CreateMapping();
-        prop.AsArray.Add(LPCValueFactory.Create((int)4693));
-        prop.AsArray.Add(LPCValueFactory.Create((int)200));
-        prop.AsArray.Add(LPCValueFactory.Create((int)22218));
-        prop.AsArray.Add(LPCValueFactory.Create((int)1));
-        prop.AsArray.Add(LPCValueFactory.Create((int)8));
-        ret.AsMapping.Add("level", LPCValueFactory.Create((int)45));
-        ret.AsMapping.Add("prop", prop);
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4693));
+        prop.AsArray.Add(LPCValueFactory.Create(200));
+        prop.AsArray.Add(LPCValueFactory.Create(22218));
+        prop.AsArray.Add(LPCValueFactory.Create(1));
+        prop.AsArray.Add(LPCValueFactory.Create(8));
+        entry.AsMapping.Add("level", LPCValueFactory.Create(45));
+        entry.AsMapping.Add("prop", prop);
         // The level-45 milestone is always added last. A level-40 milestone still held at this
         // point is never added, which happens when skill_level is 45 or more.
-        param2.Add(ret);
+        entries.Add(entry);
 
-        return param;
+        return result;
     }
 }
