@@ -8,7 +8,7 @@ public partial class ScriptM
     //----- 附加在神术技能Lv取样符 -- 玛干达（初阶）神术技能Ｌｖ取样符  ------
     static private object CALC_MECHANIC_HELL_PROP(int skill_level)
     {
-        LPCValue fframe = null;
+        LPCValue pending = null;
         // return_value wraps the same array that result points to. Entries added through result
         // therefore appear in the returned value.
         LPCValue return_value = LPCValueFactory.CreateArray();
@@ -17,16 +17,16 @@ public partial class ScriptM
         LPCValue fMainProperty = LPCValueFactory.CreateArray();
         LPCValue single_level_effect = LPCValueFactory.CreateMapping();
 	        //MPMAX:      增加精力上限
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)25));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(25));
         	
 	        //MPMAX:      增加#X生命力上限
 	        if (skill_level > 0)
-		        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)skill_level * 40));
+		        fMainProperty.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 	        else
 		        fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
         // Entries are added in ascending level order, apart from held-back milestones. The display
         // order is the order added here.
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)1));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(1));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
         result.Add(single_level_effect);    
 
@@ -34,14 +34,14 @@ public partial class ScriptM
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        //GEMS_VIT:      生命力 % #X
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)3));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(3));
         	
 	        // 增加生命力上限上限
 	        if (skill_level > 5)
-		        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-5) * 60));
+		        fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-5) * 60));
 	        else
 		        fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)6));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(6));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
         result.Add(single_level_effect);
 
@@ -49,141 +49,141 @@ public partial class ScriptM
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        // 玛干达初阶术师战力加成
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22224));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(22224));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
         
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)10));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(10));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
-        fframe = single_level_effect;
+        pending = single_level_effect;
 
-        // The level-10 combat-power entry is held in fframe rather than added straight away. It is
+        // The level-10 combat-power entry is held in pending rather than added straight away. It is
         // listed here only while the skill is below 11. Otherwise it is listed after the level-11
         // entry, if the skill is still below 15. Once the skill reaches 15, the next milestone
-        // overwrites fframe and this entry is never listed. The result is that the highest
+        // overwrites pending and this entry is never listed. The result is that the highest
         // milestone reached and every later one stay visible, while older ones drop out.
-        if (skill_level < 11 && fframe != null) {
-	        result.Add(fframe);
-            fframe = null;
+        if (skill_level < 11 && pending != null) {
+	        result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        // 增加精力
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2772));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(2772));
         	
 	        // 加速恢复精力
 	        if (skill_level > 10)
-		        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-10) * 40));
+		        fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-10) * 40));
 	        else
 		        fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)11));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(11));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
         result.Add(single_level_effect);
 
         // This adds a milestone that was held back, so it appears right after the stat entry that
-        // follows it. The level-15 milestone below reassigns fframe, so anything still held at
+        // follows it. The level-15 milestone below reassigns pending, so anything still held at
         // that point is discarded.
-        if (skill_level < 15 && fframe != null) {
-	        result.Add(fframe);
-            fframe = null;
+        if (skill_level < 15 && pending != null) {
+	        result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        // 玛干达初阶术师战力加成
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22224));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(22224));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(2));
         
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)15));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(15));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
-        fframe = single_level_effect;
+        pending = single_level_effect;
 
-        if (skill_level < 16 && fframe != null) {
-	        result.Add(fframe);
-            fframe = null;
+        if (skill_level < 16 && pending != null) {
+	        result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        //RET:  抵抗性
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2796));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(2796));
         	
 	        //增加抵抗性
 	        if (skill_level > 15)
-		        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-15) * 50));
+		        fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-15) * 50));
 	        else
 		        fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)16));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(16));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
         result.Add(single_level_effect);
 
         // Worked example at skill 17. The level-10 milestone was overwritten unlisted, and the
         // level-15 one is added here after level 16. The list reads 1, 6, 11, 16, 15, 20, 21, 25.
-        if (skill_level < 20 && fframe != null) {
-	        result.Add(fframe);
-            fframe = null;
+        if (skill_level < 20 && pending != null) {
+	        result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        // 玛干达初阶术师战力加成
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));	// area
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22224));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)3));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(200));	// area
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(22224));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(3));
         
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)20));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(20));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
-        fframe = single_level_effect;
+        pending = single_level_effect;
 
-        if (skill_level < 21 && fframe != null) {
-	        result.Add(fframe);
-            fframe = null;
+        if (skill_level < 21 && pending != null) {
+	        result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        // 增加精力回复速度
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2997));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(2997));
         	
 	        if (skill_level > 20)
-		        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-20) * 40));
+		        fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-20) * 40));
 	        else
 		        fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)21));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(21));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
         result.Add(single_level_effect);
 
-        if (skill_level < 25 && fframe != null) {
-	        result.Add(fframe);
-            fframe = null;
+        if (skill_level < 25 && pending != null) {
+	        result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
         	
 	        // 玛干达初阶术师战力加成
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));	// area
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22224));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-	        fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(200));	// area
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(22224));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+	        fMainProperty.AsArray.Add(LPCValueFactory.Create(4));
         
-        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)25));
+        single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(25));
         single_level_effect.AsMapping.Add("prop", fMainProperty);
-	        // The last milestone bypasses fframe and is always listed, whatever the skill level.
+	        // The last milestone bypasses pending and is always listed, whatever the skill level.
 	        result.Add(single_level_effect);    
         return return_value;
     }
@@ -267,22 +267,22 @@ public partial class ScriptM
         // reached 50-milestone, next 50-milestone, next 30-milestone. Readers rely on position, so
         // a missing entry is an empty array rather than being left out.
         LPCValue prop = LPCValueFactory.CreateArray();
-		prop.AsArray.Add(LPCValueFactory.Create((int)26));
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		// The cast to int truncates the float sum toward zero.
 		prop.AsArray.Add(LPCValueFactory.Create((int)hp));
 		result.AsArray.Add(prop);
 		
 		prop = LPCValueFactory.CreateArray();
-		prop.AsArray.Add(LPCValueFactory.Create((int)4));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
 		prop.AsArray.Add(LPCValueFactory.Create((int)attack));
 		result.AsArray.Add(prop);
 
 		if( pass30 != 0 )
 		{
 			prop = LPCValueFactory.CreateArray();
-			prop.AsArray.Add(LPCValueFactory.Create((int)639));
-			prop.AsArray.Add(LPCValueFactory.Create((int)pass30));
-			prop.AsArray.Add(LPCValueFactory.Create((int)20543));
+			prop.AsArray.Add(LPCValueFactory.Create(639));
+			prop.AsArray.Add(LPCValueFactory.Create(pass30));
+			prop.AsArray.Add(LPCValueFactory.Create(20543));
 			result.AsArray.Add(prop);
 		}
 		else
@@ -293,9 +293,9 @@ public partial class ScriptM
 		if( pass50 != 0 )
 		{
 			prop = LPCValueFactory.CreateArray();
-			prop.AsArray.Add(LPCValueFactory.Create((int)4000));
-			prop.AsArray.Add(LPCValueFactory.Create((int)pass50));
-			prop.AsArray.Add(LPCValueFactory.Create((int)23002));
+			prop.AsArray.Add(LPCValueFactory.Create(4000));
+			prop.AsArray.Add(LPCValueFactory.Create(pass50));
+			prop.AsArray.Add(LPCValueFactory.Create(23002));
 			result.AsArray.Add(prop);
 		}
 		else
@@ -308,12 +308,12 @@ public partial class ScriptM
 		if( pass50 < further_50_level.Count )
 		{
 			prop = LPCValueFactory.CreateArray();
-			prop.AsArray.Add(LPCValueFactory.Create((int)4000));
-			prop.AsArray.Add(LPCValueFactory.Create((int)pass50+1));          
-			prop.AsArray.Add(LPCValueFactory.Create((int)23002));
+			prop.AsArray.Add(LPCValueFactory.Create(4000));
+			prop.AsArray.Add(LPCValueFactory.Create(pass50+1));          
+			prop.AsArray.Add(LPCValueFactory.Create(23002));
 			// This index is valid only because of the check above. At level 50 the slot is an
 			// empty array instead.
-			prop.AsArray.Add(LPCValueFactory.Create((int)further_50_level[pass50]));
+			prop.AsArray.Add(LPCValueFactory.Create(further_50_level[pass50]));
 			result.AsArray.Add(prop);
 		}
 		else
@@ -325,11 +325,11 @@ public partial class ScriptM
 		if( pass30 < further_30_level.Count )
 		{
 			prop = LPCValueFactory.CreateArray();
-			prop.AsArray.Add(LPCValueFactory.Create((int)639));
-			prop.AsArray.Add(LPCValueFactory.Create((int)1));
-			prop.AsArray.Add(LPCValueFactory.Create((int)20543));
+			prop.AsArray.Add(LPCValueFactory.Create(639));
+			prop.AsArray.Add(LPCValueFactory.Create(1));
+			prop.AsArray.Add(LPCValueFactory.Create(20543));
 			// Example: level 20 gives pass30 of 1, so this shows 30.
-			prop.AsArray.Add(LPCValueFactory.Create((int)further_30_level[pass30]));
+			prop.AsArray.Add(LPCValueFactory.Create(further_30_level[pass30]));
 			result.AsArray.Add(prop);
 		}
 		else
@@ -342,7 +342,7 @@ public partial class ScriptM
 	//----- 附加在法术技能Lv取样符 -- 附加在法术技能Lv取样符  ------
 	static private object CALC_MONK_PROP(int skill_level) 
 	{
-        LPCValue fframe = null;
+        LPCValue pending = null;
         LPCValue return_value = LPCValueFactory.CreateArray();
         LPCArray result = return_value.AsArray;
 
@@ -350,14 +350,14 @@ public partial class ScriptM
         LPCValue single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//MPMAX:      增加精力上限
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)25));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(25));
 			
 		//MPMAX:      增加#X生命力上限
 		if (skill_level > 0)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)skill_level * 40));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)1));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(1));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
@@ -365,14 +365,14 @@ public partial class ScriptM
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//数值修饰符:
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2866));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2866));
 		
 		// 加速恢复精力
 		if (skill_level > 5)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-5) * 30));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-5) * 30));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)6));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(6));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
@@ -380,132 +380,132 @@ public partial class ScriptM
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 加西恩战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22208));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22208));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)10));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(10));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
-		fframe = single_level_effect;
+		pending = single_level_effect;
 
         // This uses the same held-back milestone scheme as the other skill tables. A milestone is
         // listed after the next stat entry, and it is dropped once the skill reaches the following
         // milestone's level.
-        if (skill_level < 11 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 11 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//GEMS_VIT:      生命力 % #X
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2795));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2795));
 		
 		// 增加回复生命力上限
 		if (skill_level > 10)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-10) * 50));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-10) * 50));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)11));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(11));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
-        if (skill_level < 15 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 15 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 加西恩战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22208));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22208));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)15));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(15));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
-		fframe = single_level_effect;
+		pending = single_level_effect;
 
-        if (skill_level < 16 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 16 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//数值修饰符:
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)495));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(495));
 		
 		//增加抵抗性
 		if (skill_level > 15)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-15) * 50));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-15) * 50));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)16));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(16));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
-        if (skill_level < 20 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 20 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 加西恩战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22208));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)3));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22208));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(3));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)20));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(20));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
-		fframe = single_level_effect;
+		pending = single_level_effect;
 
-        if (skill_level < 21 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 21 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//数值修饰符:
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)520));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(520));
 		
 		if (skill_level > 20)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-20) * 40));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-20) * 40));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)21));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(21));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
-        if (skill_level < 25 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 25 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 加西恩战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22208));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22208));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)25));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(25));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		// The level-25 milestone here is added directly, so it is always listed.
 		result.Add(single_level_effect);
@@ -567,7 +567,7 @@ public partial class ScriptM
 	//----- 附加在神术技能Lv取样符 -- 阿法露西亚（进阶）神术技能Ｌｖ取样符  ------
     static private object CALC_MOON_PRIESTS_PROP( int skill_level ) 
     {
-        LPCValue fframe = null;
+        LPCValue pending = null;
         LPCValue return_value = LPCValueFactory.CreateArray();
         LPCArray result = return_value.AsArray;
 
@@ -575,14 +575,14 @@ public partial class ScriptM
         LPCValue single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//MPMAX:      增加精力上限
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)496));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(496));
 			
 		//MPMAX:      增加#X生命力上限
 		if (skill_level > 0)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)skill_level * 40));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)1));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(1));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
@@ -590,14 +590,14 @@ public partial class ScriptM
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//GEMS_VIT:      生命力 % #X
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2774));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2774));
 		
 		// 增加回复生命力上限
 		if (skill_level > 5)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-5) * 40));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-5) * 40));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)6));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(6));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
@@ -605,171 +605,171 @@ public partial class ScriptM
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 露西亚进阶祭司战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22190));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22190));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)10));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(10));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
-		fframe = single_level_effect;
+		pending = single_level_effect;
 
-        if (skill_level < 11 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 11 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//数值修饰符:
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2788));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2788));
 		
 		// 加速恢复精力
 		if (skill_level > 10)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-10) * 30));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-10) * 30));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)11));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(11));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
-        if (skill_level < 15 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 15 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 露西亚进阶祭司战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22190));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22190));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)15));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(15));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
-		fframe = single_level_effect;
+		pending = single_level_effect;
 
-        if (skill_level < 16 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 16 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 增加自动恢复生命力
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2997));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2997));
 		
 		if (skill_level > 15)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-15) * 40));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-15) * 40));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)16));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(16));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
-        if (skill_level < 20 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 20 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 露西亚进阶祭司战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22190));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)3));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22190));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(3));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)20));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(20));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
-		fframe = single_level_effect;
+		pending = single_level_effect;
 
-        if (skill_level < 21 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 21 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		//数值修饰符:
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2795));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2795));
 		
 		if (skill_level > 20)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-20) * 40));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-20) * 40));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)21));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(21));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
-        if (skill_level < 25 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 25 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 露西亚进阶祭司战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22190));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22190));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)25));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(25));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
-		fframe = single_level_effect;
+		pending = single_level_effect;
 
-        // Unlike the shorter tables, level 25 goes through fframe here. It is dropped once the
+        // Unlike the shorter tables, level 25 goes through pending here. It is dropped once the
         // skill reaches 30, and level 30 becomes the milestone that is always listed.
-        if (skill_level < 26 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 26 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 		
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 增加法力
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)2866));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(2866));
 		
 		// Example: skill 28 gives (28 - 25) * 60 = 180.
 		if (skill_level > 25)
-			fMainProperty.AsArray.Add(LPCValueFactory.Create((int)(skill_level-25) * 60));
+			fMainProperty.AsArray.Add(LPCValueFactory.Create((skill_level-25) * 60));
 		else
 			fMainProperty.AsArray.Add(LPCValueFactory.Create("?"));
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)26));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(26));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
 
         // Worked example at skill 12. The list reads 1, 6, 11, 10, 15, 16, 20, 21, 25, 26, 30.
         // Level 10 is still shown because the skill has not yet reached 15.
-        if (skill_level < 30 && fframe != null) {
-			result.Add(fframe);
-            fframe = null;
+        if (skill_level < 30 && pending != null) {
+			result.Add(pending);
+            pending = null;
         }
 
         fMainProperty = LPCValueFactory.CreateArray();
         single_level_effect = LPCValueFactory.CreateMapping();
 		
 		// 露西亚进阶祭司战力加成
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)4693));	// world
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)200));    // area
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)22190));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)1));
-		fMainProperty.AsArray.Add(LPCValueFactory.Create((int)5));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(4693));	// world
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(200));    // area
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(22190));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(1));
+		fMainProperty.AsArray.Add(LPCValueFactory.Create(5));
 		
-		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create((int)30));
+		single_level_effect.AsMapping.Add("level", LPCValueFactory.Create(30));
 		single_level_effect.AsMapping.Add("prop", fMainProperty);
 		result.Add(single_level_effect);
         return return_value;
