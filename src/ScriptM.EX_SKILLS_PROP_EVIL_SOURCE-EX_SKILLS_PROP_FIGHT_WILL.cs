@@ -26,11 +26,11 @@ LPCValue dat_ob;
 int prop_value=(new int[]{0,200,400,700,1000,1500,2000,2750,3500,4500,5500,0})[(skill_level+4)/5];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2775));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2775));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)1));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(1));
 props_ob.AsArray.Add(prop_ob);
 }
 // This is the first level of the next 5-level band. Skill_level 12 gives 1+3*5 = 16, and (16+4)/5
@@ -43,11 +43,11 @@ prop_value=(new int[]{0,200,200,300,300,500,500,750,750,1000,1000,0})[(tmp_level
 if(tmp_level<=46&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2775));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2775));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 // The -1 makes skill_level 0 or 1 land on index 0, which holds 0. Index 5 is the last valid one,
@@ -55,11 +55,11 @@ props_ht.Add(tmp_level,prop_ob);
 prop_value=(new int[]{0,200,200,700,1450,1450})[(skill_level+18)/10-1];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2981));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2981));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)2));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(2));
 props_ob.AsArray.Add(prop_ob);
 }
 // These two tables share the index of the line above, so the next unlock level and its increment
@@ -69,21 +69,21 @@ prop_value=(new int[]{200,500,500,750,0,0})[(skill_level+18)/10-1];
 if(tmp_level<=32&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2981));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2981));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,400,700,1000,1500,2000,2750,3500,4500,5500,0})[(skill_level+2)/5];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)26));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(26));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)3));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(3));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=3+(skill_level+2)/5*5;
@@ -91,21 +91,21 @@ prop_value=(new int[]{0,200,200,300,300,500,500,750,750,1000,1000,0})[(tmp_level
 if(tmp_level<=48&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)26));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(26));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,500,1000,1750,2750,0})[(skill_level+6)/10];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)10));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(10));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)4));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(4));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=4+(skill_level+6)/10*10;
@@ -113,21 +113,21 @@ prop_value=(new int[]{0,200,300,500,750,1000,0})[(tmp_level+6)/10];
 if(tmp_level<=44&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)10));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(10));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,200,700,1450,1450})[(skill_level+13)/10-1];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2980));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2980));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)7));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(7));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=(new int[]{7,27,27,37,0,0})[(skill_level+13)/10-1];
@@ -135,21 +135,21 @@ prop_value=(new int[]{200,500,500,750,0,0})[(skill_level+13)/10-1];
 if(tmp_level<=37&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2980));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2980));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,500,1000,1750,2750,0})[(skill_level+1)/10];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2768));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2768));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)9));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(9));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=9+(skill_level+1)/10*10;
@@ -157,11 +157,11 @@ prop_value=(new int[]{0,200,300,500,750,1000,0})[(tmp_level+1)/10];
 if(tmp_level<=49&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2768));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2768));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 // With skill_level 0 the index is 18/30 = 0, so there is no bonus yet. With skill_level 12 the
@@ -169,11 +169,11 @@ props_ht.Add(tmp_level,prop_ob);
 prop_value=(new int[]{0,300,1300,0})[(skill_level+18)/30];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2979));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2979));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)12));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(12));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=12+(skill_level+18)/30*30;
@@ -183,21 +183,21 @@ prop_value=(new int[]{0,300,1000,0})[(tmp_level+30)/30];
 if(tmp_level<=42&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2979));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2979));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,300,1300,0})[(skill_level+13)/30];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2978));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2978));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)17));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(17));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=17+(skill_level+13)/30*30;
@@ -205,21 +205,21 @@ prop_value=(new int[]{0,300,1000,0})[(tmp_level+30)/30];
 if(tmp_level<=47&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2978));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2978));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,500,1000,1750,2750,0})[(skill_level+5)/10];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)13));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(13));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)5));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(5));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=5+(skill_level+5)/10*10;
@@ -228,11 +228,11 @@ prop_value=(new int[]{0,200,300,500,750,1000,0})[(tmp_level+5)/10];
 // at most 45.
 if(tmp_level<=45&&prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)13));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(13));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_level.Add(tmp_level);
 props_ht.Add(tmp_level,prop_ob);
 }
@@ -240,11 +240,11 @@ prop_value=(new int[]{0,200,500,1000,1750,2750,0})[(skill_level)/10
 ];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2866));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2866));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)10));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(10));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=10+(skill_level)/10
@@ -255,11 +255,11 @@ prop_value=(new int[]{0,200,300,500,750,1000,0})[(tmp_level)/10
 // so prop_value here may be 0.
 if(tmp_level<=50){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2866));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2866));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_level.Add(tmp_level);
 props_ht.Add(tmp_level,prop_ob);
 }
@@ -292,11 +292,11 @@ LPCValue dat_ob;
 int prop_value=(new int[]{0,200,400,700,1000,1500,2000,0})[(skill_level+4)/5];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)13));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(13));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)1));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(1));
 props_ob.AsArray.Add(prop_ob);
 }
 int tmp_level=1+(skill_level+4)/5*5;
@@ -304,21 +304,21 @@ prop_value=(new int[]{0,200,200,300,300,500,500,0})[(tmp_level+4)/5];
 if(tmp_level<=26&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)13));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(13));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,0})[(skill_level+28)/30];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2993));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2993));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)2));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(2));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=2+(skill_level+28)/30*30;
@@ -328,11 +328,11 @@ prop_value=(new int[]{0,200,0})[(tmp_level+30)/30];
 if(tmp_level<=2&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2993));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2993));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 // Kind counts the thresholds 3, 9, 13, 19, 23, 27 and 29 that skill_level has reached. For
@@ -362,11 +362,11 @@ kind=7;
 prop_value=(new int[]{0,100,200,400,600,1000,1400,1800,0})[kind];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)26));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(26));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)3));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(3));
 props_ob.AsArray.Add(prop_ob);
 }
 // Picks the next threshold above skill_level. It stays 30 when all are passed, and the check
@@ -399,11 +399,11 @@ prop_value=(new int[]{0,100,100,200,200,400,400,400,0})[kind+1];
 if(tmp_level<=29&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)26));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(26));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 // Uses the same ladder shape with thresholds 4, 8, 14, 18, 22, 24 and 28.
@@ -432,11 +432,11 @@ kind=7;
 prop_value=(new int[]{0,100,200,400,600,1000,1400,1800,0})[kind];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)25));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(25));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)4));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(4));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=30;
@@ -465,21 +465,21 @@ prop_value=(new int[]{0,100,100,200,200,400,400,400,0})[kind+1];
 if(tmp_level<=28&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)25));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(25));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,0})[(skill_level+23)/30];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2996));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2996));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)7));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(7));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=7+(skill_level+23)/30*30;
@@ -489,21 +489,21 @@ prop_value=(new int[]{0,200,0})[(tmp_level+23)/30];
 if(tmp_level<=7&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2996));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2996));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,0})[(skill_level+8)/20];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2994));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2994));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)12));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(12));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=12+(skill_level+8)/20*20;
@@ -511,21 +511,21 @@ prop_value=(new int[]{0,200,0})[(tmp_level+8)/20];
 if(tmp_level<=12&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2994));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2994));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,0})[(skill_level+3)/20];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2995));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2995));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)17));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(17));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=17+(skill_level+3)/20*20;
@@ -533,21 +533,21 @@ prop_value=(new int[]{0,200,0})[(tmp_level+3)/20];
 if(tmp_level<=17&&tmp_level<min_level&&prop_value>0){
 min_level=tmp_level;
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2995));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2995));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_ht.Add(tmp_level,prop_ob);
 }
 prop_value=(new int[]{0,200,500,1000,0})[(skill_level+5)/10];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2795));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2795));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)5));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(5));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=5+(skill_level+5)/10*10;
@@ -555,11 +555,11 @@ prop_value=(new int[]{0,200,300,500,0})[(tmp_level+5)/10];
 // There is no prop_value check here. The entry is listed while tmp_level is at most 25.
 if(tmp_level<=25){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2795));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2795));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_level.Add(tmp_level);
 props_ht.Add(tmp_level,prop_ob);
 }
@@ -567,11 +567,11 @@ prop_value=(new int[]{0,200,500,1000,0})[skill_level/10
 ];
 if(prop_value>0){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2997));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2997));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)5));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(5));
 props_ob.AsArray.Add(prop_ob);
 }
 tmp_level=10+skill_level/10
@@ -580,11 +580,11 @@ prop_value=(new int[]{0,200,300,500,0})[tmp_level/10
 ];
 if(tmp_level<=30){
 dat_ob=LPCValueFactory.CreateArray();
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)2997));
-dat_ob.AsArray.Add(LPCValueFactory.Create((int)prop_value));
+dat_ob.AsArray.Add(LPCValueFactory.Create(2997));
+dat_ob.AsArray.Add(LPCValueFactory.Create(prop_value));
 prop_ob=LPCValueFactory.CreateMapping();
 prop_ob.AsMapping.Add("prop",dat_ob);
-prop_ob.AsMapping.Add("level",LPCValueFactory.Create((int)tmp_level));
+prop_ob.AsMapping.Add("level",LPCValueFactory.Create(tmp_level));
 props_level.Add(tmp_level);
 props_ht.Add(tmp_level,prop_ob);
 }
