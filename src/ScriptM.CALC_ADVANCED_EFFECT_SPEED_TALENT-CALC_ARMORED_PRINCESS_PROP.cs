@@ -13,7 +13,7 @@ public partial class ScriptM
 		// Each entry is a pair of an attribute id and its amount. The array holds one such pair
 		// and is the value returned.
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		// Level is clamped to 0..99, so the tier sums below never go negative and stop at the top
 		// tier.
 		level = Math.Min(99, Math.Max(0, level));
@@ -35,7 +35,7 @@ public partial class ScriptM
 	private static object CALC_ADVANCED_EFFECT_TECHNICAL_TALENT(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 		// The tiers here are twice those of the speed talent, so level 99 gives 0.592 of max HP.
 		float percent = 0.004f * Math.Min(20, level) + 0.005f * Math.Min(20, Math.Max(level - 20, 0)) + 0.006f * Math.Min(20, Math.Max(level - 40, 0)) + 0.007f * Math.Min(20, Math.Max(level - 60, 0)) + 0.008f * Math.Min(19, Math.Max(level - 80, 0));
@@ -248,7 +248,7 @@ public partial class ScriptM
 	private static object CALC_ANIMAL_ANCIENT_FUR(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 
 		// Block rating and physical resilience use separate tier tables. At level 99 the first
@@ -273,7 +273,7 @@ public partial class ScriptM
 	private static object CALC_ANIMAL_BLOODY_SHARP_TEETH(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 		float percent = 0.0015f * Math.Min(20, level) + 0.002f * Math.Min(20, Math.Max(level - 20, 0)) + 0.0025f * Math.Min(20, Math.Max(level - 40, 0)) + 0.003f * Math.Min(20, Math.Max(level - 60, 0)) + 0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 
@@ -295,7 +295,7 @@ public partial class ScriptM
 	private static object CALC_ANIMAL_CRUEL_WILL(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 		float percent = 0.0015f * Math.Min(20, level) + 0.002f * Math.Min(20, Math.Max(level - 20, 0)) + 0.0025f * Math.Min(20, Math.Max(level - 40, 0)) + 0.003f * Math.Min(20, Math.Max(level - 60, 0)) + 0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 
@@ -337,7 +337,7 @@ public partial class ScriptM
 	private static object CALC_ANIMAL_FAST_ENOUGH(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 		float str_percent = 0.0015f * Math.Min(20, level) + 0.002f * Math.Min(20, Math.Max(level - 20, 0)) + 0.0025f * Math.Min(20, Math.Max(level - 40, 0)) + 0.003f * Math.Min(20, Math.Max(level - 60, 0)) + 0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 		// The second attribute uses the lower tier table, so it is about 0.6 of the first at every
@@ -361,7 +361,7 @@ public partial class ScriptM
 	private static object CALC_ANIMAL_FORCE_RAGE(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 		float percent = 0.0015f * Math.Min(20, level) + 0.002f * Math.Min(20, Math.Max(level - 20, 0)) + 0.0025f * Math.Min(20, Math.Max(level - 40, 0)) + 0.003f * Math.Min(20, Math.Max(level - 60, 0)) + 0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 
@@ -382,7 +382,7 @@ public partial class ScriptM
 	private static object CALC_ANIMAL_OVERCLOCKING_LISTENING(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 		// Both attributes use the lower tier table, at most 0.1479 of max HP at level 99.
 		float percent = 0.0009f * Math.Min(20, level) + 0.0012f * Math.Min(20, Math.Max(level - 20, 0)) + 0.0015f * Math.Min(20, Math.Max(level - 40, 0)) + 0.0018f * Math.Min(20, Math.Max(level - 60, 0)) + 0.0021f * Math.Min(19, Math.Max(level - 80, 0));
@@ -464,7 +464,7 @@ public partial class ScriptM
 	private static object CALC_ANIMAL_WILD_ROARING(int level, int user_level)
 	{
 		LPCValue ret = LPCValueFactory.CreateArray();
-		int MaxHP = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+		int MaxHP = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
 		level = Math.Min(99, Math.Max(0, level));
 		float percent = 0.0015f * Math.Min(20, level) + 0.002f * Math.Min(20, Math.Max(level - 20, 0)) + 0.0025f * Math.Min(20, Math.Max(level - 40, 0)) + 0.003f * Math.Min(20, Math.Max(level - 60, 0)) + 0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 
