@@ -40,7 +40,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property1 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue1 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20357));
 		propValue1.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
 		propValue1.AsMapping.Add("prop", property1);
@@ -96,7 +96,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue10 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property10 = Logic.LPC.LPCValueFactory.CreateMapping();
 		propValue10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		propValue10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		propValue10.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		propValue10.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20502));
 		
 		property10.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
@@ -138,7 +138,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property4 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue4 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20503));
 		propValue4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
 		propValue4.AsMapping.Add("prop", property4);
@@ -169,7 +169,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property7 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue7 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20501));
 		propValue7.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
 		propValue7.AsMapping.Add("prop", property7);
@@ -222,7 +222,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property1 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue1 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20503));
 		propValue1.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
 		propValue1.AsMapping.Add("prop", property1);
@@ -379,7 +379,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property4 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue4 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20527));
 		propValue4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
 		propValue4.AsMapping.Add("prop", property4);
@@ -410,7 +410,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property7 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue7 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20524));
 		propValue7.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
 		propValue7.AsMapping.Add("prop", property7);
@@ -463,7 +463,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property1 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue1 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.ADDITIONAL_HIT));
-		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)1));
+		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20527));
 		propValue1.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
 		propValue1.AsMapping.Add("prop", property1);
