@@ -97,7 +97,7 @@ public partial class ScriptM
         // Callers read them in this order.
         LPC.LPCValue ret = LPC.LPCValueFactory.CreateArray();
         
-        int maxHp = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         // Clamping to 0..99 keeps every band term non-negative and stops the last band from
         // exceeding 19 levels.
         level = Math.Min(99, Math.Max(0, level));
@@ -129,7 +129,7 @@ public partial class ScriptM
     {
         LPC.LPCValue ret = LPC.LPCValueFactory.CreateArray();
         
-        int maxHp = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         level = Math.Min(99, Math.Max(0, level));
         
         float inc = (0.0015f * Math.Min(20, level)) + (0.0020f * Math.Min(20, Math.Max(level - 20, 0))) + (0.0025f * Math.Min(20, Math.Max(level - 40, 0))) + (0.0030f * Math.Min(20, Math.Max(level - 60, 0))) + (0.0035f * Math.Min(19, Math.Max(level - 80, 0)));
@@ -153,7 +153,7 @@ public partial class ScriptM
     private static System.Object CALC_INSECT_CRYSTAL_WING_MEMBRANE(int level, int user_level)
     {
         LPC.LPCValue ret = LPC.LPCValueFactory.CreateArray();
-        int maxHp = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         level = Math.Min(99, Math.Max(0, level));
         
         float inc = (0.0015f * Math.Min(20, level)) + (0.0020f * Math.Min(20, Math.Max(level - 20, 0))) + (0.0025f * Math.Min(20, Math.Max(level - 40, 0))) + (0.0030f * Math.Min(20, Math.Max(level - 60, 0))) + (0.0035f * Math.Min(19, Math.Max(level - 80, 0)));
@@ -175,7 +175,7 @@ public partial class ScriptM
     {
         LPC.LPCValue ret = LPC.LPCValueFactory.CreateArray();
        
-        int maxHp = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         level = Math.Min(99, Math.Max(0, level));
         
         float inc = (0.0015f * Math.Min(20, level)) + (0.0020f * Math.Min(20, Math.Max(level - 20, 0))) + (0.0025f * Math.Min(20, Math.Max(level - 40, 0))) + (0.0030f * Math.Min(20, Math.Max(level - 60, 0))) + (0.0035f * Math.Min(19, Math.Max(level - 80, 0)));
@@ -197,7 +197,7 @@ public partial class ScriptM
     {
         LPC.LPCValue ret = LPC.LPCValueFactory.CreateArray();
         
-        int maxHp = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         level = Math.Min(99, Math.Max(0, level));
         
         float inc = (0.0015f * Math.Min(20, level)) + (0.0020f * Math.Min(20, Math.Max(level - 20, 0))) + (0.0025f * Math.Min(20, Math.Max(level - 40, 0))) + (0.0030f * Math.Min(20, Math.Max(level - 60, 0))) + (0.0035f * Math.Min(19, Math.Max(level - 80, 0)));
@@ -239,7 +239,7 @@ public partial class ScriptM
     {
         LPC.LPCValue ret = LPC.LPCValueFactory.CreateArray();
         
-        int maxHp = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         level = Math.Min(99, Math.Max(0, level));
         
         float inc = (0.0015f * Math.Min(20, level)) + (0.0020f * Math.Min(20, Math.Max(level - 20, 0))) + (0.0025f * Math.Min(20, Math.Max(level - 40, 0))) + (0.0030f * Math.Min(20, Math.Max(level - 60, 0))) + (0.0035f * Math.Min(19, Math.Max(level - 80, 0)));
@@ -321,7 +321,7 @@ public partial class ScriptM
     {
         LPC.LPCValue ret = LPC.LPCValueFactory.CreateArray();
         
-        int maxHp = (int)Formula<int>("CALC_LEVEL_MAX_HP", user_level);
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         level = Math.Min(99, Math.Max(0, level));
         
         float inc = (0.0015f * Math.Min(20, level)) + (0.0020f * Math.Min(20, Math.Max(level - 20, 0))) + (0.0025f * Math.Min(20, Math.Max(level - 40, 0))) + (0.0030f * Math.Min(20, Math.Max(level - 60, 0))) + (0.0035f * Math.Min(19, Math.Max(level - 80, 0)));
