@@ -9,7 +9,7 @@ public partial class ScriptM {
 	private static object CALC_TALENT_WHEEL_TECHNICAL_FORCE(int level, int user_level)
 	{
 		Logic.LPC.LPCValue rc = Logic.LPC.LPCValueFactory.CreateArray();
-		int max_hp = (int)Formula<int>("CALC_LEVEL_MAX_HP", new object[] { user_level});
+		int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", new object[] { user_level});
 		// The clamp to 0..100 keeps level / 10 between 0 and 10, which is the last index of every
 		// 11-entry table below. Raising the upper bound past 100 would index past those tables.
 		level = Math.Min(100, Math.Max(0, level));
@@ -160,7 +160,7 @@ public partial class ScriptM {
 		// The health base comes from the current user's level, not from a parameter, so the result
 		// changes with whoever is logged in.
 		int user_level = Logic.ME.user.QueryAttrib("level");
-		int max_hp = (int)Formula<int>("CALC_LEVEL_MAX_HP", new object[] { user_level});
+		int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", new object[] { user_level});
 		level = Math.Min(20, Math.Max(0, level));
 		msg = string.Format(L.CALC_TALENT_WILL_ROARING_1, level);
 		// The float product is truncated. For example, level 20 with max_hp 10000 gives 0.005 * 20
