@@ -194,7 +194,7 @@ public partial class ScriptM
 	{
 		LPCArray power_array = skill_dbase.Query("skill_damage_fix_co").AsArray;
 		// Attack power is derived from the level and this skill's damage-fix array.
-		int skill_power = (int)Formula<int>("CALC_SKILL_POWER", skill_level, power_array);			// 参数为等级，攻击返回值
+		int skill_power = Formula<int>("CALC_SKILL_POWER", skill_level, power_array);			// 参数为等级，攻击返回值
 		int range = Formula<int>("CALC_SKILL_ATTACK_RANGE", skill_id, skill_level);
 		string base_desc = skill_desc_dbase.Query("fixed_desc").AsString;
         string str = GameUtil.ConvertToCSFormat(base_desc);
@@ -205,7 +205,7 @@ public partial class ScriptM
 	private static object SCRIPT_1102(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		LPCArray power_array = skill_dbase.Query("skill_damage_fix_co").AsArray;
-		int skill_power = (int)Formula<int>("CALC_SKILL_POWER", skill_level, power_array);			// 参数为等级，攻击返回值
+		int skill_power = Formula<int>("CALC_SKILL_POWER", skill_level, power_array);			// 参数为等级，攻击返回值
 		int range = Formula<int>("CALC_SKILL_ATTACK_RANGE", skill_id, skill_level);
 		LPCValue desc_arg = skill_desc_dbase.Query("desc_arg");
 	    // desc_arg may be stored as an int or a float, so both are read as a float.
@@ -227,7 +227,7 @@ public partial class ScriptM
     private static object SCRIPT_1103(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
     {
         LPCArray power_array = skill_dbase.Query("skill_damage_fix_co").AsArray;
-        int skill_power = (int)Formula<int>("CALC_SKILL_POWER", skill_level, power_array);			// 参数为等级，攻击返回值
+        int skill_power = Formula<int>("CALC_SKILL_POWER", skill_level, power_array);			// 参数为等级，攻击返回值
         int range = Formula<int>("CALC_SKILL_ATTACK_RANGE", skill_id, skill_level);
         LPCValue desc_arg = skill_desc_dbase.Query("desc_arg");
         int power_co = Formula<int>("CALC_SKILL_POWER_CO", skill_level);
@@ -334,7 +334,7 @@ public partial class ScriptM
         if (skill_id == 20051) {
 			// Runs last among the id checks, so for this id it replaces every earlier result.
 			// desc_arg must be an int here.
-			change = (int)Formula<int>("CALC_SKILL_POWER", skill_level, desc_arg.AsInt);
+			change = Formula<int>("CALC_SKILL_POWER", skill_level, desc_arg.AsInt);
 		}
 		string base_desc = skill_desc_dbase.Query("fixed_desc").AsString;
         string str_exp = GameUtil.ConvertToCSFormat(base_desc);
