@@ -12,53 +12,53 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_HUMAN_TALENT_DESC()
 	{
-		LPCValue val1 = LPCValueFactory.CreateArray();
-		int val2 = 10;
-		string val3 = L.CALC_HUMAN_TALENT_DESC_1;
-		LPCValue val4 = LPCValueFactory.CreateMapping();
-		val4.AsMapping.Add("percent", LPCValueFactory.Create(val2));
-		val4.AsMapping.Add("content", LPCValueFactory.Create(val3));
-		val1.AsArray.Add(val4);
-		val2 = 25;
+		LPCValue result = LPCValueFactory.CreateArray();
+		int percent = 10;
+		string content = L.CALC_HUMAN_TALENT_DESC_1;
+		LPCValue tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(percent));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(content));
+		result.AsArray.Add(tier);
+		percent = 25;
 		// string.Format is given no arguments here, so the localized text passes through unchanged
 		// apart from format-brace handling. The text must not contain unbalanced braces, or Format
 		// throws.
-		val3 = string.Format(L.CALC_HUMAN_TALENT_DESC_2);
-		val4 = LPCValueFactory.CreateMapping();
-		val4.AsMapping.Add("percent", LPCValueFactory.Create(val2));
-		val4.AsMapping.Add("content", LPCValueFactory.Create(val3));
-		val1.AsArray.Add(val4);
-		val2 = 40;
-		val3 = L.CALC_HUMAN_TALENT_DESC_3;
-		val4 = LPCValueFactory.CreateMapping();
-		val4.AsMapping.Add("percent", LPCValueFactory.Create(val2));
-		val4.AsMapping.Add("content", LPCValueFactory.Create(val3));
-		val1.AsArray.Add(val4);
-		val2 = 55;
-		val3 = string.Format(L.CALC_HUMAN_TALENT_DESC_4);
-		val4 = LPCValueFactory.CreateMapping();
-		val4.AsMapping.Add("percent", LPCValueFactory.Create(val2));
-		val4.AsMapping.Add("content", LPCValueFactory.Create(val3));
-		val1.AsArray.Add(val4);
-		val2 = 70;
-		val3 = L.CALC_HUMAN_TALENT_DESC_5;
-		val4 = LPCValueFactory.CreateMapping();
-		val4.AsMapping.Add("percent", LPCValueFactory.Create(val2));
-		val4.AsMapping.Add("content", LPCValueFactory.Create(val3));
-		val1.AsArray.Add(val4);
-		val2 = 85;
-		val3 = string.Format(L.CALC_HUMAN_TALENT_DESC_6);
-		val4 = LPCValueFactory.CreateMapping();
-		val4.AsMapping.Add("percent", LPCValueFactory.Create(val2));
-		val4.AsMapping.Add("content", LPCValueFactory.Create(val3));
-		val1.AsArray.Add(val4);
-		val2 = 99;
-		val3 = L.CALC_HUMAN_TALENT_DESC_7;
-		val4 = LPCValueFactory.CreateMapping();
-		val4.AsMapping.Add("percent", LPCValueFactory.Create(val2));
-		val4.AsMapping.Add("content", LPCValueFactory.Create(val3));
-		val1.AsArray.Add(val4);
-		return val1;
+		content = string.Format(L.CALC_HUMAN_TALENT_DESC_2);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(percent));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(content));
+		result.AsArray.Add(tier);
+		percent = 40;
+		content = L.CALC_HUMAN_TALENT_DESC_3;
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(percent));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(content));
+		result.AsArray.Add(tier);
+		percent = 55;
+		content = string.Format(L.CALC_HUMAN_TALENT_DESC_4);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(percent));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(content));
+		result.AsArray.Add(tier);
+		percent = 70;
+		content = L.CALC_HUMAN_TALENT_DESC_5;
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(percent));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(content));
+		result.AsArray.Add(tier);
+		percent = 85;
+		content = string.Format(L.CALC_HUMAN_TALENT_DESC_6);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(percent));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(content));
+		result.AsArray.Add(tier);
+		percent = 99;
+		content = L.CALC_HUMAN_TALENT_DESC_7;
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(percent));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(content));
+		result.AsArray.Add(tier);
+		return result;
 	}
 
 	/// <summary>
@@ -68,98 +68,98 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_HUNTER_PROP(int skill_level)
 	{
-		// val1 holds the level-10 row while its insertion is deferred, so that row can be placed
+		// pending holds the level-10 row while its insertion is deferred, so that row can be placed
 		// after the level-11 row once skill_level passes 10.
-		LPCValue val1 = null;
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		LPCArray val3 = val2.AsArray;
-		LPCValue val4 = LPCValueFactory.CreateArray();
-		LPCValue val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(10));
+		LPCValue pending = null;
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCArray rows = result.AsArray;
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		if (skill_level > 0)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create(skill_level*30));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(1));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(25));
+		row.AsMapping.Add("level", LPCValueFactory.Create(1));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		if (skill_level > 5)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-5)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-5)*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(6));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22008));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(10));
-		val5.AsMapping.Add("prop", val4);
+		row.AsMapping.Add("level", LPCValueFactory.Create(6));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22008));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		row.AsMapping.Add("level", LPCValueFactory.Create(10));
+		row.AsMapping.Add("prop", prop);
 		// When skill_level is 10 or less, the level-10 row goes in ahead of the level-11 row.
 		// Above 10 it is held back and placed after that row, but only while skill_level is below
 		// 15 (see the check further down).
 		if (skill_level <= 10)
 		{
-			val3.Add(val5);
+			rows.Add(row);
 		}
 		else
 		{
-			val1 = val5;
+			pending = row;
 		}
-		// val1 is only set when skill_level exceeds 10, so this branch never adds anything.
-		if (skill_level < 11 && val1 != null)
+		// pending is only set when skill_level exceeds 10, so this branch never adds anything.
+		if (skill_level < 11 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2977));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2977));
 		if (skill_level > 10)
 		{
 			// Counts only the levels past 10. Example: skill_level 13 gives (13-10)*15 = 45.
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-10)*15));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-10)*15));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(11));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 15 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(11));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 15 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22008));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(2));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(15));
-		val5.AsMapping.Add("prop", val4);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22008));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		row.AsMapping.Add("level", LPCValueFactory.Create(15));
+		row.AsMapping.Add("prop", prop);
 		// The level-15 row is always appended last, whatever skill_level is.
-		val3.Add(val5);
-		return val2;
+		rows.Add(row);
+		return result;
 	}
 
 	/// <summary>
@@ -168,9 +168,7 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_HUNTER_UPGRADE_REQUEST(int skill_level, int rarity)
 	{
-		int rtNum9 = 0;
-		rtNum9 = (int)(skill_level*10);
-		return rtNum9;
+		return skill_level*10;
 	}
 
 	/// <summary>
@@ -179,193 +177,193 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_ICE_DRAGON_PROP(int skill_level)
 	{
-		LPCValue val1 = null;
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		LPCArray val3 = val2.AsArray;
-		LPCValue val4 = LPCValueFactory.CreateArray();
-		LPCValue val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2773));
+		LPCValue pending = null;
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCArray rows = result.AsArray;
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2773));
 		if (skill_level > 0)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create(skill_level*30));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(1));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(26));
+		row.AsMapping.Add("level", LPCValueFactory.Create(1));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		if (skill_level > 5)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-5)*40));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-5)*40));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(6));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22086));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(10));
-		val5.AsMapping.Add("prop", val4);
-		// Each milestone row is parked in val1 and added immediately only while skill_level is
+		row.AsMapping.Add("level", LPCValueFactory.Create(6));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22086));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		row.AsMapping.Add("level", LPCValueFactory.Create(10));
+		row.AsMapping.Add("prop", prop);
+		// Each milestone row is parked in pending and added immediately only while skill_level is
 		// below the next scaled row's unlock level. Otherwise it is placed after that scaled row,
 		// provided skill_level is still below the following milestone.
-		val1 = val5;
-		if (skill_level < 11 && val1 != null)
+		pending = row;
+		if (skill_level < 11 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(13));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 10)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-10)*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(11));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 15 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(11));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 15 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22086));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(2));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(15));
-		val5.AsMapping.Add("prop", val4);
-		// Assigning val1 here replaces any earlier milestone row still held in it.
-		val1 = val5;
-		if (skill_level < 16 && val1 != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22086));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		row.AsMapping.Add("level", LPCValueFactory.Create(15));
+		row.AsMapping.Add("prop", prop);
+		// Assigning pending here replaces any earlier milestone row still held in it.
+		pending = row;
+		if (skill_level < 16 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2994));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2994));
 		if (skill_level > 15)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-15)*50));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-15)*50));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(16));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 20 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(16));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 20 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22086));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(3));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(20));
-		val5.AsMapping.Add("prop", val4);
-		val1 = val5;
-		if (skill_level < 21 && val1 != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22086));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		row.AsMapping.Add("level", LPCValueFactory.Create(20));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 21 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(3));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(3));
 		if (skill_level > 20)
 		{
 			// Example: skill_level 23 gives (23-20)*80 = 240.
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-20)*80));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-20)*80));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(21));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 25 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(21));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 25 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22086));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(4));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(25));
-		val5.AsMapping.Add("prop", val4);
-		val1 = val5;
-		if (skill_level < 26 && val1 != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22086));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		row.AsMapping.Add("level", LPCValueFactory.Create(25));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 26 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2866));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2866));
 		if (skill_level > 25)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-25)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-25)*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(26));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 30 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(26));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 30 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22086));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(5));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(30));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		return val2;
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22086));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(5));
+		row.AsMapping.Add("level", LPCValueFactory.Create(30));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		return result;
 	}
 
 	/// <summary>
@@ -374,153 +372,153 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_ICE_GIANT_PROP(int skill_level)
 	{
-		LPCValue val1 = null;
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		LPCArray val3 = val2.AsArray;
-		LPCValue val4 = LPCValueFactory.CreateArray();
-		LPCValue val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(10));
+		LPCValue pending = null;
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCArray rows = result.AsArray;
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		if (skill_level > 0)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create(skill_level*40));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level*40));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(1));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2768));
+		row.AsMapping.Add("level", LPCValueFactory.Create(1));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2768));
 		if (skill_level > 5)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-5)*40));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-5)*40));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(6));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22132));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(10));
-		val5.AsMapping.Add("prop", val4);
-		val1 = val5;
-		if (skill_level < 11 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(6));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22132));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		row.AsMapping.Add("level", LPCValueFactory.Create(10));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 11 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2977));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2977));
 		if (skill_level > 10)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-10)*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(11));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 15 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(11));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 15 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22132));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(2));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(15));
-		val5.AsMapping.Add("prop", val4);
-		val1 = val5;
-		if (skill_level < 16 && val1 != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22132));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		row.AsMapping.Add("level", LPCValueFactory.Create(15));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 16 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2796));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2796));
 		if (skill_level > 15)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-15)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-15)*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(16));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 20 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(16));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 20 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22132));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(3));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(20));
-		val5.AsMapping.Add("prop", val4);
-		val1 = val5;
-		if (skill_level < 21 && val1 != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22132));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		row.AsMapping.Add("level", LPCValueFactory.Create(20));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 21 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2979));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2979));
 		if (skill_level > 20)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-20)*40));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-20)*40));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(21));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 25 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(21));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 25 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22132));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(4));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(25));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		return val2;
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22132));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		row.AsMapping.Add("level", LPCValueFactory.Create(25));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		return result;
 	}
 
 	/// <summary>
@@ -529,120 +527,120 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_ICE_SHOOTER_PROP(int skill_level)
 	{
-		LPCValue val1 = null;
-		LPCValue val2 = LPCValueFactory.CreateArray();
-		LPCArray val3 = val2.AsArray;
-		LPCValue val4 = LPCValueFactory.CreateArray();
-		LPCValue val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(25));
+		LPCValue pending = null;
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCArray rows = result.AsArray;
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		if (skill_level > 0)
 		{
 			// The first row scales with the full skill_level. Example: skill_level 3 gives 3*50 =
 			// 150.
-			val4.AsArray.Add(LPCValueFactory.Create(skill_level*50));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level*50));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(1));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2865));
+		row.AsMapping.Add("level", LPCValueFactory.Create(1));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2865));
 		if (skill_level > 5)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-5)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-5)*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		val5.AsMapping.Add("level", LPCValueFactory.Create(6));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22104));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(10));
-		val5.AsMapping.Add("prop", val4);
-		val1 = val5;
-		if (skill_level < 11 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(6));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22104));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		row.AsMapping.Add("level", LPCValueFactory.Create(10));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 11 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(495));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(495));
 		if (skill_level > 10)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-10)*30));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(11));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 15 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(11));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 15 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22104));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(2));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(15));
-		val5.AsMapping.Add("prop", val4);
-		val1 = val5;
-		if (skill_level < 16 && val1 != null)
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22104));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		row.AsMapping.Add("level", LPCValueFactory.Create(15));
+		row.AsMapping.Add("prop", prop);
+		pending = row;
+		if (skill_level < 16 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(2773));
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2773));
 		if (skill_level > 15)
 		{
-			val4.AsArray.Add(LPCValueFactory.Create((skill_level-15)*50));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level-15)*50));
 		}
 		else
 		{
-			val4.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
 
-		val5.AsMapping.Add("level", LPCValueFactory.Create(16));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		if (skill_level < 20 && val1 != null)
+		row.AsMapping.Add("level", LPCValueFactory.Create(16));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		if (skill_level < 20 && pending != null)
 		{
-			val3.Add(val1);
-			val1 = null;
+			rows.Add(pending);
+			pending = null;
 		}
-		val4 = LPCValueFactory.CreateArray();
-		val5 = LPCValueFactory.CreateMapping();
-		val4.AsArray.Add(LPCValueFactory.Create(4693));
-		val4.AsArray.Add(LPCValueFactory.Create(200));
-		val4.AsArray.Add(LPCValueFactory.Create(22104));
-		val4.AsArray.Add(LPCValueFactory.Create(1));
-		val4.AsArray.Add(LPCValueFactory.Create(3));
-		val5.AsMapping.Add("level", LPCValueFactory.Create(20));
-		val5.AsMapping.Add("prop", val4);
-		val3.Add(val5);
-		return val2;
+		prop = LPCValueFactory.CreateArray();
+		row = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22104));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		row.AsMapping.Add("level", LPCValueFactory.Create(20));
+		row.AsMapping.Add("prop", prop);
+		rows.Add(row);
+		return result;
 	}
 
 	/// <summary>
