@@ -139,7 +139,7 @@ public partial class ScriptM
     int max_durability = stat.Query<int>("max_durability", 0);
 
     int base_type = item_ob.Query<int>("base_type", false);
-    int num;
+    int multiplier;
 
     // Only the listed base types have durability; every other base type returns 0 before any
     // computation. Types 1 and 3 use multiplier 8, the rest 6.
@@ -147,7 +147,7 @@ public partial class ScriptM
     {
       case 1:
       case 3:
-        num = 8;
+        multiplier = 8;
         break;
       case 2:
       case 4:
@@ -155,7 +155,7 @@ public partial class ScriptM
       case 6:
       case 8:
       case 9:
-        num = 6;
+        multiplier = 6;
         break;
       default:
         return 0;
@@ -165,7 +165,7 @@ public partial class ScriptM
     // Integer arithmetic: the multiply by the rank effect happens before the divide by 100, so the
     // percentage is applied without losing precision to an early truncation. A rank outside 0..3
     // makes the effect 0 and the basic durability 0.
-    basic_durability = (60 + 2 * level_request) * num
+    basic_durability = (60 + 2 * level_request) * multiplier
       * calc_equip_rank_effect(rank) / 100;
 
     int bonus_durability = 0;
@@ -173,7 +173,7 @@ public partial class ScriptM
 
     // basic_durability * rate_max_durability is a per-mille bonus: dividing by 1000.0f gives the
     // fractional bonus, and Sig of the remainder is added before the floor. Example: level_request
-    // 10, num 8, rank 0 gives (60 + 20) * 8 * 100 / 100 = 640 basic; with rate 50, bonus is 32000,
+    // 10, multiplier 8, rank 0 gives (60 + 20) * 8 * 100 / 100 = 640 basic; with rate 50, bonus is 32000,
     // so 640 + 32 + Sig(0) before flooring.
     return GameUtil.FormulaFloor(basic_durability + max_durability +
       bonus_durability / 1000.0f + GameUtil.Sig((bonus_durability % 1000)), 0);
