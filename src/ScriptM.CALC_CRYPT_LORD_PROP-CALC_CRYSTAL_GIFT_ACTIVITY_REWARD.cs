@@ -14,11 +14,11 @@ public partial class ScriptM
         // is placed. It is appended either just before the next stat entry or just after it. If
         // neither check passes, the next milestone overwrites it and the older entry never
         // appears.
-        LPCValue child = null;
-        LPCValue value2 = LPCValueFactory.CreateArray();
-        LPCArray arr = value2.AsArray;
+        LPCValue pending = null;
+        LPCValue result = LPCValueFactory.CreateArray();
+        LPCArray entries = result.AsArray;
         LPCValue prop = LPCValueFactory.CreateArray();
-        LPCValue value4 = LPCValueFactory.CreateMapping();
+        LPCValue entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x1f0));
         // Any level of 1 or more fills this amount, e.g. skill 3 gives 3 * 50 = 150. Zero or
         // negative input leaves every stat entry at "?".
@@ -30,11 +30,11 @@ public partial class ScriptM
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        value4.AsMapping.Add("level", LPCValueFactory.Create(1));
-        value4.AsMapping.Add("prop", prop);
-        arr.Add(value4);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(13));
         // Counts only levels past 5, so skill 8 gives (8 - 5) * 30 = 90, and skill 5 still shows
         // "?".
@@ -46,30 +46,30 @@ public partial class ScriptM
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        value4.AsMapping.Add("level", LPCValueFactory.Create(6));
-        value4.AsMapping.Add("prop", prop);
-        arr.Add(value4);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x1255));
         prop.AsArray.Add(LPCValueFactory.Create(200));
         prop.AsArray.Add(LPCValueFactory.Create(0x56a2));
         prop.AsArray.Add(LPCValueFactory.Create(1));
         prop.AsArray.Add(LPCValueFactory.Create(1));
-        value4.AsMapping.Add("level", LPCValueFactory.Create(10));
-        value4.AsMapping.Add("prop", prop);
-        // The level-10 milestone is not appended here, only parked in child, so the checks below
+        entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+        entry.AsMapping.Add("prop", prop);
+        // The level-10 milestone is not appended here, only parked in pending, so the checks below
         // decide where it goes or whether it goes at all.
-        child = value4;
+        pending = entry;
         // Below skill 11 the milestone comes before the level-11 stat entry, so the list stays in
         // level order.
-        if ((skill_level < 11) && (child != null))
+        if ((skill_level < 11) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0xad7));
         if (skill_level > 10)
         {
@@ -79,37 +79,37 @@ public partial class ScriptM
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        value4.AsMapping.Add("level", LPCValueFactory.Create(11));
-        value4.AsMapping.Add("prop", prop);
-        arr.Add(value4);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
         // For skills 11 to 14 the level-10 milestone goes after the level-11 entry. From skill 15
         // on it is still pending at this point and is replaced by the level-15 milestone, so it is
         // left out.
-        if ((skill_level < 15) && (child != null))
+        if ((skill_level < 15) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x1255));
         prop.AsArray.Add(LPCValueFactory.Create(200));
         prop.AsArray.Add(LPCValueFactory.Create(0x56a2));
         prop.AsArray.Add(LPCValueFactory.Create(1));
         prop.AsArray.Add(LPCValueFactory.Create(2));
-        value4.AsMapping.Add("level", LPCValueFactory.Create(15));
-        value4.AsMapping.Add("prop", prop);
-        // Overwriting child here drops any milestone still pending from the step above.
-        child = value4;
+        entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+        entry.AsMapping.Add("prop", prop);
+        // Overwriting pending here drops any milestone still pending from the step above.
+        pending = entry;
         // 0x10 is 16, the level of the next stat entry. The same before/after/dropped pattern
         // repeats for each later milestone.
-        if ((skill_level < 0x10) && (child != null))
+        if ((skill_level < 0x10) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x19));
         // Skill 18 gives (18 - 15) * 40 = 120. The entry itself is listed at level 16, one past
         // this threshold.
@@ -121,34 +121,34 @@ public partial class ScriptM
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        value4.AsMapping.Add("level", LPCValueFactory.Create(0x10));
-        value4.AsMapping.Add("prop", prop);
-        arr.Add(value4);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(0x10));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
         // Skills 16 to 19 get the level-15 milestone after the level-16 entry. From 20 on it is
         // dropped.
-        if ((skill_level < 20) && (child != null))
+        if ((skill_level < 20) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x1255));
         prop.AsArray.Add(LPCValueFactory.Create(200));
         prop.AsArray.Add(LPCValueFactory.Create(0x56a2));
         prop.AsArray.Add(LPCValueFactory.Create(1));
         prop.AsArray.Add(LPCValueFactory.Create(3));
-        value4.AsMapping.Add("level", LPCValueFactory.Create(20));
-        value4.AsMapping.Add("prop", prop);
-        child = value4;
+        entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
         // 0x15 is 21, the level of the next stat entry.
-        if ((skill_level < 0x15) && (child != null))
+        if ((skill_level < 0x15) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0xb31));
         // Skill 23 gives (23 - 20) * 30 = 90. The entry is listed at level 21.
         if (skill_level > 20)
@@ -159,33 +159,33 @@ public partial class ScriptM
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        value4.AsMapping.Add("level", LPCValueFactory.Create(0x15));
-        value4.AsMapping.Add("prop", prop);
-        arr.Add(value4);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(0x15));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
         // 0x19 is 25. Skills 21 to 24 get the level-20 milestone after the level-21 entry.
-        if ((skill_level < 0x19) && (child != null))
+        if ((skill_level < 0x19) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x1255));
         prop.AsArray.Add(LPCValueFactory.Create(200));
         prop.AsArray.Add(LPCValueFactory.Create(0x56a2));
         prop.AsArray.Add(LPCValueFactory.Create(1));
         prop.AsArray.Add(LPCValueFactory.Create(4));
-        value4.AsMapping.Add("level", LPCValueFactory.Create(0x19));
-        value4.AsMapping.Add("prop", prop);
-        child = value4;
+        entry.AsMapping.Add("level", LPCValueFactory.Create(0x19));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
         // 0x1a is 26, the level of the next stat entry.
-        if ((skill_level < 0x1a) && (child != null))
+        if ((skill_level < 0x1a) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0xaeb));
         // 0x19 is 25, so skill 27 gives (27 - 25) * 30 = 60. The entry is listed at level 26.
         if (skill_level > 0x19)
@@ -196,33 +196,33 @@ public partial class ScriptM
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        value4.AsMapping.Add("level", LPCValueFactory.Create(0x1a));
-        value4.AsMapping.Add("prop", prop);
-        arr.Add(value4);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(0x1a));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
         // Skills 26 to 29 get the level-25 milestone after the level-26 entry.
-        if ((skill_level < 30) && (child != null))
+        if ((skill_level < 30) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x1255));
         prop.AsArray.Add(LPCValueFactory.Create(200));
         prop.AsArray.Add(LPCValueFactory.Create(0x56a2));
         prop.AsArray.Add(LPCValueFactory.Create(1));
         prop.AsArray.Add(LPCValueFactory.Create(5));
-        value4.AsMapping.Add("level", LPCValueFactory.Create(30));
-        value4.AsMapping.Add("prop", prop);
-        child = value4;
+        entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+        entry.AsMapping.Add("prop", prop);
+        pending = entry;
         // 0x1f is 31, the level of the next stat entry.
-        if ((skill_level < 0x1f) && (child != null))
+        if ((skill_level < 0x1f) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0xafb));
         // This step is much larger than the others: skill 32 gives (32 - 30) * 600 = 1200.
         if (skill_level > 30)
@@ -233,29 +233,29 @@ public partial class ScriptM
         {
             prop.AsArray.Add(LPCValueFactory.Create("?"));
         }
-        value4.AsMapping.Add("level", LPCValueFactory.Create(0x1f));
-        value4.AsMapping.Add("prop", prop);
-        arr.Add(value4);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(0x1f));
+        entry.AsMapping.Add("prop", prop);
+        entries.Add(entry);
         // 0x23 is 35. Skills 31 to 34 get the level-30 milestone after the level-31 entry. From 35
         // on it is dropped.
-        if ((skill_level < 0x23) && (child != null))
+        if ((skill_level < 0x23) && (pending != null))
         {
-            arr.Add(child);
-            child = null;
+            entries.Add(pending);
+            pending = null;
         }
         prop = LPCValueFactory.CreateArray();
-        value4 = LPCValueFactory.CreateMapping();
+        entry = LPCValueFactory.CreateMapping();
         prop.AsArray.Add(LPCValueFactory.Create(0x1255));
         prop.AsArray.Add(LPCValueFactory.Create(200));
         prop.AsArray.Add(LPCValueFactory.Create(0x56a2));
         prop.AsArray.Add(LPCValueFactory.Create(1));
         prop.AsArray.Add(LPCValueFactory.Create(6));
-        value4.AsMapping.Add("level", LPCValueFactory.Create(0x23));
-        value4.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("level", LPCValueFactory.Create(0x23));
+        entry.AsMapping.Add("prop", prop);
         // The level-35 milestone is the last entry and is always appended, whatever the skill
         // level. With no later check, nothing can drop it.
-        arr.Add(value4);
-        return value2;
+        entries.Add(entry);
+        return result;
     }
 
     /// <summary>
