@@ -635,28 +635,28 @@ public partial class ScriptM
         {30, 30, 30, 40, 60, 60, 70, 80, 90, 100, 100}[level / 10];
         tips = L.CALC_TALENT_WHEEL_DEFENSE_9;
         title = L.CALC_TALENT_WHEEL_DEFENSE_10;
-        var result2 = Logic.LPC.LPCValueFactory.CreateMapping();
-        result2.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextLv));
-        result2.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
-        result2.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
+        var nextEntry = Logic.LPC.LPCValueFactory.CreateMapping();
+        nextEntry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextLv));
+        nextEntry.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
+        nextEntry.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
 
         // Next multiple of 10 above level, e.g. 45 gives 50 and 40 gives 50.
         int nextNextLv = ((level / 10 + 1) * 10);
         open_level = new int[] {1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 2}[level / 10];
         tips = L.CALC_TALENT_WHEEL_DEFENSE_11 + open_level;
         title = L.CALC_TALENT_WHEEL_DEFENSE_12;
-        var result3 = Logic.LPC.LPCValueFactory.CreateMapping();
-        result3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextNextLv));
-        result3.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
-        result3.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
+        var nextNextEntry = Logic.LPC.LPCValueFactory.CreateMapping();
+        nextNextEntry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextNextLv));
+        nextNextEntry.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
+        nextNextEntry.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
 
         int lv = 50;
         tips = L.CALC_TALENT_WHEEL_DEFENSE_13;
         title = L.CALC_TALENT_WHEEL_DEFENSE_14;
-        var result4 = Logic.LPC.LPCValueFactory.CreateMapping();
-        result4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(lv));
-        result4.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
-        result4.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
+        var fixedEntry = Logic.LPC.LPCValueFactory.CreateMapping();
+        fixedEntry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(lv));
+        fixedEntry.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
+        fixedEntry.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
 
         // At level 100 no upcoming entries are listed.
         if (level >= 100)
@@ -671,27 +671,27 @@ public partial class ScriptM
         {
             if (nextLv > nextNextLv && nextLv < lv)
             {
-                array_result.AsArray.Add(result3);
-                array_result.AsArray.Add(result2);
-                array_result.AsArray.Add(result4);
+                array_result.AsArray.Add(nextNextEntry);
+                array_result.AsArray.Add(nextEntry);
+                array_result.AsArray.Add(fixedEntry);
             }
             else if (nextLv > lv && nextNextLv == lv)
             {
-                array_result.AsArray.Add(result3);
-                array_result.AsArray.Add(result4);
-                array_result.AsArray.Add(result2);
+                array_result.AsArray.Add(nextNextEntry);
+                array_result.AsArray.Add(fixedEntry);
+                array_result.AsArray.Add(nextEntry);
             }
             else
             {
-                array_result.AsArray.Add(result2);
-                array_result.AsArray.Add(result3);
-                array_result.AsArray.Add(result4);
+                array_result.AsArray.Add(nextEntry);
+                array_result.AsArray.Add(nextNextEntry);
+                array_result.AsArray.Add(fixedEntry);
             }
         }
         else
         {
-            array_result.AsArray.Add(result2);
-            array_result.AsArray.Add(result3);
+            array_result.AsArray.Add(nextEntry);
+            array_result.AsArray.Add(nextNextEntry);
         }
 
         return array_result;
@@ -767,27 +767,27 @@ public partial class ScriptM
         {30, 30, 30, 50, 50, 60, 70, 80, 90, 100, 100}[level / 10];
         tips = L.CALC_TALENT_WHEEL_INTELLIGENCE_9;
         title = L.CALC_TALENT_WHEEL_INTELLIGENCE_10;
-        var result2 = Logic.LPC.LPCValueFactory.CreateMapping();
-        result2.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextLv));
-        result2.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
-        result2.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
+        var nextEntry = Logic.LPC.LPCValueFactory.CreateMapping();
+        nextEntry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextLv));
+        nextEntry.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
+        nextEntry.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
 
         int nextNextLv = ((level / 10 + 1) * 10);
         open_level = new int[] {1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 2}[level / 10];
         tips = L.CALC_TALENT_WHEEL_INTELLIGENCE_11 + open_level;
         title = L.CALC_TALENT_WHEEL_INTELLIGENCE_12;
-        var result3 = Logic.LPC.LPCValueFactory.CreateMapping();
-        result3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextNextLv));
-        result3.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
-        result3.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
+        var nextNextEntry = Logic.LPC.LPCValueFactory.CreateMapping();
+        nextNextEntry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(nextNextLv));
+        nextNextEntry.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
+        nextNextEntry.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
 
         int lv = 40;
         tips = L.CALC_TALENT_WHEEL_INTELLIGENCE_13;
         title = L.CALC_TALENT_WHEEL_INTELLIGENCE_14;
-        var result4 = Logic.LPC.LPCValueFactory.CreateMapping();
-        result4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(lv));
-        result4.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
-        result4.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
+        var fixedEntry = Logic.LPC.LPCValueFactory.CreateMapping();
+        fixedEntry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(lv));
+        fixedEntry.AsMapping.Add("content", Logic.LPC.LPCValueFactory.Create(tips));
+        fixedEntry.AsMapping.Add("title", Logic.LPC.LPCValueFactory.Create(title));
 
         if (level >= 100)
         {
@@ -800,27 +800,27 @@ public partial class ScriptM
         {
             if (nextLv > nextNextLv && nextLv < lv)
             {
-                array_result.AsArray.Add(result3);
-                array_result.AsArray.Add(result2);
-                array_result.AsArray.Add(result4);
+                array_result.AsArray.Add(nextNextEntry);
+                array_result.AsArray.Add(nextEntry);
+                array_result.AsArray.Add(fixedEntry);
             }
             else if (nextLv > lv && nextNextLv == lv)
             {
-                array_result.AsArray.Add(result3);
-                array_result.AsArray.Add(result4);
-                array_result.AsArray.Add(result2);
+                array_result.AsArray.Add(nextNextEntry);
+                array_result.AsArray.Add(fixedEntry);
+                array_result.AsArray.Add(nextEntry);
             }
             else
             {
-                array_result.AsArray.Add(result2);
-                array_result.AsArray.Add(result3);
-                array_result.AsArray.Add(result4);
+                array_result.AsArray.Add(nextEntry);
+                array_result.AsArray.Add(nextNextEntry);
+                array_result.AsArray.Add(fixedEntry);
             }
         }
         else
         {
-            array_result.AsArray.Add(result2);
-            array_result.AsArray.Add(result3);
+            array_result.AsArray.Add(nextEntry);
+            array_result.AsArray.Add(nextNextEntry);
         }
 
         return array_result;
