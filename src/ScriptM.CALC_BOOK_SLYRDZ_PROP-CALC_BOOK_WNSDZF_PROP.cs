@@ -12,8 +12,8 @@ public partial class ScriptM
 {
 	private static System.Object CALC_BOOK_SLYRDZ_PROP(int ilevel)
 	{
-		Logic.LPC.LPCValue value2 = Logic.LPC.LPCValueFactory.CreateArray();
-		Logic.LPC.LPCArray arr2 = value2.AsArray;
+		Logic.LPC.LPCValue result = Logic.LPC.LPCValueFactory.CreateArray();
+		Logic.LPC.LPCArray entries = result.AsArray;
 
 		Logic.LPC.LPCValue propValue3 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property3 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -24,7 +24,7 @@ public partial class ScriptM
 			propValue3.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?")); 
 		property3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
 		property3.AsMapping.Add("prop", propValue3);
-		arr2.Add(property3);
+		entries.Add(property3);
 
 		Logic.LPC.LPCValue propValue4 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property4 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -35,7 +35,7 @@ public partial class ScriptM
 			propValue4.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?")); 
 		property4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
 		property4.AsMapping.Add("prop", propValue4);
-		arr2.Add(property4);
+		entries.Add(property4);
 
 		Logic.LPC.LPCValue property1 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue1 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -44,7 +44,7 @@ public partial class ScriptM
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20357));
 		propValue1.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
 		propValue1.AsMapping.Add("prop", property1);
-		arr2.Add(propValue1);
+		entries.Add(propValue1);
 
 		Logic.LPC.LPCValue propValue5 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property5 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -56,7 +56,7 @@ public partial class ScriptM
 		
 		property5.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
 		property5.AsMapping.Add("prop", propValue5);
-		arr2.Add(property5);
+		entries.Add(property5);
 
 		Logic.LPC.LPCValue propValue7 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property7 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -68,7 +68,7 @@ public partial class ScriptM
 		
 		property7.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
 		property7.AsMapping.Add("prop", propValue7);
-		arr2.Add(property7);
+		entries.Add(property7);
 
 		Logic.LPC.LPCValue propValue8 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property8 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -80,7 +80,7 @@ public partial class ScriptM
 		
 		property8.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(16));
 		property8.AsMapping.Add("prop", propValue8);
-		arr2.Add(property8);
+		entries.Add(property8);
 
 		Logic.LPC.LPCValue propValue9 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property9 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -91,7 +91,7 @@ public partial class ScriptM
 			propValue9.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		property9.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(16));
 		property9.AsMapping.Add("prop", propValue9);
-		arr2.Add(property9);
+		entries.Add(property9);
 
 		Logic.LPC.LPCValue propValue10 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue property10 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -101,16 +101,16 @@ public partial class ScriptM
 		
 		property10.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
 		property10.AsMapping.Add("prop", propValue10);
-		arr2.Add(property10);
+		entries.Add(property10);
 
 
-		return value2;
+		return result;
 	}
 
 	private static System.Object CALC_BOOK_SSKSCG_PROP(int ilevel)
 	{
-		Logic.LPC.LPCValue value2 = Logic.LPC.LPCValueFactory.CreateArray();
-		Logic.LPC.LPCArray arr2 = value2.AsArray;
+		Logic.LPC.LPCValue result = Logic.LPC.LPCValueFactory.CreateArray();
+		Logic.LPC.LPCArray entries = result.AsArray;
 		
 		Logic.LPC.LPCValue property2 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue2 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -121,7 +121,7 @@ public partial class ScriptM
 			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue2.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
 		propValue2.AsMapping.Add("prop", property2);
-		arr2.Add(propValue2);
+		entries.Add(propValue2);
 		
 		Logic.LPC.LPCValue property3 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue3 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -133,7 +133,7 @@ public partial class ScriptM
 			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
 		propValue3.AsMapping.Add("prop", property3);
-		arr2.Add(propValue3);
+		entries.Add(propValue3);
 		
 		Logic.LPC.LPCValue property4 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue4 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -142,7 +142,7 @@ public partial class ScriptM
 		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20503));
 		propValue4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
 		propValue4.AsMapping.Add("prop", property4);
-		arr2.Add(propValue4);
+		entries.Add(propValue4);
 		
 		Logic.LPC.LPCValue property5 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue5 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -153,7 +153,7 @@ public partial class ScriptM
 			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue5.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
 		propValue5.AsMapping.Add("prop", property5);
-		arr2.Add(propValue5);
+		entries.Add(propValue5);
 		
 		Logic.LPC.LPCValue property6 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue6 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -164,7 +164,7 @@ public partial class ScriptM
 			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));       
 		propValue6.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
 		propValue6.AsMapping.Add("prop", property6);
-		arr2.Add(propValue6);
+		entries.Add(propValue6);
 		
 		Logic.LPC.LPCValue property7 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue7 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -173,7 +173,7 @@ public partial class ScriptM
 		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20501));
 		propValue7.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
 		propValue7.AsMapping.Add("prop", property7);
-		arr2.Add(propValue7);
+		entries.Add(propValue7);
 		
 		Logic.LPC.LPCValue property8 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue8 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -184,7 +184,7 @@ public partial class ScriptM
 			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue8.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
 		propValue8.AsMapping.Add("prop", property8);
-		arr2.Add(propValue8);
+		entries.Add(propValue8);
 
 		Logic.LPC.LPCValue property9 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue9 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -195,7 +195,7 @@ public partial class ScriptM
 			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue9.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
 		propValue9.AsMapping.Add("prop", property9);
-		arr2.Add(propValue9);
+		entries.Add(propValue9);
 		
 		Logic.LPC.LPCValue property10 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue10 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -206,7 +206,7 @@ public partial class ScriptM
 			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));   
 		propValue10.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
 		propValue10.AsMapping.Add("prop", property10);
-		arr2.Add(propValue10);
+		entries.Add(propValue10);
 		
 		Logic.LPC.LPCValue property11 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue11 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -217,7 +217,7 @@ public partial class ScriptM
 			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));          
 		propValue11.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
 		propValue11.AsMapping.Add("prop", property11);
-		arr2.Add(propValue11);
+		entries.Add(propValue11);
 		
 		Logic.LPC.LPCValue property1 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue1 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -226,14 +226,14 @@ public partial class ScriptM
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20503));
 		propValue1.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
 		propValue1.AsMapping.Add("prop", property1);
-		arr2.Add(propValue1);
+		entries.Add(propValue1);
 		
-		return value2;
+		return result;
 	}
 
 	private static System.Object CALC_BOOK_UPGRADE_COST(int iLevel, int iVipLv)
 	{
-		Logic.LPC.LPCValue value2 = Logic.LPC.LPCValueFactory.CreateMapping();
+		Logic.LPC.LPCValue result = Logic.LPC.LPCValueFactory.CreateMapping();
 		
 		int point = 0;
 		if (iLevel <= 5)
@@ -285,7 +285,7 @@ public partial class ScriptM
 			point = COST.BOOK_UPGRADE_COST_LV_56_TO;
 		}
 		
-		value2.AsMapping.Add("lineage_point", Logic.LPC.LPCValueFactory.Create(point));
+		result.AsMapping.Add("lineage_point", Logic.LPC.LPCValueFactory.Create(point));
 		
 		if(iVipLv >= 4)
 		{
@@ -342,16 +342,16 @@ public partial class ScriptM
 				point = COST.BOOK_UPGRADE_COST_GEM_LV_56_TO;
 			}
 			
-			value2.AsMapping.Add("gem", Logic.LPC.LPCValueFactory.Create(point));
+			result.AsMapping.Add("gem", Logic.LPC.LPCValueFactory.Create(point));
 		}
 		
-		return value2;
+		return result;
 	}
 
 	private static System.Object CALC_BOOK_WNSDZF_PROP(int ilevel)
 	{
-		Logic.LPC.LPCValue value2 = Logic.LPC.LPCValueFactory.CreateArray();
-		Logic.LPC.LPCArray arr2 = value2.AsArray;
+		Logic.LPC.LPCValue result = Logic.LPC.LPCValueFactory.CreateArray();
+		Logic.LPC.LPCArray entries = result.AsArray;
 		
 		Logic.LPC.LPCValue property2 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue2 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -362,7 +362,7 @@ public partial class ScriptM
 			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue2.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
 		propValue2.AsMapping.Add("prop", property2);
-		arr2.Add(propValue2);
+		entries.Add(propValue2);
 		
 		Logic.LPC.LPCValue property3 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue3 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -374,7 +374,7 @@ public partial class ScriptM
 			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
 		propValue3.AsMapping.Add("prop", property3);
-		arr2.Add(propValue3);
+		entries.Add(propValue3);
 		
 		Logic.LPC.LPCValue property4 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue4 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -383,7 +383,7 @@ public partial class ScriptM
 		property4.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20527));
 		propValue4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
 		propValue4.AsMapping.Add("prop", property4);
-		arr2.Add(propValue4);
+		entries.Add(propValue4);
 		
 		Logic.LPC.LPCValue property5 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue5 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -394,7 +394,7 @@ public partial class ScriptM
 			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue5.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
 		propValue5.AsMapping.Add("prop", property5);
-		arr2.Add(propValue5);
+		entries.Add(propValue5);
 		
 		Logic.LPC.LPCValue property6 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue6 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -405,7 +405,7 @@ public partial class ScriptM
 			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));       
 		propValue6.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
 		propValue6.AsMapping.Add("prop", property6);
-		arr2.Add(propValue6);
+		entries.Add(propValue6);
 		
 		Logic.LPC.LPCValue property7 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue7 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -414,7 +414,7 @@ public partial class ScriptM
 		property7.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20524));
 		propValue7.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
 		propValue7.AsMapping.Add("prop", property7);
-		arr2.Add(propValue7);
+		entries.Add(propValue7);
 		
 		Logic.LPC.LPCValue property8 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue8 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -425,7 +425,7 @@ public partial class ScriptM
 			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue8.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
 		propValue8.AsMapping.Add("prop", property8);
-		arr2.Add(propValue8);
+		entries.Add(propValue8);
 		
 		Logic.LPC.LPCValue property9 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue9 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -436,7 +436,7 @@ public partial class ScriptM
 			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue9.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
 		propValue9.AsMapping.Add("prop", property9);
-		arr2.Add(propValue9);
+		entries.Add(propValue9);
 		
 		Logic.LPC.LPCValue property10 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue10 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -447,7 +447,7 @@ public partial class ScriptM
 			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));   
 		propValue10.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
 		propValue10.AsMapping.Add("prop", property10);
-		arr2.Add(propValue10);
+		entries.Add(propValue10);
 		
 		Logic.LPC.LPCValue property11 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue11 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -458,7 +458,7 @@ public partial class ScriptM
 			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));          
 		propValue11.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
 		propValue11.AsMapping.Add("prop", property11);
-		arr2.Add(propValue11);
+		entries.Add(propValue11);
 		
 		Logic.LPC.LPCValue property1 = Logic.LPC.LPCValueFactory.CreateArray();
 		Logic.LPC.LPCValue propValue1 = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -467,7 +467,7 @@ public partial class ScriptM
 		property1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(20527));
 		propValue1.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
 		propValue1.AsMapping.Add("prop", property1);
-		arr2.Add(propValue1);
-		return value2;
+		entries.Add(propValue1);
+		return result;
 	}
 }
