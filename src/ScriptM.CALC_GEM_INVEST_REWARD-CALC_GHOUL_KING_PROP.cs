@@ -7,12 +7,12 @@ public partial class ScriptM{
 		string desc = string.Empty;
 		// The displayed cost is copied from COST.BUY_DEMON_STATUE, so the first three elements of
 		// that array must exist.
-		int[] list = {COST.BUY_DEMON_STATUE[0], COST.BUY_DEMON_STATUE[1], COST.BUY_DEMON_STATUE[2]};
+		int[] costs = {COST.BUY_DEMON_STATUE[0], COST.BUY_DEMON_STATUE[1], COST.BUY_DEMON_STATUE[2]};
 		desc += "[ffc75a]" + L.CALC_GEM_INVEST_REWARD_1;
 		desc += L.CALC_GEM_INVEST_REWARD_2;
 		desc += "\n";
 		// The placeholder in format string 3 receives the cost for the chosen step.
-		desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_3,     list[step - 1]);
+		desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_3,     costs[step - 1]);
 		desc += "[ffc75a]" + L.CALC_GEM_INVEST_REWARD_4;
 		
 		Logic.LPC.LPCValue mapping = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -25,14 +25,14 @@ public partial class ScriptM{
 		desc = string.Empty;
 		// Integer division gives a per-day amount, and any remainder is dropped. A cost of 900
 		// gives 30, and a cost of 1000 gives 33.
-		int[] list2 = {COST.BUY_DEMON_STATUE[0]/30, COST.BUY_DEMON_STATUE[1]/30, COST.BUY_DEMON_STATUE[2]/30};
+		int[] dailyAmounts = {COST.BUY_DEMON_STATUE[0]/30, COST.BUY_DEMON_STATUE[1]/30, COST.BUY_DEMON_STATUE[2]/30};
 		// The second argument is the zero-based step index, matching the list indexing used here.
 		int days = Logic.ActivityM.GetGemInvestDays(1, step - 1);
 		desc += "[ffc75a]" + L.CALC_GEM_INVEST_REWARD_5;
 		desc += L.CALC_GEM_INVEST_REWARD_6;
 		desc += "\n";
 		// The placeholders take the per-day amount and the time value for this step.
-		desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_7, list2[step - 1], Logic.ActivityM.GetGemTime(step - 1));
+		desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_7, dailyAmounts[step - 1], Logic.ActivityM.GetGemTime(step - 1));
 		desc += "[ffc75a]" + L.CALC_GEM_INVEST_REWARD_8;
 		
 		// The remaining-days line is shown only while the investment is running and fewer than 30
@@ -50,7 +50,7 @@ public partial class ScriptM{
 			// The first argument is the days left out of 30, and the second is the daily amount
 			// times those days. With days = 12 and a daily amount of 30, this shows 18 days and
 			// 540.
-			desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_11, 30 - days, list2[step - 1] * (30 - days), desc2);
+			desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_11, 30 - days, dailyAmounts[step - 1] * (30 - days), desc2);
 		}
 		
 		mapping = Logic.LPC.LPCValueFactory.CreateMapping();
@@ -61,14 +61,14 @@ public partial class ScriptM{
 		results.AsArray.Add(mapping);
 		
 		desc = string.Empty;
-		int[] list3 = {COST.BUY_DEMON_STATUE[0]/30, COST.BUY_DEMON_STATUE[1]/30, COST.BUY_DEMON_STATUE[2]/30};
+		int[] dailyAmounts2 = {COST.BUY_DEMON_STATUE[0]/30, COST.BUY_DEMON_STATUE[1]/30, COST.BUY_DEMON_STATUE[2]/30};
 		// Investment kind 2 has its own day count and rebate flag, independent of kind 1 above.
 		int days2 = Logic.ActivityM.GetGemInvestDays(2, step - 1);
 		desc += "[ffc75a]" + L.CALC_GEM_INVEST_REWARD_12;
 		desc += L.CALC_GEM_INVEST_REWARD_13;
 		// Format string 7 is reused from the previous entry, but the second value comes from
 		// GetRepTime rather than GetGemTime.
-		desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_7, list2[step - 1], Logic.ActivityM.GetRepTime(step - 1));
+		desc += string.Format("[ffc75a]" + L.CALC_GEM_INVEST_REWARD_7, dailyAmounts[step - 1], Logic.ActivityM.GetRepTime(step - 1));
 		desc += "[ffc75a]" + L.CALC_GEM_INVEST_REWARD_8;
 		if(! Logic.ActivityM.IsInvestFinished() && days2 < 30 ){
 			string desc2 = string.Empty;
@@ -78,9 +78,9 @@ public partial class ScriptM{
 				desc2 = L.CALC_GEM_INVEST_REWARD_10;
 			}
 			
-			// list3 holds the same per-day values as list2. The remaining-amount arithmetic
+			// dailyAmounts2 holds the same per-day values as dailyAmounts. The remaining-amount arithmetic
 			// matches the kind-1 entry, with days2.
-			desc += string.Format("[ffc75a]"+L.CALC_GEM_INVEST_REWARD_38, 30 - days2, list3[step - 1] * (30 - days2), desc2);
+			desc += string.Format("[ffc75a]"+L.CALC_GEM_INVEST_REWARD_38, 30 - days2, dailyAmounts2[step - 1] * (30 - days2), desc2);
 		}
 		
 		mapping = Logic.LPC.LPCValueFactory.CreateMapping();
