@@ -442,15 +442,15 @@ public partial class ScriptM
             string[] v = arg1.Split('~');
             int va = System.Convert.ToInt32(v[0]);
             int vb = System.Convert.ToInt32(v[1]);
-            string flag = "+";
+            string sign = "+";
             // The sign is taken from the first character only. "-5~-10" shows "-" with "5~10", and
             // "5~-10" shows "+" with "5~10".
             if(arg1.Length > 0 && arg1[0] == '-')
             {
-                flag = "-";
+                sign = "-";
             }
             arg1 = Math.Abs(va).ToString() + "~" + Math.Abs(vb).ToString();
-            return string.Format(str_exp, flag, arg1);
+            return string.Format(str_exp, sign, arg1);
         }
 
         int arg1_value = prop_value.AsInt;
@@ -524,19 +524,19 @@ public partial class ScriptM
                 int va = System.Convert.ToInt32(arg1_str_arr[0]);
                 int vb = System.Convert.ToInt32(arg1_str_arr[1]);
                 // Integer division truncates toward zero, so "25~47" becomes "2~4", and "-5~..."
-                // becomes 0 while still showing the "-" flag.
-                va = (int)va / 10;
-                vb = (int)vb / 10;
-                string flag = "+";
+                // becomes 0 while still showing the "-" sign.
+                va = va / 10;
+                vb = vb / 10;
+                string sign = "+";
                 if(arg1_str.Length > 0 && arg1_str[0] == '-')
                 {
-                    flag = "-";
+                    sign = "-";
                 }
                 arg1_str = Math.Abs(va).ToString() + "~" + Math.Abs(vb).ToString();
                 // Only the separator gains a percent sign ("2%~4"). Any percent sign after the
                 // second number has to come from the template.
                 arg1_str = arg1_str.Replace("~", "%~");
-                return string.Format(str_exp, flag, arg1_str);
+                return string.Format(str_exp, sign, arg1_str);
             }
             if (prop_value.IsInt)
             {
