@@ -13,139 +13,139 @@ public partial class ScriptM
 	private static System.Object CALC_DEVIL_DLTMW_PROP(LPCArray devil_sub)
 	{
 		LPCValue result = LPCValueFactory.CreateArray();
-		LPCArray arr1 = result.AsArray;
+		LPCArray entries = result.AsArray;
 		
-		LPCValue tmp1 = LPCValueFactory.CreateArray();
-		LPCValue tmp2 = LPCValueFactory.CreateMapping();
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
 		// The minimum starts at 10000, above any level this code expects, so after the loop it
 		// holds the lowest level among the nine pieces.
-		int value = 10000;
+		int minPiece = 10000;
 		for (int i = 0;i < 9;i ++)
 		{
-			if (devil_sub[i].AsInt < value)
+			if (devil_sub[i].AsInt < minPiece)
 			{
-				value = devil_sub[i].AsInt;
+				minPiece = devil_sub[i].AsInt;
 			}
 		}
 		// The set bonus appears only when every piece is at level 10 or more. One piece below 10
 		// drops the entry entirely rather than showing a zero.
-		if (value >= 10)
+		if (minPiece >= 10)
 		{
-			tmp1.AsArray.Add(LPCValueFactory.Create(3));
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { value })));
+			prop.AsArray.Add(LPCValueFactory.Create(3));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { minPiece })));
 			// This entry has a "prop" but no "dec", unlike the per-piece entries, so readers of
 			// the list must not assume every mapping carries a "dec" key.
-			tmp2.AsMapping.Add("prop", tmp1);
+			entry.AsMapping.Add("prop", prop);
 
-				arr1.Add(tmp2);
+				entries.Add(entry);
 		}
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(13));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		// A level of zero or below is treated as not owned and shows "?" instead of a number. The
 		// "prop" array then mixes int and string values in its second slot.
 		if (devil_sub[0].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[0].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[0].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		
-		tmp2.AsMapping.Add("prop", tmp1);
+		entry.AsMapping.Add("prop", prop);
 		// The "dec" text key is paired with this attribute id. Each block below keeps the same id,
 		// formula and text grouping, so a change to one block should be matched in the sister
 		// methods that reuse the same ids.
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_1));
-		arr1.Add(tmp2);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_1));
+		entries.Add(entry);
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(4727));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4727));
 		if (devil_sub[1].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[1].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[1].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_3));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_3));
+		entries.Add(entry);
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(4728));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4728));
 		if (devil_sub[2].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[2].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[2].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_4));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_4));
+		entries.Add(entry);
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(4729));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4729));
 		if (devil_sub[3].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[3].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[3].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_5));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_5));
+		entries.Add(entry);
 
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(2796));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2796));
 		// Slots 4 and 5 use FORMULA_3, which grows at about half the rate of FORMULA_1.
 		if (devil_sub[4].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_3", new object[] { devil_sub[4].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_3", new object[] { devil_sub[4].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_11));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_11));
+		entries.Add(entry);
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(562));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(562));
 		if (devil_sub[5].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_3", new object[] { devil_sub[5].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_3", new object[] { devil_sub[5].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_12));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_12));
+		entries.Add(entry);
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(4731));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4731));
 		if (devil_sub[6].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[6].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[6].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_7));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_7));
+		entries.Add(entry);
 
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(4732));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4732));
 		if (devil_sub[7].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[7].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[7].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_8));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_8));
+		entries.Add(entry);
 
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
-		tmp1.AsArray.Add(LPCValueFactory.Create(4733));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4733));
 		if (devil_sub[8].AsInt > 0)
-			tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[8].AsInt })));
+			prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[8].AsInt })));
 		else
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-		tmp2.AsMapping.Add("prop", tmp1);
-		tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_13));
-		arr1.Add(tmp2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("prop", prop);
+		entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_13));
+		entries.Add(entry);
 
 
 		return result;
@@ -158,102 +158,102 @@ public partial class ScriptM
     private static System.Object CALC_DEVIL_DULZDHL_PROP(LPCArray devil_sub)
     {
         LPCValue result = LPCValueFactory.CreateArray();
-        LPCArray arr1 = result.AsArray;
+        LPCArray entries = result.AsArray;
 
-        LPCValue tmp1 = LPCValueFactory.CreateArray();
-        LPCValue tmp2 = LPCValueFactory.CreateMapping();
-        int value = 10000;
+        LPCValue prop = LPCValueFactory.CreateArray();
+        LPCValue entry = LPCValueFactory.CreateMapping();
+        int minPiece = 10000;
         for (int i = 0; i < 7; i++)
-            if (devil_sub[i].AsInt < value)
-                value = devil_sub[i].AsInt;
-        if (value >= 10)
+            if (devil_sub[i].AsInt < minPiece)
+                minPiece = devil_sub[i].AsInt;
+        if (minPiece >= 10)
         {
-            tmp1.AsArray.Add(LPCValueFactory.Create(3));
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { value })));
-            tmp2.AsMapping.Add("prop", tmp1);
-            arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create(3));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { minPiece })));
+            entry.AsMapping.Add("prop", prop);
+            entries.Add(entry);
         }
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(13));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(13));
         if (devil_sub[0].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[0].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[0].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
 
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_1));
-        arr1.Add(tmp2);
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_1));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4727));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4727));
         if (devil_sub[1].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[1].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[1].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_3));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_3));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4728));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4728));
         if (devil_sub[2].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[2].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[2].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_4));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_4));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4729));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4729));
         if (devil_sub[3].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[3].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[3].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_5));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_5));
+        entries.Add(entry);
 
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
         // Slot 4 here uses attribute 4730 with FORMULA_1, where the other variants use 2796 with
         // FORMULA_3 for that slot.
-        tmp1.AsArray.Add(LPCValueFactory.Create(4730));
+        prop.AsArray.Add(LPCValueFactory.Create(4730));
         if (devil_sub[4].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[4].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[4].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_6));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_6));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4731));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4731));
         if (devil_sub[5].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[5].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[5].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_7));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_7));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4732));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4732));
         if (devil_sub[6].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[6].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[6].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_8));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_8));
+        entries.Add(entry);
 
         return result;
     }
@@ -265,100 +265,100 @@ public partial class ScriptM
     private static System.Object CALC_DEVIL_EMZJSS_PROP(LPCArray devil_sub)
     {
         LPCValue result = LPCValueFactory.CreateArray();
-        LPCArray arr1 = result.AsArray;
+        LPCArray entries = result.AsArray;
 
-        LPCValue tmp1 = LPCValueFactory.CreateArray();
-        LPCValue tmp2 = LPCValueFactory.CreateMapping();
-        int value = 10000;
+        LPCValue prop = LPCValueFactory.CreateArray();
+        LPCValue entry = LPCValueFactory.CreateMapping();
+        int minPiece = 10000;
         for (int i = 0; i < 7; i++)
-            if (devil_sub[i].AsInt < value)
-                value = devil_sub[i].AsInt;
-        if (value >= 10)
+            if (devil_sub[i].AsInt < minPiece)
+                minPiece = devil_sub[i].AsInt;
+        if (minPiece >= 10)
         {
-            tmp1.AsArray.Add(LPCValueFactory.Create(3));
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { value })));
-            tmp2.AsMapping.Add("prop", tmp1);
-            arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create(3));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_EQUIP_VALUE_1", new object[] { minPiece })));
+            entry.AsMapping.Add("prop", prop);
+            entries.Add(entry);
         }
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(13));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(13));
         if (devil_sub[0].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[0].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[0].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
 
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_1));
-        arr1.Add(tmp2);
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_1));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4727));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4727));
         if (devil_sub[1].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[1].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[1].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_3));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_3));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4728));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4728));
         if (devil_sub[2].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[2].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[2].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_4));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_4));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4729));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4729));
         if (devil_sub[3].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[3].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_2", new object[] { devil_sub[3].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_5));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_5));
+        entries.Add(entry);
 
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(2796));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(2796));
         if (devil_sub[4].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_3", new object[] { devil_sub[4].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_3", new object[] { devil_sub[4].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_11));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_11));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4731));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4731));
         if (devil_sub[5].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[5].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[5].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_7));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_7));
+        entries.Add(entry);
 
-        tmp1 = LPCValueFactory.CreateArray();
-        tmp2 = LPCValueFactory.CreateMapping();
-        tmp1.AsArray.Add(LPCValueFactory.Create(4734));
+        prop = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateMapping();
+        prop.AsArray.Add(LPCValueFactory.Create(4734));
         if (devil_sub[6].AsInt > 0)
-            tmp1.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[6].AsInt })));
+            prop.AsArray.Add(LPCValueFactory.Create(Formula<int>("CALC_DEVIL_FORMULA_1", new object[] { devil_sub[6].AsInt })));
         else
-            tmp1.AsArray.Add(LPCValueFactory.Create("?"));
-        tmp2.AsMapping.Add("prop", tmp1);
-        tmp2.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_10));
-        arr1.Add(tmp2);
+            prop.AsArray.Add(LPCValueFactory.Create("?"));
+        entry.AsMapping.Add("prop", prop);
+        entry.AsMapping.Add("dec", LPCValueFactory.Create(L.CALC_DEVIL_10));
+        entries.Add(entry);
 
         return result;
     }
@@ -495,30 +495,30 @@ public partial class ScriptM
     {
         LPCValue result = LPCValueFactory.CreateArray();
         // The maximum health for the player's level is the base that the ratio below scales.
-        int tmp1 = Formula<int>("CALC_LEVEL_MAX_HP", new object[] { user_level });
+        int maxHp = Formula<int>("CALC_LEVEL_MAX_HP", new object[] { user_level });
         // The level is clamped to the range 0 to 99, so out-of-range input still yields a ratio
         // without error.
         level = Math.Min(99, Math.Max(0, level));
         // The ratio is piecewise linear, with five bands whose per-level rate rises from 0.0009 to
         // 0.0021. The last band holds only 19 levels because of the cap at 99. At level 50 the
         // ratio is 0.018 + 0.024 + 0.015 = 0.057, and at level 99 it is 0.1479.
-        float tmp = 0.0009f * Math.Min(20, level) +
+        float rate = 0.0009f * Math.Min(20, level) +
                     0.0012f * Math.Min(20, Math.Max(level - 20, 0)) +
                     0.0015f * Math.Min(20, Math.Max(level - 40, 0)) +
                     0.0018f * Math.Min(20, Math.Max(level - 60, 0)) +
                     0.0021f * Math.Min(19, Math.Max(level - 80, 0));
-        LPCValue tmp2 = LPCValueFactory.CreateArray();
-        tmp2.AsArray.Add(LPCValueFactory.Create(2790));
+        LPCValue pair = LPCValueFactory.CreateArray();
+        pair.AsArray.Add(LPCValueFactory.Create(2790));
         // Truncating toward zero drops fractions, so with a maximum health of 10000 at level 50,
         // 10000*0.057 gives 570.
-        tmp2.AsArray.Add(LPCValueFactory.Create((int)(tmp1 * tmp)));
-        result.AsArray.Add(tmp2);
-        tmp2 = LPCValueFactory.CreateArray();
-        tmp2.AsArray.Add(LPCValueFactory.Create(528));
+        pair.AsArray.Add(LPCValueFactory.Create((int)(maxHp * rate)));
+        result.AsArray.Add(pair);
+        pair = LPCValueFactory.CreateArray();
+        pair.AsArray.Add(LPCValueFactory.Create(528));
         // Both attribute ids receive the same scaled value, so a change to one amount should be
         // made to both.
-        tmp2.AsArray.Add(LPCValueFactory.Create((int)(tmp1 * tmp)));
-        result.AsArray.Add(tmp2);
+        pair.AsArray.Add(LPCValueFactory.Create((int)(maxHp * rate)));
+        result.AsArray.Add(pair);
         return result;
     }
 
