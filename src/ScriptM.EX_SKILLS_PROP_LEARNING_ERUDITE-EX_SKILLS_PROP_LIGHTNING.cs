@@ -27,8 +27,8 @@ public partial class ScriptM {
         Dictionary<int, LPCValue> propLevelValue = new Dictionary<int, LPCValue>();
 
         LPCValue result = LPCValueFactory.CreateArray();
-        LPCValue temp1;
-        LPCValue temp2;
+        LPCValue prop;
+        LPCValue entry;
         int propLevel;
         int value;
 
@@ -38,13 +38,13 @@ public partial class ScriptM {
         // Past that index, or for skill_level below -9, the lookup throws.
         value = new int[] { 0, 200, 400, 700, 1000, 1500, 2000, 0 }[(skill_level + 4) / 5];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2774));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(1));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2774));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+            result.AsArray.Add(entry);
         }
 
         // The level at which the next step of this property unlocks. For skill_level 7 that is 1 +
@@ -62,13 +62,13 @@ public partial class ScriptM {
             // propLevelValue but is never emitted, because only defaultPropLevel is added to
             // propLevels.
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2774));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2774));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
@@ -76,13 +76,13 @@ public partial class ScriptM {
         // 2-21 and 2 for levels 22-41.
         value = new int[] { 0, 200, 700, 0 }[(skill_level + 18) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2980));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(2));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2980));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(2));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 2 + (skill_level + 18) / 20 * 20;//22
@@ -91,13 +91,13 @@ public partial class ScriptM {
         value = new int[] { 0, 200, 500, 0 }[(propLevel + 20) / 20];
         if (propLevel <= 22 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2980));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2980));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
@@ -105,13 +105,13 @@ public partial class ScriptM {
         // which gives 200.
         value = new int[] { 0, 200, 400, 700, 1000, 1500, 2000, 0 }[(skill_level + 2) / 5];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(26));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(3));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(26));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(3));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 3 + (skill_level + 2) / 5 * 5;//28
@@ -120,91 +120,91 @@ public partial class ScriptM {
         // above. It is also the lowest of all eight, so it ends up as the single listed default.
         if (propLevel <= 28 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(26));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(26));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         // This uses 10-level steps starting at level 4.
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level + 6) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(10));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(4));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(10));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(4));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 4 + (skill_level + 6) / 10 * 10;//24
         value = new int[] { 0, 200, 300, 500, 0 }[(propLevel + 6) / 10];
         if (propLevel <= 24 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(10));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(10));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         // This uses 20-level steps starting at level 7.
         value = new int[] { 0, 200, 700, 0 }[(skill_level + 13) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2979));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(7));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2979));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(7));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 7 + (skill_level + 13) / 20 * 20;//27
         value = new int[] { 0, 200, 500, 0 }[(propLevel + 13) / 20];
         if (propLevel <= 27 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2979));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2979));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         // This uses 10-level steps starting at level 9.
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level + 1) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2768));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(9));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2768));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(9));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 9 + (skill_level + 1) / 10 * 10;//29
         value = new int[] { 0, 200, 300, 500, 0 }[(propLevel + 1) / 10];
         if (propLevel <= 29 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2768));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2768));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
@@ -212,13 +212,13 @@ public partial class ScriptM {
         // gives 0, so no entry.
         value = new int[] { 0, 300, 0 }[(skill_level + 8) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2978));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(12));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2978));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(12));
+            result.AsArray.Add(entry);
         }
 
         // Below level 12 the candidate is 12. From level 12 it becomes 32, and the <= 12 check
@@ -227,39 +227,39 @@ public partial class ScriptM {
         value = new int[] { 0, 300, 0 }[(propLevel + 8) / 20];
         if (propLevel <= 12 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2978));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2978));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         // This property has a single step at level 17.
         value = new int[] { 0, 300, 0 }[(skill_level + 3) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2981));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(17));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2981));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(17));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 17 + (skill_level + 3) / 20 * 20;//17
         value = new int[] { 0, 300, 0 }[(propLevel + 3) / 20];
         if (propLevel <= 17 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2981));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2981));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
@@ -267,13 +267,13 @@ public partial class ScriptM {
         // outside the single-default rule.
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level + 5) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2865));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(5));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2865));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+            result.AsArray.Add(entry);
         }
 
         // For skill_level 7 this is 5 + 1*10 = 15, with value (15+5)/10 = 2, which gives 300.
@@ -283,29 +283,29 @@ public partial class ScriptM {
         // 25 the index stays at 1-3, so the value is never 0. This entry is always listed
         // alongside the default.
         if (propLevel <= 25) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2865));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2865));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
             // The level is added to propLevels directly, so it is emitted even when an earlier
             // default exists.
             propLevels.Add(propLevel);//25
-            propLevelValue.Add(propLevel, temp2);
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         // The step index is skill_level/10, so the first step is reached at level 10.
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2866));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(10));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2866));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+            result.AsArray.Add(entry);
         }
 
         // For skill_level 7 this is 10 + 0 = 10, with value 10/10 = 1, which gives 200. From
@@ -313,14 +313,14 @@ public partial class ScriptM {
         propLevel = 10 + (skill_level) / 10 * 10;//30
         value = new int[] { 0, 200, 300, 500, 0 }[(propLevel) / 10];
         if (propLevel <= 30) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2866));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2866));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
             propLevels.Add(propLevel);//30
-            propLevelValue.Add(propLevel, temp2);
+            propLevelValue.Add(propLevel, entry);
         }
 
 
@@ -361,8 +361,8 @@ public partial class ScriptM {
         Dictionary<int, LPCValue> propLevelValue = new Dictionary<int, LPCValue>();
 
         LPCValue result = LPCValueFactory.CreateArray();
-        LPCValue temp1;
-        LPCValue temp2;
+        LPCValue prop;
+        LPCValue entry;
         int propLevel;
         int value;
 
@@ -370,13 +370,13 @@ public partial class ScriptM {
         // throws.
         value = new int[] { 0, 200, 400, 700, 1000, 1500, 2000, 0 }[(skill_level + 4) / 5];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2774));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(1));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2774));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 1 + (skill_level + 4) / 5 * 5;//26
@@ -385,25 +385,25 @@ public partial class ScriptM {
         // the dictionary unused.
         if (propLevel <= 26 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2774));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2774));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 200, 700, 0 }[(skill_level + 18) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2980));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(2));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2980));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(2));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 2 + (skill_level + 18) / 20 * 20;//22
@@ -411,125 +411,125 @@ public partial class ScriptM {
         value = new int[] { 0, 200, 500, 0 }[(propLevel + 20) / 20];
         if (propLevel <= 22 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2980));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2980));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 200, 400, 700, 1000, 1500, 2000, 0 }[(skill_level + 2) / 5];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(26));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(3));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(26));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(3));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 3 + (skill_level + 2) / 5 * 5;//28
         value = new int[] { 0, 200, 200, 300, 300, 500, 500, 0 }[(propLevel + 2) / 5];
         if (propLevel <= 28 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(26));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(26));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level + 6) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(10));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(4));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(10));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(4));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 4 + (skill_level + 6) / 10 * 10;//24
         value = new int[] { 0, 200, 300, 500, 0 }[(propLevel + 6) / 10];
         if (propLevel <= 24 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(10));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(10));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 200, 700, 0 }[(skill_level + 13) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2979));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(7));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2979));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(7));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 7 + (skill_level + 13) / 20 * 20;//27
         value = new int[] { 0, 200, 500, 0 }[(propLevel + 13) / 20];
         if (propLevel <= 27 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2979));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2979));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level + 1) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2768));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(9));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2768));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(9));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 9 + (skill_level + 1) / 10 * 10;//29
         value = new int[] { 0, 200, 300, 500, 0 }[(propLevel + 1) / 10];
         if (propLevel <= 29 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2768));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2768));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 300, 0 }[(skill_level + 8) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2978));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(12));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2978));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(12));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 12 + (skill_level + 8) / 20 * 20;//12
@@ -537,50 +537,50 @@ public partial class ScriptM {
         value = new int[] { 0, 300, 0 }[(propLevel + 8) / 20];
         if (propLevel <= 12 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2978));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2978));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 300, 0 }[(skill_level + 3) / 20];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2981));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(17));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2981));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(17));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 17 + (skill_level + 3) / 20 * 20;//17
         value = new int[] { 0, 300, 0 }[(propLevel + 3) / 20];
         if (propLevel <= 17 && propLevel < defaultPropLevel && value > 0) {
             defaultPropLevel = propLevel;
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2981));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
-            propLevelValue.Add(propLevel, temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2981));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level + 5) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2995));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(5));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2995));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 5 + (skill_level + 5) / 10 * 10;//25
@@ -588,40 +588,40 @@ public partial class ScriptM {
         // This is listed regardless of defaultPropLevel. Within propLevel <= 25 the value is never
         // 0.
         if (propLevel <= 25) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(2995));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(2995));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
             propLevels.Add(propLevel);//25
-            propLevelValue.Add(propLevel, temp2);
+            propLevelValue.Add(propLevel, entry);
         }
 
 
         value = new int[] { 0, 200, 500, 1000, 0 }[(skill_level) / 10];
         if (value > 0) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(520));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(10));
-            result.AsArray.Add(temp2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(520));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+            result.AsArray.Add(entry);
         }
 
         propLevel = 10 + (skill_level) / 10 * 10;//30
         value = new int[] { 0, 200, 300, 500, 0 }[(propLevel) / 10];
         // From skill_level 30 the level is 40, which is dropped here.
         if (propLevel <= 30) {
-            temp1 = LPCValueFactory.CreateArray();
-            temp1.AsArray.Add(LPCValueFactory.Create(520));
-            temp1.AsArray.Add(LPCValueFactory.Create(value));
-            temp2 = LPCValueFactory.CreateMapping();
-            temp2.AsMapping.Add("prop", temp1);
-            temp2.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(520));
+            prop.AsArray.Add(LPCValueFactory.Create(value));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(propLevel));
             propLevels.Add(propLevel);//30
-            propLevelValue.Add(propLevel, temp2);
+            propLevelValue.Add(propLevel, entry);
         }
 
 
