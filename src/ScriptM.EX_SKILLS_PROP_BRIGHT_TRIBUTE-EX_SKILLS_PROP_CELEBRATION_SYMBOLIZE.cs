@@ -26,8 +26,8 @@ public partial class ScriptM
         // 2,7,12), while 3, 4, 8, 9, 5 and 10 step by 10.
         Dictionary<int, LPCValue> level_map = new Dictionary<int, LPCValue>();
         LPCValue ret = LPCValueFactory.CreateArray();
-        LPCValue v1;
-        LPCValue v2;
+        LPCValue prop;
+        LPCValue entry;
         //破钝
         int[] crit_ttl = new int[] { 0, 10, 20, 40, 60, 80, 100, 0 };
         // Tier 0 covers level 0, and tier k starts at level 5k-4. For example, level 7 gives (7 +
@@ -35,14 +35,14 @@ public partial class ScriptM
         int t1 = crit_ttl[(skill_level + 4) / 5];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4695));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(1));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4695));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+            ret.AsArray.Add(entry);
         }
         // First level of the next tier. For example, level 7 gives 1 + 2 * 5 = 11.
         int l1 = 1 + (skill_level + 4) / 5 * 5;
@@ -56,55 +56,55 @@ public partial class ScriptM
         if (l1 <= 26 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4695));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4695));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
         // Same tiers as the line above, shifted one level later, so they start at 2, 7, 12 and so
         // on.
         t1 = new int[] { 0, 10, 20, 40, 60, 80, 100, 0 }[(skill_level + 3) / 5];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4695));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(2));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4695));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(2));
+            ret.AsArray.Add(entry);
         }
         l1 = 2 + (skill_level + 3) / 5 * 5;
         t1 = new int[] { 0, 10, 10, 20, 20, 20, 20, 0 }[(l1 + 3) / 5];
         if (l1 <= 27 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4695));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4695));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
         //暴击
         t1 = new int[] { 0, 50, 120, 200, 0 }[(skill_level + 7) / 10];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4739));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(3));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4739));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(3));
+            ret.AsArray.Add(entry);
         }
         l1 = 3 + (skill_level + 7) / 10 * 10;
         // Increase at the next tier. 50, 70 and 80 add up to the totals 50, 120 and 200.
@@ -112,107 +112,107 @@ public partial class ScriptM
         if (l1 <= 23 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4739));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4739));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
         //狂暴
         t1 = new int[] { 0, 50, 120, 200, 0 }[(skill_level + 6) / 10];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4740));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(4));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4740));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(4));
+            ret.AsArray.Add(entry);
         }
         l1 = 4 + (skill_level + 6) / 10 * 10;
         t1 = new int[] { 0, 50, 70, 80, 0 }[(l1 + 6) / 10];
         if (l1 <= 24 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4740));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4740));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
         //奥义
         t1 = new int[] { 0, 500, 1200, 2000, 0 }[(skill_level + 2) / 10];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4698));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(8));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4698));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(8));
+            ret.AsArray.Add(entry);
         }
         l1 = 8 + (skill_level + 2) / 10 * 10;
         t1 = new int[] { 0, 500, 700, 800, 0 }[(l1 + 2) / 10];
         if (l1 <= 28 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4698));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4698));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
         t1 = new int[] { 0, 50, 120, 200, 0 }[(skill_level + 1) / 10];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4741));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(9));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4741));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(9));
+            ret.AsArray.Add(entry);
         }
         l1 = 9 + (skill_level + 1) / 10 * 10;
         t1 = new int[] { 0, 50, 70, 80, 0 }[(l1 + 1) / 10];
         if (l1 <= 29 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4741));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4741));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
         //强攻
         t1 = (skill_level + 5) / 10;
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(5));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+            ret.AsArray.Add(entry);
         }
         // The next step always adds exactly 1. It bypasses idx, so this milestone is listed even
         // when a nearer table-driven milestone exists. It is added to sort directly, and it stops
@@ -220,41 +220,41 @@ public partial class ScriptM
         l1 = 5 + (skill_level + 5) / 10 * 10;
         if (l1 <= 25)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(1));
-            v1.AsArray.Add(LPCValueFactory.Create(20823));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(1));
+            prop.AsArray.Add(LPCValueFactory.Create(20823));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
             sort.Add(l1);
-            level_map.Add(l1, v2);
+            level_map.Add(l1, entry);
         }
         // Same as the line above, starting at level 10 and shown up to level 30.
         t1 = skill_level / 10;
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(10));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+            ret.AsArray.Add(entry);
         }
         l1 = 10 + skill_level / 10 * 10;
         if (l1 <= 30)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(1));
-            v1.AsArray.Add(LPCValueFactory.Create(20824));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(1));
+            prop.AsArray.Add(LPCValueFactory.Create(20824));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
             sort.Add(l1);
-            level_map.Add(l1, v2);
+            level_map.Add(l1, entry);
         }
 
         //整理数据
@@ -283,8 +283,8 @@ public partial class ScriptM
         List<int> sort = new List<int>();
         Dictionary<int, LPCValue> level_map = new Dictionary<int, LPCValue>();
         LPCValue ret = LPCValueFactory.CreateArray();
-        LPCValue v1;
-        LPCValue v2;
+        LPCValue prop;
+        LPCValue entry;
 
         // Converts the level to a tier from 0 to 12. The thresholds are 1, 3, 6, 8, 11, 13, 16,
         // 18, 21, 23, 26 and 28. The checks must stay in ascending order so that the last match
@@ -343,14 +343,14 @@ public partial class ScriptM
         int t1 = new int[] { 0, 2000, 4000, 6000, 8000, 11000, 14000, 17000, 20000, 24000, 28000, 32000, 36000, 0 }[base_level];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4737));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(24002));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(1));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4737));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(24002));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+            ret.AsArray.Add(entry);
         }
         // Next threshold above the current level, found by checking from highest to lowest so that
         // the smallest qualifying value wins. For example, level 7 gives 8. At level 28 or above
@@ -410,14 +410,14 @@ public partial class ScriptM
         if (l1 <= 28 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4737));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(24002));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4737));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(24002));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
 
         //基础一招技能剩余等级满足的情况下增加伤害
@@ -474,14 +474,14 @@ public partial class ScriptM
         t1 = new int[] { 0, 500, 1000, 1500, 2000, 2800, 3600, 4400, 5200, 6400, 7600, 8800, 10000, 0 }[base_level];
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4704));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(24003));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(2));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4704));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(24003));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(2));
+            ret.AsArray.Add(entry);
         }
         // Next threshold above the current level for the second ladder. At level 29 or above this
         // stays at 30 and is rejected below.
@@ -542,69 +542,69 @@ public partial class ScriptM
         if (l1 <= 29 && l1 < idx && t1 > 0)
         {
             idx = l1;
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(4704));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(24003));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
-            level_map.Add(l1, v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(4704));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(24003));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            level_map.Add(l1, entry);
         }
 
         //强攻
         t1 = (skill_level + 5) / 10;
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(24002));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(5));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(24002));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+            ret.AsArray.Add(entry);
         }
         // Fixed-step milestone at levels 5, 15 and 25. It is always listed while in range,
         // regardless of idx.
         l1 = 5 + (skill_level + 5) / 10 * 10;
         if (l1 <= 25)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(1));
-            v1.AsArray.Add(LPCValueFactory.Create(24002));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(1));
+            prop.AsArray.Add(LPCValueFactory.Create(24002));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
             sort.Add(l1);
-            level_map.Add(l1, v2);
+            level_map.Add(l1, entry);
         }
         t1 = skill_level / 10;
         if (t1 > 0)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(t1));
-            v1.AsArray.Add(LPCValueFactory.Create(24003));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(10));
-            ret.AsArray.Add(v2);
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(t1));
+            prop.AsArray.Add(LPCValueFactory.Create(24003));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+            ret.AsArray.Add(entry);
         }
         // Fixed-step milestone at levels 10, 20 and 30.
         l1 = 10 + skill_level / 10 * 10;
         if (l1 <= 30)
         {
-            v1 = LPCValueFactory.CreateArray();
-            v1.AsArray.Add(LPCValueFactory.Create(639));
-            v1.AsArray.Add(LPCValueFactory.Create(1));
-            v1.AsArray.Add(LPCValueFactory.Create(24003));
-            v2 = LPCValueFactory.CreateMapping();
-            v2.AsMapping.Add("prop", v1);
-            v2.AsMapping.Add("level", LPCValueFactory.Create(l1));
+            prop = LPCValueFactory.CreateArray();
+            prop.AsArray.Add(LPCValueFactory.Create(639));
+            prop.AsArray.Add(LPCValueFactory.Create(1));
+            prop.AsArray.Add(LPCValueFactory.Create(24003));
+            entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(l1));
             sort.Add(l1);
-            level_map.Add(l1, v2);
+            level_map.Add(l1, entry);
         }
 
         //整理数据
