@@ -8,7 +8,7 @@ public partial class ScriptM
 	// 计算巨龙袭击-恶魔呼吸道具的属性
     static object CALC_DRAGON_DETER_BREATH(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     	
     	// 获取生命值
     	int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
@@ -23,25 +23,25 @@ public partial class ScriptM
 		                    0.0030f * Math.Min(20, Math.Max(level - 60, 0)) + 
 		                    0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 		                    
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2773));
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2773));
 		// Both stats use the same rate, and the product is truncated toward zero: 10000 max hp at
 		// level 30 gives 500.
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 
-    	v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(521));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+    	pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(521));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
     
     // 计算巨龙袭击-至上魔法道具的属性
     static object CALC_DRAGON_DRACONIC_MAGIC(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     	
     	// 获取生命值
     	int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
@@ -53,23 +53,23 @@ public partial class ScriptM
 		                    0.0030f * Math.Min(20, Math.Max(level - 60, 0)) + 
 		                    0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 		                    
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(26));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(26));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 
-    	v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2774));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+    	pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2774));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
     
     // 计算巨龙袭击-永恒道具的属性
     static object CALC_DRAGON_ETERNAL(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     	
     	// 获取生命值
     	int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
@@ -89,23 +89,23 @@ public partial class ScriptM
 		                   0.0018f * Math.Min(20, Math.Max(level - 60, 0)) + 
 		                   0.0021f * Math.Min(19, Math.Max(level - 80, 0));
 		                    
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(3));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(3));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2787));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * armor_rate)));
-		v.AsArray.Add(v2);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2787));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * armor_rate)));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
     
     // 计算巨龙袭击-力量道具的属性
     static object CALC_DRAGON_FORCE(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     	
     	// 获取生命值
     	int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
@@ -117,23 +117,23 @@ public partial class ScriptM
 		                    0.0030f * Math.Min(20, Math.Max(level - 60, 0)) + 
 		                    0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 		                    
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(25));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(25));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2865));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2865));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
     
     // 计算巨龙袭击-宝石道具的属性
     static object CALC_DRAGON_GEM_SCALES(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     	
     	// 获取生命值
     	int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
@@ -145,23 +145,23 @@ public partial class ScriptM
 		                    0.0030f * Math.Min(20, Math.Max(level - 60, 0)) + 
 		                    0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 		                    
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(10));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(10));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2768));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2768));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
     
     // 计算巨龙袭击-翡翠之翼道具的属性
     static object CALC_DRAGON_JADE_WING(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     	
     	// 获取生命值
     	int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
@@ -180,38 +180,38 @@ public partial class ScriptM
 		                   0.0021f * Math.Min(20, Math.Max(level - 60, 0)) + 
 		                   0.0024f * Math.Min(19, Math.Max(level - 80, 0));
 		                    
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(13));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(13));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2977));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * armor_rate)));
-		v.AsArray.Add(v2);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2977));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * armor_rate)));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
 
     // 计算巨龙袭击-战争传奇道具的属性
     static object CALC_DRAGON_LEGEND_OF_THE_WAR(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     		
 		// Unlike the other raid items, this bonus is flat: 10 per clamped level, with no
 		// dependence on max hp, so level 99 gives 990.
 		level = Math.Min(99, Math.Max(0, level));
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2805));
-		v2.AsArray.Add(LPCValueFactory.Create(10 * level));
-		v.AsArray.Add(v2);
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2805));
+		pair.AsArray.Add(LPCValueFactory.Create(10 * level));
+		result.AsArray.Add(pair);
 		
-		v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2786));
-		v2.AsArray.Add(LPCValueFactory.Create(10 * level));
-		v.AsArray.Add(v2);
+		pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2786));
+		pair.AsArray.Add(LPCValueFactory.Create(10 * level));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
     
     // 计算红色巨龙属性
@@ -313,7 +313,7 @@ public partial class ScriptM
 	// 红色巨龙的喷火吐息
 	static object CALC_DRAGON_SULFUR_FLAME(int level, int user_level)
     {
-    	LPCValue v = LPCValueFactory.CreateArray();
+    	LPCValue result = LPCValueFactory.CreateArray();
     	
     	// 获取生命值
     	int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
@@ -326,17 +326,17 @@ public partial class ScriptM
 		                    0.0030f * Math.Min(20, Math.Max(level - 60, 0)) + 
 		                    0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 		                    
-		LPCValue v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(2978));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+		LPCValue pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(2978));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 
-    	v2 = LPCValueFactory.CreateArray();
-		v2.AsArray.Add(LPCValueFactory.Create(520));
-		v2.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
-		v.AsArray.Add(v2);
+    	pair = LPCValueFactory.CreateArray();
+		pair.AsArray.Add(LPCValueFactory.Create(520));
+		pair.AsArray.Add(LPCValueFactory.Create((int)(max_hp * damage_rate)));
+		result.AsArray.Add(pair);
 		
-		return v;
+		return result;
     }
     
 	// 红色巨龙天赋
