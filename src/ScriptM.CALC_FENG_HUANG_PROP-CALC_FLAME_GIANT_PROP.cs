@@ -177,7 +177,7 @@ public partial class ScriptM
         // Piecewise rate: 20 levels at each of 0.15%, 0.20%, 0.25% and 0.30%, then 19 levels at
         // 0.35%. Level 30 gives 0.03 + 10 * 0.002 = 0.05, so 10000 max HP yields 500. Level 99
         // gives 0.2465.
-        float f1 =
+        float rate =
             0.0015f * Math.Min(20, level) +
             0.0020f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0025f * Math.Min(20, Math.Max(level - 40, 0)) +
@@ -191,12 +191,12 @@ public partial class ScriptM
         lpc_DEFENCE.AsArray.Add(LPCValueFactory.Create(10));
         // The cast truncates toward zero. A float product that lands just under a whole number
         // loses one point.
-        lpc_DEFENCE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_DEFENCE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_DEFENCE);
 
         lpc_REC_SPEED = LPCValueFactory.CreateArray();
         lpc_REC_SPEED.AsArray.Add(LPCValueFactory.Create(2768));
-        lpc_REC_SPEED.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_REC_SPEED.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_REC_SPEED);
 
         return prop;
@@ -209,17 +209,17 @@ public partial class ScriptM
 
         level = Math.Min(99, Math.Max(0, level));
 
-        // Same banded rate as the other skills' f1.
-        float f1 =
+        // Same banded rate as the other skills.
+        float rate =
             0.0015f * Math.Min(20, level) +
             0.0020f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0025f * Math.Min(20, Math.Max(level - 40, 0)) +
             0.0030f * Math.Min(20, Math.Max(level - 60, 0)) +
             0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 
-        // A lower banded rate at 60% of f1's steps. Level 99 gives 0.018 + 0.024 + 0.03 + 0.036 +
+        // A lower banded rate at 60% of rate's steps. Level 99 gives 0.018 + 0.024 + 0.03 + 0.036 +
         // 0.0399 = 0.1479.
-        float f2 =
+        float lowerRate =
              0.0009f * Math.Min(20, level) +
             0.0012f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0015f * Math.Min(20, Math.Max(level - 40, 0)) +
@@ -231,12 +231,12 @@ public partial class ScriptM
 
         lpc_DEFENCE = LPCValueFactory.CreateArray();
         lpc_DEFENCE.AsArray.Add(LPCValueFactory.Create(10));
-        lpc_DEFENCE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_DEFENCE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_DEFENCE);
 
         lpc_HUNDREDS_OF_INJURY = LPCValueFactory.CreateArray();
         lpc_HUNDREDS_OF_INJURY.AsArray.Add(LPCValueFactory.Create(2789));
-        lpc_HUNDREDS_OF_INJURY.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f2)));
+        lpc_HUNDREDS_OF_INJURY.AsArray.Add(LPCValueFactory.Create((int)(max_hp * lowerRate)));
         prop.AsArray.Add(lpc_HUNDREDS_OF_INJURY);
 
         return prop;
@@ -250,7 +250,7 @@ public partial class ScriptM
         level = Math.Min(99, Math.Max(0, level));
 
         // Both entries below share this one rate, so they always carry the same amount.
-        float f1 =
+        float rate =
             0.0015f * Math.Min(20, level) +
             0.0020f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0025f * Math.Min(20, Math.Max(level - 40, 0)) +
@@ -262,12 +262,12 @@ public partial class ScriptM
 
         lpc_BLEED_DODGE_RATE = LPCValueFactory.CreateArray();
         lpc_BLEED_DODGE_RATE.AsArray.Add(LPCValueFactory.Create(25));
-        lpc_BLEED_DODGE_RATE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_BLEED_DODGE_RATE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_BLEED_DODGE_RATE);
 
         lpc_TO_BLEED_RESIST = LPCValueFactory.CreateArray();
         lpc_TO_BLEED_RESIST.AsArray.Add(LPCValueFactory.Create(2978));
-        lpc_TO_BLEED_RESIST.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_TO_BLEED_RESIST.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_TO_BLEED_RESIST);
 
         return prop;
@@ -280,14 +280,14 @@ public partial class ScriptM
 
         level = Math.Min(99, Math.Max(0, level));
 
-        float f1 =
+        float rate =
             0.0015f * Math.Min(20, level) +
             0.0020f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0025f * Math.Min(20, Math.Max(level - 40, 0)) +
             0.0030f * Math.Min(20, Math.Max(level - 60, 0)) +
             0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 
-        float f2 =
+        float lowerRate =
              0.0009f * Math.Min(20, level) +
             0.0012f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0015f * Math.Min(20, Math.Max(level - 40, 0)) +
@@ -299,12 +299,12 @@ public partial class ScriptM
 
         lpc_REC_SPEED = LPCValueFactory.CreateArray();
         lpc_REC_SPEED.AsArray.Add(LPCValueFactory.Create(2768));
-        lpc_REC_SPEED.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_REC_SPEED.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_REC_SPEED);
 
         lpc_SLASH_CRIT = LPCValueFactory.CreateArray();
         lpc_SLASH_CRIT.AsArray.Add(LPCValueFactory.Create(2788));
-        lpc_SLASH_CRIT.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f2)));
+        lpc_SLASH_CRIT.AsArray.Add(LPCValueFactory.Create((int)(max_hp * lowerRate)));
         prop.AsArray.Add(lpc_SLASH_CRIT);
 
         return prop;
@@ -342,7 +342,7 @@ public partial class ScriptM
 
         level = Math.Min(99, Math.Max(0, level));
         // Only the lower banded rate is used here. Level 20 gives 20 * 0.0009 = 0.018 of max HP.
-        float f1 =
+        float rate =
              0.0009f * Math.Min(20, level) +
             0.0012f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0015f * Math.Min(20, Math.Max(level - 40, 0)) +
@@ -354,12 +354,12 @@ public partial class ScriptM
 
         lpc_SKILL_DEFENCE = LPCValueFactory.CreateArray();
         lpc_SKILL_DEFENCE.AsArray.Add(LPCValueFactory.Create(2787));
-        lpc_SKILL_DEFENCE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_SKILL_DEFENCE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_SKILL_DEFENCE);
 
         lpc_RESIST = LPCValueFactory.CreateArray();
         lpc_RESIST.AsArray.Add(LPCValueFactory.Create(527));
-        lpc_RESIST.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_RESIST.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_RESIST);
 
         return prop;
@@ -372,14 +372,14 @@ public partial class ScriptM
 
         level = Math.Min(99, Math.Max(0, level));
 
-        float f1 =
+        float rate =
             0.0015f * Math.Min(20, level) +
             0.0020f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0025f * Math.Min(20, Math.Max(level - 40, 0)) +
             0.0030f * Math.Min(20, Math.Max(level - 60, 0)) +
             0.0035f * Math.Min(19, Math.Max(level - 80, 0));
 
-        float f2 =
+        float lowerRate =
              0.0009f * Math.Min(20, level) +
             0.0012f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0015f * Math.Min(20, Math.Max(level - 40, 0)) +
@@ -391,12 +391,12 @@ public partial class ScriptM
 
         lpc_FAR_ATTACK_DODGE = LPCValueFactory.CreateArray();
         lpc_FAR_ATTACK_DODGE.AsArray.Add(LPCValueFactory.Create(495));
-        lpc_FAR_ATTACK_DODGE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_FAR_ATTACK_DODGE.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_FAR_ATTACK_DODGE);
 
         lpc_TO_DEATH_RESIST = LPCValueFactory.CreateArray();
         lpc_TO_DEATH_RESIST.AsArray.Add(LPCValueFactory.Create(563));
-        lpc_TO_DEATH_RESIST.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f2)));
+        lpc_TO_DEATH_RESIST.AsArray.Add(LPCValueFactory.Create((int)(max_hp * lowerRate)));
         prop.AsArray.Add(lpc_TO_DEATH_RESIST);
 
         return prop;
@@ -408,7 +408,7 @@ public partial class ScriptM
         int max_hp = Formula<int>("CALC_LEVEL_MAX_HP", user_level);
         level = Math.Min(99, Math.Max(0, level));
 
-        float f1 =
+        float rate =
             0.0015f * Math.Min(20, level) +
             0.0020f * Math.Min(20, Math.Max(level - 20, 0)) +
             0.0025f * Math.Min(20, Math.Max(level - 40, 0)) +
@@ -420,12 +420,12 @@ public partial class ScriptM
 
         lpc_ATTACK = LPCValueFactory.CreateArray();
         lpc_ATTACK.AsArray.Add(LPCValueFactory.Create(26));
-        lpc_ATTACK.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_ATTACK.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_ATTACK);
 
         lpc_DAMAGE_COUNTER = LPCValueFactory.CreateArray();
         lpc_DAMAGE_COUNTER.AsArray.Add(LPCValueFactory.Create(2775));
-        lpc_DAMAGE_COUNTER.AsArray.Add(LPCValueFactory.Create((int)(max_hp * f1)));
+        lpc_DAMAGE_COUNTER.AsArray.Add(LPCValueFactory.Create((int)(max_hp * rate)));
         prop.AsArray.Add(lpc_DAMAGE_COUNTER);
 
         return prop;
