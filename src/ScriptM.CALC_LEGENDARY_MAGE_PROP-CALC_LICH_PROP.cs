@@ -336,7 +336,7 @@ public  partial class ScriptM
     /// </summary>
     static object CALC_LEVEL_MAX_HP(int level)
     {
-        double a = 1000*Math.Pow((double)1.4774, (double)0.1*(double)(level-1));
+        double a = 1000*Math.Pow(1.4774, 0.1*(double)(level-1));
         return (int)a;
     }
 
