@@ -19,134 +19,134 @@ public partial class ScriptM
 		// next stat entry and is added after it only while skill_level is under the next
 		// milestone. If neither holds it is overwritten and left out, so only milestones not yet
 		// passed appear.
-		LPCValue new_arg = null;
+		LPCValue pending = null;
 		LPCValue result = LPCValueFactory.CreateArray();
-		LPCArray state = result.AsArray;
+		LPCArray entries = result.AsArray;
 		{
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2767));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2767));
 		// The level 1 bonus grows from the first skill level. For example, skill_level 3 gives
 		// 240. Zero or negative levels show "?".
 		if (skill_level > 0)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create(skill_level * 80));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 80));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(13));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 5)
 		{
 			// Counts only the levels above 5. For example, skill_level 12 gives (12-5)*30 = 210.
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(6));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22074));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(10));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22074));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
 		// Below 11, the level 10 milestone is added right after the level 6 entry. From 11 upward
-		// it stays in new_arg for the check after the level 11 entry.
-		if (skill_level < 11 && new_arg != null)
+		// it stays in pending for the check after the level 11 entry.
+		if (skill_level < 11 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(25));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		if (skill_level > 10)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(11));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 		// For skill_level 11 to 14 the level 10 milestone is added here, after the level 11 entry,
-		// so the table is not sorted by "level". At 15 or more it is dropped when new_arg is
+		// so the table is not sorted by "level". At 15 or more it is dropped when pending is
 		// reassigned below. For example, skill_level 12 gives levels 1, 6, 11, 10, 15, 16, 20.
-		if (skill_level < 15 && new_arg != null)
+		if (skill_level < 15 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22074));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(2));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(15));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 16 && new_arg != null)
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22074));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 16 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(10));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		if (skill_level > 15)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(16));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 		// Same deferral for the level 15 milestone. It is kept only for skill_level 16 to 19 and
 		// dropped at 20 or more.
-		if (skill_level < 20 && new_arg != null)
+		if (skill_level < 20 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22074));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(3));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(20));
-		mappingValue.AsMapping.Add("prop", valueValue);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22074));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
 		// The last milestone is always added, whatever skill_level is.
-		state.Add(mappingValue);
+		entries.Add(entry);
 			}}{}return result;
 	}
 
@@ -156,161 +156,161 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_SPEAR_KNIGHT_PROP(Int32 skill_level)
 	{
-		LPCValue new_arg = null;
+		LPCValue pending = null;
 		LPCValue result = LPCValueFactory.CreateArray();
-		LPCArray state = result.AsArray;
+		LPCArray entries = result.AsArray;
 		{
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2774));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2774));
 		if (skill_level > 0)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create(skill_level * 50));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 50));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(13));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 5)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(6));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22080));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(10));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 11 && new_arg != null)
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22080));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 11 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(495));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(495));
 		if (skill_level > 10)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 50));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 50));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(11));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 15 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 15 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22080));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(2));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(15));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 16 && new_arg != null)
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22080));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 16 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2865));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2865));
 		if (skill_level > 15)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(16));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 20 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 20 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22080));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(3));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(20));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22080));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
 		// The level 20 milestone is added at once only below 21. For 21 to 24 it follows the level
 		// 21 entry. At 25 or more it is dropped.
-		if (skill_level < 21 && new_arg != null)
+		if (skill_level < 21 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(520));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(520));
 		if (skill_level > 20)
 		{
 			// For example, skill_level 23 gives (23-20)*20 = 60.
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 20));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 20));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(21));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 25 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 25 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22080));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(4));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(25));
-		mappingValue.AsMapping.Add("prop", valueValue);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22080));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(25));
+		entry.AsMapping.Add("prop", prop);
 		// The level 25 milestone ends the table and is always added.
-		state.Add(mappingValue);
+		entries.Add(entry);
 			}}{}return result;
 	}
 
@@ -428,195 +428,195 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_STORM_DRAGON_PROP(Int32 skill_level)
 	{
-		LPCValue new_arg = null;
+		LPCValue pending = null;
 		LPCValue result = LPCValueFactory.CreateArray();
-		LPCArray state = result.AsArray;
+		LPCArray entries = result.AsArray;
 		{
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2774));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2774));
 		if (skill_level > 0)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create(skill_level * 50));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 50));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(26));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		if (skill_level > 5)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 40));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 40));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(6));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22210));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(10));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 11 && new_arg != null)
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22210));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 11 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(13));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 10)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(11));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 15 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 15 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22210));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(2));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(15));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 16 && new_arg != null)
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22210));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 16 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2995));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2995));
 		if (skill_level > 15)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 50));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 50));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(16));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 20 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 20 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22210));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(3));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(20));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 21 && new_arg != null)
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22210));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 21 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(520));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(520));
 		if (skill_level > 20)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(21));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 25 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 25 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22210));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(4));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(25));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22210));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(25));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
 		// The level 25 milestone is added at once only below 26. For 26 to 29 it follows the level
 		// 26 entry. At 30 or more it is dropped.
-		if (skill_level < 26 && new_arg != null)
+		if (skill_level < 26 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2866));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2866));
 		// For example, skill_level 28 gives (28-25)*30 = 90.
 		if (skill_level > 25)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 25) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(26));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 30 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 30 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22210));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(5));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(30));
-		mappingValue.AsMapping.Add("prop", valueValue);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22210));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(5));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+		entry.AsMapping.Add("prop", prop);
 		// The level 30 milestone is always the final entry.
-		state.Add(mappingValue);
+		entries.Add(entry);
 			}}{}return result;
 	}
 
@@ -626,159 +626,159 @@ public partial class ScriptM
 	/// </summary>
 	private static object CALC_STORM_GRIFFIN_PROP(Int32 skill_level)
 	{
-		LPCValue new_arg = null;
+		LPCValue pending = null;
 		LPCValue result = LPCValueFactory.CreateArray();
-		LPCArray state = result.AsArray;
+		LPCArray entries = result.AsArray;
 		{
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2774));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2774));
 		if (skill_level > 0)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(495));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(495));
 		if (skill_level > 5)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(6));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22176));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(10));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 11 && new_arg != null)
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22176));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 11 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
 			}
 			{
-		LPCValue valueValue = LPCValueFactory.CreateArray();
-		LPCValue mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(13));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 10)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(11));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 15 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 15 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22176));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(2));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(15));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 16 && new_arg != null)
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22176));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 16 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(2995));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2995));
 		if (skill_level > 15)
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(16));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 20 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 20 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22176));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(3));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(20));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		new_arg = mappingValue;
-		if (skill_level < 21 && new_arg != null)
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22176));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 21 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(496));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(496));
 		if (skill_level > 20)
 		{
 			// This stat grows 60 per level above 20. For example, skill_level 22 gives 120.
-			valueValue.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 60));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 60));
 		}
 		else
 		{
-			valueValue.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(21));
-		mappingValue.AsMapping.Add("prop", valueValue);
-		state.Add(mappingValue);
-		if (skill_level < 25 && new_arg != null)
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 25 && pending != null)
 		{
-			state.Add(new_arg);
-			new_arg = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		valueValue = LPCValueFactory.CreateArray();
-		mappingValue = LPCValueFactory.CreateMapping();
-		valueValue.AsArray.Add(LPCValueFactory.Create(4693));
-		valueValue.AsArray.Add(LPCValueFactory.Create(200));
-		valueValue.AsArray.Add(LPCValueFactory.Create(22176));
-		valueValue.AsArray.Add(LPCValueFactory.Create(1));
-		valueValue.AsArray.Add(LPCValueFactory.Create(4));
-		mappingValue.AsMapping.Add("level", LPCValueFactory.Create(25));
-		mappingValue.AsMapping.Add("prop", valueValue);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22176));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(25));
+		entry.AsMapping.Add("prop", prop);
 		// The level 25 milestone is always added last.
-		state.Add(mappingValue);
+		entries.Add(entry);
 			}}{}return result;
 	}
 }
