@@ -24,7 +24,7 @@ public partial class ScriptM
         Dictionary<int, LPCValue> display_lpcvs = new Dictionary<int, LPCValue>();
         /////////////////////////////////////////////////////
 
-        LPCValue lpcvs = LPCValueFactory.CreateArray();
+        LPCValue entries = LPCValueFactory.CreateArray();
         int need_point;
         // The earned value is the running total for the tiers reached so far. The track unlocks at
         // 1, 6, 11 and so on. Example: level 0 gives index 0, so nothing is earned; levels 1..5
@@ -37,10 +37,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2773));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(1));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+            entries.AsArray.Add(entry);
         }
         // The next unlock level on this track. Example: skill_level 3 gives 1 + 7/5*5 = 6.
         int display_level = 1 + (skill_level + 4) / 5 * 5;
@@ -57,10 +57,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2773));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks every 20 levels starting at 2, so levels 2 and 22 are the only tiers
         // inside the range. Example: level 1 gives 19/20 = 0, and level 2 gives 1, which is 200.
@@ -70,10 +70,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2979));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(2));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(2));
+            entries.AsArray.Add(entry);
         }
         // Example: skill_level 5 gives 2 + 23/20*20 = 22.
         display_level = 2 + (skill_level + 18) / 20 * 20;
@@ -87,10 +87,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2979));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 3, 8, 13 and so on. The +2 moves the 5-level boundary so that
         // level 3 starts tier 1.
@@ -100,10 +100,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(26));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(3));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(3));
+            entries.AsArray.Add(entry);
         }
         // Example: skill_level 4 gives 3 + 6/5*5 = 8, and (8+2)/5 = 2 gives a step of 200.
         display_level = 3 + (skill_level + 2) / 5 * 5;
@@ -115,10 +115,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(26));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 4, 14 and 24. Example: level 4 gives 10/10 = 1, which is 200.
         need_point = (new int[] { 0, 200, 500, 1000, 0 })[(skill_level + 6) / 10];
@@ -127,10 +127,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(10));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(4));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(4));
+            entries.AsArray.Add(entry);
         }
         // Example: skill_level 4 gives 4 + 10/10*10 = 14, and (14+6)/10 = 2 gives a step of 300.
         display_level = 4 + (skill_level + 6) / 10 * 10;
@@ -142,10 +142,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(10));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 7 and 27.
         need_point = (new int[] { 0, 200, 700, 0 })[(skill_level + 13) / 20];
@@ -154,10 +154,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2980));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(7));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(7));
+            entries.AsArray.Add(entry);
         }
         // Example: skill_level 0 gives 7 + 13/20*20 = 7.
         display_level = 7 + (skill_level + 13) / 20 * 20;
@@ -169,10 +169,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2980));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 9, 19 and 29.
         need_point = (new int[] { 0, 200, 500, 1000, 0 })[(skill_level + 1) / 10];
@@ -181,10 +181,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2768));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(9));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(9));
+            entries.AsArray.Add(entry);
         }
         display_level = 9 + (skill_level + 1) / 10 * 10;
         need_point = (new int[] { 0, 200, 300, 500, 0 })[(display_level + 1) / 10];
@@ -195,10 +195,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2768));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This is a single-tier track that only grants something from level 12 onward.
         need_point = (new int[] { 0, 300, 0 })[(skill_level + 8) / 20];
@@ -207,10 +207,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2981));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(12));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(12));
+            entries.AsArray.Add(entry);
         }
         display_level = 12 + (skill_level + 8) / 20 * 20;
         need_point = (new int[] { 0, 300, 0 })[(display_level + 8) / 20];
@@ -223,10 +223,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2981));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This is a single-tier track that only grants something from level 17 onward.
         need_point = (new int[] { 0, 300, 0 })[(skill_level + 3) / 20];
@@ -235,10 +235,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2978));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(17));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(17));
+            entries.AsArray.Add(entry);
         }
         display_level = 17 + (skill_level + 3) / 20 * 20;
         need_point = (new int[] { 0, 300, 0 })[(display_level + 3) / 20];
@@ -249,10 +249,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2978));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 5, 15 and 25.
         need_point = (new int[] { 0, 200, 500, 1000, 0 })[(skill_level + 5) / 10];
@@ -261,10 +261,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2866));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(5));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+            entries.AsArray.Add(entry);
         }
         display_level = 5 + (skill_level + 5) / 10 * 10;
         need_point = (new int[] { 0, 200, 300, 500, 0 })[(display_level + 5) / 10];
@@ -276,12 +276,12 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(2866));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
             //> 用于处理进度显示方式 <//
             display_keys.Add(display_level);
-            display_lpcvs.Add(display_level, lpcv);
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 10, 20 and 30. Level 0 gives index 0, so nothing is earned.
         need_point = (new int[] { 0, 1000, 2500, 4500, 0 })[skill_level / 10];
@@ -290,10 +290,10 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(527));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(10));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+            entries.AsArray.Add(entry);
         }
         // Example: skill_level 15 gives 10 + 1*10 = 20, and index 2 gives a step of 1500.
         display_level = 10 + skill_level / 10 * 10;
@@ -303,12 +303,12 @@ public partial class ScriptM
             LPCValue prop = LPCValueFactory.CreateArray();
             prop.AsArray.Add(LPCValueFactory.Create(527));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
             //> 用于处理进度显示方式 <//
             display_keys.Add(display_level);
-            display_lpcvs.Add(display_level, lpcv);
+            display_lpcvs.Add(display_level, entry);
         }
 
         /////////////////////////////////////////////////////
@@ -320,10 +320,10 @@ public partial class ScriptM
         {
             // Every key in display_keys was added together with its dictionary entry, so this
             // lookup always finds one.
-            lpcvs.AsArray.Add(display_lpcvs[display_keys[i]]);
+            entries.AsArray.Add(display_lpcvs[display_keys[i]]);
         }
         /////////////////////////////////////////////////////
-        return lpcvs;
+        return entries;
     }
 
     /// <summary>
@@ -341,7 +341,7 @@ public partial class ScriptM
         Dictionary<int, LPCValue> display_lpcvs = new Dictionary<int, LPCValue>();
         /////////////////////////////////////////////////////
 
-        LPCValue lpcvs = LPCValueFactory.CreateArray();
+        LPCValue entries = LPCValueFactory.CreateArray();
         int need_point;
         // Each prop entry here carries a third value that the sacred death lists do not have. That
         // value distinguishes otherwise identical first ids, such as 4695 at levels 1 and 2.
@@ -352,10 +352,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4695));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(1));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+            entries.AsArray.Add(entry);
         }
         // Example: skill_level 0 gives 1 + 4/5*5 = 1, and (1+4)/5 = 1 gives a step of 10.
         int display_level = 1 + (skill_level + 4) / 5 * 5;
@@ -370,10 +370,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4695));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This is the same bonus as the track above, with the other third value, offset by one
         // level so it unlocks at 2, 7, 12 and so on.
@@ -384,10 +384,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4695));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(2));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(2));
+            entries.AsArray.Add(entry);
         }
         display_level = 2 + (skill_level + 3) / 5 * 5;
         need_point = (new int[] { 0, 10, 10, 20, 20, 20, 20, 0 })[(display_level + 3) / 5];
@@ -399,10 +399,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4695));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 3, 13 and 23. Example: level 13 gives 20/10 = 2, which is 50.
         need_point = (new int[] { 0, 20, 50, 100, 0 })[(skill_level + 7) / 10];
@@ -412,10 +412,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4696));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(3));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(3));
+            entries.AsArray.Add(entry);
         }
         display_level = 3 + (skill_level + 7) / 10 * 10;
         // The steps 20, 30 and 50 are the differences between the earned totals 20, 50 and 100.
@@ -428,10 +428,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4696));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 4, 14 and 24.
         need_point = (new int[] { 0, 30, 80, 150, 0 })[(skill_level + 6) / 10];
@@ -441,10 +441,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4735));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(4));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(4));
+            entries.AsArray.Add(entry);
         }
         display_level = 4 + (skill_level + 6) / 10 * 10;
         need_point = (new int[] { 0, 30, 50, 70, 0 })[(display_level + 6) / 10];
@@ -456,10 +456,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4735));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 8, 18 and 28. Its preview steps 500, 700 and 800 are the
         // differences between 500, 1200 and 2000.
@@ -470,10 +470,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4698));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(8));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(8));
+            entries.AsArray.Add(entry);
         }
         display_level = 8 + (skill_level + 2) / 10 * 10;
         need_point = (new int[] { 0, 500, 700, 800, 0 })[(display_level + 2) / 10];
@@ -485,10 +485,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4698));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // This track unlocks at 9, 19 and 29.
         need_point = (new int[] { 0, 1000, 2400, 4000, 0 })[(skill_level + 1) / 10];
@@ -498,10 +498,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4698));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(9));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(9));
+            entries.AsArray.Add(entry);
         }
         display_level = 9 + (skill_level + 1) / 10 * 10;
         need_point = (new int[] { 0, 1000, 1400, 1600, 0 })[(display_level + 1) / 10];
@@ -513,10 +513,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(4698));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
-            display_lpcvs.Add(display_level, lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            display_lpcvs.Add(display_level, entry);
         }
         // No table is used here: the earned amount is the count of tiers reached at 5, 15 and 25.
         // Example: level 15 gives 20/10 = 2.
@@ -527,10 +527,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(639));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(5));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(5));
+            entries.AsArray.Add(entry);
         }
         display_level = 5 + (skill_level + 5) / 10 * 10;
         // Each new tier adds exactly 1, so the preview step is constant.
@@ -543,12 +543,12 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(639));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20463));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
             //> 用于处理进度显示方式 <//
             display_keys.Add(display_level);
-            display_lpcvs.Add(display_level, lpcv);
+            display_lpcvs.Add(display_level, entry);
         }
         // The earned amount is the count of tiers reached at 10, 20 and 30. Example: level 25
         // gives 2.
@@ -559,10 +559,10 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(639));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(10));
-            lpcvs.AsArray.Add(lpcv);
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+            entries.AsArray.Add(entry);
         }
         display_level = 10 + skill_level / 10 * 10;
         need_point = 1;
@@ -572,12 +572,12 @@ public partial class ScriptM
             prop.AsArray.Add(LPCValueFactory.Create(639));
             prop.AsArray.Add(LPCValueFactory.Create(need_point));
             prop.AsArray.Add(LPCValueFactory.Create(20169));
-            LPCValue lpcv = LPCValueFactory.CreateMapping();
-            lpcv.AsMapping.Add("prop", prop);
-            lpcv.AsMapping.Add("level", LPCValueFactory.Create(display_level));
+            LPCValue entry = LPCValueFactory.CreateMapping();
+            entry.AsMapping.Add("prop", prop);
+            entry.AsMapping.Add("level", LPCValueFactory.Create(display_level));
             //> 用于处理进度显示方式 <//
             display_keys.Add(display_level);
-            display_lpcvs.Add(display_level, lpcv);
+            display_lpcvs.Add(display_level, entry);
         }
 
         /////////////////////////////////////////////////////
@@ -589,9 +589,9 @@ public partial class ScriptM
         display_keys.Sort();
         for (int i = 0; i < display_keys.Count; i++)
         {
-            lpcvs.AsArray.Add(display_lpcvs[display_keys[i]]);
+            entries.AsArray.Add(display_lpcvs[display_keys[i]]);
         }
         /////////////////////////////////////////////////////
-        return lpcvs;
+        return entries;
     }
 }
