@@ -88,158 +88,158 @@ public partial class ScriptM
 	// 天使 - 可爱被动(忠诚度提升效果)
 	private static object CALC_ANGEL_PROP(int skill_level)
 	{
-		// skill6 holds a milestone entry that has not been added yet. It is appended only when the
+		// pending holds a milestone entry that has not been added yet. It is appended only when the
 		// check after the next tier passes. If a later milestone overwrites it first, it never
 		// reaches the result.
-		LPCValue skill6 = null;
+		LPCValue pending = null;
 		LPCValue ret = LPCValueFactory.CreateArray();
-		LPCArray arr = ret.AsArray;
+		LPCArray entries = ret.AsArray;
 
-		LPCValue prop6 = LPCValueFactory.CreateArray();
-		LPCValue v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(25));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		// A tier the skill has not reached gets the string "?" in place of a number, so the prop
 		// array mixes int and string values.
 		if (skill_level > 0)
-			prop6.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(1));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(13));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 5)
-			prop6.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(6));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4693));
-		prop6.AsArray.Add(LPCValueFactory.Create(200));
-		prop6.AsArray.Add(LPCValueFactory.Create(22126));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(10));
-		v6.AsMapping.Add("prop", prop6);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22126));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
 		// This milestone entry is not added here, unlike the attribute tiers. Its place in the
 		// result depends on skill_level.
-		skill6 = v6;
+		pending = entry;
 
 		// Below 11 the level-10 entry follows the level-6 entry. For 11..14 it is appended after
 		// the level-11 entry. From 15 up it is replaced before being added. For example,
 		// skill_level 20 yields levels 1, 6, 11, 16, 20, 21, 25.
-		if (skill_level < 11 && skill6 != null)
+		if (skill_level < 11 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(2811));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2811));
 		if (skill_level > 10)
-			prop6.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 200));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 200));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(11));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 15 && skill6 != null)
+		if (skill_level < 15 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4693));
-		prop6.AsArray.Add(LPCValueFactory.Create(200));
-		prop6.AsArray.Add(LPCValueFactory.Create(22126));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		prop6.AsArray.Add(LPCValueFactory.Create(2));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(15));
-		v6.AsMapping.Add("prop", prop6);
-		skill6 = v6;
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22126));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
 
 		// The level-15 entry is kept only below 16. From 20 up it is overwritten by the level-20
 		// entry before any check lets it through.
-		if (skill_level < 16 && skill6 != null)
+		if (skill_level < 16 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4500));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4500));
 		if (skill_level > 15)
-			prop6.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 30));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(16));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 20 && skill6 != null)
+		if (skill_level < 20 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4693));
-		prop6.AsArray.Add(LPCValueFactory.Create(200));
-		prop6.AsArray.Add(LPCValueFactory.Create(22126));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		prop6.AsArray.Add(LPCValueFactory.Create(3));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(20));
-		v6.AsMapping.Add("prop", prop6);
-		skill6 = v6;
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22126));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
 
-		// After this check skill6 is no longer used, and any entry still pending is never added.
-		if (skill_level < 21 && skill6 != null)
+		// After this check pending is no longer used, and any entry still pending is never added.
+		if (skill_level < 21 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(2865));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2865));
 		if (skill_level > 20)
-			prop6.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 20) * 30));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(21));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 25 && skill6 != null)
+		if (skill_level < 25 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4693));
-		prop6.AsArray.Add(LPCValueFactory.Create(200));
-		prop6.AsArray.Add(LPCValueFactory.Create(22126));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		prop6.AsArray.Add(LPCValueFactory.Create(4));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(25));
-		v6.AsMapping.Add("prop", prop6);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22126));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(4));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(25));
+		entry.AsMapping.Add("prop", prop);
 		// The level-25 entry is added with no condition, so it is always last in the result.
-		arr.Add(v6);
+		entries.Add(entry);
 
 		return ret;
 	}
@@ -408,54 +408,54 @@ public partial class ScriptM
 		// each is paired with its own localized description.
 		int probability = 10;
 		string talent_descripiton = L.CALC_ANIMAL_TALENT_DESC_1;
-		LPCValue v1 = LPCValueFactory.CreateMapping();
-		v1.AsMapping.Add("percent", LPCValueFactory.Create(probability));
-		v1.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
-		ret.AsArray.Add(v1);
+		LPCValue tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(probability));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
+		ret.AsArray.Add(tier);
 
 		probability = 25;
 		// Format is called with only the format string. Braces in the text go through format
 		// parsing, unlike the entries assigned directly.
 		talent_descripiton = string.Format(L.CALC_ANIMAL_TALENT_DESC_2);
-		v1 = LPCValueFactory.CreateMapping();
-		v1.AsMapping.Add("percent", LPCValueFactory.Create(probability));
-		v1.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
-		ret.AsArray.Add(v1);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(probability));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
+		ret.AsArray.Add(tier);
 
 		probability = 40;
 		talent_descripiton = L.CALC_ANIMAL_TALENT_DESC_3;
-		v1 = LPCValueFactory.CreateMapping();
-		v1.AsMapping.Add("percent", LPCValueFactory.Create(probability));
-		v1.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
-		ret.AsArray.Add(v1);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(probability));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
+		ret.AsArray.Add(tier);
 
 		probability = 55;
 		talent_descripiton = string.Format(L.CALC_ANIMAL_TALENT_DESC_4);
-		v1 = LPCValueFactory.CreateMapping();
-		v1.AsMapping.Add("percent", LPCValueFactory.Create(probability));
-		v1.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
-		ret.AsArray.Add(v1);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(probability));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
+		ret.AsArray.Add(tier);
 
 		probability = 70;
 		talent_descripiton = L.CALC_ANIMAL_TALENT_DESC_5;
-		v1 = LPCValueFactory.CreateMapping();
-		v1.AsMapping.Add("percent", LPCValueFactory.Create(probability));
-		v1.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
-		ret.AsArray.Add(v1);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(probability));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
+		ret.AsArray.Add(tier);
 
 		probability = 85;
 		talent_descripiton = string.Format(L.CALC_ANIMAL_TALENT_DESC_6);
-		v1 = LPCValueFactory.CreateMapping();
-		v1.AsMapping.Add("percent", LPCValueFactory.Create(probability));
-		v1.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
-		ret.AsArray.Add(v1);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(probability));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
+		ret.AsArray.Add(tier);
 
 		probability = 99;
 		talent_descripiton = L.CALC_ANIMAL_TALENT_DESC_7;
-		v1 = LPCValueFactory.CreateMapping();
-		v1.AsMapping.Add("percent", LPCValueFactory.Create(probability));
-		v1.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
-		ret.AsArray.Add(v1);
+		tier = LPCValueFactory.CreateMapping();
+		tier.AsMapping.Add("percent", LPCValueFactory.Create(probability));
+		tier.AsMapping.Add("content", LPCValueFactory.Create(talent_descripiton));
+		ret.AsArray.Add(tier);
 
 		return ret;
 	}
@@ -531,114 +531,114 @@ public partial class ScriptM
 	{
 		// This is the same pending-milestone layout as the angel passive. The milestone entries
 		// carry a different value in their third slot.
-		LPCValue skill6 = null;
+		LPCValue pending = null;
 		LPCValue ret = LPCValueFactory.CreateArray();
-		LPCArray arr = ret.AsArray;
+		LPCArray entries = ret.AsArray;
 
-		LPCValue prop6 = LPCValueFactory.CreateArray();
-		LPCValue v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(25));
+		LPCValue prop = LPCValueFactory.CreateArray();
+		LPCValue entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		if (skill_level > 0)
-			prop6.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(1));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(13));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		if (skill_level > 5)
-			prop6.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 5) * 30));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(6));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4693));
-		prop6.AsArray.Add(LPCValueFactory.Create(200));
-		prop6.AsArray.Add(LPCValueFactory.Create(22194));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(10));
-		v6.AsMapping.Add("prop", prop6);
-		skill6 = v6;
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22194));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
 
 		// Below 11 the level-10 entry sits before the level-11 tier. For 11..14 it comes after it.
 		// From 15 up it is overwritten before being added.
-		if (skill_level < 11 && skill6 != null)
+		if (skill_level < 11 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(2795));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2795));
 		if (skill_level > 10)
-			prop6.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 10) * 30));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(11));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 15 && skill6 != null)
+		if (skill_level < 15 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4693));
-		prop6.AsArray.Add(LPCValueFactory.Create(200));
-		prop6.AsArray.Add(LPCValueFactory.Create(22194));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		prop6.AsArray.Add(LPCValueFactory.Create(2));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(15));
-		v6.AsMapping.Add("prop", prop6);
-		skill6 = v6;
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22194));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
 
-		if (skill_level < 16 && skill6 != null)
+		if (skill_level < 16 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(520));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(520));
 		if (skill_level > 15)
-			prop6.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 60));
+			prop.AsArray.Add(LPCValueFactory.Create((skill_level - 15) * 60));
 		else
-			prop6.AsArray.Add(LPCValueFactory.Create("?"));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(16));
-		v6.AsMapping.Add("prop", prop6);
-		arr.Add(v6);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 20 && skill6 != null)
+		if (skill_level < 20 && pending != null)
 		{
-			arr.Add(skill6);
-			skill6 = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		prop6 = LPCValueFactory.CreateArray();
-		v6 = LPCValueFactory.CreateMapping();
-		prop6.AsArray.Add(LPCValueFactory.Create(4693));
-		prop6.AsArray.Add(LPCValueFactory.Create(200));
-		prop6.AsArray.Add(LPCValueFactory.Create(22194));
-		prop6.AsArray.Add(LPCValueFactory.Create(1));
-		prop6.AsArray.Add(LPCValueFactory.Create(3));
-		v6.AsMapping.Add("level", LPCValueFactory.Create(20));
-		v6.AsMapping.Add("prop", prop6);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4693));
+		prop.AsArray.Add(LPCValueFactory.Create(200));
+		prop.AsArray.Add(LPCValueFactory.Create(22194));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
 		// The level-20 entry is added directly with no condition, so it is always the last
 		// element.
-		arr.Add(v6);
+		entries.Add(entry);
 
 		return ret;
 	}
