@@ -19,7 +19,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property3 = Logic.LPC.LPCValueFactory.CreateMapping();
 		propValue3.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.STR));
 		if(ilevel > 0)
-			propValue3.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)ilevel * 25));
+			propValue3.AsArray.Add(Logic.LPC.LPCValueFactory.Create(ilevel * 25));
 		else
 			propValue3.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?")); 
 		property3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
@@ -30,7 +30,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property4 = Logic.LPC.LPCValueFactory.CreateMapping();
 		propValue4.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.CON));
 		if(ilevel > 0)
-			propValue4.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)ilevel * 25));
+			propValue4.AsArray.Add(Logic.LPC.LPCValueFactory.Create(ilevel * 25));
 		else
 			propValue4.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?")); 
 		property4.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
@@ -116,7 +116,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue2 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.STR));
 		if(ilevel > 0)
-			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)ilevel * 30));
+			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create(ilevel * 30));
 		else
 			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue2.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
@@ -128,7 +128,7 @@ public partial class ScriptM
 		property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.CON));
 		
 		if(ilevel > 0)
-			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)ilevel * 30));
+			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create(ilevel * 30));
 		else
 			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
@@ -357,7 +357,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue2 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.STR));
 		if(ilevel > 0)
-			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)ilevel * 30));
+			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create(ilevel * 30));
 		else
 			property2.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue2.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
@@ -369,7 +369,7 @@ public partial class ScriptM
 		property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.CON));
 		
 		if(ilevel > 0)
-			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)ilevel * 30));
+			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create(ilevel * 30));
 		else
 			property3.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));        
 		propValue3.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
