@@ -714,7 +714,7 @@ public partial class ScriptM
 			}
 		}
 
-		costAdd[L.SCRIPT_4407_3] = (int)internal_mp;
+		costAdd[L.SCRIPT_4407_3] = internal_mp;
 		costAdd[L.SCRIPT_4407_4] = (int)trust;
 
 		return costAdd;
