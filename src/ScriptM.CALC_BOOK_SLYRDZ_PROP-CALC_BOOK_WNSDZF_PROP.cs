@@ -50,7 +50,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property5 = Logic.LPC.LPCValueFactory.CreateMapping();
 		propValue5.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.INT));
 		if(ilevel > 10)
-			propValue5.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 10) * 50));
+			propValue5.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 10) * 50));
 		else
 			propValue5.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));     
 		
@@ -62,7 +62,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property7 = Logic.LPC.LPCValueFactory.CreateMapping();
 		propValue7.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.DEX));
 		if(ilevel > 10)
-			propValue7.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 10) * 50));
+			propValue7.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 10) * 50));
 		else
 			propValue7.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		
@@ -74,7 +74,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property8 = Logic.LPC.LPCValueFactory.CreateMapping();
 		propValue8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.WIS));
 		if(ilevel > 15)
-			propValue8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 15) * 100));
+			propValue8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 15) * 100));
 		else
 			propValue8.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		
@@ -86,7 +86,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue property9 = Logic.LPC.LPCValueFactory.CreateMapping();
 		propValue9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.CHR));
 		if(ilevel > 15)
-			propValue9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 15) * 100));
+			propValue9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 15) * 100));
 		else
 			propValue9.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		property9.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(16));
@@ -148,7 +148,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue5 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create(10));
 		if(ilevel > 10)
-			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 10) * 30));
+			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 10) * 30));
 		else
 			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue5.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
@@ -159,7 +159,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue6 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2768));
 		if(ilevel > 10)
-			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 10) * 30));
+			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 10) * 30));
 		else
 			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));       
 		propValue6.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
@@ -179,7 +179,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue8 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.INT));
 		if(ilevel > 20)
-			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 20) * 75));
+			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 20) * 75));
 		else
 			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue8.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
@@ -190,7 +190,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue9 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.DEX));
 		if(ilevel > 20)
-			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 20) * 75));
+			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 20) * 75));
 		else
 			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue9.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
@@ -201,7 +201,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue10 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.WIS));
 		if(ilevel > 25)
-			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 25) * 150));
+			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 25) * 150));
 		else
 			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));   
 		propValue10.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
@@ -212,7 +212,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue11 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.CHR));
 		if(ilevel > 25)
-			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 25) * 150));
+			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 25) * 150));
 		else
 			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));          
 		propValue11.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
@@ -389,7 +389,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue5 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create(10));
 		if(ilevel > 10)
-			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 10) * 30));
+			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 10) * 30));
 		else
 			property5.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue5.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
@@ -400,7 +400,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue6 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2768));
 		if(ilevel > 10)
-			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 10) * 30));
+			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 10) * 30));
 		else
 			property6.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));       
 		propValue6.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
@@ -420,7 +420,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue8 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.INT));
 		if(ilevel > 20)
-			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 20) * 75));
+			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 20) * 75));
 		else
 			property8.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue8.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
@@ -431,7 +431,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue9 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.DEX));
 		if(ilevel > 20)
-			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 20) * 75));
+			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 20) * 75));
 		else
 			property9.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
 		propValue9.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
@@ -442,7 +442,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue10 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.WIS));
 		if(ilevel > 25)
-			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 25) * 150));
+			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 25) * 150));
 		else
 			property10.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));   
 		propValue10.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
@@ -453,7 +453,7 @@ public partial class ScriptM
 		Logic.LPC.LPCValue propValue11 = Logic.LPC.LPCValueFactory.CreateMapping();
 		property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)Logic.PLAYER_ATTRIB.CHR));
 		if(ilevel > 25)
-			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create((int)(ilevel - 25) * 150));
+			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create((ilevel - 25) * 150));
 		else
 			property11.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));          
 		propValue11.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
