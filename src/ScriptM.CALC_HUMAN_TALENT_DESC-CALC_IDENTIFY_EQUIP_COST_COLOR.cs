@@ -916,18 +916,18 @@ public partial class ScriptM
 		if (index == 0)
 		{
 			if ("0-0-0" == bindInfo || "0-0-2" == bindInfo || "0-0-3" == bindInfo)
-				result = System.Convert.ToInt32((int)(color*level*3/4/100));
+				result = System.Convert.ToInt32(color*level*3/4/100);
 			else
-				result = System.Convert.ToInt32((int)(color*level/2/100));
+				result = System.Convert.ToInt32(color*level/2/100);
 		}
 		else
 		{
 			// For later attempts the cost scales with index. Multiplying before dividing keeps
 			// precision, but a large color*level*index can overflow int.
 			if ("0-0-0" == bindInfo || "0-0-2" == bindInfo || "0-0-3" == bindInfo)
-				result = System.Convert.ToInt32((int)(color*level*3/2*index/100));
+				result = System.Convert.ToInt32(color*level*3/2*index/100);
 			else
-				result = System.Convert.ToInt32((int)(color*level*index/100));
+				result = System.Convert.ToInt32(color*level*index/100);
 		}
 
 		// Any non-null v halves the cost, whatever it holds. The halving happens before rounding,
