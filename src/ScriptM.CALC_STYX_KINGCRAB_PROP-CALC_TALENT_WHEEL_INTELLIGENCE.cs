@@ -504,7 +504,7 @@ public partial class ScriptM
     private static object CALC_TALENT_SKILL_MAX_LEVEL(int skill_level)
     {
         // Not clamped. Skill_level 10 gives 60, and skill_level 0 gives 30.
-        return (int)(skill_level * 3 + 30);
+        return skill_level * 3 + 30;
     }
 
     private static object CALC_TALENT_SOUL_COLLECTION(int level)
