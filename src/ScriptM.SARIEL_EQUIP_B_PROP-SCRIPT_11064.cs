@@ -767,7 +767,7 @@ public partial class ScriptM
            
             // Both bounds are divided by 10 with truncation. The upper bound is made positive
             // before the division.
-            arg1_str = string.Format("{0}~{1}", (int)(va/10), Math.Abs(vb)/10);
+            arg1_str = string.Format("{0}~{1}", va/10, Math.Abs(vb)/10);
             return string.Format(str_exp, GameUtil.Implode(pets.ToArray(), ","), (va < 0) ? string.Empty : "+", arg1_str);
         }
 
@@ -826,7 +826,7 @@ public partial class ScriptM
             string[] v = GameUtil.Explode(arg1_str, "~");
             int va = GameUtil.atoi(v[0]);
             int vb = Math.Abs(GameUtil.atoi(v[1]));
-            arg1_str = string.Format("{0}~{1}", (int)(va/10), (int)(vb/10));
+            arg1_str = string.Format("{0}~{1}", va/10, vb/10);
             return string.Format(str_exp, skillname, (va < 0) ? string.Empty : "+", arg1_str);
         }
 
