@@ -173,442 +173,442 @@ public partial class ScriptM {
 	// 恐怖尖啸
 	private static object CALC_TERROR_LORD_PROP(int skill_level)
 	{
-		// p holds at most one milestone row whose append is deferred. The pattern below applies to
+		// pending holds at most one milestone row whose append is deferred. The pattern below applies to
 		// the rows at levels 10, 15, 20, 25, 30, 35 and 40. Each milestone is appended right away
-		// while skill_level is below it plus 1. Otherwise it waits in p until after the next stat
+		// while skill_level is below it plus 1. Otherwise it waits in pending until after the next stat
 		// row. It is then appended only if skill_level is below the following milestone, and is
 		// otherwise overwritten by that milestone. As a result, only the latest reached milestone
 		// stays in the list, placed just after the stat row that follows it. Unreached milestones
 		// stay in level order.
-		Logic.LPC.LPCValue p;
-		Logic.LPC.LPCValue rc = Logic.LPC.LPCValueFactory.CreateArray();
-		Logic.LPC.LPCArray arrTmp = rc.AsArray;
+		Logic.LPC.LPCValue pending;
+		Logic.LPC.LPCValue result = Logic.LPC.LPCValueFactory.CreateArray();
+		Logic.LPC.LPCArray entries = result.AsArray;
 
-		Logic.LPC.LPCValue p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		Logic.LPC.LPCValue m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2772));
+		Logic.LPC.LPCValue prop = Logic.LPC.LPCValueFactory.CreateArray();
+		Logic.LPC.LPCValue entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2772));
 		// Each stat row shows "?" in place of a value until skill_level passes the row's unlock
 		// level. After that the value grows linearly from that point. For example, the level-6 row
 		// at skill_level 9 shows (9 - 5) * 20 = 80.
 		if (skill_level > 0)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(skill_level * 50));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(skill_level * 50));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(520));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(520));
 		if (skill_level > 5)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 5) * 20));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(6));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 5) * 20));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 11 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 11 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(25));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(25));
 		if (skill_level > 10)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 10) * 30));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 10) * 30));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
 		// For example, at skill_level 12 the level-10 row is appended here, after the level-11
 		// row. At skill_level 15 or more it is skipped and later replaced by the level-15 row.
-		if (skill_level < 15 && p != null)
+		if (skill_level < 15 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(15));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 16 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 16 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(520));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(520));
 		if (skill_level > 15)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 15) * 30));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(16));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
-		if (skill_level < 20 && p != null)
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 15) * 30));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 20 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(3));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 21 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 21 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2865));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2865));
 		if (skill_level > 20)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 20) * 30));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 20) * 30));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 25 && p != null)
+		if (skill_level < 25 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(25));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 26 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(25));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 26 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(3));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(3));
 		if (skill_level > 25)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 25) * 60));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 25) * 60));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 30 && p != null)
+		if (skill_level < 30 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(5));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 31 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(5));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 31 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2811));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2811));
 		if (skill_level > 30)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 30) * 200));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(31));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 30) * 200));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(31));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 35 && p != null)
+		if (skill_level < 35 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(6));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(35));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 36 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(6));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(35));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 36 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2772));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2772));
 		if (skill_level > 35)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 35) * 50));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(36));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 35) * 50));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(36));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 40 && p != null)
+		if (skill_level < 40 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(7));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(40));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 41 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(7));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(40));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 41 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2866));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2866));
 		if (skill_level > 40)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 40) * 50));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(41));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 40) * 50));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(41));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 45 && p != null)
+		if (skill_level < 45 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 		// The level-45 milestone is appended unconditionally and never deferred, so it is always
-		// the last row. Because of this, there is never a pending p left over when the method
+		// the last row. Because of this, there is never a pending row left over when the method
 		// returns.
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(8));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(45));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22212));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(8));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(45));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		return rc;
+		return result;
 	}
 	// 索尔化身
 	private static object CALC_THOR_APOSTLES_PROP(int skill_level)
 	{
-		// The same deferred-milestone pattern applies here. p carries the latest reached milestone
+		// The same deferred-milestone pattern applies here. pending carries the latest reached milestone
 		// of 10, 15, 20 or 25 past the next stat row. The level-30 milestone is always appended
 		// last.
-		Logic.LPC.LPCValue p;
-		Logic.LPC.LPCValue rc = Logic.LPC.LPCValueFactory.CreateArray();
-		Logic.LPC.LPCArray arrTmp = rc.AsArray;
-		Logic.LPC.LPCValue p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		Logic.LPC.LPCValue m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2774));
+		Logic.LPC.LPCValue pending;
+		Logic.LPC.LPCValue result = Logic.LPC.LPCValueFactory.CreateArray();
+		Logic.LPC.LPCArray entries = result.AsArray;
+		Logic.LPC.LPCValue prop = Logic.LPC.LPCValueFactory.CreateArray();
+		Logic.LPC.LPCValue entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2774));
 		// For example, skill_level 8 shows 8 * 40 = 320 here and (8 - 5) * 30 = 90 in the level-6
 		// row.
 		if (skill_level > 0)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(skill_level * 40));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(skill_level * 40));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(26));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(26));
 		if (skill_level > 5)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 5) * 30));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(6));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 5) * 30));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(6));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 11 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 11 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2866));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2866));
 		if (skill_level > 10)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 10) * 20));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 10) * 20));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 15 && p != null)
+		if (skill_level < 15 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(15));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 16 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(15));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 16 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2774));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2774));
 		if (skill_level > 15)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 15) * 40));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(16));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
-		if (skill_level < 20 && p != null)
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 15) * 40));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(16));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
+		if (skill_level < 20 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(3));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 21 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(3));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 21 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(495));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(495));
 		if (skill_level > 20)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 20) * 30));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 20) * 30));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 25 && p != null)
+		if (skill_level < 25 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(25));
-		m.AsMapping.Add("prop", p1);
-		p = m;
-		if (skill_level < 26 && p != null)
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(25));
+		entry.AsMapping.Add("prop", prop);
+		pending = entry;
+		if (skill_level < 26 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
 
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2995));
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(2995));
 		if (skill_level > 25)
-			p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 25) * 40));
-		else p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+			prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create((skill_level - 25) * 40));
+		else prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		if (skill_level < 30 && p != null)
+		if (skill_level < 30 && pending != null)
 		{
-			arrTmp.Add(p);
-			p = null;
+			entries.Add(pending);
+			pending = null;
 		}
-		p1 = Logic.LPC.LPCValueFactory.CreateArray();
-		m = Logic.LPC.LPCValueFactory.CreateMapping();
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
-		p1.AsArray.Add(Logic.LPC.LPCValueFactory.Create(5));
-		m.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
-		m.AsMapping.Add("prop", p1);
-		arrTmp.Add(m);
+		prop = Logic.LPC.LPCValueFactory.CreateArray();
+		entry = Logic.LPC.LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(4693));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(200));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(22202));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(1));
+		prop.AsArray.Add(Logic.LPC.LPCValueFactory.Create(5));
+		entry.AsMapping.Add("level", Logic.LPC.LPCValueFactory.Create(30));
+		entry.AsMapping.Add("prop", prop);
+		entries.Add(entry);
 
-		return rc;
+		return result;
 	}
 	/// <summary>
 	/// Returns the chip cost of one upgrade. Only levels 10 to 90 cost anything, and any other
