@@ -13,209 +13,209 @@ public partial class ScriptM {
 		// in ret.
 		LPCValue ret = LPCValueFactory.CreateArray();
 		LPCArray arr = ret.AsArray;
-		LPCValue t1;
-		LPCValue t2;
+		LPCValue prop;
+		LPCValue entry;
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 		// Slot 1 of "prop" holds an int once the row is unlocked and the string "?" before that.
 		// Anything reading this table must accept both types in that slot.
-		t1.AsArray.Add(LPCValueFactory.Create(25));
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		// Every scaling row tests against one less than its unlock level with a strict
 		// greater-than, so on the unlock level itself the value is exactly one rate step. Here
 		// ilevel 1 gives 50 and ilevel 4 gives 200, while ilevel 0 or any negative level gives
 		// "?".
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*50));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*50));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(26));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*50));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*50));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 		// Fixed rows have no level check, so they carry the same entries whatever ilevel is, even
 		// below the row's level. They also hold three entries where scaling rows hold two.
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20501));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(10));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20501));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(10));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		// From level 11 the bonus counts only the levels above 10. For example, ilevel 15 gives
 		// (15 - 10) * 50 = 250 for both stats at this level, and ilevel 10 still shows "?".
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*50));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*50));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2768));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2768));
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*50));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*50));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 		// This fixed row holds two entries, with no level check, and is the same for every ilevel.
-		t1.AsArray.Add(LPCValueFactory.Create(4015));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(20));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);		
+		prop.AsArray.Add(LPCValueFactory.Create(4015));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2978));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2978));
 		// The rate rises to 80 per level here. ilevel 25 gives (25 - 20) * 80 = 400 for both level
 		// 21 stats.
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*80));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*80));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2980));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2980));
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*80));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*80));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2979));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2979));
 		// This threshold of 25 is not a multiple of ten, unlike the rest. ilevel 30 gives (30 -
 		// 25) * 96 = 480.
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*96));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*96));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2981));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2981));
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*96));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*96));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 				
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20501));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(30));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20501));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(3));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(3));
 		// The three rows at level 31 share this threshold and rate. ilevel 35 gives (35 - 30) *
 		// 150 = 750 for each.
 		if( ilevel > 30 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-30)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-30)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(31));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(31));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2767));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2767));
 		if( ilevel > 30 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-30)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-30)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(31));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(31));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(4));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4));
 		if( ilevel > 30 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-30)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-30)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(31));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);		
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(31));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(4015));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(40));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);		
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(4015));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(40));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);		
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(13));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		// ilevel 45 gives (45 - 40) * 100 = 500.
 		if( ilevel > 40 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-40)*100));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-40)*100));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(41));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(41));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 		// This is the last row at level 50. Higher ilevel adds no rows, but every scaling value
 		// keeps growing with ilevel. The products use unchecked int arithmetic, so above about
 		// 14.3 million the * 150 rows would wrap negative.
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20543));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(50));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20543));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(50));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		return ret;
 	}
@@ -228,126 +228,126 @@ public partial class ScriptM {
 	private static object CALC_BOOK_YSTZG_PROP(int ilevel) {
 		LPCValue ret = LPCValueFactory.CreateArray();
 		LPCArray arr = ret.AsArray;
-		LPCValue t1;
-		LPCValue t2;
+		LPCValue prop;
+		LPCValue entry;
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(25));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		// ilevel 7 gives 7 * 30 = 210.
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*30));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(26));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*30));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20530));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(10));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20530));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(10));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2768));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2768));
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20524));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(20));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20524));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2978));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2978));
 		// ilevel 24 gives (24 - 20) * 75 = 300.
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2980));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2980));
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2979));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2979));
 		// ilevel 28 gives (28 - 25) * 150 = 450.
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2981));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2981));
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20530));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(30));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20530));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		return ret;
 	}
@@ -359,123 +359,123 @@ public partial class ScriptM {
 	private static object CALC_BOOK_YWMJD_PROP(int ilevel) {
 		LPCValue ret = LPCValueFactory.CreateArray();
 		LPCArray arr = ret.AsArray;
-		LPCValue t1;
-		LPCValue t2;
+		LPCValue prop;
+		LPCValue entry;
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(25));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*30));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(26));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*30));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20501));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(10));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20501));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(10));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2768));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2768));
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20533));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(20));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20533));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2978));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2978));
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2980));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2980));
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2979));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2979));
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2981));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2981));
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20501));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(30));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20501));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		return ret;
 	}
@@ -487,123 +487,123 @@ public partial class ScriptM {
 	private static object CALC_BOOK_ZEZX_PROP(int ilevel) {
 		LPCValue ret = LPCValueFactory.CreateArray();
 		LPCArray arr = ret.AsArray;
-		LPCValue t1;
-		LPCValue t2;
+		LPCValue prop;
+		LPCValue entry;
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(25));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*30));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(26));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(26));
 		if( ilevel > 0 )
-			t1.AsArray.Add(LPCValueFactory.Create(ilevel*30));
+			prop.AsArray.Add(LPCValueFactory.Create(ilevel*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(1));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20390));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(10));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20390));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(10));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(10));
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2768));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2768));
 		if( ilevel > 10 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-10)*30));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(11));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20501));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(20));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20501));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2978));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2978));
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2980));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2980));
 		if( ilevel > 20 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-20)*75));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(21));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(21));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2979));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2979));
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(2981));
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(2981));
 		if( ilevel > 25 )
-			t1.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
+			prop.AsArray.Add(LPCValueFactory.Create((ilevel-25)*150));
 		else
-			t1.AsArray.Add(LPCValueFactory.Create("?"));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(26));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(26));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 
-		t1 = LPCValueFactory.CreateArray();
-		t2 = LPCValueFactory.CreateMapping();
-		t1.AsArray.Add(LPCValueFactory.Create(639));
-		t1.AsArray.Add(LPCValueFactory.Create(1));
-		t1.AsArray.Add(LPCValueFactory.Create(20390));
-		t2.AsMapping.Add("level", LPCValueFactory.Create(30));
-		t2.AsMapping.Add("prop", t1);
-		arr.Add(t2);
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
+		prop.AsArray.Add(LPCValueFactory.Create(639));
+		prop.AsArray.Add(LPCValueFactory.Create(1));
+		prop.AsArray.Add(LPCValueFactory.Create(20390));
+		entry.AsMapping.Add("level", LPCValueFactory.Create(30));
+		entry.AsMapping.Add("prop", prop);
+		arr.Add(entry);
 		
 		return ret;
 	}
