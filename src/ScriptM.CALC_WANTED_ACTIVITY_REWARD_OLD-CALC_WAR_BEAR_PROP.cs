@@ -57,12 +57,12 @@ public partial class ScriptM
 
         // Stage 1 uses the icon "wanted2". Each following stage shifts the icon by one, so stage 6
         // uses "wanted7". Keep id and icon in step when adding or reordering stages.
-        LPCValue r1          = LPCValueFactory.CreateMapping();
-        r1.AsMapping.Add("id", LPCValueFactory.Create(1));
-        r1.AsMapping.Add("type", LPCValueFactory.Create("monster"));
-        r1.AsMapping.Add("icon", LPCValueFactory.Create("wanted2"));
-        r1.AsMapping.Add("desc", LPCValueFactory.Create(desc));
-        rewards.AsArray.Add(r1);
+        LPCValue reward          = LPCValueFactory.CreateMapping();
+        reward.AsMapping.Add("id", LPCValueFactory.Create(1));
+        reward.AsMapping.Add("type", LPCValueFactory.Create("monster"));
+        reward.AsMapping.Add("icon", LPCValueFactory.Create("wanted2"));
+        reward.AsMapping.Add("desc", LPCValueFactory.Create(desc));
+        rewards.AsArray.Add(reward);
         
         bool w2_finished = ActivityM.GetWantedFinished(2);
         bool w2_bonus = ActivityM.GetWantedBonus(2);
@@ -97,14 +97,14 @@ public partial class ScriptM
             desc += L.CALC_WANTED_ACTIVITY_REWARD_OLD_30;
         }       
         
-        // r1 is rebound to a new mapping rather than cleared. The mapping already added to rewards
+        // reward is rebound to a new mapping rather than cleared. The mapping already added to rewards
         // stays as it was.
-        r1          = LPCValueFactory.CreateMapping();
-        r1.AsMapping.Add("id", LPCValueFactory.Create(2));
-        r1.AsMapping.Add("type", LPCValueFactory.Create("monster"));
-        r1.AsMapping.Add("icon", LPCValueFactory.Create("wanted3"));
-        r1.AsMapping.Add("desc", LPCValueFactory.Create(desc));
-        rewards.AsArray.Add(r1);
+        reward          = LPCValueFactory.CreateMapping();
+        reward.AsMapping.Add("id", LPCValueFactory.Create(2));
+        reward.AsMapping.Add("type", LPCValueFactory.Create("monster"));
+        reward.AsMapping.Add("icon", LPCValueFactory.Create("wanted3"));
+        reward.AsMapping.Add("desc", LPCValueFactory.Create(desc));
+        rewards.AsArray.Add(reward);
         
         bool w3_finished = ActivityM.GetWantedFinished(3);
         bool w3_bonus = ActivityM.GetWantedBonus(3);
@@ -157,12 +157,12 @@ public partial class ScriptM
             desc += L.CALC_WANTED_ACTIVITY_REWARD_OLD_63;
         }       
         
-        r1          = LPCValueFactory.CreateMapping();
-        r1.AsMapping.Add("id", LPCValueFactory.Create(3));
-        r1.AsMapping.Add("type", LPCValueFactory.Create("monster"));
-        r1.AsMapping.Add("icon", LPCValueFactory.Create("wanted4"));
-        r1.AsMapping.Add("desc", LPCValueFactory.Create(desc));
-        rewards.AsArray.Add(r1);        
+        reward          = LPCValueFactory.CreateMapping();
+        reward.AsMapping.Add("id", LPCValueFactory.Create(3));
+        reward.AsMapping.Add("type", LPCValueFactory.Create("monster"));
+        reward.AsMapping.Add("icon", LPCValueFactory.Create("wanted4"));
+        reward.AsMapping.Add("desc", LPCValueFactory.Create(desc));
+        rewards.AsArray.Add(reward);        
       
         bool w4_finished = ActivityM.GetWantedFinished(4);
         bool w4_bonus = ActivityM.GetWantedBonus(4);
@@ -216,12 +216,12 @@ public partial class ScriptM
             desc += L.CALC_WANTED_ACTIVITY_REWARD_OLD_99;
         }
         
-        r1          = LPCValueFactory.CreateMapping();
-        r1.AsMapping.Add("id", LPCValueFactory.Create(4));
-        r1.AsMapping.Add("type", LPCValueFactory.Create("monster"));
-        r1.AsMapping.Add("icon", LPCValueFactory.Create("wanted5"));
-        r1.AsMapping.Add("desc", LPCValueFactory.Create(desc));
-        rewards.AsArray.Add(r1); 
+        reward          = LPCValueFactory.CreateMapping();
+        reward.AsMapping.Add("id", LPCValueFactory.Create(4));
+        reward.AsMapping.Add("type", LPCValueFactory.Create("monster"));
+        reward.AsMapping.Add("icon", LPCValueFactory.Create("wanted5"));
+        reward.AsMapping.Add("desc", LPCValueFactory.Create(desc));
+        rewards.AsArray.Add(reward); 
 
         bool w5_finished = ActivityM.GetWantedFinished(5);
         bool w5_bonus = ActivityM.GetWantedBonus(5);
@@ -278,12 +278,12 @@ public partial class ScriptM
             desc += L.CALC_WANTED_ACTIVITY_REWARD_OLD_138;
         }        
         
-        r1          = LPCValueFactory.CreateMapping();
-        r1.AsMapping.Add("id", LPCValueFactory.Create(5));
-        r1.AsMapping.Add("type", LPCValueFactory.Create("monster"));
-        r1.AsMapping.Add("icon", LPCValueFactory.Create("wanted6"));
-        r1.AsMapping.Add("desc", LPCValueFactory.Create(desc));
-        rewards.AsArray.Add(r1);  
+        reward          = LPCValueFactory.CreateMapping();
+        reward.AsMapping.Add("id", LPCValueFactory.Create(5));
+        reward.AsMapping.Add("type", LPCValueFactory.Create("monster"));
+        reward.AsMapping.Add("icon", LPCValueFactory.Create("wanted6"));
+        reward.AsMapping.Add("desc", LPCValueFactory.Create(desc));
+        rewards.AsArray.Add(reward);  
 
         
         bool w6_finished = ActivityM.GetWantedFinished(6);
@@ -347,12 +347,12 @@ public partial class ScriptM
             desc += L.CALC_WANTED_ACTIVITY_REWARD_OLD_183;
         }              
         
-        r1          = LPCValueFactory.CreateMapping();
-        r1.AsMapping.Add("id", LPCValueFactory.Create(6));
-        r1.AsMapping.Add("type", LPCValueFactory.Create("monster"));
-        r1.AsMapping.Add("icon", LPCValueFactory.Create("wanted7"));
-        r1.AsMapping.Add("desc", LPCValueFactory.Create(desc));
-        rewards.AsArray.Add(r1);          
+        reward          = LPCValueFactory.CreateMapping();
+        reward.AsMapping.Add("id", LPCValueFactory.Create(6));
+        reward.AsMapping.Add("type", LPCValueFactory.Create("monster"));
+        reward.AsMapping.Add("icon", LPCValueFactory.Create("wanted7"));
+        reward.AsMapping.Add("desc", LPCValueFactory.Create(desc));
+        rewards.AsArray.Add(reward);          
 
         // The array always holds exactly six entries, because every stage is added whatever its
         // state.
@@ -368,173 +368,173 @@ public partial class ScriptM
 	/// </summary>
 	static object CALC_WAR_BEAR_PROP(int skill_level)
 	{
-		LPCValue result = null;
-		// labourAsArray refers to the array inside labour, so adding through it fills the value
+		LPCValue pending = null;
+		// entries refers to the array inside result, so adding through it fills the value
 		// that is returned.
-		LPCValue labour = LPCValueFactory.CreateArray();
-		LPCArray labourAsArray  = labour.AsArray;
+		LPCValue result = LPCValueFactory.CreateArray();
+		LPCArray entries  = result.AsArray;
 		
-		LPCValue tmp1;
-		LPCValue tmp2;
+		LPCValue prop;
+		LPCValue entry;
 		
 		// ([ "level":1, "prop":({ 25, 40*skill_level })
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 		
-		tmp1.AsArray.Add(LPCValueFactory.Create(25));
+		prop.AsArray.Add(LPCValueFactory.Create(25));
 		// Example: at skill_level 3 the second value is 3 * 40 = 120. At 0 or below it is "?".
 		if (skill_level > 0 )
 		{
-			tmp1.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
+			prop.AsArray.Add(LPCValueFactory.Create(skill_level * 40));
 		}else{
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}		
 		
-		tmp2.AsMapping.Add("level", LPCValueFactory.Create(1) );
-		tmp2.AsMapping.Add("prop", tmp1 );
+		entry.AsMapping.Add("level", LPCValueFactory.Create(1) );
+		entry.AsMapping.Add("prop", prop );
 		
-		labourAsArray.Add( tmp2 );
+		entries.Add( entry );
 		
 		
 		// ([ "level":6, "prop":({ 520, 30*(skill_level-5) })
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 
-		tmp1.AsArray.Add(LPCValueFactory.Create(520));
+		prop.AsArray.Add(LPCValueFactory.Create(520));
 		// Only skill levels above 5 fill this in. Example: at skill_level 8 it is (8 - 5) * 30 =
 		// 90, and at 5 it is "?".
 		if (skill_level > 5 )
 		{
-			tmp1.AsArray.Add(LPCValueFactory.Create( (skill_level - 5) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create( (skill_level - 5) * 30));
 		}else{
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}		
 		
-		tmp2.AsMapping.Add("level", LPCValueFactory.Create(6) );
-		tmp2.AsMapping.Add("prop", tmp1 );
+		entry.AsMapping.Add("level", LPCValueFactory.Create(6) );
+		entry.AsMapping.Add("prop", prop );
 		
-		labourAsArray.Add( tmp2 );				
+		entries.Add( entry );				
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
         
-		tmp1.AsArray.Add(LPCValueFactory.Create( 4693));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 200));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 22204));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 1));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 1));
+		prop.AsArray.Add(LPCValueFactory.Create( 4693));
+		prop.AsArray.Add(LPCValueFactory.Create( 200));
+		prop.AsArray.Add(LPCValueFactory.Create( 22204));
+		prop.AsArray.Add(LPCValueFactory.Create( 1));
+		prop.AsArray.Add(LPCValueFactory.Create( 1));
 
-		tmp2.AsMapping.Add("level", LPCValueFactory.Create(10) );
-		tmp2.AsMapping.Add("prop", tmp1 );
+		entry.AsMapping.Add("level", LPCValueFactory.Create(10) );
+		entry.AsMapping.Add("prop", prop );
 		
 		// The level 10 entry is held here instead of being added at once. If skill_level is below
 		// 11 it goes in right after the level 6 entry. Otherwise the check after the level 11
 		// entry gets a chance to place it.
-		result = tmp2;
+		pending = entry;
 		
-		// The result != null test matters for the later checks, which reuse this pattern. Setting
-		// result to null after adding it keeps the same mapping from being added twice.
-		if (skill_level < 11 && result != null)
+		// The pending != null test matters for the later checks, which reuse this pattern. Setting
+		// pending to null after adding it keeps the same mapping from being added twice.
+		if (skill_level < 11 && pending != null)
 		{
-			labourAsArray.Add( result );
-			result = null;
+			entries.Add( pending );
+			pending = null;
 		}
 		
 		// ([ "level":11,"prop":({ 13, 30*(skill_level-10) })
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 		
-		tmp1.AsArray.Add(LPCValueFactory.Create(13));
+		prop.AsArray.Add(LPCValueFactory.Create(13));
 		// Example: at skill_level 12 it is (12 - 10) * 30 = 60. At 10 or below it is "?".
 		if (skill_level > 10 )
 		{
-			tmp1.AsArray.Add(LPCValueFactory.Create( (skill_level - 10) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create( (skill_level - 10) * 30));
 		}else{
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}		
 		
-		tmp2.AsMapping.Add("level", LPCValueFactory.Create(11) );
-		tmp2.AsMapping.Add("prop", tmp1 );
+		entry.AsMapping.Add("level", LPCValueFactory.Create(11) );
+		entry.AsMapping.Add("prop", prop );
 		
-		labourAsArray.Add( tmp2 );		
+		entries.Add( entry );		
 		
 
-		// result is still non-null here only when skill_level is 11 or more, so this adds the
+		// pending is still non-null here only when skill_level is 11 or more, so this adds the
 		// level 10 entry after the level 11 entry for skill levels 11 to 14. For skill_level 15 or
 		// more, nothing adds it, and the assignment at the level 15 block replaces it, so it is
 		// not in the returned table.
-		if (skill_level < 15 && result != null)
+		if (skill_level < 15 && pending != null)
 		{
-			labourAsArray.Add( result );
-			result = null;
+			entries.Add( pending );
+			pending = null;
 		}
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
         
-		tmp1.AsArray.Add(LPCValueFactory.Create( 4693));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 200));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 22204));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 1));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 2));
+		prop.AsArray.Add(LPCValueFactory.Create( 4693));
+		prop.AsArray.Add(LPCValueFactory.Create( 200));
+		prop.AsArray.Add(LPCValueFactory.Create( 22204));
+		prop.AsArray.Add(LPCValueFactory.Create( 1));
+		prop.AsArray.Add(LPCValueFactory.Create( 2));
 
-		tmp2.AsMapping.Add("level", LPCValueFactory.Create(15) );
-		tmp2.AsMapping.Add("prop", tmp1 );
+		entry.AsMapping.Add("level", LPCValueFactory.Create(15) );
+		entry.AsMapping.Add("prop", prop );
 		
-		// This overwrites result without checking it. Any level 10 entry still held at this point
+		// This overwrites pending without checking it. Any level 10 entry still held at this point
 		// is dropped from the table.
-		result = tmp2;
+		pending = entry;
 		
 		// For skill_level 15 or below, the level 15 entry goes in before the level 16 entry. For
 		// 16 or more it stays held for the check after the level 16 entry.
-		if (skill_level < 16 && result != null)
+		if (skill_level < 16 && pending != null)
 		{
-			labourAsArray.Add( result );
-			result = null;
+			entries.Add( pending );
+			pending = null;
 		}		
 		
 		// ([ "level":16,"prop":({ 2795, 30*(skill_level-15) })
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
 		
-		tmp1.AsArray.Add(LPCValueFactory.Create(2795));
+		prop.AsArray.Add(LPCValueFactory.Create(2795));
 		// Example: at skill_level 18 it is (18 - 15) * 30 = 90. At 15 or below it is "?".
 		if (skill_level > 15 )
 		{
-			tmp1.AsArray.Add(LPCValueFactory.Create( (skill_level - 15) * 30));
+			prop.AsArray.Add(LPCValueFactory.Create( (skill_level - 15) * 30));
 		}else{
-			tmp1.AsArray.Add(LPCValueFactory.Create("?"));
+			prop.AsArray.Add(LPCValueFactory.Create("?"));
 		}		
 		
-		tmp2.AsMapping.Add("level", LPCValueFactory.Create(16) );
-		tmp2.AsMapping.Add("prop", tmp1 );
+		entry.AsMapping.Add("level", LPCValueFactory.Create(16) );
+		entry.AsMapping.Add("prop", prop );
 		
-		labourAsArray.Add( tmp2 );		
+		entries.Add( entry );		
 		
 		// This adds the held level 15 entry after the level 16 entry for skill levels 16 to 19. At
 		// 20 or more nothing adds it, so it is left out of the returned table.
-		if (skill_level < 20 && result != null)
+		if (skill_level < 20 && pending != null)
 		{
-			labourAsArray.Add( result );
-			result = null;
+			entries.Add( pending );
+			pending = null;
 		}
 		
 		
-		tmp1 = LPCValueFactory.CreateArray();
-		tmp2 = LPCValueFactory.CreateMapping();
+		prop = LPCValueFactory.CreateArray();
+		entry = LPCValueFactory.CreateMapping();
         
-		tmp1.AsArray.Add(LPCValueFactory.Create( 4693));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 200));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 22204));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 1));
-		tmp1.AsArray.Add(LPCValueFactory.Create( 3));
+		prop.AsArray.Add(LPCValueFactory.Create( 4693));
+		prop.AsArray.Add(LPCValueFactory.Create( 200));
+		prop.AsArray.Add(LPCValueFactory.Create( 22204));
+		prop.AsArray.Add(LPCValueFactory.Create( 1));
+		prop.AsArray.Add(LPCValueFactory.Create( 3));
 		
-		tmp2.AsMapping.Add("level", LPCValueFactory.Create(20) );
-		tmp2.AsMapping.Add("prop", tmp1 );
+		entry.AsMapping.Add("level", LPCValueFactory.Create(20) );
+		entry.AsMapping.Add("prop", prop );
 		
 		// The level 20 entry is always appended last, whatever the skill level.
-		labourAsArray.Add( tmp2 );
+		entries.Add( entry );
 
-		return labour;
+		return result;
 	}
 }
