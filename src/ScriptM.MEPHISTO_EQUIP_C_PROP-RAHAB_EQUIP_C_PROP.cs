@@ -20,80 +20,80 @@ public partial class ScriptM
         // cast. With lifeMax 12345, 3% gives 370 (from 370.35) and 1.5% gives 185 (from 185.175).
         int lifeMax = Formula<int>("CALC_LEVEL_MAX_HP", level);
 
-        LPCValue arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4006));
+        LPCValue entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4006));
         // The first entry takes twice the share of the later scaled entries, 3% against 1.5%. Any
         // lifeMax under 34 truncates this to 0.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.03)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23002));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.03)));
+        entry.AsArray.Add(LPCValueFactory.Create(23002));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        value.AsArray.Add(entry);
 
         // Reusing the variable is fine because the previous array is already held by the table.
         // The name now points at a new array before it is filled.
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(10));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4032));
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4032));
         // This amount is a fixed 5 that does not scale with level, unlike the other four-element
         // entries in this table.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23002));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(11));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(23002));
+        entry.AsArray.Add(LPCValueFactory.Create(11));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(20));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(20));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4006));
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4006));
         // The entries with codes 21, 31 and 41 all use the same 1.5% share. Any lifeMax under 67
         // makes each of them 0.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.015)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23002));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(21));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.015)));
+        entry.AsArray.Add(LPCValueFactory.Create(23002));
+        entry.AsArray.Add(LPCValueFactory.Create(21));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // 118 fills the middle three-element slot in every table here. The other three-element
         // entries use a per-table first value, which is 7 in this table.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(118));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(30));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(118));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(30));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4006));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.015)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23002));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(31));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4006));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.015)));
+        entry.AsArray.Add(LPCValueFactory.Create(23002));
+        entry.AsArray.Add(LPCValueFactory.Create(31));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(40));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(40));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4006));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.015)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23002));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(41));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4006));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.015)));
+        entry.AsArray.Add(LPCValueFactory.Create(23002));
+        entry.AsArray.Add(LPCValueFactory.Create(41));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(50));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(50));
+        value.AsArray.Add(entry);
 
         return value;
     }
@@ -108,80 +108,80 @@ public partial class ScriptM
         LPCValue value = LPCValueFactory.CreateArray();
 
         int lifeMax = Formula<int>("CALC_LEVEL_MAX_HP", level);
-        LPCValue arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
+        LPCValue entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
         // This is 1% of lifeMax, truncated, so lifeMax 12345 gives 123. Any lifeMax under 100
         // gives 0.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // This 5 recurs in every three-element entry except the middle 118 one. Changing the
         // tier's value therefore means editing all four places.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(10));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // This amount is a fixed 5 that does not scale with level, unlike the other four-element
         // entries in this table.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2891));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(11));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(2891));
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(11));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(20));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(20));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
         // Later scaled entries use half the first entry's share, 0.5%. With lifeMax 12345 this
         // gives 61 (from 61.725), and any lifeMax under 200 gives 0.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(21));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(21));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // The middle three-element slot keeps 118 in all three tables for this id set. Only the
         // other four three-element entries change between A, B and C.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(118));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(30));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(118));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(30));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(31));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(31));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(40));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(40));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(41));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(41));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(50));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(50));
+        value.AsArray.Add(entry);
         return value;
     }
     /// <summary>
@@ -194,72 +194,72 @@ public partial class ScriptM
         LPCValue value = LPCValueFactory.CreateArray();
 
         int lifeMax = Formula<int>("CALC_LEVEL_MAX_HP", level);
-        LPCValue arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        value.AsArray.Add(arrayevent2);
+        LPCValue entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // This 6 recurs at durations 10, 20, 40 and 50. Changing the tier's value therefore means
         // editing all four places.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(10));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2891));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(11));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2891));
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(11));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(20));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(20));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(21));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(21));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(118));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(30));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(118));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(30));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(31));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(31));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(40));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(40));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(41));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(41));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(50));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(50));
+        value.AsArray.Add(entry);
 
         return value;
     }
@@ -274,72 +274,72 @@ public partial class ScriptM
 
         int lifeMax = Formula<int>("CALC_LEVEL_MAX_HP", level);
 
-        LPCValue arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        value.AsArray.Add(arrayevent2);
+        LPCValue entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // This 7 recurs at durations 10, 20, 40 and 50. Changing the tier's value therefore means
         // editing all four places.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(10));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2891));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(11));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2891));
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(11));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(20));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(20));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(21));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(21));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(118));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(30));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(118));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(30));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(31));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(31));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(40));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(40));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2885));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23008));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(41));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2885));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.005)));
+        entry.AsArray.Add(LPCValueFactory.Create(23008));
+        entry.AsArray.Add(LPCValueFactory.Create(41));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(7));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(50));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(7));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(50));
+        value.AsArray.Add(entry);
 
         return value;
     }
@@ -355,76 +355,76 @@ public partial class ScriptM
         LPCValue value = LPCValueFactory.CreateArray();
 
         int lifeMax = Formula<int>("CALC_LEVEL_MAX_HP", level);
-        LPCValue arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
+        LPCValue entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
         // This is 2% of lifeMax, truncated, so lifeMax 12345 gives 246 (from 246.9). Any lifeMax
         // under 50 gives 0.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.02)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.02)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(10));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4052));
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4052));
         // This amount is a fixed 5 that does not scale with level, unlike the other four-element
         // entries in this table.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(11));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(11));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(20));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(20));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
         // Later scaled entries use half the first entry's share, 1%. With lifeMax 12345 this gives
         // 123, and any lifeMax under 100 gives 0.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(21));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(21));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(118));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(30));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(118));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(30));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(31));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(31));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(40));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(40));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(41));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(41));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(50));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(50));
+        value.AsArray.Add(entry);
 
         return value;
     }
@@ -437,72 +437,72 @@ public partial class ScriptM
         LPCValue value = LPCValueFactory.CreateArray();
 
         int lifeMax = Formula<int>("CALC_LEVEL_MAX_HP", level);
-        LPCValue arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.02)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        value.AsArray.Add(arrayevent2);
+        LPCValue entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.02)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // This 8 recurs at durations 10, 20, 40 and 50. Changing the tier's value therefore means
         // editing all four places.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(8));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(8));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(10));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4052));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(11));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4052));
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(11));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(8));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(20));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(8));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(20));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(21));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(21));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(118));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(30));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(118));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(30));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(31));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(31));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(8));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(40));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(8));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(40));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(41));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(41));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(8));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(50));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(8));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(50));
+        value.AsArray.Add(entry);
 
         return value;
     }
@@ -516,72 +516,72 @@ public partial class ScriptM
         LPCValue value = LPCValueFactory.CreateArray();
 
         int lifeMax = Formula<int>("CALC_LEVEL_MAX_HP", level);
-        LPCValue arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.02)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        value.AsArray.Add(arrayevent2);
+        LPCValue entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.02)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
+        entry = LPCValueFactory.CreateArray();
         // This 6 recurs at durations 10, 20, 40 and 50. Changing the tier's value therefore means
         // editing all four places.
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(arrayevent2);
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(10));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(4052));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(5));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(11));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(4052));
+        entry.AsArray.Add(LPCValueFactory.Create(5));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(11));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(20));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(20));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(21));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(21));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(118));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(30));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(118));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(30));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(31));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(31));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(40));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(40));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(2884));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(23015));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(41));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(2884));
+        entry.AsArray.Add(LPCValueFactory.Create((int)(lifeMax*0.01)));
+        entry.AsArray.Add(LPCValueFactory.Create(23015));
+        entry.AsArray.Add(LPCValueFactory.Create(41));
+        value.AsArray.Add(entry);
 
-        arrayevent2 = LPCValueFactory.CreateArray();
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(6));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(1));
-        arrayevent2.AsArray.Add(LPCValueFactory.Create(50));
-        value.AsArray.Add(arrayevent2);
+        entry = LPCValueFactory.CreateArray();
+        entry.AsArray.Add(LPCValueFactory.Create(6));
+        entry.AsArray.Add(LPCValueFactory.Create(1));
+        entry.AsArray.Add(LPCValueFactory.Create(50));
+        value.AsArray.Add(entry);
 
         return value;
     }
