@@ -328,7 +328,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.25%
         // 61~80  0.30%
         // 81~99  0.35%
-        float _pro = 0.0015f * System.Math.Min(20, level)
+        float rate = 0.0015f * System.Math.Min(20, level)
          + 0.002f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0025f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.003f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -339,22 +339,22 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.15%
         // 61~80  0.18%
         // 81~99  0.21%
-        float _pro2 = 0.0009f * System.Math.Min(20, level)
+        float lowerRate = 0.0009f * System.Math.Min(20, level)
          + 0.0012f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0015f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.0018f * System.Math.Min(20, System.Math.Max(level - 60, 0))
          + 0.0021f * System.Math.Min(19, System.Math.Max(level - 80, 0));
 
-        // Example: with max HP 100000 at level 30, _pro = 0.03 + 0.02 = 0.05, so the amount is
-        // 5000. _pro2 = 0.018 + 0.012 = 0.03, so the amount is 3000.
+        // Example: with max HP 100000 at level 30, rate = 0.03 + 0.02 = 0.05, so the amount is
+        // 5000. lowerRate = 0.018 + 0.012 = 0.03, so the amount is 3000.
         LPCValue other = LPCValueFactory.CreateArray();
         other.AsArray.Add(LPCValueFactory.Create(2768));
         // The cast truncates toward zero, so small HP values at low levels can give 0.
-        other.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        other.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(other);
         other = LPCValueFactory.CreateArray();
         other.AsArray.Add(LPCValueFactory.Create(2788));
-        other.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro2)));
+        other.AsArray.Add(LPCValueFactory.Create((int)(HP * lowerRate)));
         rst.AsArray.Add(other);
 
         return rst;
@@ -371,7 +371,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.25%
         // 61~80  0.30%
         // 81~99  0.35%
-        float _pro = 0.0015f * System.Math.Min(20, level)
+        float rate = 0.0015f * System.Math.Min(20, level)
          + 0.002f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0025f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.003f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -382,7 +382,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.15%
         // 61~80  0.18%
         // 81~99  0.21%
-        float _pro2 = 0.0009f * System.Math.Min(20, level)
+        float lowerRate = 0.0009f * System.Math.Min(20, level)
          + 0.0012f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0015f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.0018f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -390,11 +390,11 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
 
         LPCValue value = LPCValueFactory.CreateArray();
         value.AsArray.Add(LPCValueFactory.Create(10));
-        value.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        value.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(value);
         value = LPCValueFactory.CreateArray();
         value.AsArray.Add(LPCValueFactory.Create(2790));
-        value.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro2)));
+        value.AsArray.Add(LPCValueFactory.Create((int)(HP * lowerRate)));
         rst.AsArray.Add(value);
 
         return rst;
@@ -411,7 +411,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.25%
         // 61~80  0.30%
         // 81~99  0.35%
-        float _pro = 0.0015f * System.Math.Min(20, level)
+        float rate = 0.0015f * System.Math.Min(20, level)
          + 0.002f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0025f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.003f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -419,13 +419,13 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
 
         LPCValue value = LPCValueFactory.CreateArray();
         value.AsArray.Add(LPCValueFactory.Create(26));
-        value.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        value.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(value);
         value = LPCValueFactory.CreateArray();
         value.AsArray.Add(LPCValueFactory.Create(2866));
-        // Both entries here use the same _pro rate. Unlike the other plants, this one has no
+        // Both entries here use the same rate. Unlike the other plants, this one has no
         // second rate.
-        value.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        value.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(value);
 
         return rst;
@@ -442,7 +442,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.25%
         // 61~80  0.30%
         // 81~99  0.35%
-        float _pro = 0.0015f * System.Math.Min(20, level)
+        float rate = 0.0015f * System.Math.Min(20, level)
          + 0.002f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0025f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.003f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -450,12 +450,12 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
 
         LPCValue value = LPCValueFactory.CreateArray();
         value.AsArray.Add(LPCValueFactory.Create(25));
-        value.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        value.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(value);
         value = LPCValueFactory.CreateArray();
         value.AsArray.Add(LPCValueFactory.Create(2865));
-        // Both entries use the same _pro rate.
-        value.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        // Both entries use the same rate.
+        value.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(value);
 
         return rst;
@@ -491,7 +491,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.25%
         // 61~80  0.30%
         // 81~99  0.35%
-        float _pro = 0.0015f * System.Math.Min(20, level)
+        float rate = 0.0015f * System.Math.Min(20, level)
          + 0.002f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0025f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.003f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -502,21 +502,21 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.15%
         // 61~80  0.18%
         // 81~99  0.21%
-        float _pro2 = 0.0009f * System.Math.Min(20, level)
+        float lowerRate = 0.0009f * System.Math.Min(20, level)
          + 0.0012f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0015f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.0018f * System.Math.Min(20, System.Math.Max(level - 60, 0))
          + 0.0021f * System.Math.Min(19, System.Math.Max(level - 80, 0));
 
         LPCValue huo = LPCValueFactory.CreateArray();
-        // The first entry gets the lower _pro2 rate and the second gets _pro. This is the reverse
+        // The first entry gets lowerRate and the second gets rate. This is the reverse
         // order of the other plants.
         huo.AsArray.Add(LPCValueFactory.Create(562));
-        huo.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro2)));
+        huo.AsArray.Add(LPCValueFactory.Create((int)(HP * lowerRate)));
         rst.AsArray.Add(huo);
         huo = LPCValueFactory.CreateArray();
         huo.AsArray.Add(LPCValueFactory.Create(520));
-        huo.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        huo.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(huo);
 
         return rst;
@@ -533,7 +533,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.15%
         // 61~80  0.18%
         // 81~99  0.21%
-        float _pro = 0.0009f * System.Math.Min(20, level)
+        float rate = 0.0009f * System.Math.Min(20, level)
          + 0.0012f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0015f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.0018f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -541,11 +541,11 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
 
         LPCValue all = LPCValueFactory.CreateArray();
         all.AsArray.Add(LPCValueFactory.Create(2790));
-        all.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        all.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(all);
         all = LPCValueFactory.CreateArray();
         all.AsArray.Add(LPCValueFactory.Create(528));
-        all.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        all.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(all);
 
         return rst;
@@ -562,7 +562,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.5%
         // 61~80  0.6%
         // 81~99  0.7%
-        float _pro = 0.003f * System.Math.Min(20, level)
+        float rate = 0.003f * System.Math.Min(20, level)
          + 0.004f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.005f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.006f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -573,7 +573,7 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
         // 41~60  0.15%
         // 61~80  0.18%
         // 81~99  0.21%
-        float _pro2 = 0.0009f * System.Math.Min(20, level)
+        float lowerRate = 0.0009f * System.Math.Min(20, level)
          + 0.0012f * System.Math.Min(20, System.Math.Max(level - 20, 0))
          + 0.0015f * System.Math.Min(20, System.Math.Max(level - 40, 0))
          + 0.0018f * System.Math.Min(20, System.Math.Max(level - 60, 0))
@@ -581,11 +581,11 @@ private static object CALC_PLANT_ALL_LIFE(int level, int user_level)
 
         LPCValue all = LPCValueFactory.CreateArray();
         all.AsArray.Add(LPCValueFactory.Create(3));
-        all.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro)));
+        all.AsArray.Add(LPCValueFactory.Create((int)(HP * rate)));
         rst.AsArray.Add(all);
         all = LPCValueFactory.CreateArray();
         all.AsArray.Add(LPCValueFactory.Create(527));
-        all.AsArray.Add(LPCValueFactory.Create((int)(HP * _pro2)));
+        all.AsArray.Add(LPCValueFactory.Create((int)(HP * lowerRate)));
         rst.AsArray.Add(all);
 
         return rst;
