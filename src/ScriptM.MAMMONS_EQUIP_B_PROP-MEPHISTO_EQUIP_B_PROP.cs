@@ -16,7 +16,7 @@ public partial class ScriptM
 		var __result0 = LPCValueFactory.CreateArray();
 		// The formula is looked up by this string key, so renaming the key breaks every equipment
 		// table here. Every scaled amount below comes from this one number.
-		int lmm = ((System.Int32)(ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level)));
+		int lmm = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level);
 		
 		var __result1 = LPCValueFactory.CreateArray();
 		__result1.AsArray.Add(LPCValueFactory.Create(2887));
@@ -83,8 +83,7 @@ public partial class ScriptM
 		__result1.AsArray.Add(LPCValueFactory.Create(50));
 		__result0.AsArray.Add(__result1);
 		
-		var __result2 = __result0;
-		return __result2;
+		return __result0;
 	}
 
 	/// <summary>
@@ -94,7 +93,7 @@ public partial class ScriptM
 	static private System.Object MAMMONS_EQUIP_C_PROP(int level)
 	{
 		var __result3 = LPCValueFactory.CreateArray();
-		int lmm = ((System.Int32)(ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level)));
+		int lmm = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level);
 		
 		var __result4 = LPCValueFactory.CreateArray();
 		__result4.AsArray.Add(LPCValueFactory.Create(2887));
@@ -152,8 +151,7 @@ public partial class ScriptM
 		__result4.AsArray.Add(LPCValueFactory.Create(50));
 		__result3.AsArray.Add(__result4);
 		
-		var __result5 = __result3;
-		return __result5;
+		return __result3;
 	}
 
 	/// <summary>
@@ -163,7 +161,7 @@ public partial class ScriptM
 	static private System.Object MASTEMA_EQUIP_A_PROP(int level)
 	{
 		var __result6 = LPCValueFactory.CreateArray();
-		int lmm = ((System.Int32)(ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level)));
+		int lmm = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level);
 		
 		var __result7 = LPCValueFactory.CreateArray();
 		__result7.AsArray.Add(LPCValueFactory.Create(2878));
@@ -223,8 +221,7 @@ public partial class ScriptM
 		__result7.AsArray.Add(LPCValueFactory.Create(50));
 		__result6.AsArray.Add(__result7);
 		
-		var __result8 = __result6;
-		return __result8;
+		return __result6;
 	}
 
 	/// <summary>
@@ -234,7 +231,7 @@ public partial class ScriptM
 	static private System.Object MASTEMA_EQUIP_B_PROP(int level)
 	{
 		var __result9 = LPCValueFactory.CreateArray();
-		int lmm = ((System.Int32)(ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level)));
+		int lmm = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level);
 		
 		var __result10 = LPCValueFactory.CreateArray();
 		__result10.AsArray.Add(LPCValueFactory.Create(2878));
@@ -292,8 +289,7 @@ public partial class ScriptM
 		__result10.AsArray.Add(LPCValueFactory.Create(50));
 		__result9.AsArray.Add(__result10);
 		
-		var __result11 = __result9;
-		return __result11;
+		return __result9;
 	}
 
 	/// <summary>
@@ -303,7 +299,7 @@ public partial class ScriptM
 	static private System.Object MASTEMA_EQUIP_C_PROP(int level)
 	{
 		var __result12 = LPCValueFactory.CreateArray();
-		int lmm = ((System.Int32)(ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level)));
+		int lmm = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level);
 		
 		var __result13 = LPCValueFactory.CreateArray();
 		__result13.AsArray.Add(LPCValueFactory.Create(2878));
@@ -361,8 +357,7 @@ public partial class ScriptM
 		__result13.AsArray.Add(LPCValueFactory.Create(50));
 		__result12.AsArray.Add(__result13);
 		
-		var __result14 = __result12;
-		return __result14;
+		return __result12;
 	}
 
 	/// <summary>
@@ -372,8 +367,7 @@ public partial class ScriptM
 	static private System.Object MAX_DAILY_FAITH_TIMES()
 	{
 		
-		var __result15 = 20;
-		return __result15;
+		return 20;
 	}
 
 	/// <summary>
@@ -382,8 +376,7 @@ public partial class ScriptM
 	static private System.Object MAX_DAILY_IMMOLATE_TIMES(Logic.Property user)
 	{
 		
-		var __result16 = 1;
-		return __result16;
+		return 1;
 	}
 
 	/// <summary>
@@ -392,7 +385,7 @@ public partial class ScriptM
 	/// </summary>
 	static private System.Object MAX_MIRACLE_FAITH_LEVEL(int rank)
 	{
-		int r = ((System.Int32)(MiracleM.GetRarity(rank)));
+		int r = MiracleM.GetRarity(rank);
 		// Rarity 1 or lower, including 0 and negative values, takes this branch. Every higher
 		// rarity gets the fixed cap of 50 and never reads the per-relic attribute.
 		if ((r <= 1))
@@ -401,12 +394,10 @@ public partial class ScriptM
 			// The attribute name is built from rank, not rarity, so the bonus is looked up per
 			// rank value rather than shared across a rarity. Example: rank 3 with
 			// miracle_level_add_3 at 5 gives a cap of 20.
-			var __result17 = ((System.Int32)(((15 + ME.user.QueryAttrib("miracle_level_add_" + rank)))));
-			return __result17;
+			return 15 + ME.user.QueryAttrib("miracle_level_add_" + rank);
 		}
 		
-		var __result18 = 50;
-		return __result18;
+		return 50;
 	}
 
 	/// <summary>
@@ -415,12 +406,11 @@ public partial class ScriptM
 	/// </summary>
 	static private System.Object MAX_MIRACLE_IMMOLATE_LEVEL(int rank)
 	{
-		int r = ((System.Int32)(MiracleM.GetRarity(rank)));
+		int r = MiracleM.GetRarity(rank);
 		
 		// No clamp is applied, so the cap grows one for one with rarity. Example: rarity 2 gives
 		// 6, and rarity 0 gives 4.
-		var __result19 = ((System.Int32)(((r + 4))));
-		return __result19;
+		return r + 4;
 	}
 
 	/// <summary>
@@ -430,7 +420,7 @@ public partial class ScriptM
 	static private System.Object MEPHISTO_EQUIP_A_PROP(int level)
 	{
 		var __result20 = LPCValueFactory.CreateArray();
-		int lmm = ((System.Int32)(ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level)));
+		int lmm = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level);
 		
 		var __result21 = LPCValueFactory.CreateArray();
 		__result21.AsArray.Add(LPCValueFactory.Create(4006));
@@ -490,8 +480,7 @@ public partial class ScriptM
 		__result21.AsArray.Add(LPCValueFactory.Create(50));
 		__result20.AsArray.Add(__result21);
 		
-		var __result22 = __result20;
-		return __result22;
+		return __result20;
 	}
 
 	/// <summary>
@@ -501,7 +490,7 @@ public partial class ScriptM
 	static private System.Object MEPHISTO_EQUIP_B_PROP(int level)
 	{
 		var __result23 = LPCValueFactory.CreateArray();
-		int lmm = ((System.Int32)(ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level)));
+		int lmm = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level);
 		
 		var __result24 = LPCValueFactory.CreateArray();
 		__result24.AsArray.Add(LPCValueFactory.Create(4006));
@@ -559,7 +548,6 @@ public partial class ScriptM
 		__result24.AsArray.Add(LPCValueFactory.Create(50));
 		__result23.AsArray.Add(__result24);
 		
-		var __result25 = __result23;
-		return __result25;
+		return __result23;
 	}
 }
