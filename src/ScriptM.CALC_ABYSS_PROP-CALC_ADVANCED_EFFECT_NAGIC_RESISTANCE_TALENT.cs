@@ -467,8 +467,7 @@ public partial class ScriptM {
     // level rises. At l = 0 that factor is 1; at l = 40 it is 0.5. Because of the leading 60 *
     // accuracy_value, integer multiplication runs before any double is involved. The final cast
     // truncates toward zero.
-    int ret = (int)(60 * accuracy_value / (0.02 * Formula<int>("CALC_LEVEL_MAX_HP", l)) * 40.0 / (l + 40));
-    return ret;
+    return (int)(60 * accuracy_value / (0.02 * Formula<int>("CALC_LEVEL_MAX_HP", l)) * 40.0 / (l + 40));
   }
 
   /// <summary>
