@@ -507,45 +507,45 @@ public partial class ScriptM
 	private static object SCRIPT_22000(SQLiteRow row, int statuID)
 	{
 		//dan已经储存个数
-		int temp = ME.user.Query<int>("store_hp");
+		int storedCount = ME.user.Query<int>("store_hp");
 		//存储个数描述
-		string endcro = L.SCRIPT_22000_1 + temp.ToString();
-		return endcro;
+		string desc = L.SCRIPT_22000_1 + storedCount.ToString();
+		return desc;
 	}
 
 	private static object SCRIPT_22001(SQLiteRow row, int statuID)
 	{
 		//dan已经储存个数
-		int temp = ME.user.Query<int>("store_mp");
+		int storedCount = ME.user.Query<int>("store_mp");
 		//存储个数描述
-		string endcro = L.SCRIPT_22001_1 + temp.ToString();
-		return endcro;
+		string desc = L.SCRIPT_22001_1 + storedCount.ToString();
+		return desc;
 	}
 
 	private static object SCRIPT_22002(SQLiteRow row, int statuID)
 	{
 		//dan已经储存个数
-		int temp = ME.user.Query<int>("store_tp");
+		int storedCount = ME.user.Query<int>("store_tp");
 		//存储个数描述
-		string endcro = L.SCRIPT_22002_1 + temp.ToString();
-		return endcro;
+		string desc = L.SCRIPT_22002_1 + storedCount.ToString();
+		return desc;
 	}
 
 	private static object SCRIPT_22003(SQLiteRow row, int statuID)
 	{
 		//dan已经储存个数
-		int temp = ME.user.Query<int>("store_tea_times");
+		int storedCount = ME.user.Query<int>("store_tea_times");
 		//存储个数描述
-		string endcro = L.SCRIPT_22003_1 + temp.ToString();
-		return endcro;
+		string desc = L.SCRIPT_22003_1 + storedCount.ToString();
+		return desc;
 	}
 
 	private static object SCRIPT_22004(SQLiteRow row, int statuID)
 	{
 
 		//存储个数描述
-		string endcro = L.SCRIPT_22004_1;
-		return endcro;
+		string desc = L.SCRIPT_22004_1;
+		return desc;
 	}
 
     /// <summary>
