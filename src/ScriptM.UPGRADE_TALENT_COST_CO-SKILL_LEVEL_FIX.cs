@@ -109,9 +109,9 @@ public partial class ScriptM
 	private static object SCRIPT_2060(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		// SetSkillParums的第3个值
-		int m_skill_param_2 = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", skill_level);
+		int skill_power_co = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", skill_level);
 		// SetSkillParums的第4个值
-		int m_skill_param_3 = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", who.Query<int>("level"));
+		int max_hp = ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", who.Query<int>("level"));
 		// 加上参数值
 		string fixed_desc = skill_desc_dbase.Query("fixed_desc").AsString;
 		// The converted text is used as a composite format string, so it must not reference more
@@ -125,33 +125,33 @@ public partial class ScriptM
 		{
 			// 50 * p * 0.01 is half the skill power. Power 60 gives 20 + 30 = 50.0, and the cap
 			// takes effect from power 160 upward.
-			float temp_value1 = 20.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 20.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
 			// Not capped, unlike the first value.
-			float temp_value2 = 40.0f + (50 * m_skill_param_2 * 0.01f); ;
+			float temp_value2 = 40.0f + (50 * skill_power_co * 0.01f); ;
 			str_value2 = temp_value2.ToString("F1");
 
 			return string.Format(skill_desc, str_value1, str_value2);
 		}
 		else if (skill_id == 20426 || skill_id == 20457)
 		{
-			float temp_value1 = 40.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 40.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
-			float temp_value2 = 500.0f + (1000 * m_skill_param_2 * 0.01f); 
+			float temp_value2 = 500.0f + (1000 * skill_power_co * 0.01f); 
 			// The cast to int truncates. Power 33 gives 500 + 330 = 830.
 			return string.Format(skill_desc, str_value1, (int)temp_value2);
 		}
 		else if (skill_id == 20435)
 		{
-			float temp_value1 = 60.0f + (25 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 60.0f + (25 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -161,7 +161,7 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20187)
 		{
-			float temp_value1 = 25.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 25.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -171,7 +171,7 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20390)
 		{
-			float temp_value1 = 20.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 20.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -181,8 +181,8 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20397)
 		{
-			float temp_value1 = 15.0f + (25 * m_skill_param_2 * 0.01f);
-			float temp_value2 = 25.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 15.0f + (25 * skill_power_co * 0.01f);
+			float temp_value2 = 25.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value2 >= 100.0f)
 			{
 				temp_value2 = 100.0f;
@@ -190,26 +190,26 @@ public partial class ScriptM
 			str_value1 = temp_value1.ToString("F1");
 			str_value2 = temp_value2.ToString("F1");
 
-			float temp_value3 = 250 * m_skill_param_2 * 0.01f;
+			float temp_value3 = 250 * skill_power_co * 0.01f;
 			// Template order here is the capped value, then the integer, then the uncapped value.
 			return string.Format(skill_desc, str_value2, (int)temp_value3, str_value1);
 		}
 		else if (skill_id == 20382)
 		{
-			float temp_value1 = 20.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 20.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
-			float temp_value2 = 50.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value2 = 50.0f + (50 * skill_power_co * 0.01f);
 			str_value2 = temp_value2.ToString("F1");
 
 			return string.Format(skill_desc, str_value1, str_value2);
 		}
 		else if (skill_id == 20420)
 		{
-			float temp_value1 = 25.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 25.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -219,7 +219,7 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20385)
 		{
-			float temp_value1 = 35.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 35.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -229,7 +229,7 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20401)
 		{
-			float temp_value1 = 25.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 25.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -239,29 +239,29 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20471)
 		{
-			float temp_value1 = 10.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 10.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
-			float temp_value2 = 500.0f * m_skill_param_2 * 0.01f; 
+			float temp_value2 = 500.0f * skill_power_co * 0.01f; 
 			return string.Format(skill_desc, str_value1, (int)temp_value2);
 		}
 		else if (skill_id == 20490)
 		{
-			float temp_value1 = 10.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 10.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
-			float temp_value2 = 100.0f + (1000 * m_skill_param_2 * 0.01f); 
+			float temp_value2 = 100.0f + (1000 * skill_power_co * 0.01f); 
 			return string.Format(skill_desc, str_value1, (int)temp_value2);
 		}
 		else if (skill_id == 20044)
 		{
-			float temp_value1 = 25.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 25.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -271,7 +271,7 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20001)
 		{
-			float temp_value1 = 05.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 05.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -281,7 +281,7 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20048)
 		{
-			float temp_value1 = 25.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 25.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -289,15 +289,15 @@ public partial class ScriptM
 			str_value1 = temp_value1.ToString("F1");
 			// Scales with level max HP as well as power. Max HP 4000 at power 100 gives 300 + 1000
 			// = 1300.
-			float temp_value2 = 300.0f + 0.25f * m_skill_param_3 * m_skill_param_2 / 100; 
-			float temp_value3 = 25.0f + (50 * m_skill_param_2 * 0.01f); ;
+			float temp_value2 = 300.0f + 0.25f * max_hp * skill_power_co / 100; 
+			float temp_value3 = 25.0f + (50 * skill_power_co * 0.01f); ;
 			str_value2 = temp_value3.ToString("F1");
 
 			return string.Format(skill_desc, str_value1, (int)temp_value2, str_value2);
 		}
 		else if (skill_id == 20059)
 		{
-			float temp_value1 = 25.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 25.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -307,18 +307,18 @@ public partial class ScriptM
 		}
 		else if (skill_id == 20068)
 		{
-			float temp_value1 = 5.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 5.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
-			float temp_value2 = 200 + 350 * m_skill_param_2 * 0.01f;
+			float temp_value2 = 200 + 350 * skill_power_co * 0.01f;
 			return string.Format(skill_desc, str_value1, (int)temp_value2);
 		}
 		else if (skill_id == 20079)
 		{
-			float temp_value1 = 40.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 40.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -328,8 +328,8 @@ public partial class ScriptM
 		}
 		else if (skill_id == 35335)
 		{
-			float temp_value1 = 25.0f + (25 * m_skill_param_2 * 0.01f);
-			float temp_value2 = 40.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 25.0f + (25 * skill_power_co * 0.01f);
+			float temp_value2 = 40.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value2 >= 100.0f)
 			{
 				temp_value2 = 100.0f;
@@ -340,20 +340,20 @@ public partial class ScriptM
 		}
 		else if (skill_id == 35359)
 		{
-			float temp_value1 = 60.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 60.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
 			// Power 100 and max HP 1000 give (0.1 + 0.25) * 1000 = 350.
-			float temp_value2 = (0.1f + 0.25f * m_skill_param_2 * 0.01f) * m_skill_param_3; 
+			float temp_value2 = (0.1f + 0.25f * skill_power_co * 0.01f) * max_hp; 
 
 			return string.Format(skill_desc, str_value1, (int)temp_value2);
 		}
 		else if (skill_id == 35383)
 		{
-			float temp_value1 = 30.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 30.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -363,7 +363,7 @@ public partial class ScriptM
 		}
 		else if (skill_id == 35384)
 		{
-			float temp_value1 = 35.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 35.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
@@ -373,55 +373,55 @@ public partial class ScriptM
 		}
 		else if (skill_id == 35386)
 		{
-			float temp_value1 = 50.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 50.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
-			float temp_value2 = 15.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value2 = 15.0f + (50 * skill_power_co * 0.01f);
 			str_value2 = temp_value2.ToString("F1");
 
 			return string.Format(skill_desc, str_value1, str_value2);
 		}
         else if (skill_id == 20146)
         {
-            float temp_value1 = 35.0f + (50 * m_skill_param_2 * 0.01f);
+            float temp_value1 = 35.0f + (50 * skill_power_co * 0.01f);
             if (temp_value1 >= 100.0f)
             {
                 temp_value1 = 100.0f;
             }
             str_value1 = temp_value1.ToString("F1");
-            float temp_value2 = 25.0f + (25 * m_skill_param_2 * 0.01f);
+            float temp_value2 = 25.0f + (25 * skill_power_co * 0.01f);
             str_value2 = temp_value2.ToString("F1");
-            float temp_value3 = 6.0f + (15 * m_skill_param_2 * 0.01f);
+            float temp_value3 = 6.0f + (15 * skill_power_co * 0.01f);
             str_value3 = temp_value3.ToString("F1");
 
             return string.Format(skill_desc, str_value1, str_value2, str_value3);
         }
 		else if (skill_id == 35405)
 		{
-			float temp_value1 = 50.0f + (50 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 50.0f + (50 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
-			float temp_value2 = 10.0f + (25 * m_skill_param_2 * 0.01f);
+			float temp_value2 = 10.0f + (25 * skill_power_co * 0.01f);
 			str_value2 = temp_value2.ToString("F1");
 
 			return string.Format(skill_desc, str_value1, str_value2);
 		}
 		else if (skill_id == 35407)
 		{
-			float temp_value1 = 5.0f + (15 * m_skill_param_2 * 0.01f);
+			float temp_value1 = 5.0f + (15 * skill_power_co * 0.01f);
 			if (temp_value1 >= 100.0f)
 			{
 				temp_value1 = 100.0f;
 			}
 			str_value1 = temp_value1.ToString("F1");
 			// Max HP 1000 at power 50 gives 500 + 200 = 700.
-			float temp_value2 = 500.0f + 0.4f * m_skill_param_3 * (m_skill_param_2 * 0.01f); 
+			float temp_value2 = 500.0f + 0.4f * max_hp * (skill_power_co * 0.01f); 
 
 			return string.Format(skill_desc, str_value1, (int)temp_value2);
 		}
@@ -436,7 +436,7 @@ public partial class ScriptM
 	private static object SCRIPT_2061(Property who, int skill_id, int skill_level, Dbase skill_dbase, Dbase skill_desc_dbase)
 	{
 		// SetSkillParums的第1个值
-		int m_skill_param_0 = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", skill_level);
+		int skill_power_co = ScriptM.Formula<int>("CALC_SKILL_POWER_CO", skill_level);
 		// 加上参数值
 		LPC.LPCValue desc_arg_array = skill_desc_dbase.Query("desc_arg");
 		string fixed_desc = skill_desc_dbase.Query("fixed_desc").AsString;
@@ -447,7 +447,7 @@ public partial class ScriptM
 		// 10 + 40 = 50.0.
 		float temp_value1 = desc_arg_array.AsArray[0].IsInt ? desc_arg_array.AsArray[0].AsInt : desc_arg_array.AsArray[0].AsFloat;
 		float temp_value2 = desc_arg_array.AsArray[1].IsInt ? desc_arg_array.AsArray[1].AsInt : desc_arg_array.AsArray[1].AsFloat;
-		float temp_value3 = temp_value1 + temp_value2 * m_skill_param_0 * 0.01f;
+		float temp_value3 = temp_value1 + temp_value2 * skill_power_co * 0.01f;
 		if (temp_value3 >= 100.0f)
 		{
 			temp_value3 = 100.0f;
@@ -458,11 +458,11 @@ public partial class ScriptM
 		temp_value1 = desc_arg_array.AsArray[2].IsInt ? desc_arg_array.AsArray[2].AsInt : desc_arg_array.AsArray[2].AsFloat;
 		temp_value2 = desc_arg_array.AsArray[3].IsInt ? desc_arg_array.AsArray[3].AsInt : desc_arg_array.AsArray[3].AsFloat;
 		// The second value is not capped and is truncated to int when formatted.
-		float temp_value4 = temp_value1 + temp_value2 * m_skill_param_0 * 0.01f;
+		float temp_value4 = temp_value1 + temp_value2 * skill_power_co * 0.01f;
 
 		temp_value1 = desc_arg_array.AsArray[4].IsInt ? desc_arg_array.AsArray[4].AsInt : desc_arg_array.AsArray[4].AsFloat;
 		temp_value2 = desc_arg_array.AsArray[5].IsInt ? desc_arg_array.AsArray[5].AsInt : desc_arg_array.AsArray[5].AsFloat;
-		float temp_value5 = temp_value1 + temp_value2 * m_skill_param_0 * 0.01f;
+		float temp_value5 = temp_value1 + temp_value2 * skill_power_co * 0.01f;
 		if (temp_value5 >= 100)
 		{
 			temp_value5 = 100;
@@ -473,7 +473,7 @@ public partial class ScriptM
 		temp_value1 = desc_arg_array.AsArray[6].IsInt ? desc_arg_array.AsArray[6].AsInt : desc_arg_array.AsArray[6].AsFloat;
 		temp_value2 = desc_arg_array.AsArray[7].IsInt ? desc_arg_array.AsArray[7].AsInt : desc_arg_array.AsArray[7].AsFloat;
 		// The fourth value is not capped.
-		float temp_value6 = temp_value1 + temp_value2 * m_skill_param_0 * 0.01f;
+		float temp_value6 = temp_value1 + temp_value2 * skill_power_co * 0.01f;
 		string str_value3 = string.Empty;
 		str_value3 = temp_value6.ToString("F1");
 
