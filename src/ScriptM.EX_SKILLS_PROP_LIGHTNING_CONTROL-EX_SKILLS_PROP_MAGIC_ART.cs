@@ -55,14 +55,14 @@ public partial class ScriptM {
 		}
 		// Tier from fixed thresholds 2, 22 and 32; the values 200, 700 and 1450 are cumulative,
 		// and the steps 200, 500 and 750 sit one index further on.
-		int index3 = 0;
+		int tier = 0;
 		if (skill_level >= 2)
-			index3 = 1;
+			tier = 1;
 		if (skill_level >= 22)
-			index3 = 2;
+			tier = 2;
 		if (skill_level >= 32)
-			index3 = 3;
-		tempprop = new int[] { 0, 200, 700, 1450, 0 }[index3];
+			tier = 3;
+		tempprop = new int[] { 0, 200, 700, 1450, 0 }[tier];
 		if (tempprop > 0)
 		{
 			array = LPCValueFactory.CreateArray();
@@ -82,7 +82,7 @@ public partial class ScriptM {
 			templevel = 22;
 		if (skill_level < 2)
 			templevel = 2;
-		tempprop = new int[] { 0, 200, 500, 750, 0 }[index3 + 1];
+		tempprop = new int[] { 0, 200, 500, 750, 0 }[tier + 1];
 		if ((templevel <= 32) && (templevel < temp) && (tempprop > 0))
 		{
 			temp = templevel;
@@ -147,14 +147,14 @@ public partial class ScriptM {
 			mapping.AsMapping.Add("level", LPCValueFactory.Create(templevel));
 			dic.Add(templevel, mapping);
 		}
-		index3 = 0;
+		tier = 0;
 		if (skill_level >= 7)
-			index3 = 1;
+			tier = 1;
 		if (skill_level >= 27)
-			index3 = 2;
+			tier = 2;
 		if (skill_level >= 37)
-			index3 = 3;
-		tempprop = new int[] { 0, 200, 700, 1450, 0 }[index3];
+			tier = 3;
+		tempprop = new int[] { 0, 200, 700, 1450, 0 }[tier];
 		if (tempprop > 0)
 		{
 			array = LPCValueFactory.CreateArray();
@@ -172,7 +172,7 @@ public partial class ScriptM {
 			templevel = 27;
 		if (skill_level < 7)
 			templevel = 7;
-		tempprop = new int[] { 0, 200, 500, 750, 0 }[index3 + 1];
+		tempprop = new int[] { 0, 200, 500, 750, 0 }[tier + 1];
 		if ((templevel <= 37) && (templevel < temp) && (tempprop > 0))
 		{
 			temp = templevel;
@@ -209,11 +209,11 @@ public partial class ScriptM {
 			mapping.AsMapping.Add("level", LPCValueFactory.Create(templevel));
 			dic.Add(templevel, mapping);
 		}
-		// One-time bonus at level 12. The table's trailing zero keeps index3 + 1 within range.
-		index3 = 0;
+		// One-time bonus at level 12. The table's trailing zero keeps tier + 1 within range.
+		tier = 0;
 		if (skill_level >= 12)
-			index3 = 1;
-		tempprop = new int[] { 0, 300, 0 }[index3];
+			tier = 1;
+		tempprop = new int[] { 0, 300, 0 }[tier];
 		if (tempprop > 0)
 		{
 			array = LPCValueFactory.CreateArray();
@@ -227,7 +227,7 @@ public partial class ScriptM {
 		templevel = 40;
 		if (skill_level < 12)
 			templevel = 12;
-		tempprop = new int[] { 0, 300, 0 }[index3 + 1];
+		tempprop = new int[] { 0, 300, 0 }[tier + 1];
 		// Since the cap equals the unlock level, this only passes while the skill is still below
 		// 12.
 		if ((templevel <= 12) && (templevel < temp) && (tempprop > 0))
@@ -241,10 +241,10 @@ public partial class ScriptM {
 			mapping.AsMapping.Add("level", LPCValueFactory.Create(templevel));
 			dic.Add(templevel, mapping);
 		}
-		index3 = 0;
+		tier = 0;
 		if (skill_level >= 17)
-			index3 = 1;
-		tempprop = new int[] { 0, 300, 0 }[index3];
+			tier = 1;
+		tempprop = new int[] { 0, 300, 0 }[tier];
 		if (tempprop > 0)
 		{
 			array = LPCValueFactory.CreateArray();
@@ -258,7 +258,7 @@ public partial class ScriptM {
 		templevel = 40;
 		if (skill_level < 17)
 			templevel = 17;
-		tempprop = new int[] { 0, 300, 0 }[index3 + 1];
+		tempprop = new int[] { 0, 300, 0 }[tier + 1];
 		if ((templevel <= 17) && (templevel < temp) && (tempprop > 0))
 		{
 			temp = templevel;
