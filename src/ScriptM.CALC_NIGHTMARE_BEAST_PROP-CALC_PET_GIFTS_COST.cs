@@ -464,11 +464,11 @@ public partial class ScriptM
         // five bands, which covers i from 0 to 49.
         for (int i = 0; i < level; i++)
         {
-            int lv2 = i / 10;
+            int band = i / 10;
             nuojia_faith_value
-                += maxHp * nuojiaToScore[lv2];
+                += maxHp * nuojiaToScore[band];
             shen_faith_value
-                += maxHp * shenToScore[lv2];
+                += maxHp * shenToScore[band];
         }
 
         // Level 0 would otherwise sum to zero, so it is given the first-band value of one level.
@@ -609,11 +609,11 @@ public partial class ScriptM
     private static object CALC_PENETRATE_DAMAGE(int deadly_value,
         LPCValue level)
     {
-        int level2 = level.AsInt;
+        int levelValue = level.AsInt;
         int result
             = (int)(60 * deadly_value / (0.02
-            * ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", level2))
-            * 40 / (level2 + 40));
+            * ScriptM.Formula<int>("CALC_LEVEL_MAX_HP", levelValue))
+            * 40 / (levelValue + 40));
         return result;
     }
 
