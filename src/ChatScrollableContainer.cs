@@ -264,26 +264,36 @@ public class ChatScrollableContainer
 
   public ScrollableItem InsertItem()
   {
-    // Needs an item at bottomIndex with a spawned object; on an empty list this throws.
-    var bottom = GetScrollableItem( bottomIndex )
-                        .itemGameObject.transform;
+    // The new row goes after the row of the item at bottomIndex; on an empty list it is the
+    // first row, placed as CreateFirstOne places one, and the top.
+    var last = GetScrollableItem( bottomIndex );
     var item = CreateScrollableItem();
     if( item == null )
     {
       return null;
     }
 
-    if( !U3DUtil.IsVisible( bottom.gameObject ) )
+    GameObject itemObject;
+    if( last == null )
     {
-      bottom = bottom.FindChild( bottom.gameObject.GetInstanceID() + "yOb" );
+      itemObject = GameObjectLoader.Instantiate( ScrollItemPrefab, ScrollableParent );
+      topIndex = item.index;
     }
+    else
+    {
+      var bottom = last.itemGameObject.transform;
+      if( !U3DUtil.IsVisible( bottom.gameObject ) )
+      {
+        bottom = bottom.FindChild( bottom.gameObject.GetInstanceID() + "yOb" );
+      }
 
-    var pos = new Vector3( 
-      bottom.position.x,
-      bottom.position.y,
-      bottom.position.z + _z_offset 
-      );
-    GameObject itemObject = InstantiateScrollableItemGameObject( pos );
+      var pos = new Vector3( 
+        bottom.position.x,
+        bottom.position.y,
+        bottom.position.z + _z_offset 
+        );
+      itemObject = InstantiateScrollableItemGameObject( pos );
+    }
     itemObject.name = item.index.ToString();
 
     _transform_table.Add( itemObject.transform, item.index );
