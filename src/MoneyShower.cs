@@ -18,8 +18,8 @@ public class MoneyShower : MonoBehaviour
                 // The instance ID is the trigger key, so OnDestroy can remove exactly this
                 // registration.
                 ME.user.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString(), new string[] { "money" }, new Task(onMoneyChanged));
+                RefreshMoney();
             }
-            RefreshMoney();
         });
     }
 
@@ -41,7 +41,7 @@ public class MoneyShower : MonoBehaviour
 
     void RefreshMoney()
     {
-        // Assumes ME.user is set; Start only guards the registration, not this call.
+        // Assumes ME.user is set; Start calls it only inside its guard.
         money = ME.user.Query("money", true).AsInt;
         countOb.text = "[ffc75a]" + money;
     }

@@ -17,8 +17,8 @@ public class TotemChipShower : MonoBehaviour
             {
                 // The instance ID keys the trigger so OnDestroy removes only this one.
                 ME.user.dbase.RegisterTriggerField(gameObject.GetInstanceID().ToString(), new string[] { "totem_chip" }, new Task(onTotemChipChanged));
+                RefreshTotemChip();
             }
-            RefreshTotemChip();
         });
     }
 
