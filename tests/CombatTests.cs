@@ -121,4 +121,26 @@ public class CombatTests : IDisposable
 		Assert.False(Row(list, 0).activeSelf);
 		Assert.True(Row(list, 3).activeSelf);
 	}
+
+	// InsertItem on a list opened with no lines makes the first row, and each later one a row further
+	// on; past 100 items the oldest goes.
+	[Fact]
+	public void ChatLinesInsertIntoAnEmptyList()
+	{
+		GameObject list = new GameObject("list");
+		AutoIncreasable ai = list.AddComponent<AutoIncreasable>();
+		ai.scrollableOb = list.AddComponent<ScrollableOb>();
+		GameObject line = new GameObject("line");
+		line.AddComponent<BoxCollider>();
+		ChatScrollableContainer chat = new ChatScrollableContainer(line, ai, 1f, 2, list.transform, new string[0]);
+		Assert.Equal(0, chat.Open());
+		ai.resetScrollable();
+		Assert.Equal(0, chat.InsertItem().index);
+		chat.InsertItem();
+		Assert.Equal(1f, Row(list, 1).transform.position.z - Row(list, 0).transform.position.z);
+		for (int i = 2; i <= 100; i++)
+			chat.InsertItem();
+		Assert.Equal(100, chat.scrollableItems.Count);
+		Assert.Null(chat.GetScrollableItem(0));
+	}
 }
