@@ -165,4 +165,32 @@ public class WidgetsTests
 		UICamera.Click(second);
 		Assert.Equal(new List<int> { 11, 10 }, clicked);
 	}
+
+	// Errors logged while a new label, made by add, starts with no user logged in.
+	static List<string> ErrorsOfStart(System.Action<GameObject> add)
+	{
+		Logic.ME.user = null;
+		List<string> errors = new List<string>();
+		System.Action<LogType, string> logged = (type, text) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
+		Debug.Logged += logged;
+		GameObject label = new GameObject("label");
+		add(label);
+		Host.Step(0.02f);
+		Debug.Logged -= logged;
+		return errors;
+	}
+
+	// The money label started before a user is logged in throws nothing; it keeps its text.
+	[Fact]
+	public void MoneyShowerStartsWithNoUser()
+	{
+		Assert.Empty(ErrorsOfStart(go => go.AddComponent<MoneyShower>().countOb = go.AddComponent<UILabel>()));
+	}
+
+	// The totem-chip label likewise.
+	[Fact]
+	public void TotemChipShowerStartsWithNoUser()
+	{
+		Assert.Empty(ErrorsOfStart(go => go.AddComponent<TotemChipShower>().countOb = go.AddComponent<UILabel>()));
+	}
 }
