@@ -30,7 +30,7 @@ namespace Logic
             if (owner == null || owner.Query("skills") == null)
                 return LPCValueFactory.CreateMapping().AsMapping;
 
-            LPCMapping skills = owner.Query("skills").AsMapping;
+            LPCMapping skills = LPCValueFactory.Duplicate(owner.Query("skills")).AsMapping;
             LPCValue lpcImprove = owner.Query("improvement/purple_equip_skill");
             if ((lpcImprove != null) && lpcImprove.IsMapping)
             {
