@@ -97,10 +97,10 @@ namespace Logic
 			// 如果系统中已经存在此容器
 			// 则直接将数据设置给此容器，而不是创建一个新的对象
 			if (container != null) {
-				container.dbase.Aborb(dbase.AsMapping);
 				// Cached activation flags are dropped when an existing container is reloaded, so
 				// later checks use the newly loaded data.
 				container.Delete("activate_flags");	// 删掉缓存信息
+				container.dbase.Aborb(dbase.AsMapping);
 			}
 			else {
 				container = new Container(dbase.AsMapping);
