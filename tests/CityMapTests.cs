@@ -35,4 +35,19 @@ public class CityMapTests
 			}
 		});
 	}
+
+	// An appearance without a room key is placed too (Move.Appear without a room).
+	[Fact]
+	public void CharacterWithoutRoomKeyAppears()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Amy"))
+			{
+				city.Send("msg_appear", Appear(2, "u200003", "Dan", "").Replace("\"room\":\"city/980\",", ""));
+				City.RunUntil(() => GameObject.Find("/UserLoader/Dan/UserName(Clone)") != null);
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
 }

@@ -165,4 +165,27 @@ public class ManagersTests : IDisposable
 		Assert.Single(FriendM.requestCache);
 		Assert.False(FriendM.HasNewRecord());
 	}
+
+	// A container loaded again keeps the activation flags it is loaded with.
+	[Fact]
+	public void ReloadedContainerKeepsTheLoadedActivationFlags()
+	{
+		string text = "([\"type\":2,\"lazy_load\":1,\"dbase\":([\"rid\":\"k51\",\"activate_flags\":([\"1-0-0\":1,]),]),])";
+		new MsgContainerLoaded().Go(LPCRestoreString.RestoreFromString(text));
+		new MsgContainerLoaded().Go(LPCRestoreString.RestoreFromString(text));
+		Container k = ContainerM.GetContainerByType(2);
+		Assert.True(ContainerM.IsSlotActivated(k, "1-0-5"));
+		ContainerM.ContainerClosed("k51");
+	}
+
+	// An equipment skill is listed while the equipment gives it, and not kept among the own skills.
+	[Fact]
+	public void EquipmentSkillListedOnlyWhileGiven()
+	{
+		User u = NewUser(Operation.PackArgs());
+		u.dbase.Aborb(LPCRestoreString.RestoreFromString("([\"skills\":([21:1,]),\"improvement\":([\"purple_equip_skill\":([1:([\"skill_id\":9101,\"level\":2,]),]),]),])").AsMapping);
+		Assert.True(u.skill.GetAllSkills().ContainsKey(9101));
+		u.dbase.Delete("improvement/purple_equip_skill");
+		Assert.Equal(new object[] { 21 }, u.skill.GetAllSkills().Keys);
+	}
 }
