@@ -285,13 +285,7 @@ public class PhoneCache : MonoBehaviour
             {
                 foreach (string s in EquipModelM.GetClothesTexture(data.Query("class_id", 0)))
                 {
-                    // Copies the loop variable so each callback captures its own path and not a
-                    // shared one.
-                    string path = s;
-                    PhoneTool.LoadModelTexture(path, delegate(Object clothes)
-                    {
-                        equipResources.Add(path);
-                    });
+                    equipResources.Add(s);
                 }
             }
 
