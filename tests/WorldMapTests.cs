@@ -155,4 +155,25 @@ public class WorldMapTests
 			}
 		});
 	}
+
+	// A room opened in a stage keeps the clothes textures of the rooms not yet open in the
+	// instance cache (a monster model whose row names one, its bundle beside the program).
+	[Fact]
+	public void AnOpenedRoomCachesTheClothesOfTheMonstersAhead()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = City.Enter("Wanda", "new_char_worldmap.txt", dir => System.IO.File.Copy(dir + "/temp_model.assetbundle", dir + "/cloth_1.assetbundle")))
+			{
+				City.OpenWorldMap("Tabs/Main/Mask");
+				OpenChapter();
+				City.Click(Panel + "InfoPanel(Clone)/Buttons/Button1");
+				City.RunUntil(() => InstanceUserMoveController.CheckMove(false));
+				GameConfig_model.instance.FindByKey("model_id", 7100).Set(5, Logic.LPC.LPCValueFactory.Create("cloth_1"));
+				city.Send("msg_notify_instance_visible", "([\"visible_data\":({([\"rno\":101002,\"class_id\":7101,]),}),])");
+				city.Send("msg_notify_room_opened", "([\"opened_rooms\":({101001,}),])");
+				City.RunUntil(() => PhoneCache.instancesResourceName.ContainsKey("cloth_1"));
+			}
+		});
+	}
 }
