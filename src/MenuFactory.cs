@@ -119,6 +119,8 @@ public class MenuFactory
             dialogName	= "InputDialog";						break;
         case "confirm_and_cancel_int": 
 			dialogName	= "BoolInputDialog";					break;
+		case "sellAndBuyInputInt":
+			dialogName	= "SellAndBuyInputIntDialog";			break;
 		//扩展菜单中有退出标志------
 		case "exit":				
 			// Exit and hide both return before HideMenu, so the earlier dialog is already gone and
@@ -317,8 +319,7 @@ public class MenuFactory
         menu.AsMapping.Add("number", LPCValueFactory.Create(number));
         menu.AsMapping.Add("maxNumber", LPCValueFactory.Create(maxNumber));
 		
-        // "sellAndBuyInputInt" matches no case in ShowOtherDialog, so it falls through to the
-        // plain NPC talk dialog.
+        // "sellAndBuyInputInt" opens SellAndBuyInputIntDialog, which reads these values.
         menu.AsMapping.Add("extend", LPCValueFactory.Create("sellAndBuyInputInt"));
         showDialog = showDlg;
         ME.dbase.Set("current_menu/parsed", menu);
