@@ -38,6 +38,12 @@ public class CityDialogsTests
 				city.Send("msg_menu_closed", "([ ])");
 				City.RunUntil(() => GameObject.Find("dialog(Clone)") == null);
 				Assert.Empty(city.Errors);
+
+				// the sell-and-buy count opens its own dialog, not the talk dialog, and hands it to showDlg
+				bool handed = false;
+				MenuFactory.ShowSellAndBuyInputIntDialog("text_7", 50, 3, 10, d => handed = true);
+				Assert.True(handed);
+				Assert.Null(GameObject.Find("dialog(Clone)"));
 			}
 		});
 	}
