@@ -51,12 +51,10 @@ public class RankRewardDialog : MonoBehaviour {
         GameObject prefabOb = ResourceLoader<GameObject, DefaultParser>.RawObject("prefabs/dialog/RankRewardDialog");
         GameObject ob = GameObjectLoader.InstantiateLayer(prefabOb, GameObject.Find("Model").transform);
         RankRewardDialog statusPanel = ob.GetComponent<RankRewardDialog>();
-        // ShowSelectItems runs before selectPacket is set, so the tips text uses the value left
-        // from the previous Show.
-        statusPanel.ShowSelectItems(selected);
         packages = all;
         startPackage = selected;
         selectPacket = packageId;
+        statusPanel.ShowSelectItems(selected);
         statusPanel.SetArrowStatus(statusPanel.page);
     }
 
