@@ -1,3 +1,5 @@
+using System.IO;
+using Logic;
 using UnityEngine;
 using Xunit;
 
@@ -88,5 +90,47 @@ public class ScreensTests
 		hint.StopHint();
 		Assert.False(root.activeSelf);
 		Assert.Equal(1f, dot.alpha, 3);
+	}
+
+	// RankRewardDialog.Show titles the chooser with the rank of the package it opens for, on the
+	// first opening and on one for another package.
+	[Fact]
+	public void RankRewardDialogTipsFollowTheOpenedPackage()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "screenstests-" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(dir, "prefabs", "dialog"));
+		File.WriteAllText(Path.Combine(dir, "prefabs", "dialog", "RankRewardDialog.prefab"), @"{
+			""components"": [ { ""type"": ""RankRewardDialog"", ""fields"": { ""closeBtn"": ""close"", ""cancelBtn"": ""cancel"", ""confirmBtn"": ""confirm"",
+				""tips"": ""tips"", ""selectName"": ""name"", ""itemOb"": ""item"", ""panel"": ""panel"", ""leftArrow"": ""left"", ""rightArrow"": ""right"" } } ],
+			""children"": [ { ""name"": ""close"", ""components"": [ ""CButton"" ] }, { ""name"": ""cancel"", ""components"": [ ""CButton"" ] },
+				{ ""name"": ""confirm"", ""components"": [ ""CButton"" ] }, { ""name"": ""tips"", ""components"": [ ""UILabel"" ] },
+				{ ""name"": ""name"", ""components"": [ ""UILabel"" ] }, { ""name"": ""panel"" },
+				{ ""name"": ""left"", ""components"": [ ""CButton"" ] }, { ""name"": ""right"", ""components"": [ ""CButton"" ] },
+				{ ""name"": ""item"", ""active"": false, ""children"": [ { ""name"": ""Name"", ""components"": [ ""UILabel"" ] },
+					{ ""name"": ""Icon"", ""components"": [ ""UITexture"" ] }, { ""name"": ""selectOb"" } ] } ] }");
+		try
+		{
+			Host.ResourcesPath = dir;
+			new GameObject("Model");
+			new GameObject("ResourceDownload");
+			Logic.LPC.LPCValue items = Logic.LPC.LPCValueFactory.CreateArray();
+			items.AsArray.Add(Operation.PackArgs("id", 1, "icon", "gem", "desc", "text_1"));
+			Logic.LPC.LPCValue rank1 = Operation.PackArgs("flag", "rank1", "items", items);
+			Logic.LPC.LPCValue rank2 = Operation.PackArgs("flag", "rank2", "items", items);
+			Logic.LPC.LPCValue all = Logic.LPC.LPCValueFactory.CreateArray();
+			all.AsArray.Add(rank1);
+			all.AsArray.Add(rank2);
+
+			RankRewardDialog.Show(all, rank2, 2);
+			Assert.Equal(L.CALC_CREDIT_REWARD_RANK2, GameObject.Find("RankRewardDialog(Clone)").GetComponent<RankRewardDialog>().tips.text);
+			Object.DestroyImmediate(GameObject.Find("RankRewardDialog(Clone)"));
+			RankRewardDialog.Show(all, rank1, 1);
+			Assert.Equal(L.CALC_CREDIT_REWARD_RANK1, GameObject.Find("RankRewardDialog(Clone)").GetComponent<RankRewardDialog>().tips.text);
+		}
+		finally
+		{
+			Host.Reset();
+			Directory.Delete(dir, true);
+		}
 	}
 }
