@@ -127,13 +127,10 @@ public class MorrowReward : ActivityPanel
 				GameObject go = GameObjectLoader.InstantiateLayer(itemPrefab, grid.transform);
 				go.SetActive(true);
 				info = go.GetComponent<ActivityItem> ();
+				info.itemSelected += ItemSelected;
+				items.Add(info);
 			}
 			info.SetItem(item);
-			// The items here are appended even when they were reused, so each call adds handlers
-			// and list entries again. The base reward-data path relies on items reaching at least
-			// the reward count.
-			info.itemSelected += ItemSelected;
-			items.Add(info);
 		}
 		grid.Reposition();
 	}
