@@ -92,6 +92,42 @@ public class ScreensTests
 		Assert.Equal(1f, dot.alpha, 3);
 	}
 
+	// MorrowReward's arrows refill the same reward tiles for the next day: each tile keeps one
+	// selection handler and the grid its six tiles.
+	[Fact]
+	public void MorrowRewardArrowRefillsTheTilesWithOneHandlerEach()
+	{
+		ME.user = new User(Operation.PackArgs("rid", "u1", "dbase", Operation.PackArgs("login_bonus", Operation.PackArgs("times", 1))).AsMapping);
+		new GameObject("ActivityUI").AddComponent<ActivityUI>();
+		GameObject root = new GameObject("morrow");
+		root.SetActive(false);
+		MorrowReward panel = root.AddComponent<MorrowReward>();
+		panel.itemPrefab = CoreTests.Child(root, "item");
+		panel.itemPrefab.AddComponent<ActivityItem>();
+		panel.itemPrefab.SetActive(false);
+		panel.grid = CoreTests.Child(root, "grid").AddComponent<UIGrid>();
+		panel.leftArrow = CoreTests.Child(root, "left");
+		panel.rightArrow = CoreTests.Child(root, "right");
+		foreach (GameObject arrow in new[] { panel.leftArrow, panel.rightArrow })
+		{
+			arrow.AddComponent<BoxCollider>();
+			arrow.AddComponent<CButton>();
+		}
+		panel.label1 = CoreTests.Child(root, "label1").AddComponent<UILabel>();
+		panel.label2 = CoreTests.Child(root, "label2").AddComponent<UILabel>();
+		panel.label3 = CoreTests.Child(root, "label3").AddComponent<UILabel>();
+		root.SetActive(true);
+		panel.selectedStep = 1;
+		Host.Step(0.02f);
+
+		UICamera.Click(panel.rightArrow);
+		Assert.Equal(2, panel.selectedStep);
+		ActivityItem[] tiles = panel.grid.GetComponentsInChildren<ActivityItem>();
+		Assert.Equal(6, tiles.Length);
+		foreach (ActivityItem tile in tiles)
+			Assert.Single(tile.itemSelected.GetInvocationList());
+	}
+
 	// RankRewardDialog.Show titles the chooser with the rank of the package it opens for, on the
 	// first opening and on one for another package.
 	[Fact]
