@@ -293,12 +293,10 @@ public class SevenDaysTaskUI : MonoBehaviour
                 ob.SetActive(true);
                 script = ob.GetComponent<ActivityItem>();
                 this.items.Add(script);
+                script.itemSelected += new ActivityItem.ItemSelected(this.ItemSelected);
             }
             script.SetItem(value);
             script.gameObject.SetActive(true);
-            // The handler is added each time an item is reused, so a reused item calls
-            // ItemSelected once per time it was filled.
-            script.itemSelected += new ActivityItem.ItemSelected(this.ItemSelected);
         }
         this.rewardGrid.Reposition();
     }
