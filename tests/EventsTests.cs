@@ -268,6 +268,24 @@ public class EventsTests
 		});
 	}
 
+	// The first day clicked again refills its reward tiles: each keeps one selection handler.
+	[Fact]
+	public void SevenDayTaskDayClickedAgainKeepsOneHandlerATile()
+	{
+		City.Isolated(() =>
+		{
+			using (City city = Enter())
+			{
+				string days = City.FullScreen + "ui_SevenDaysTask(Clone)/Panel/";
+				City.Click(City.MainMenuPanel + "grid/SevenDaysTask");
+				City.RunUntil(() => City.Shows(days + "Rewards/Item(Clone)"));
+				City.Click(days + "Day1");
+				Assert.Single(City.Find(days + "Rewards/Item(Clone)").GetComponent<ActivityItem>().itemSelected.GetInvocationList());
+				Assert.Empty(city.Errors);
+			}
+		});
+	}
+
 	[Fact]
 	public void DailyTaskAndPointsAreClaimedAndATaskGoesToItsScreen()
 	{
