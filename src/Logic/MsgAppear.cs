@@ -27,10 +27,9 @@ namespace Logic
 			string rid;
 			Property ob;
 			LPCMapping mapData = para.AsMapping;
-			string roomID = mapData.ContainsKey("room") ? mapData["room"].AsString : AroundM.dbase.Query("current_room/room", string.Empty);
 			// An appearance for any room other than the current one is dropped before anything is
 			// changed; one without a room key is for the current room.
-			if (roomID != AroundM.dbase.Query("current_room/room", string.Empty))
+			if (mapData.ContainsKey("room") && mapData["room"].AsString != AroundM.dbase.Query("current_room/room", string.Empty))
 				return;
 			LPCValue equip_object_templates = mapData["appearance"].AsMapping["equip_object_templates"];
 			mapData["appearance"].AsMapping.Remove("equip_object_templates");
